@@ -1,0 +1,14 @@
+namespace Rallato.ESignControl
+{
+    #region Usings ...
+
+
+    using MELSADEX.Interfaces.Signature;
+
+    #endregion Usings ...
+
+    /// <summary>
+    /// Reports whether a signature is present after a change.
+    /// </summary>
+    public delegate void SignatureChangedHandler(bool HasSignature);
+}

@@ -1,0 +1,13 @@
+namespace Rallato.Perio.NavigationSetup
+{
+    public class MouthNavigationSetupDialog
+    {
+        public MouthNavigationSetupDialog()
+        {
+        }
+
+        public void ShowDialog()
+        {
+        }
+    }
+}

@@ -1,0 +1,225 @@
+namespace Rallato.Perio.Common;
+
+public delegate void ListBoxSelectionChanged(int Cnt);
+
+public delegate void SomethingChanged();
+
+public delegate void SomethingHappened(object data);
+
+public delegate void PatientChangedEventHandler(IPatient newPatient);
+
+#region Data Entry Pane Enums
+public enum Laterality
+{
+  Left, Center, Right, Uninitialized
+}
+
+/// <summary>
+/// The values are not contiguous, and stored data may depend on them, so don't renumber.
+/// </summary>
+public enum Measure
+{
+  PocketDepth = 0, Bleeding = 3, Suppuration = 4, GingivalMargin = 6,
+  ClinicalAttachmentLevel = 9, MucogingivalJunction = 12, FurcationGrade = 13,
+  ToothMobility = 14, ToothPlaque = 15, ToothBoneLoss = 16,
+  ToothPMB = 17, ToothState = 18, Blank = 19, Label = 20, ToothNumber = 21,
+  InterproximalBleeding = 22,
+  InterproximalSuppuration = 23
+}
+
+/// <summary>
+/// Starts at 1, not 0. The values after LowerRight name groups of quadrants; Illegal marks an
+/// invalid value.
+/// </summary>
+public enum MouthQuadrant
+{
+  UpperLeft = 1, UpperRight, LowerLeft, LowerRight, FullMouth,
+  LeftMouth, RightMouth, UpperArch, LowerArch, Illegal
+}
+
+public enum ToothSide
+{
+  Facial = 0, Lingual, Uninitialized
+}
+
+public enum SiteType
+{
+  /// <summary>
+  /// SiteType and SiteLocationDentistPOV list their members in parallel order, from the patient's
+  /// view and the dentist's view.
+  /// </summary>
+  FacialDistal, FacialCentral, FacialMesial, LingualDistal
+  , LingualCentral, LingualMesial, Illegal
+}
+
+public enum SiteLocationDentistPOV
+{
+  FacialLeft, FacialCenter, FacialRight, LingualLeft, LingualCenter
+  , LingualRight, Illegal
+}
+
+#region Side and Arch Delegates
+public delegate void ToothChangedHandler(byte ToothPosition);
+
+public delegate void SiteChangedHandler(int ToothPosition, SiteLocationDentistPOV location);
+#endregion
+
+#endregion
+#region Letters
+/// <summary>
+/// Bit flags, so several letters can be combined in one value.
+/// </summary>
+public enum Letters
+{
+  InsuranceConsultant = 1,
+  PatientFile = 2,
+  PatientInitial = 4,
+  PatientProgress = 8,
+  PatientCompletion = 0x10,
+  ReferringDentistInitial = 0x20,
+  ReferringDentistProgress = 0x40,
+  ReferringDentistCompletion = 0x80
+}
+#endregion
+#region Measurement
+
+public enum ToothNumberingType
+{
+  USToothNumber = 0,
+  InternationalToothNumber = 1
+}
+
+public enum UIToothNumberingSystem
+{
+  US = 0,
+  International = 1
+}
+#endregion
+
+#region Page 3/4
+public enum PatientPOV
+{  // Legacy types. Keep using, don't want to break old code
+  Left, Right
+}
+
+/// <summary>
+/// Every member is a separate bit so the set fits in the PaintTypes int. Missing is bit 22, so an
+/// int holds them all.
+/// </summary>
+public enum PaintType
+{
+  _3_4_Crown_Hatched = 1,
+  _3_4_Crown_Outline = 0x0002,
+  _3_4_Crown_Solid = 0x0004,
+  Bridge_Hatched = 0x0008,
+  Bridge_Outline = 0x0010,
+  Bridge_Solid = 0x0020,
+  Bridge_Retainer_Crown_Hatched = 0x0040,
+  Bridge_Retainer_Crown_Outline = 0x0080,
+  Bridge_Retainer_Crown_Solid = 0x0100,
+  Crown_Hatched = 0x0200,
+  Crown_Outline = 0x0400,
+  Crown_Solid = 0x0800,
+  Denture_Hatched = 0x1000,
+  Denture_Outline = 0x2000,
+  Denture_Solid = 0x4000,
+  Impacted_Distal = 0x8000,
+  Impacted_Mesial = 0x10000,
+  Implant_Blade = 0x20000,
+  Implant_Cylinder = 0x40000,
+  Pins = 0x80000,
+  Posts = 0x100000,
+  Unerupted = 0x200000,
+  Missing = 0x400000
+
+}
+public enum PanelVisibility
+{
+  Toggle, Show, Hide, Minimize, Maximize
+}
+
+#endregion
+#region Notes
+public enum NoteType
+{
+  Color, Texture, Margins, Attachment, Papillae, Sulcus,
+  Contour, Bleeding, Suppuration, BoneLoss, BoneDefects,
+  Plaque, Calculus, Stain, EndOfList
+}
+#endregion
+
+#region X-gique
+// have to have this here because the business layer
+// doesn't know about Preferences
+public enum SaveExamStates
+{
+  /// <summary>
+  /// Kept here so the business layer can use it without a reference to Preferences.
+  /// </summary>
+  EXAMSAVED, DONTSAVE, CANCEL, NEWEXAMCLEAN
+}
+#endregion
+
+public enum PerioReportType
+{
+  Unknown = 0,
+  Graphic = 1,
+  Data = 2
+}
+
+public enum SelectInitialPatientReturn
+{
+  NoError = 0,        // good
+  InvalidPatient = 1, // the patient id was not valid (because it's holding
+  // the id of a patient that has been previously
+  // deleted from the database)
+  OtherError = 2      // some other bad error; should
+  // probably be logged, but user should never
+  // see this
+}
+
+public enum ProviderType
+{
+  PrimaryProvider = 0, // just to keep both IDs and images in list
+  // in sync (debatable choice)
+
+  SecondaryProvider = 1,
+  Staff = 2
+}
+
+/// <summary>
+/// Ordered from lightest to heaviest, starting at zero.
+/// </summary>
+public enum PlaqueEnum
+{
+  None = 0,
+  Light,
+  Moderate,
+  Heavy
+}
+
+public enum eFlag { unknown, on, off, blank }
+
+#region Preference Colors
+public enum PreferenceColors
+{
+  ProbingDepth = 0x00,
+  GingivalMargin,
+  CAL,
+  MGJ,
+  DataZooming,
+  Exam1,
+  /// <summary>
+  /// Members are numbered by position, so renaming is harmless but reordering changes the values.
+  /// </summary>
+  Exma2,
+  Exam3,
+  Exam4,
+  Exam5,
+  Background,
+  Gingiva,
+  GingivaLines,
+  ToothNumbers,
+  PaintTypes
+}
+#endregion

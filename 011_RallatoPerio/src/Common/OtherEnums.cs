@@ -1,0 +1,22 @@
+namespace Rallato.Perio.Common;
+
+/// <summary>
+/// Bit flags that can be combined.
+/// </summary>
+public enum OtherOptions
+{
+  PrintLettersAutomatically = 1,
+  CoverPage = 2,
+  PrintPreview = 4
+}
+
+/// <summary>
+/// None is the last member, so its value is 3 and not zero.
+/// </summary>
+public enum RecalculationType
+{
+  ClinicalAttachmentLevel,
+  PocketDepth,
+  GingivalMargin,
+  None
+}

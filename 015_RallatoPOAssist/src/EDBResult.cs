@@ -1,0 +1,66 @@
+namespace Rallato.POAssist
+{
+    /// <summary>
+    /// Tells Validate which operation is about to run, since rules differ for add, update, delete,
+    /// reload and archive.
+    /// </summary>
+    public enum EValidationOperation
+    {
+        Undefined = 0x00,
+        AddRecord = 0x01,
+        UpdateRecord = 0x02,
+        DeleteRecord = 0x03,
+        ReloadRecord = 0x04,
+        ArchiveRecord = 0x05
+    }
+
+    /// <summary>
+    /// Describes primary result of a database operation
+    /// </summary>
+    public enum EDBResult
+    {
+        /// <summary>
+        /// This result coul mean that nothing occured (no db access) or simply informational message send to
+        /// indicate that back-end tool is not present.
+        /// </summary>
+        Undefined = 0x00,
+        Success = 0x01,
+        SuccessWithInfo = 0x02,
+        ValidationFailed = 0x03,
+        ValidationFailedWithInfo = 0x04,
+        GenericOperationFailure = 0x05,
+        InvalidPatient = 0x06,
+        OperationNotValidForArchivedRecord = 0x07,
+        NotInValidStateForDeletion = 0x08,
+        NoAdditionalRecordsMayBeAdded = 0x09,
+        NotInValidStateForAddition = 0x0A,
+        DataLenghtExceededAllowed = 0x0B,
+        UpdateFailedBecauseRecordWasDeleted = 0x0C,
+        RecordWasInUse = 0x0D,
+        OperationCanceled = 0x0E
+    }
+
+    /// <summary>
+    /// Describes additional info that may be returned from main operation.
+    /// </summary>
+    public enum EDBAdditionalInformation
+    {
+        Undefined = 0x00,
+        NoAdditionaInfo = 0x01,
+
+        // Following values are specific for given operations....
+        ShouldQueryReferralRecapReport = 0x02, // when trying to Recap an invlaid referral
+        NotDirty = 0x03, // operation was attempted on a class without actually modifying data
+        PartialDataUpdate = 0x04, // this is used on POAProcedureCompletion if a procedure write-off is unsucesfull
+        InvalidPatient = 0x05,
+        RecordModifiedFromEditedCopy = 0x06, // used i.e. when an open transaction that was edited is closed, and one of its items requires change.
+        AutopaymentProviderDiffers = 0x07, // used in POAutopaymentAssist (P_SP_MakePmt_AP)
+        RecordLimitExeceded = 0x08, // used in POAProcedureCompletion
+        /// <summary>
+        /// Written as 0x9 but equal to 0x09, in sequence with its neighbours.
+        /// </summary>
+        DatabaseConstraintFailed = 0x9, // used in POAProcedureCompletion
+        InvalidFileFormat = 0x0A,
+        ReturnIDIncluded = 0x0B // used in Queing.ECQueue -- indicates EC procedure for which doctor needs to be notified for review.
+    }
+}

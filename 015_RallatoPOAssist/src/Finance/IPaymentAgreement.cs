@@ -1,0 +1,16 @@
+using System;
+using Rallato.POAssist;
+using Rallato.POAssist.Account;
+using Rallato.POAssist.Account.Exceptions;
+using Rallato.Persist.Common;
+using Rallato.PORep.Finance;
+
+namespace Rallato.POAssist.Finance
+{
+    public interface IPaymentAgreement
+    {
+        Patient Patient { get; }
+
+        DateTime PADate { get; set;}
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using Rallato.POAssist;
+using Rallato.POAssist.Progress.Mouth;
+using Rallato.POAssist.Teeth;
+
+namespace Rallato.POAssist.Progress
+{
+    /// <summary>
+    /// Applied to all teeth through DentitionForAllTeeth; Toggle ignores the treatment settings the
+    /// other two respect.
+    /// </summary>
+    public enum EDentitionChangeRequest
+    {
+        /// <summary>
+        /// Empty
+        /// </summary>
+        Undefined,
+
+        /// <summary>
+        /// Will set tooth that are in Mixed state
+        /// don't need to be eextracted.
+        /// 
+        /// Will work on unerupted teeth
+        /// </summary>
+        SetToPrimary,
+
+        /// <summary>
+        /// Moves teeth to Permanent which don't need to
+        /// fall out, or are missing.
+        /// 
+        /// Will work on Teeth that are erupted 
+        /// </summary>
+        SetToPermanent,
+
+        /// <summary>
+        /// Toggles between Primary and Permanent irrespective of the
+        /// treatment settings.
+        /// </summary>
+        Toggle
+    }
+
+    public delegate void DentitionForAllTeeth(EDentitionChangeRequest eRequest);
+}

@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+
+namespace Rallato.Persist.Core.Providers.CTreeThunker
+{
+	/// <summary>
+	/// This wraps an ODBC connection so the direct c-tree path can reach the underlying connection
+	/// through GetOdbcConnection.
+	/// </summary>
+	public sealed class CTreeConnection :  IDbConnection 
+	{
+		#region  Attributes
+			
+		private System.Data.Odbc.OdbcConnection m_connection; 
+		
+		#endregion 
+		#region  Constructors
+		
+		public CTreeConnection()
+		{
+			m_connection = new System.Data.Odbc.OdbcConnection();
+		}
+
+		public CTreeConnection(string a_connectionString)
+		{
+			m_connection = new System.Data.Odbc.OdbcConnection(a_connectionString);
+		}
+
+		#endregion 
+
+		internal System.Data.Odbc.OdbcConnection GetOdbcConnection()
+		{
+			return m_connection;
+		}
+		#region IDbConnection interface
+
+		public void ChangeDatabase(string databaseName)
+		{
+			m_connection.ChangeDatabase(databaseName);
+		}
+
+		/// <summary>
+		/// Transactions are not supported; both overloads always throw.
+		/// </summary>
+		public IDbTransaction BeginTransaction(IsolationLevel il)
+		{
+			throw new NotImplementedException();
+		}
+
+		IDbTransaction IDbConnection.BeginTransaction()
+		{
+			throw new NotImplementedException();  
+		}
+		
+		public ConnectionState State
+		{
+			get 
+			{ 
+				return m_connection.State; 
+			}
+		}
+		
+		public string ConnectionString
+		{
+			get 
+			{
+				return m_connection.ConnectionString;
+			}
+			set 
+			{
+				m_connection.ConnectionString = value;
+			}
+		}
+		
+		public IDbCommand CreateCommand()
+		{
+			return new CTreeCommand();
+		}
+
+		public void Open()
+		{
+			m_connection.Open();
+		}
+
+		public void Close()
+		{
+			m_connection.Close();
+		}
+
+		public string Database
+		{
+			get
+			{
+				return m_connection.Database;
+			}
+		}
+
+		public int ConnectionTimeout
+		{
+			get
+			{
+				return m_connection.ConnectionTimeout;
+			}
+		}
+
+		/// <summary>
+		/// This disposes the wrapped ODBC connection, which the wrapper owns.
+		/// </summary>
+		public void Dispose()
+		{
+			if (m_connection != null)
+			{	
+				m_connection.Dispose();
+			}
+		}
+		#endregion
+
+	}
+}

@@ -1,0 +1,6 @@
+using Rallato.Persist.Core;
+using Rallato.Persist.Core.Providers.CTreeThunker;
+
+namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
+{
+}

@@ -1,0 +1,406 @@
+using System;
+
+namespace Rallato.PORep
+{
+    #region Public Enumerations
+    /// <summary>
+    /// Short-backed codes that are stored in the database as numbers, so existing values must not
+    /// be renumbered.
+    /// </summary>
+    public enum EAdditionalCodesFlag : short
+    {
+        NoAdditionInfo = 0,
+        MapForNumberSurfaces = 1,
+        EachAdditionalMap = 2,
+        MouthRangeTeeth = 3,
+        MouthRangeSelected = 4
+    }
+
+    public enum EArch : byte
+    {
+        Undefined = 0,
+        Maxillary = 1,
+        Mandibullary = 2
+    }
+
+    /// <summary>
+    /// Bit flags that can be combined, for example Hide | ReadOnly = 0x3.
+    /// </summary>
+    [Flags]
+    public enum EDefaultColumnState : byte
+    {
+        Undefined = 0x0,
+        Hide = 0x1,
+        ReadOnly = 0x2,
+        MultiLine = 0x4
+    }
+
+    public enum ECasePriority : short
+    {
+        None = 0,
+        Immediate = 1,
+        Eventual = 2,
+        Optional = 3
+    }
+
+    public enum ECaseStatus : short
+    {
+        Undefined = 0,
+        Created = 1,
+        Printed = 2,
+        PreAuthPrim = 3,
+        PreAuthSec = 4,
+        FollowUpMade = 5,
+        Referred = 6,
+        Proposed = 7,
+        Accepted = 8,
+        Rejected = 9,
+        Completed = 10
+    }
+
+    /* original chart flags */
+    public enum EChartStatus : short
+    {
+        Undefined = 0x0,
+        Financial = 0x5a,
+        PreAuth = 0x5f,
+        ExistingOther = 100,
+        Existing = 0x65,
+        Completed = 0x66,
+        TreatmentPlanA = 0x69,
+        TreatmentPlanB = 0x6a,
+        TreatmentPlanC = 0x6b,
+        RejectedTxCaseStatus = 0x70,
+        PerioCharting = 0x6c,
+        Condition = 0x6d
+    }
+
+    public enum EColumnHAlign : int
+    {
+        Default = 0,
+        Left = 1,
+        Center = 2,
+        Right = 3
+    }
+    public enum EColumnSortStyle : int
+    {
+        Unsorted = 0,
+        Assending = 1,
+        Desending = 2
+    }
+
+    public enum ECopyProcedureCodeNoteTo : short
+    {
+        DoNotCopy = 0,
+        CopyToProcedureNote = 1,
+        CopyToClinicalNote = 2
+    }
+
+    /// <summary>
+    /// Permanent teeth are 1–32 and primary teeth A–T are 33–52. Several names share a value:
+    /// SuperNumeraryInternational and SuperNumerary7 are both 67, and the Q1–Q4 names equal
+    /// SuperNumerary1, 11, 21 and 31. Because of this, converting one of these values to a name may
+    /// give either alias.
+    /// </summary>
+    public enum ERallatoToothNumber : short
+    {
+        Mouth = 0,
+        Permanent1 = 1,
+        Permanent2 = 2,
+        Permanent3 = 3,
+        Permanent4 = 4,
+        Permanent5 = 5,
+        Permanent6 = 6,
+        Permanent7 = 7,
+        Permanent8 = 8,
+        Permanent9 = 9,
+        Permanent10 = 10,
+        Permanent11 = 11,
+        Permanent12 = 12,
+        Permanent13 = 13,
+        Permanent14 = 14,
+        Permanent15 = 15,
+        Permanent16 = 16,
+        Permanent17 = 17,
+        Permanent18 = 18,
+        Permanent19 = 19,
+        Permanent20 = 20,
+        Permanent21 = 21,
+        Permanent22 = 22,
+        Permanent23 = 23,
+        Permanent24 = 24,
+        Permanent25 = 25,
+        Permanent26 = 26,
+        Permanent27 = 27,
+        Permanent28 = 28,
+        Permanent29 = 29,
+        Permanent30 = 30,
+        Permanent31 = 31,
+        Permanent32 = 32,
+        PrimaryA = 33,
+        PrimaryB = 34,
+        PrimaryC = 35,
+        PrimaryD = 36,
+        PrimaryE = 37,
+        PrimaryF = 38,
+        PrimaryG = 39,
+        PrimaryH = 40,
+        PrimaryI = 41,
+        PrimaryJ = 42,
+        PrimaryK = 43,
+        PrimaryL = 44,
+        PrimaryM = 45,
+        PrimaryN = 46,
+        PrimaryO = 47,
+        PrimaryP = 48,
+        PrimaryQ = 49,
+        PrimaryR = 50,
+        PrimaryS = 51,
+        PrimaryT = 52,
+        SuperNumeraryInternational = 67,
+        SuperNumeraryInternationalQ1 = 61,
+        SuperNumeraryInternationalQ2 = 71,
+        SuperNumeraryInternationalQ3 = 81,
+        SuperNumeraryInternationalQ4 = 91,
+        SuperNumerary1 = 61,
+        SuperNumerary2 = 62,
+        SuperNumerary3 = 63,
+        SuperNumerary4 = 64,
+        SuperNumerary5 = 65,
+        SuperNumerary6 = 66,
+        SuperNumerary7 = 67,
+        SuperNumerary8 = 68,
+        SuperNumerary9 = 69,
+        SuperNumerary10 = 70,
+        SuperNumerary11 = 71,
+        SuperNumerary12 = 72,
+        SuperNumerary13 = 73,
+        SuperNumerary14 = 74,
+        SuperNumerary15 = 75,
+        SuperNumerary16 = 76,
+        SuperNumerary17 = 77,
+        SuperNumerary18 = 78,
+        SuperNumerary19 = 79,
+        SuperNumerary20 = 80,
+        SuperNumerary21 = 81,
+        SuperNumerary22 = 82,
+        SuperNumerary23 = 83,
+        SuperNumerary24 = 84,
+        SuperNumerary25 = 85,
+        SuperNumerary26 = 86,
+        SuperNumerary27 = 87,
+        SuperNumerary28 = 88,
+        SuperNumerary29 = 89,
+        SuperNumerary30 = 90,
+        SuperNumerary31 = 91,
+        SuperNumerary32 = 92,
+        SuperNumeraryA = 93,
+        SuperNumeraryB = 94,
+        SuperNumeraryC = 95,
+        SuperNumeraryD = 96,
+        SuperNumeraryE = 97,
+        SuperNumeraryF = 98,
+        SuperNumeraryG = 99,
+        /// <summary>
+        /// At 100, this shares its value with EChartStatus.ExistingOther, which matters only if the
+        /// two enums are mixed.
+        /// </summary>
+        SuperNumeraryH = 100,
+        SuperNumeraryI = 101,
+        SuperNumeraryJ = 102,
+        SuperNumeraryK = 103,
+        SuperNumeraryL = 104,
+        SuperNumeraryM = 105,
+        SuperNumeraryN = 106,
+        SuperNumeraryO = 107,
+        SuperNumeraryP = 108,
+        SuperNumeraryQ = 109,
+        SuperNumeraryR = 110,
+        SuperNumeraryS = 111,
+        SuperNumeraryT = 112
+    }
+
+    internal enum EFamilyPosition : short
+    {
+        NotSet = 0,
+        Single = 1,
+        Married = 2,
+        Child = 3,
+        Other = 4
+    }
+
+    public enum EFutureDateRange : short
+    {
+        Undefined = 0,
+        OneYearFromCurrentDate = 1,
+        ThreeMonthsFromCurrentDate = 2,
+        OneMonthFromCurrentDate = 3,
+        BeginningOfNextCalenderYear = 4,
+        BeginningOfNextFiscalYear = 5,
+        BeginningOfNextMonth = 6,
+        PrimInsBenRenewalMonth = 7
+    }
+
+    public enum EMetaDataType : byte
+    {
+        Undefined = 0,
+        RallatoUtlraGrid = 1
+    }
+
+    public enum ENodeTypes : short
+    {
+        None = 0,
+        Case = 1,
+        Procedure = 2,
+        Visit = 3
+    }
+
+    public enum EPaintType : int
+    {
+        Undefined = 0,
+        SurfaceRestoration = 1,
+        Pin = 2,
+        Post = 3,
+        Apicoectomy = 4,
+        Abscess = 5,
+        Sealant = 6,
+        Crown_Solid = 7,
+        Crown_Hatched = 8,
+        Crown_Outline = 9,
+        RootCanal = 10,
+        Crown_34_Solid = 11,
+        Crown_34_Hatched = 12,
+        Crown_34_Outlined = 13,
+        Bridge_Solid = 14,
+        Bridge_Hatched = 15,
+        Bridge_Outline = 16,
+        BridgeRetainer_Solid = 17,
+        BridgeRetainer_Hatched = 18,
+        BridgeRetainer_Outline = 19,
+        Denture_Solid = 20,
+        Denture_Hatched = 21,
+        Denture_Outline = 22,
+        Impacted_Distal = 23,
+        Impacted_Mesial = 24,
+        Drifting_Distal = 25,
+        Drifting_Mesial = 26,
+        Extraction = 27,
+        Implant = 28,
+        Implant_Blade = 29,
+        Unerupted = 30,
+        OpenContact_Mesial = 31,
+        OpenContact_Distal = 32,
+        NonFunctionalTooth = 33,
+        Hypersensitivity = 34,
+        Recession = 35,
+        Fractured = 36,
+        WatchTooth = 37,
+        BoxedTooth = 38,
+        CircledTooth = 39,
+        SurfaceRest_Solid = 40,
+        SurfaceRest_Hatched = 41,
+        SurfaceRest_Dotted = 42,
+        Abrasion = 43,
+        Inlay_Dotted = 44,
+        Inlay_Hatched = 45,
+        Inlay_Solid = 46
+    }
+
+    public enum EPatientStatus : short
+    {
+        Undefined = 0,
+        Patient = 1,
+        NonPatient = 2,
+        Inactive = 3,
+        Archived = 4,
+    }
+
+    /// <summary>
+    /// Marked as flags, yet Rejected (3) equals Sent | Accepted, so Rejected cannot be told apart
+    /// from that combination by a bit test. Needed (4) and Required (8) are separate bits.
+    /// </summary>
+    [Flags]
+    public enum EPreAuthStatus : short
+    {
+        Unset = 0,
+        Sent = 1,
+        Accepted = 2,
+        Rejected = 3,
+        Needed = 4,
+        Required = 8
+    }
+
+    public enum EPrintStatus : short
+    {
+        Error = -1,
+        Undefined = 0,
+        UnPrinted = 1,
+        Displayed = 2,
+        Printed = 3
+    }
+
+    /// <summary>
+    /// Bit flags that can be combined, for example 3 means no phone calls and no correspondence.
+    /// </summary>
+    [Flags]
+    public enum EPrivacyFlag : short
+    {
+        NoPrivacyRequest = 0,
+        NoPhoneCalls = 1,
+        NoCorrespondence = 2,
+        DisclosureRestrictions = 4
+    }
+
+    public enum EProcedureQuadrant : byte
+    {
+        NoQuadrant = 0,
+        UpperRight = 1,
+        UpperLeft = 2,
+        LowerLeft = 3,
+        LowerRight = 4,
+        Invalid = 5
+    }
+
+    public enum EProcedureSextant : byte
+    {
+        NoSextant = 0,
+        One = 1,
+        Two = 2,
+        Three = 3,
+        Four = 4,
+        Five = 5,
+        Six = 6,
+        Invalid = 7
+    }
+
+    public enum EProcedureTreatmentArea : short
+    {
+        Surface = 0,
+        Tooth = 1,
+        Mouth = 2,
+        RootFlag = 3,
+        Quadrant = 4,
+        Sextant = 5,
+        Other = 6
+    }
+
+    /// <summary>
+    /// Values after Undefined are assigned implicitly as 1, 2 and 3, so inserting a member would
+    /// shift the stored codes.
+    /// </summary>
+    public enum EProviderType : byte
+    {
+        Undefined = 0,
+        PrimaryProvider,
+        SecondaryProvider,
+        Staff
+    }
+
+    public enum EToothPosition : byte
+    {
+        Anterior = 0x0,
+        Posterior = 0x1,
+        Undefined = 0x2
+    }
+    #endregion Public Enumerations
+}

@@ -1,0 +1,40 @@
+using System;
+
+using Rallato.Persist;
+using Rallato.PORep.Misc.DefRecord;
+
+namespace Rallato.PORep.Progress
+{
+    [Flags]
+    public enum SurfaceRestorationFlags
+    {
+        None = 0x0,
+        MesialPit = 0x0001, 
+        DistalPit = 0x0002,
+        MesiobuccalCusp = 0x0004,
+        MesiolingualCusp = 0x0008,
+        DistobuccalCusp = 0x0010,
+        DistolingualCusp = 0x0020,
+        MesiobuccalPit = 0x0040,
+        MesiolingualPit = 0x0080,
+        DistobuccalPit = 0x0100,
+        DistolingualPit = 0x0200,
+        /// <summary>
+        /// Combines MesialPit, DistalPit and the four corner pits (0x3 | 0x3C0). No cusp bits are
+        /// included.
+        /// </summary>
+        AllPits = 0x3c3,
+        OcclusalSurfaceReplacementPits = 0x3c3,
+        /// <summary>
+        /// MesiobuccalPit | MesiolingualPit, i.e. 0x40 | 0x80.
+        /// </summary>
+        MesialSurfaceReplacementPits = 0x00C0,
+        DistalSurfaceReplacementPits = 0x0300,
+        /// <summary>
+        /// MesiobuccalPit | DistobuccalPit, i.e. 0x40 | 0x100.
+        /// </summary>
+        BuccalSurfaceReplacementPits = 0x0140,
+        LingualSurfaceReplacementPits = 0x0280
+
+    }
+}
