@@ -1,0 +1,10 @@
+#!/usr/bin/env bash
+# Starts what the programs and tests need: an X display (Xvfb) where none is set up, and the database.
+set -euo pipefail
+ROOT="$(cd "$(dirname "$0")/.." && pwd)"
+: "${DISPLAY:=:99}"
+if ! xdpyinfo -display "$DISPLAY" >/dev/null 2>&1 && ! pgrep -f "Xvfb $DISPLAY" >/dev/null; then
+  Xvfb "$DISPLAY" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+  sleep 1
+fi
+if [ -x "$ROOT/tools/start-db.sh" ]; then "$ROOT/tools/start-db.sh"; fi
