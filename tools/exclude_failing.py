@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
 """Build helper: builds a project (default: the solution) and moves every source file that reports a
 compile error into its project's explicit <Compile Remove> list; repeats until the build is clean.
-Usage: python3 tools/exclude_failing.py [project.csproj ...]"""
+Usage: python3 tools/exclude_failing.py [project.csproj ...]
+With projects named, only their lists are edited (errors in the projects they reference are left alone)."""
 import os, re, subprocess, sys
 root = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
 os.chdir(root)
@@ -23,7 +24,10 @@ for rnd in range(60):
         print("clean" if not other else "\n".join(sorted(set(other))[:20]))
         break
     n = 0
+    own = {os.path.abspath(t) for t in targets if t.endswith(".csproj")}
     for proj, files in bad.items():
+        if own and proj not in own and not os.environ.get("EXCLUDE_IN_DEPENDENCIES"):
+            continue  # only the projects named on the command line are edited
         text = open(proj).read()
         pdir = os.path.dirname(proj)
         add = ""
