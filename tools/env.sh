@@ -1,10 +1,16 @@
 # Environment for the programs and the tests (sourced by .ci/run and the start commands).
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
+OUT="${RALLATO_BUILD_DIR:-$ROOT}"
 export MONO_IOMAP=all
 export DISPLAY="${DISPLAY:-:99}"
-# Mono keeps the registry in files: a working copy of the seeded settings in registry/.
+# Mono keeps the registry in files: a working copy of the seeded settings in registry/, with the
+# output folder written into the paths.
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-/tmp/rallato-registry}"
 mkdir -p "$MONO_REGISTRY_PATH"
 if [ -d "$ROOT/registry" ] && [ ! -e "$MONO_REGISTRY_PATH/.seeded" ]; then
-  cp -r "$ROOT/registry/." "$MONO_REGISTRY_PATH/" && touch "$MONO_REGISTRY_PATH/.seeded"
+  cp -r "$ROOT/registry/." "$MONO_REGISTRY_PATH/"
+  find "$MONO_REGISTRY_PATH" -name values.xml -exec sed -i "s#@BIN@#$OUT/bin/#g" {} +
+  touch "$MONO_REGISTRY_PATH/.seeded"
 fi
+export WINDIR="$MONO_REGISTRY_PATH"   # PELNERO.INI for the kernel32 stand-in
+export LD_LIBRARY_PATH="$OUT/bin:$OUT/tests/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"

@@ -1,11 +1,9 @@
-using DXModels;
 
 using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Rallato.Chart.Messages;
 
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;

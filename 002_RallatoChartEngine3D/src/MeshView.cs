@@ -6,13 +6,8 @@ using System.Windows.Forms;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 
-using Rallato.Framework;
-using Persist;
 
 // Chart Toolkit classes
-using Rallato.ChartServicesCommon;
-using Rallato.ChartCommon;
-using Rallato.ChartControl;
 using Rallato.POAssist;
 
 namespace Rallato.Chart.Engine3D

@@ -1,13 +1,8 @@
 using System.Drawing;
 using MxDX = Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
-using PersianApplication;
 
 // Chart Toolkit classes
-using Persist;
-using Rallato.ChartServicesCommon;
-using Rallato.ChartCommon;
-using Rallato.ChartControl;
 
 namespace Rallato.Chart.Engine3D
 {

@@ -1,13 +1,8 @@
 using System.Windows.Forms;
-using PersianApplication;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 
 // Chart Toolkit classes
-using Persist;
-using Rallato.ChartServicesCommon;
-using Rallato.ChartCommon;
-using Rallato.ChartControl;
 
 namespace Rallato.Chart.Engine3D
 {

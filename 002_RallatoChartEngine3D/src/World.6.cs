@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Rallato.POToolKit;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 

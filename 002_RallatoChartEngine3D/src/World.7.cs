@@ -6,7 +6,6 @@ using Microsoft.DirectX;
 
 // Direct3D namespace
 using Microsoft.DirectX.Direct3D;
-using Rallato.POAssist.Progress.Patient;
 using Rallato.POAssist.Progress.Mouth;
 
 namespace Rallato.Chart.Engine3D

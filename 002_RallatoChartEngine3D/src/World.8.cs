@@ -14,23 +14,12 @@ using Rallato.Shared.Nondb;
 using Rallato.PORep;
 using Rallato.PORep.Progress;
 using Rallato.POAssist;
-using Rallato.POAssist.Concurrent;
-using Rallato.POAssist.Toolbar;
-using Rallato.POAssist.Graphs;
-using Rallato.POAssist.Utility;
-using Rallato.POAssist.ErrorManagement.Utility;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
-using Rallato.POAssist.Progress.ToothListControl;
-using Rallato.Shared.Settings;
-using Rallato.Shared.Settings.General;
 using Rallato.Shared.Settings.Chart;
-using Rallato.Shared.Settings.Chart.ProgressSettings;
 
 using winfrm = System.Windows.Forms;
 
-using Rallato.Chart.Engine3D.Const;
-using Rallato.Chart.Engine3D.Cursor;
 
 
 namespace Rallato.Chart.Engine3D

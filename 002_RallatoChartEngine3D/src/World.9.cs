@@ -4,7 +4,6 @@ using Rallato.PORep;
 using Rallato.PORep.Progress;
 using Microsoft.DirectX;
 
-using Rallato.Chart.Engine3D.PaintMini;
 
 namespace Rallato.Chart.Engine3D
 {

@@ -8,9 +8,7 @@ using Rallato.POAssist;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.Shared;
-using Rallato.Shared.Test;
 using Rallato.Shared.Nondb.MemoryMap;
-using Rallato.Chart.Engine3D.PaintMini;
 using Infragistics.Win.UltraWinEditors;
 
 namespace Rallato.Chart.Engine3D

@@ -6,7 +6,7 @@ namespace Rallato.Shared.Nondb
     /// <summary>
     /// Functions for launching common Pelnero applications
     /// </summary>
-    public class RallatoLauncherFuncs
+    public partial class RallatoLauncherFuncs
     {
         #region Pelnero Application Launcher
 
@@ -17,7 +17,7 @@ namespace Rallato.Shared.Nondb
         /// <returns>True if the application was launched</returns>
         public static bool LaunchPelneroApp(string a_Application, string a_ParamString)
         {
-            string strExePath = RegFuncs.GetAppSettingsString("General", "Exepath", "C:\\Pelnero\\");
+            string strExePath = RegFuncs.GetAppSettingsString("General", "ExePath", "C:\\Pelnero\\");
             bool LaunchFlag = false;
             if (strExePath == null)
                 strExePath = "C:\\Pelnero\\";

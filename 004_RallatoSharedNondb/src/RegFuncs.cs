@@ -11,7 +11,7 @@ namespace Rallato.Shared.Nondb
 	/// Contains a static collection of methods for interfacing
 	/// with the NativeAPI where possible.
 	/// </summary>
-	public class RegFuncs
+	public partial class RegFuncs
 	{
 		private static string strLastError;
 		private static string strDatabasePath = null;

@@ -1,4 +1,5 @@
 using System;
+using ToothNumberingSystem = Rallato.Common.Mouth.EToothNumberingSystem;
 
 namespace Rallato.Shared.Nondb
 {

@@ -11,7 +11,8 @@ namespace Rallato.Controls
     public enum ERallatoBackgroundStyle
     {
         WindowsStyle,
-        PelneroStyle
+        PelneroStyle,
+        Default = PelneroStyle
     }
 
     /// <summary>
@@ -21,7 +22,13 @@ namespace Rallato.Controls
     {
         SingleSelection = 0,
         AddAllString = 1,
-        MultipleSelection = 2
+        MultipleSelection = 2,
+        // Other names callers use for the same modes.
+        Normal = SingleSelection,
+        SingleSelect = SingleSelection,
+        SingleOnly = SingleSelection,
+        NoneButAllAllowed = AddAllString,
+        Enable = MultipleSelection
     }
 
     /// <summary>
@@ -32,7 +39,8 @@ namespace Rallato.Controls
         Right = 0,
         Left = 1,
         Top = 2,
-        Bottom = 3
+        Bottom = 3,
+        Horizontal = Top
     }
 }
 

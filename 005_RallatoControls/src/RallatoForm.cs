@@ -12,7 +12,7 @@ namespace Rallato.Controls
         /// </summary>
 		private IContainer components;
 
-        private ERallatoBackgroundStyle _eStyle = ERallatoBackgroundStyle.DentrixStyle;
+        private ERallatoBackgroundStyle _eStyle = ERallatoBackgroundStyle.PelneroStyle;
 
 		private LinearGradientMode _linearGradientMode = LinearGradientMode.Vertical;
 		private Color _gradientColor1 = Color.FromArgb(209, 209, 209); // lighter, but still grey
@@ -30,9 +30,9 @@ namespace Rallato.Controls
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            // Only DentrixStyle paints the gradient; every other style gets the normal Form
+            // Only PelneroStyle paints the gradient; every other style gets the normal Form
             // background.
-            if (BackgroundStyle != ERallatoBackgroundStyle.DentrixStyle)
+            if (BackgroundStyle != ERallatoBackgroundStyle.PelneroStyle)
             {
                 base.OnPaintBackground(e);
                 return;

@@ -15,7 +15,7 @@ namespace Rallato.Controls
         #region [ Member Variables ]
 
         private ETextOrientation _textOrientation = ETextOrientation.Top;
-        private ERallatoBackgroundStyle _eStyle = ERallatoBackgroundStyle.DentrixStyle;
+        private ERallatoBackgroundStyle _eStyle = ERallatoBackgroundStyle.PelneroStyle;
 
         private LinearGradientMode _linearGradientMode = LinearGradientMode.Vertical;
         private Color _titlebarColor = SystemColors.ControlDark;
@@ -162,9 +162,9 @@ namespace Rallato.Controls
 
         protected override void OnPaint(PaintEventArgs pe)
         {
-            // Any style other than WindowsClassic takes the custom path. RallatoForm checks for
-            // DentrixStyle instead.
-            if (_eStyle != ERallatoBackgroundStyle.WindowsClassic)
+            // Any style other than WindowsStyle takes the custom path. RallatoForm checks for
+            // PelneroStyle instead.
+            if (_eStyle != ERallatoBackgroundStyle.WindowsStyle)
             {
                 GraphicsExtender gfx = new GraphicsExtender(pe.Graphics);
                 // The border is inset by one pixel so its right and bottom edges stay inside the
@@ -182,7 +182,7 @@ namespace Rallato.Controls
             // rounded corners, and the gradient is drawn on top.
             base.OnPaintBackground(pevent);
 
-            if (_eStyle != ERallatoBackgroundStyle.WindowsClassic)
+            if (_eStyle != ERallatoBackgroundStyle.WindowsStyle)
             {
                 GraphicsExtender gfx = new GraphicsExtender(pevent.Graphics);
                 LinearGradientBrush LGB = new LinearGradientBrush( ClientRectangle,

@@ -12,7 +12,10 @@ namespace Rallato.Controls
     {
         ProcedureTree = 0,
         DiagnosticTree = 1,
-        ProcedurePlusMultiCode = 2
+        ProcedurePlusMultiCode = 2,
+        // Other names callers use: every procedure code with the multi-codes, and the plain procedure tree.
+        Full = ProcedurePlusMultiCode,
+        Shared = ProcedureTree
     }
 
     /// <summary>

@@ -296,7 +296,14 @@ namespace Rallato.Controls
             Lingual =   0x08,
             Facial =    0x10,
             ClassFive = 0x20,
-            All =       0xFF
+            All =       0xFF,
+            // Other names callers use; the occlusal bit also stands for the incisal surface.
+            MESIAL =    Mesial,
+            INCISAL =   Occlusal,
+            Entire =    Occlusal,
+            DISTAL =    Distal,
+            LINGUAL =   Lingual,
+            FACIAL =    Facial
         };
 
         /// <summary>

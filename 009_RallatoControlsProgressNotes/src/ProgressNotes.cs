@@ -72,7 +72,10 @@ namespace Rallato.Controls.ProgressNotes
             Chart,
             Ledger,
             TxPlanner,
-            TxPresenter
+            TxPresenter,
+            // Other names the Treatment Planner uses for its flavor.
+            View = TxPlanner,
+            txPlanner = TxPlanner
         }
 
         private const string PELNERO_DENTAL_SYSTEMS = "Pelnero Dental Systems";
@@ -202,6 +205,11 @@ namespace Rallato.Controls.ProgressNotes
             get;
             private set;
         }
+
+        /// <summary>The provider clinical notes opened from the list are edited for; null for none.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Provider UseProvider { get; set; }
 
         public EProgressFlavor Flavor
         {
@@ -1811,7 +1819,7 @@ namespace Rallato.Controls.ProgressNotes
             }
             else if (item is ClinicalNoteContainer)
             {
-                EditClinicalNoteForm.Launch(this._selectedPatient, (ClinicalNoteContainer)item);
+                EditClinicalNoteForm.Launch(this._selectedPatient, (ClinicalNoteContainer)item, this.UseProvider);
                 item.Reload(this._selectedPatient);
             }
             else if (item is PerioExamContainer)

@@ -6,8 +6,6 @@ using Infragistics.Win;
 using Infragistics.Win.Misc;
 
 using Rallato.Customizer;
-using PORep.BUS;
-using PORep.BUS.R3;
 using Rallato.Controls;
 #endregion
 
@@ -20,7 +18,8 @@ namespace Rallato.Shared.Forms
 	{
 		Undefined=0,
 		Chart=1,
-		TxPlanner=2
+		TxPlanner=2,
+		TreatmentPlanner=TxPlanner
 	};
 
 }

@@ -29,7 +29,8 @@ namespace Rallato.Shared.Forms
         /// Launches product's HelpAbout form.
         /// </summary>
         /// <param name="parent">Parent form.</param>
-        public static void Launch(Control parent)
+        /// <param name="module">The module the dialog is opened from.</param>
+        public static void Launch(Control parent, EHelpAboutModule module = EHelpAboutModule.Undefined)
         {
             // Any failure while creating or showing the window is written to the console and not
             // rethrown to the caller.

@@ -1402,6 +1402,14 @@ namespace Rallato.Shared.Forms
 
 		public static int Launch(int patientId, bool showSelectButton, bool showAddJournalEntryButton)
 		{
+			return Launch(null, patientId, showSelectButton, showAddJournalEntryButton);
+		}
+
+		/// <summary>
+		/// Shows the dialog over its owner; the select and journal-entry buttons are hidden unless asked for.
+		/// </summary>
+		public static int Launch(IWin32Window owner, int patientId, bool showSelectButton = false, bool showAddJournalEntryButton = false)
+		{
 			// -1 means no selection: returned for missing rights, an invalid or archived patient,
 			// or a plain close.
 			int returnPatientId = -1;
@@ -1454,7 +1462,7 @@ namespace Rallato.Shared.Forms
 			{
 				// A failure inside the dialog is only written to the console; the return value is
 				// still worked out from the form's flags.
-				frm.ShowDialog();
+				frm.ShowDialog(owner);
 			}
 			catch (Exception exc)
 			{

@@ -27,7 +27,17 @@ namespace Rallato.Shared.Forms
 			NoProviderSelected = 0,
 			SelectionCanceled = 1,
 			AllPlaceHolderSelected = 2,
-			ValidProviderSelected = 3
+			ValidProviderSelected = 3,
+			// Other names callers use for the same results.
+			Ok = ValidProviderSelected,
+			Selected = ValidProviderSelected,
+			Success = ValidProviderSelected,
+			ProviderSelected = ValidProviderSelected,
+			UserSelectedProvider = ValidProviderSelected,
+			ClearAll = AllPlaceHolderSelected,
+			ManualEntry = AllPlaceHolderSelected,
+			ProviderAddressSelected = AllPlaceHolderSelected,
+			AutoSelectedProvider = AllPlaceHolderSelected
 		}
 
 		private Infragistics.Win.Misc.UltraButton okButton;

@@ -17,6 +17,7 @@ using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.RecurringTasks;
 using Rallato.POAssist.TaxDiscount;
 
+using Rallato.PORep;
 namespace Rallato.POAssist
 {
     /// <summary>

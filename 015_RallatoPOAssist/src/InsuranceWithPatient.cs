@@ -3,14 +3,12 @@ using System.Collections.Generic;
 
 using Rallato.Common;
 using Rallato.Common.Insurance;
-using Rallato.Common.DB;
 using Rallato.POAssist.Insurance;
 using Rallato.PORep.CaseManagement;
 using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Misc.Guestimate;
 using Rallato.Persist.Core;
 using Patient = Rallato.POAssist.Insurance.Patient;
-using Rallato.Shared.Caching;
 
 namespace Rallato.POAssist
 {	/// <summary>
@@ -177,12 +175,12 @@ namespace Rallato.POAssist
 			// remain tied to the previous patient until Refresh.
 			internal set{ _patient.PatientId = value; }
 		}
-        public Rallato.Common.Patient.EPatientStatus PatientStatus
+        public Rallato.PORep.EPatientStatus PatientStatus
         {
             get { return _patient.Status; }
             set { _patient.Status = value; }
         }
-        public Rallato.Common.Patient.EPatientStatus Status
+        public Rallato.PORep.EPatientStatus Status
         {
             get { return _patient.Status; }
             set { _patient.Status = value; }
@@ -196,16 +194,16 @@ namespace Rallato.POAssist
                 // "Undefined".
                 switch (this.PatientStatus)
                 {
-                    case Rallato.Common.Patient.EPatientStatus.Archived:
+                    case Rallato.PORep.EPatientStatus.Archived:
                         sRetVal = "Archived";
                         break;
-                    case Rallato.Common.Patient.EPatientStatus.Inactive:
+                    case Rallato.PORep.EPatientStatus.Inactive:
                         sRetVal = "Inactive";
                         break;
-                    case Rallato.Common.Patient.EPatientStatus.NonPatient:
+                    case Rallato.PORep.EPatientStatus.NonPatient:
                         sRetVal = "Non-Patient";
                         break;
-                    case Rallato.Common.Patient.EPatientStatus.Patient:
+                    case Rallato.PORep.EPatientStatus.Patient:
                         sRetVal = "Patient";
                         break;
                     default:

@@ -1,7 +1,6 @@
 using System.Collections;
 
 using Rallato.POAssist;
-using Rallato.POAssist.Date;
 
 
 namespace Rallato.POAssist

@@ -7,6 +7,7 @@ using Rallato.Persist;
 using Rallato.Common.Patient;
 using Rallato.POAssist.Estimate;
 
+using Rallato.PORep;
 namespace Rallato.POAssist
 {
     public class Patient : IPOAssist, IPOAssistInfoChanged,
@@ -382,6 +383,14 @@ namespace Rallato.POAssist
         {
             // A patient counts as loaded only when its id is nonzero.
             get { return _patient.PatientId != 0; }
+        }
+
+        /// <summary>
+        /// The name the programs use for IsValid.
+        /// </summary>
+        public bool IsValidPatient
+        {
+            get { return IsValid; }
         }
 
         public int AddressId
@@ -2358,6 +2367,14 @@ namespace Rallato.POAssist
         {
             get { return _patient.BirthDate; }
             set { _patient.BirthDate = value; }
+        }
+
+        /// <summary>
+        /// The name the reports use for BirthDate.
+        /// </summary>
+        public DateTime BirthDay
+        {
+            get { return BirthDate; }
         }
         public DateTime FirstVisit
         {

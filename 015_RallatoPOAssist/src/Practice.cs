@@ -10,7 +10,6 @@ using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
-using Rallato.POAssist.Patients.Recalls.Services;
 
 namespace Rallato.POAssist
 {

@@ -1,7 +1,6 @@
 using Rallato.Common;
 using Rallato.Common.Controls.Core;
 using Rallato.Common.Documents;
-using Rallato.Common.ExceptionManagement;
 using Rallato.Common.Patient;
 using Rallato.Common.Progress;
 using Rallato.POAssist.Account;

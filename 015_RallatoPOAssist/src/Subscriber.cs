@@ -1,6 +1,5 @@
 using Rallato.Common;
 using Rallato.Common.Controls.Core;
-using Rallato.Common.ExceptionManagement;
 using Rallato.Common.Progress;
 using Rallato.POAssist.Insurance;
 using Rallato.PORep;

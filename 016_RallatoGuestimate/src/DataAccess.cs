@@ -5,6 +5,7 @@ using Rallato.Persist;
 using Rallato.PORep.Misc.Guestimate;
 
 using Rallato.PORep;
+using InsCarrierRecord = Rallato.PORep.Misc.Guestimate.InsCarrierRecord;
 
 namespace Rallato.Guestimate
 {

@@ -57,6 +57,20 @@ namespace Rallato.Persist {
 			m_name = name;
             m_maxSize = maxSize;
 		}
+        /// <summary>
+        /// Marks the column as one the ad hoc range filters (AdhocFilterGenerator) compare.
+        /// </summary>
+        public ColumnMappingAttribute(string name, EAdhocRangeColumn adhocRange) 
+		{
+			m_name = name;
+            m_adhocRange = adhocRange;
+		}
+        private EAdhocRangeColumn m_adhocRange = EAdhocRangeColumn.None;
+        public EAdhocRangeColumn AdhocRange {
+            get {
+                return m_adhocRange;
+            }
+        }
 
         public string Name {
             get {
@@ -235,7 +249,7 @@ namespace Rallato.Persist {
         /// class with the same name share one cached command and only the first declared is ever
         /// built.
         /// </summary>
-        public DefineFilterAttribute(string procedure, string filter, string[] parameterNames) {
+        public DefineFilterAttribute(string procedure, string filter, params string[] parameterNames) {
             m_procedure = procedure;
             m_filter = filter;
             m_paramnames = parameterNames;
@@ -251,9 +265,35 @@ namespace Rallato.Persist {
             m_paramnames = new string[] { parameterName };
         }
  
+        /// <summary>
+        /// For the named form: FilterName, Filter and FilterParameterNames are set by name.
+        /// </summary>
+        public DefineFilterAttribute() {
+            m_paramnames = new string[0];
+        }
+
         public string Name {
             get {
                 return m_procedure;
+            }
+        }
+        public string FilterName {
+            get {
+                return m_procedure;
+            }
+            set {
+                m_procedure = value;
+            }
+        }
+        /// <summary>
+        /// The parameter names as one comma-separated string; an empty string gives none.
+        /// </summary>
+        public string FilterParameterNames {
+            get {
+                return string.Join(",", m_paramnames);
+            }
+            set {
+                m_paramnames = (value ?? string.Empty).Split(new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
             }
         }
         public string Filter {

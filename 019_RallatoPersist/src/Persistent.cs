@@ -17,7 +17,7 @@ namespace Rallato.Persist
 	/// Base for entities that load, save, update and delete themselves; failures are swallowed and
 	/// reported only as a false result.
 	/// </summary>
-	public class Persistent
+	public partial class Persistent
 	{
 		public Connection Connection
 		{
@@ -56,7 +56,7 @@ namespace Rallato.Persist
 			return this.Load(temp);
 		}
 
-		public bool Load(object[] keyValues)
+		public bool Load(params object[] keyValues)
 		{
 			bool result = false;
 			try

@@ -32,7 +32,27 @@ namespace Rallato.PORep
         Undefined = 0x0,
         Hide = 0x1,
         ReadOnly = 0x2,
-        MultiLine = 0x4
+        MultiLine = 0x4,
+        // Chosen in a column chooser; Required and VisibleFixed cannot be unchosen.
+        Checked = 0x8,
+        Required = 0x10,
+        ForceVisiblePrimary = 0x20,
+        ForceGroupingNonSortable = 0x40,
+        Bind = 0x80,
+        // The names callers give the plain shown and hidden states.
+        Visible = Undefined,
+        Show = Undefined,
+        eVisible = Undefined,
+        Displayed = Undefined,
+        DisplayCurrent = Undefined,
+        EDCIncluded = Undefined,
+        Unchecked = Undefined,
+        Hidden = Hide,
+        Invisible = Hide,
+        NotVisible = Hide,
+        eNotVisible = Hide,
+        DefaultAndSelected = Checked,
+        VisibleFixed = Required,
     }
 
     public enum ECasePriority : short
@@ -220,13 +240,17 @@ namespace Rallato.PORep
         SuperNumeraryT = 112
     }
 
-    internal enum EFamilyPosition : short
+    public enum EFamilyPosition : short
     {
         NotSet = 0,
         Single = 1,
         Married = 2,
         Child = 3,
-        Other = 4
+        Other = 4,
+        // The names the business code gives them.
+        Unknown = NotSet,
+        Spouse = Married,
+        Patient = Other,
     }
 
     public enum EFutureDateRange : short

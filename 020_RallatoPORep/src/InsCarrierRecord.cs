@@ -4,9 +4,6 @@ using Rallato.Persist.Core;
 
 namespace Rallato.PORep
 {
-	using ColumnMapping = Rallato.Persist.ColumnMappingAttribute;
-	using TableMapping = Rallato.Persist.TableMappingAttribute;
-	using QueryMetaData = Rallato.Persist.QueryMetaDataAttribute;
 	using AdhocFilterAttribute = Rallato.Persist.AdHocFilterAttribute;
 	
 

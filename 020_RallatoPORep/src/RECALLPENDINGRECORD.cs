@@ -2,7 +2,6 @@ namespace Rallato.PORep
 {
 	using System;
 	using Persist;
-	using Persist.InterFaces;
 	using Persist.Core;
 	using Common;
 

@@ -1,7 +1,6 @@
 namespace Rallato.PORep
 {
 	using Persist;
-	using Persist.InterFaces;
 	using Persist.Core;
 	using Common;
 

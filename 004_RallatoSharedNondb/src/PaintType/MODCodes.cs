@@ -76,5 +76,17 @@ namespace Rallato.Shared.Nondb.PaintType
         {
             return m_instance.Item(key);
         }
+
+
+        [System.Runtime.CompilerServices.IndexerName("Code")]
+
+
+        public object this[object key]
+
+        {
+
+            get { return Item(key); }
+
+        }
 	}
 }

@@ -535,6 +535,13 @@ namespace Rallato.Shared.Nondb.PaintType
 		public object Item(object key){
 			return m_instance.Item(key);
 		}
+
+		[System.Runtime.CompilerServices.IndexerName("Code")]
+
+		public object this[object key]
+		{
+		    get { return Item(key); }
+		}
 	}
 
 	/// <summary>

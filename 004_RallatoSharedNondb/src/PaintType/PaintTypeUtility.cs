@@ -7,8 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using PMTS.Interfaces.Signature;
-using Rallato.Common.CommonUtils;
 
 namespace Rallato.Shared.Nondb.PaintType
 {

@@ -717,7 +717,7 @@ namespace Rallato.Controls.ProcCodeList
                 var procGroupData = (ProcGroupData)currentGroup.Tag;
 
                 var newItem = CreateUltraExplorerBarItem(procedureCodeRecord);
-                if (!procedureCodeRecord.ChartShow)
+                if (procedureCodeRecord.ChartShow == 0)
                 {
                     procGroupData.AddToDontShowInChart(newItem);
                 }
@@ -811,7 +811,7 @@ namespace Rallato.Controls.ProcCodeList
                 procedureCodesForCategory.ForEach(item =>
                 {
                     item.Visible = currentGroup.Key == MULTI_CODES || currentGroup.Key == DENTAL_DIAGNOSTICS ||
-                        RallatoSysCache.ProcedureCodes.LookUpByADACode(item.Key).ChartShow;
+                        RallatoSysCache.ProcedureCodes.LookUpByADACode(item.Key).ChartShow != 0;
                 }
                 );
 

@@ -732,13 +732,13 @@ namespace Rallato.Perio.Business
             // detail yield an empty string.
             switch (this.DiseaseOrCondition)
             {
-                case Common.Enums.EHealthDiseasesAndConditions.Health:
+                case Common.Enums.EHealthDiseasesAndConditions.None:
                     return string.Empty;
-                case Common.Enums.EHealthDiseasesAndConditions.Gingivitis:
+                case Common.Enums.EHealthDiseasesAndConditions.PerioGingivalHealth:
                     return this.GingivalHealth.Format();
-                case Common.Enums.EHealthDiseasesAndConditions.PlaqueInducedGingivalDiseases:
+                case Common.Enums.EHealthDiseasesAndConditions.Gingivitis:
                     return this.GingivitisCause.Format();
-                case Common.Enums.EHealthDiseasesAndConditions.Periodontitis:
+                case Common.Enums.EHealthDiseasesAndConditions.GingivalDiseases:
                     return this.GingivalDisease.Format();
                 default:    
                     return string.Empty;
@@ -749,15 +749,15 @@ namespace Rallato.Perio.Business
         {
             switch (this.OtherCondition)
             {
-                case Common.Enums.EPerioOtherConditions.EdentulousPatient:
+                case Common.Enums.EPerioOtherConditions.Systemic:
                     return string.Empty;
-                case Common.Enums.EPerioOtherConditions.DevelopmentalOrAcquiredCondition:
+                case Common.Enums.EPerioOtherConditions.Other:
                     return string.Empty;
-                case Common.Enums.EPerioOtherConditions.MucogingivalDeformitiesAndConditions:
+                case Common.Enums.EPerioOtherConditions.Mucogingival:
                     return this.MucogingivalConditions.Format();
-                case Common.Enums.EPerioOtherConditions.OcclusalForceHabits:
+                case Common.Enums.EPerioOtherConditions.TraumaticOcclusalForces:
                     return this.OcclusalForce.Format();
-                case Common.Enums.EPerioOtherConditions.ToothAndProsthesisFactors:
+                case Common.Enums.EPerioOtherConditions.ToothAndProsthesis:
                     return this.ToothOrProsthesisFactors.Format();
                 default:
                     return string.Empty;

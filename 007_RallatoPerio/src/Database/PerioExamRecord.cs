@@ -4,6 +4,7 @@ using Rallato.Persist;
 using Rallato.PORep.Misc;
 using Rallato.Common.Patient;
 using Rallato.Perio.Common.Enums;
+using NotesPerioRecord = Rallato.PORep.Progress.PerioRecord.NotesPerioRecord;
 
 namespace Rallato.Perio.Database
 {

@@ -384,8 +384,8 @@ namespace Rallato.Perio.Database
 			record.CaseType = 0;
 			record.PatientStatus = EPatientStatus.Active;
 			record.PerioStatus = 0;
-			record.RiskFactor = EPerioRiskFactors.Undefined;
-			record.Health = EPerioHealth.Undefined;
+			record.RiskFactor = (EPerioRiskFactors)0;
+			record.Health = (EPerioHealth)0;
 			record.History = false;
 		}
 

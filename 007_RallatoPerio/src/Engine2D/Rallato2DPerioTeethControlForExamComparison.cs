@@ -1633,5 +1633,12 @@ namespace Rallato.Perio.Engine2D
             return true;
         }
         #endregion
+
+        /// <summary>
+        /// The comparison chart selects no teeth, so a selection change needs no action.
+        /// </summary>
+        internal override void OnSelectionChanged()
+        {
+        }
     }
 }

@@ -869,9 +869,9 @@ namespace Rallato.Perio.ExamComparison
                         RectangleF rectMesial = new RectangleF(rectf.Left + rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
                         RectangleF rectDistal = new RectangleF(rectf.Left + 2 * rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
 
-                        // Walks the Laterality values from Gingival up to Distal. Any value in
+                        // Walks the Laterality values from Distal up to Mesial. Any value in
                         // that range without a case below is fetched but drawn nowhere.
-                        for (Laterality lab = Laterality.Gingival; lab <= Laterality.Distal; lab++)
+                        for (Laterality lab = Laterality.Distal; lab <= Laterality.Mesial; lab++)
                         {
                             // GetCellStr only ever sets this flag to true. It must be cleared
                             // before each site, or one red value would colour the rest of the
@@ -928,7 +928,7 @@ namespace Rallato.Perio.ExamComparison
                         RectangleF rectMesial = new RectangleF(rectf.Left + rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
                         RectangleF rectDistal = new RectangleF(rectf.Left + 2 * rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
 
-                        for (Laterality lab = Laterality.Gingival; lab <= Laterality.Distal; lab++)
+                        for (Laterality lab = Laterality.Distal; lab <= Laterality.Mesial; lab++)
                         {
                             usedRedFlag = false;
                             str = GetCellStr(currentDate, lab, measure, (byte)(32 - tooth), MouthQuadrant.UpperLeft, side, ref usedRedFlag);
@@ -1344,7 +1344,7 @@ namespace Rallato.Perio.ExamComparison
             Image mesialImg = null;
             Image distalImg = null;
             Image imgTemp = null;
-            for (Laterality lab = Laterality.Gingival; lab <= Laterality.Distal; lab++)
+            for (Laterality lab = Laterality.Distal; lab <= Laterality.Mesial; lab++)
             {
                 if (GridData != null && !GridData.SiteIsBlank(date1, measure, tooth, quad, side, lab)
                     && !GridData.SiteIsBlank(date2, measure, tooth, quad, side, lab))

@@ -275,7 +275,7 @@ namespace Rallato.Perio.Facades
 			// This getter and those below return a fixed default when there is no current exam.
 			// The setters then do nothing. A setter marks the exam dirty only when the value
 			// really changes, and always before assigning it.
-			get { return Exam?.DiseaseOrCondition ?? EHealthDiseasesAndConditions.Health; }
+			get { return Exam?.DiseaseOrCondition ?? EHealthDiseasesAndConditions.PerioGingivalHealth; }
 			set
 			{
 				if (Exam != null && Exam.DiseaseOrCondition != value)
@@ -292,7 +292,7 @@ namespace Rallato.Perio.Facades
 		/// <value>The gingival health.</value>
 		public EGingivalHealth GingivalHealth
 		{
-			get { return Exam?.GingivalHealth ?? EGingivalHealth.Normal; }
+			get { return Exam?.GingivalHealth ?? EGingivalHealth.None; }
 			set
 			{
 				if (Exam != null && Exam.GingivalHealth != value)
@@ -394,7 +394,7 @@ namespace Rallato.Perio.Facades
 		/// <value>The periodontitis stage.</value>
 		public EPerioStage PeriodontitisStage
 		{
-			get { return Exam?.PeriodontitisStage ?? EPerioStage.NA; }
+			get { return Exam?.PeriodontitisStage ?? EPerioStage.None; }
 			set
 			{
 				if (Exam != null && Exam.PeriodontitisStage != value)
@@ -411,7 +411,7 @@ namespace Rallato.Perio.Facades
 		/// <value>The periodontitis grade.</value>
 		public EPerioGrade PeriodontitisGrade
 		{
-			get { return Exam?.PeriodontitisGrade ?? EPerioGrade.NA; }
+			get { return Exam?.PeriodontitisGrade ?? EPerioGrade.None; }
 			set
 			{
 				if (Exam != null && Exam.PeriodontitisGrade != value)
@@ -496,7 +496,7 @@ namespace Rallato.Perio.Facades
 		/// <value>The occlusal force.</value>
 		public EOcclusalForces OcclusalForce
 		{
-			get { return Exam?.OcclusalForce ?? EOcclusalForces.NA; }
+			get { return Exam?.OcclusalForce ?? EOcclusalForces.None; }
 			set
 			{
 				if (Exam != null && Exam.OcclusalForce != value)
@@ -514,7 +514,7 @@ namespace Rallato.Perio.Facades
 		public EPerioFactors ToothOrProsthesisFactors
 		{
 			// Default when no exam is current; the getters differ in which default they use.
-			get { return Exam?.ToothOrProsthesisFactors ?? EPerioFactors.ProsthesisFitClinicalCrownShort; }
+			get { return Exam?.ToothOrProsthesisFactors ?? EPerioFactors.None; }
 			set
 			{
 				if (Exam != null && Exam.ToothOrProsthesisFactors != value)
@@ -531,7 +531,7 @@ namespace Rallato.Perio.Facades
 		/// <value>The implant diseases.</value>
 		public EImplantDiseases ImplantDiseases
 		{
-			get { return Exam?.ImplantDiseases ?? EImplantDiseases.CleanImplant; }
+			get { return Exam?.ImplantDiseases ?? EImplantDiseases.None; }
 			set
 			{
 				if (Exam != null && Exam.ImplantDiseases != value)

@@ -22,7 +22,7 @@ namespace Rallato.Perio.Facades
     /// injected print facade, so InjectPrintFacade must run before them or they throw a null
     /// reference.
     /// </summary>
-    public class perioExamData : IPerioExams, IAllPerioExamReports
+    public class perioExamData : IPerioExams, IAllPerioExamReports, IPrintPerioExamData, IPrintGraphicalChartData
     {
         private Report m_graphicChartReport;
         private Report m_dataChartReport;

@@ -425,13 +425,13 @@ namespace Rallato.Perio.SummaryPane
         /// </summary>
         private void GetDiseaseSupportingInfoFromPanel(ref ExamInfoTheme theme)
         {
-            theme.GingivalDisease = EGingivalDiseases.Unknown;
-            theme.GingivitisCause = EGingivitisCause.Unknown;
-            theme.GingivalHealth = EGingivalHealth.Unknown;
+            theme.GingivalDisease = EGingivalDiseases.None;
+            theme.GingivitisCause = EGingivitisCause.None;
+            theme.GingivalHealth = EGingivalHealth.None;
             object supportingInfo = diseaseConditionPanel.ViewModel.SupportingInfo;
             switch (theme.DiseaseOrCondition)
             {
-                case EHealthDiseasesAndConditions.Health:
+                case EHealthDiseasesAndConditions.PerioGingivalHealth:
                     theme.GingivalHealth = (EGingivalHealth)supportingInfo;
                     break;
                 case EHealthDiseasesAndConditions.Gingivitis:
@@ -449,19 +449,19 @@ namespace Rallato.Perio.SummaryPane
         /// </summary>
         private void GetPerioSupportingInfoFromPanel(ref ExamInfoTheme theme)
         {
-            theme.OcclusalForce = EOcclusalForces.Unknown;
-            theme.ToothOrProsthesisFactors = EPerioFactors.Unknown;
-            theme.MucogingivalConditions = EDeformitiesAndConditions.Unknown;
+            theme.OcclusalForce = EOcclusalForces.None;
+            theme.ToothOrProsthesisFactors = EPerioFactors.None;
+            theme.MucogingivalConditions = EDeformitiesAndConditions.None;
             object supportingInfo = periodontitisPanel.ViewModel.SupportingInfo;
             switch (theme.OtherCondition)
             {
-                case EPerioOtherConditions.AbnormalOcclusalForces:
+                case EPerioOtherConditions.TraumaticOcclusalForces:
                     theme.OcclusalForce = (EOcclusalForces)supportingInfo;
                     break;
-                case EPerioOtherConditions.ToothFactors:
+                case EPerioOtherConditions.ToothAndProsthesis:
                     theme.ToothOrProsthesisFactors = (EPerioFactors)supportingInfo;
                     break;
-                case EPerioOtherConditions.MucogingivalConditions:
+                case EPerioOtherConditions.Mucogingival:
                     theme.MucogingivalConditions = (EDeformitiesAndConditions)supportingInfo;
                     break;
             }

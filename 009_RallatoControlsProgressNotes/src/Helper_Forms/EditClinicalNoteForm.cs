@@ -38,7 +38,8 @@ namespace Rallato.Controls.ProgressNotes.Helper_Forms
 		/// <summary>
 		/// Without the add/edit clinical note right this returns without opening anything.
 		/// </summary>
-		public static void Launch(Patient selectedPatient, ClinicalNoteContainer cnc)
+		/// <param name="useProvider">The provider the note is edited for (the chart's provider); null for none.</param>
+		public static void Launch(Patient selectedPatient, ClinicalNoteContainer cnc, Provider useProvider = null)
 		{
 			// security check
 			if (!Password.CheckRights(EPermission.POA_INT_PN_ADD_EDIT_CLINICAL_NOTE))
@@ -51,6 +52,7 @@ namespace Rallato.Controls.ProgressNotes.Helper_Forms
 
 			// give the selected note to the control
 			editForm.clinicalNotesControl1.PatientProgressItems = selectedPatient.Progress.Items;
+			editForm.clinicalNotesControl1.UseProvider = useProvider;
 			editForm.clinicalNotesControl1.SetToEditSingleNote(cnc);
 
 			// update the window title to represent the edited note

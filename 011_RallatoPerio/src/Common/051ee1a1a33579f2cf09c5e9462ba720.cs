@@ -829,7 +829,7 @@ public interface IMainNavigator : IDataPaneNavigation, INavigateDirections
 	string ResumeLocation();
 	void Resume();
 	byte CurrentToothPosition { get; set; }
-	ToothSide CurrentToothSide { get; set; }
+	ToothSide CurrentToothSide { get; }
 	event SomethingChanged PositionChanged;
 	CursorPosition CurrentPosition { get; set; }
 	void ToggleBleeding();
@@ -1047,7 +1047,7 @@ public interface INewExamData
 	bool DoesDateExist(DateTime dateOfProposedNewExam);
 	System.Collections.ArrayList ExistingExamDates
 	{ get; set; }
-	Rallato.POAssist.ProviderID DentalProviderId
+	ProviderID DentalProviderId
 	{ get; set; }
 	DateTime SelectedDate
 	{ get; set; }

@@ -8,10 +8,10 @@ namespace Rallato.Perio.Common
 	/// <summary>
 	/// Help menu targets.
 	/// </summary>
-	public enum EPerioHelpType { Contents, DentalTerms, UsingHelp, PelneroProfessor, About }; 
+	public enum EPerioHelpType { Contents, DentalTerms, UsingHelp, PelneroProfessor, About, HELP_CONTENTS = Contents, DENTAL_TERMS = DentalTerms, USING_HELP = UsingHelp, ABOUT_PELNERO = About }; 
 	public delegate void ButtonStatusChange();
 
-	public enum CompareExamsSortOrderEnum { NewestFirst, OldestFirst };
+	public enum CompareExamsSortOrderEnum { NewestFirst, OldestFirst, OldestToNewest = OldestFirst };
 
 	public interface ICompareExamsSortOrderData
 	{
@@ -69,7 +69,7 @@ namespace Rallato.Perio.Common
 		gc_DataTextColor,
 		gc_BackgroundEndColor,
 		gc_BackgroundStartColor,
-		ec_FifthColor,    
+		ec_FifthColor,
 		ec_FourthColor,
 		ec_ThirdColor,
 		ec_SecondColor,
@@ -83,7 +83,91 @@ namespace Rallato.Perio.Common
 		ec_CellBackgroundEndColor,
 		ec_CellBackgroundStartColor,
 		ec_BackgroundEndColor,
-		ec_BackgroundStartColor
+		ec_BackgroundStartColor,
+		// Other names the callers use for the same colors.
+		DE_BackgroundStartColor = de_backgroundStartColor,
+		DE_BackgroundEndColor = de_backgroundEndColor,
+		DE_DataBackgroundStartColor = de_dataBackgroundStartColor,
+		DE_DataBackgroundEndColor = de_dataBackgroundEndColor,
+		DE_ToothNumbersColor = de_toothNumbersColor,
+		DE_DataLabelColor = de_dataLabelColor,
+		DE_DataColor = de_dataColor,
+		DE_RedFlagColor = de_redFlagColor,
+		DE_SelectedDataColor = de_selectedDataColor,
+		DE_SelectedFocusColor = de_selectedFocusColor,
+		GC_RedFlagColor = gc_RedFlagColor,
+		RedFlagColor_GC = gc_RedFlagColor,
+		GC_PDColor = gc_PDColor,
+		PDColor_GC = gc_PDColor,
+		GC_MGJColor = gc_MGJColor,
+		MGJColor_GC = gc_MGJColor,
+		GC_CALColor = gc_CALColor,
+		CALColor_GC = gc_CALColor,
+		GC_GMColor = gc_GMColor,
+		GMColor_GC = gc_GMColor,
+		GC_PaintTypesColor = gc_PaintTypesColor,
+		PaintTypesColor_GC = gc_PaintTypesColor,
+		GC_ZoomingColor = gc_ZoomingColor,
+		ZoomingColor_GC = gc_ZoomingColor,
+		GC_ToothNumbersColor = gc_ToothNumbersColor,
+		ToothNumbersColor_GC = gc_ToothNumbersColor,
+		GC_GingivaLinesColor = gc_GingivaLinesColor,
+		GingivaLinesColor_GC = gc_GingivaLinesColor,
+		GC_DataBackgroundColor = gc_DataBackgroundColor,
+		DataBackgroundColor_GC = gc_DataBackgroundColor,
+		GC_DataTextColor = gc_DataTextColor,
+		DataTextColor_GC = gc_DataTextColor,
+		GC_BackgroundEndColor = gc_BackgroundEndColor,
+		BackgroundEndColor_GC = gc_BackgroundEndColor,
+		GC_BackgroundStartColor = gc_BackgroundStartColor,
+		BackgroundStartColor_GC = gc_BackgroundStartColor,
+		EC_FifthColor = ec_FifthColor,
+		FifthColor_EC = ec_FifthColor,
+		EC_FourthColor = ec_FourthColor,
+		FourthColor_EC = ec_FourthColor,
+		EC_ThirdColor = ec_ThirdColor,
+		ThirdColor_EC = ec_ThirdColor,
+		EC_SecondColor = ec_SecondColor,
+		SecondColor_EC = ec_SecondColor,
+		EC_FirstColor = ec_FirstColor,
+		FirstColor_EC = ec_FirstColor,
+		EC_MGJColor = ec_MGJColor,
+		MGJColor_EC = ec_MGJColor,
+		EC_RedFlagColor = ec_RedFlagColor,
+		RedFlagColor_EC = ec_RedFlagColor,
+		EC_DataColor = ec_DataColor,
+		DataColor_EC = ec_DataColor,
+		EC_DataLabelsColor = ec_DataLabelsColor,
+		DataLabelsColor_EC = ec_DataLabelsColor,
+		EC_ToothNumbersColor = ec_ToothNumbersColor,
+		ToothNumbersColor_EC = ec_ToothNumbersColor,
+		EC_GingivaLinesColor = ec_GingivaLinesColor,
+		GingivaLinesColor_EC = ec_GingivaLinesColor,
+		EC_CellBackgroundEndColor = ec_CellBackgroundEndColor,
+		CellBackgroundEndColor_EC = ec_CellBackgroundEndColor,
+		EC_CellBackgroundStartColor = ec_CellBackgroundStartColor,
+		CellBackgroundStartColor_EC = ec_CellBackgroundStartColor,
+		EC_BackgroundEndColor = ec_BackgroundEndColor,
+		BackgroundEndColor_EC = ec_BackgroundEndColor,
+		EC_BackgroundStartColor = ec_BackgroundStartColor,
+		BackgroundStartColor_EC = ec_BackgroundStartColor,
+		BackgroundStartColor = de_backgroundStartColor,
+		BackgroundEndColor = de_backgroundEndColor,
+		DataBackgroundStartColor = de_dataBackgroundStartColor,
+		DataBackgroundEndColor = de_dataBackgroundEndColor,
+		ToothNumbersColor = de_toothNumbersColor,
+		DataLabelColor_DE = de_dataLabelColor,
+		DataColor = de_dataColor,
+		RedFlagColor = de_redFlagColor,
+		SelectedDataColor = de_selectedDataColor,
+		SelectedFocusColor = de_selectedFocusColor,
+		PaintTypeColor = gc_PaintTypesColor,
+		ZoomingColor = gc_ZoomingColor,
+		MobilityColor = gc_DataTextColor,
+		DataLabelColor_EC = ec_DataLabelsColor,
+		BackGround_Top = ec_BackgroundStartColor,
+		Background_Middle = ec_BackgroundEndColor,
+		ForeGround_Medium = ec_DataColor
 	};        
         
 	/// <summary>
@@ -122,7 +206,47 @@ namespace Rallato.Perio.Common
 		ExamHistory                       = 0x2000000,
 		SelectedShowMeasurements          = 0x4000000,
 		NumberSystem                      = 0x8000000,
-		PrintDirectory                    = 0x10000000
+		PrintDirectory                    = 0x10000000,
+		// Other names the callers use for the same flags.
+		eProbingDepthRectangleColor = ProbingDepthRectangleColor,
+		eGingivalMarginLineColor = GingivalMarginLineColor,
+		eClinicalAttachmentLevelLineColor = ClinicalAttachmentLevelLineColor,
+		eMucogingivalJunctionLineColor = MucogingivalJunctionLineColor,
+		eBorderColor = BorderColor,
+		eExamColors = ExamColors,
+		eInnerColor = InnerColor,
+		eGingivaColor = GingivaColor,
+		eSelectionColor = SelectionColor,
+		eNumberColor = NumberColor,
+		ePaintTypesColor = PaintTypesColor,
+		eGingivalLinesLineColor = GingivalLinesLineColor,
+		eRedFlagLimitRectangleColor = RedFlagLimitRectangleColor,
+		eBackgroundStyle = BackgroundStyle,
+		eShowGingivaLines = ShowGingivaLines,
+		eShowLandRLegend = ShowLandRLegend,
+		eTeethSet = TeethSet,
+		eRootDirection = RootDirection,
+		eUseProbeDepthWarning = UseProbeDepthWarning,
+		eProbeDepthWarning = ProbeDepthWarning,
+		eUseClinicalAttachmentLevelWarning = UseClinicalAttachmentLevelWarning,
+		eClinicalAttachmentLevelWarning = ClinicalAttachmentLevelWarning,
+		eShowAllRedFlag = ShowAllRedFlag,
+		eExamComparison = ExamComparison,
+		eExamHistory = ExamHistory,
+		eNumberSystem = NumberSystem,
+		ePrintDirectory = PrintDirectory,
+		eExamColor = ExamColors,
+		eLandRLegend = ShowLandRLegend,
+		eColorPref = ExamColors,
+		eSelectedExamComparison = ExamComparison,
+		eSelectedExamHistory = ExamHistory,
+		eSelectedPaintTypes = SelectedPaintTypes,
+		eSelectedProbeDepthWarning = ProbeDepthWarning,
+		eSelectedUseProbeDepthWarning = UseProbeDepthWarning,
+		eSelectedClinicalAttachmentLevelWarning = ClinicalAttachmentLevelWarning,
+		eSelectedUseClinicalAttachmentLevelWarning = UseClinicalAttachmentLevelWarning,
+		eSelectedShowAllRedFlag = ShowAllRedFlag,
+		eSelectedShowMeasurements = SelectedShowMeasurements
 	}
 
 	public delegate void ExamStatusChange(bool isThisANewExam);
@@ -139,10 +263,20 @@ namespace Rallato.Perio.Common
 		PaintTypeOutlinedCrowns,
 		PaintTypeSolidCrowns75,
 		PaintTypeHatchedCrowns75,
-		PaintTypeOutlinedCrowns75
+		PaintTypeOutlinedCrowns75,
+		// The tooth bitmap sets of Rallato.PerioResources, in the order PerioToothImages loads them
+		// (STToothSetYellow first, at zero) and SharedResources.GetToothSet switches on them.
+		STToothSetYellow = Shaded, SetNew3Da = Shaded, eAdult = Shaded, Style1 = Shaded, TOOTH2001 = Shaded, A3 = Shaded,
+		SetNew3Db = LightShaded, SetNew3Dc = ShadedGrey, Flat = ShadedGrey, SetNew3Dd = Outline, SetNew3De = ColoredOutline, Custom = ColoredOutline,
+		STToothSetCrown = PaintTypeSolidCrowns, PaintTypesCrown = PaintTypeSolidCrowns,
+		STToothSetHatched = PaintTypeHatchedCrowns, PaintTypesHatched = PaintTypeHatchedCrowns,
+		STToothSetOutlined = PaintTypeOutlinedCrowns, PaintTypesOutlined = PaintTypeOutlinedCrowns,
+		STToothSetCrown75 = PaintTypeSolidCrowns75, PaintTypesCrown75 = PaintTypeSolidCrowns75,
+		STToothSetHatched75 = PaintTypeHatchedCrowns75, PaintTypesHatched75 = PaintTypeHatchedCrowns75,
+		STToothSetOutlined75 = PaintTypeOutlinedCrowns75, PaintTypesOutlined75 = PaintTypeOutlinedCrowns75
 	};
 
-    public enum EBackgroundStyle { Gradient, Flat };
+    public enum EBackgroundStyle { Gradient, Flat, eDentalOffice = Gradient };
 
     /// <summary>
     /// Stored as short. The ToothPos values equal the position plus 40, so ToothPos1 is 41 and
@@ -192,7 +326,17 @@ namespace Rallato.Perio.Common
         ToothPos29 = 69,
         ToothPos30 = 70,
         ToothPos31 = 71,
-        ToothPos32 = 72
+        ToothPos32 = 72,
+        // Other names the callers use.
+        None = Undefined, Full = FullMouth, ViewSingleTooth1 = ToothPos1,
+        QuadrantUpperRight = QuadrantUR, QuadrantUpperLeft = QuadrantUL, QuadrantLowerLeft = QuadrantLL, QuadrantLowerRight = QuadrantLR,
+        MaxillaryRight = QuadrantUR, MaxillaryLeft = QuadrantUL, MandibularLeft = QuadrantLL, MandibularRight = QuadrantLR,
+        ZoomedRight = QuadrantUR, ZoomedLeft = QuadrantUL, ZoomedDown = QuadrantLL, ZoomedUp = QuadrantLR,
+        MaxillaryRightLeft = UpperArch, ZoomedMaxDown = UpperArch, MaxillaryLeftRight = LowerArch, ZoomedMandibleUp = LowerArch,
+        RightSide = RightMouth, RightUp = RightMouth, LeftSide = LeftMouth, LeftUp = LeftMouth,
+        // Report and window flavors.
+        PeriodontalExamination = 80, DataChart = 81, PerioGraph = 82, ExamComparison = 83,
+        Graphical1 = 91, Graphical2 = 92, Graphical3 = 93, Graphical4 = 94, Graphical5 = 95
     };
 
 	/// <summary>
@@ -243,7 +387,18 @@ namespace Rallato.Perio.Common
 		Furcation                 = 0x0040,
 		ProbingDepth              = 0x0080,
 		ShowData                  = 0x0100,
-		HideDisplay               = 0x0200
+		HideDisplay               = 0x0200,
+		IsOptionsShowing          = 0x0400,
+		// Other names the callers use for the same options.
+		BleedingOn = Bleeding, ShowBleeding = Bleeding,
+		SuppurationOn = Suppuration, ShowSuppuration = Suppuration, Pus = Suppuration,
+		GingivalMarginOn = GingivalMargin, ShowGingivalMargin = GingivalMargin, GM = GingivalMargin,
+		ClinicalAttachmentLevelOn = ClinicalAttachmentLevel, ShowCAL = ClinicalAttachmentLevel, CAL = ClinicalAttachmentLevel,
+		MucogingivalJunctionOn = MucogingivalJunction, ShowMGJ = MucogingivalJunction, MGJ = MucogingivalJunction, MuccoGingivalJunction = MucogingivalJunction,
+		MobilityOn = Mobility, ShowMobility = Mobility,
+		FurcationOn = Furcation, ShowFurcation = Furcation, Furcations = Furcation,
+		ProbingDepthOn = ProbingDepth, ShowProbeDepth = ProbingDepth, PD = ProbingDepth,
+		ShowPerioData = ShowData, Hide = HideDisplay, newECShow = HideDisplay
 	};
 
 	/// <summary>
@@ -301,7 +456,11 @@ namespace Rallato.Perio.Common
 		void SetCurrentToothSide(byte toothNumber, ToothSide side);
 	}
 
-	public enum BoneLossEnum { None, Mild, Moderate, Severe }
+	public enum BoneLossEnum { None, Mild, Moderate, Severe,
+		// Stored byte values: 0 none, 1 mild, 2 moderate, 3 severe.
+		Blank = None, none = None, SlightToModerate = Mild, Horizontal = Mild, mild = Mild,
+		ChangeUnknown = Moderate, Vertical = Moderate, moderate = Moderate,
+		TotalLoss = Severe, Layered = Severe, severe = Severe, Error = 4 }
 
 	public interface IDeactivate
 	{
@@ -345,12 +504,6 @@ namespace Rallato.Perio.Common
 		int SelectedIndex{get;}
 	}
 
-	public interface ISelectThings
-	{
-		object Select(int index);
-
-		int NumberOfElements {get;}
-	}
 
 	/// <summary>
 	/// DateChanged delegate and event in ChooseExam
@@ -365,13 +518,6 @@ namespace Rallato.Perio.Common
 	/// <summary>
 	/// IWatchSelection lets a client be called when the selection is changed.
 	/// </summary>
-	public interface IWatchSelection
-	{
-		event SomethingHappened  SomethingWasSelected;
-
-		int SelectedIndex{get;}
-	}
-
 	/// <summary>
 	/// IChooseExamNavigator is the perimeter of delivery-side services
 	/// of the ChooseExam(tm) modal dialog.
@@ -408,8 +554,8 @@ namespace Rallato.Perio.Common
         System.Collections.ArrayList SelectedExamDates{get; set;}
 	}
 
-	public enum ChooseExamDialogKind {Open, Delete, SelectExams, SelectExamAttachments};
-	public enum ESelectExamFilter {AllRecords, SavedRecords, DeletableRecords}
+	public enum ChooseExamDialogKind {Open, Delete, SelectExams, SelectExamAttachments, SelectCompareExams, SelectPerioExams = SelectExams, Baseline = 6};
+	public enum ESelectExamFilter {AllRecords, SavedRecords, DeletableRecords, NoFilter = AllRecords, SelectAllExams = AllRecords, SELECT_EXAM = AllRecords, NotLinkedWithInsClaims = DeletableRecords}
 
 	public interface IAddress
 	{
@@ -472,6 +618,14 @@ namespace Rallato.Perio.Common
 		PatientStatus,         //PerioSettingsPatientStatusCombo.cs
 		PerioStatus,           //PerioSettingsPerioStatusCombo.cs
 		MiscNotesCommandMode,  //newly created PerioNotesFullScreenMode.cs
+		// Other names the callers use for the same controls.
+		ctrlKey0 = Compare, tblCompare = Compare, ctrlKey1 = DisplayOptionsFor, tblDisplayOptionsFor = DisplayOptionsFor,
+		ECTRL_THEME = ExamInfoTemplates, NoteTemplatesControl = ExamInfoTemplates,
+		ECTRL_ATTACHMENT = PerioNotes, PerioNotesControl = PerioNotes,
+		ECTRL_CASE_TYPE = PeriodontalCaseType, PeriodontalCaseTypeControl = PeriodontalCaseType,
+		ECTRL_PT_STATUS = PatientStatus, PatientStatusControl = PatientStatus,
+		ECTRL_PERIO_STATUS = PerioStatus, PerioStatusControl = PerioStatus,
+		ECTRL_MISC_NOTES = MiscNotesCommandMode, MiscNotesControl = MiscNotesCommandMode
 	};
 
 	public interface ICurrentExamProvider
@@ -490,21 +644,12 @@ namespace Rallato.Perio.Common
 	/// <summary>
 	/// SelectInitialPatientReturn is the kind of return type from SelectInitialPatient() in IDataBase.
 	/// </summary>
-	public enum SelectInitialPatientReturn
-	{
-		WrongPatientNoPassword,
-		WrongPatientIncorrectPassword,
-		WrongPatient,
-		SelectedPatient,
-		DidNotSelectPatient,
-		PatientHasNoData
-    };
     
-    public enum GridCellLayout { Text, Image, ToothNumber, ToothState };
+    public enum GridCellLayout { Text, Image, ToothNumber, ToothState, Basic = Text, ImageStretch, Background, CircledText };
     
-    public enum DentistPOV {Left, Right};
+    public enum DentistPOV {Left, Right, FRONT_POV = Left, BACK_POV = Right, Mandibular = Left};
 
-    public enum DentalLaterality {Distal, Central, Mesial}
+    public enum DentalLaterality {Distal, Central, Mesial, LATERAL_DISTAL = Distal, LATERAL_CENTER = Central, Center = Central, LATERAL_MESIAL = Mesial}
 
     /// <summary>
     /// The values are powers of two, so charts can be OR-ed together, although the enum has no

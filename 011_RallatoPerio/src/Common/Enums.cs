@@ -11,7 +11,15 @@ public delegate void PatientChangedEventHandler(IPatient newPatient);
 #region Data Entry Pane Enums
 public enum Laterality
 {
-  Left, Center, Right, Uninitialized
+  Left = 0, Center = 1, Right = 2, Uninitialized = 3,
+  // Names the callers use. Left, Center and Right are seen from the dentist; Distal, Central and
+  // Mesial name the site on the tooth itself and are resolved per tooth by IPerioTooth.GetSite.
+  LateralityLeft = Left, LaterallityCenter = Center, LaterallityRight = Right,
+  None = Uninitialized, Unknown = Uninitialized,
+  Distal = 4, DISTAL = Distal, LATERAL_DISTAL = Distal,
+  Central = 5, LATERAL_CENTER = Central, Facial = Central, Buccal = Central, BUCCAL = Central, Gingival = Central,
+  Mesial = 6, MESIAL = Mesial, LATERAL_MESIAL = Mesial,
+  Spanning = 7
 }
 
 /// <summary>
@@ -24,7 +32,21 @@ public enum Measure
   ToothMobility = 14, ToothPlaque = 15, ToothBoneLoss = 16,
   ToothPMB = 17, ToothState = 18, Blank = 19, Label = 20, ToothNumber = 21,
   InterproximalBleeding = 22,
-  InterproximalSuppuration = 23
+  InterproximalSuppuration = 23,
+  // Other names the callers use for the same measurements.
+  ProbingDepth = PocketDepth, ProbeDepth = PocketDepth, Facial = PocketDepth, Probing = PocketDepth, Probing_Depth = PocketDepth,
+  GingivalLevel = GingivalMargin, Gingival = GingivalMargin,
+  CAL = ClinicalAttachmentLevel, Clinical = ClinicalAttachmentLevel, ClinicalAttachment = ClinicalAttachmentLevel,
+  ClinAttLevel = ClinicalAttachmentLevel, ClinAttach = ClinicalAttachmentLevel, AttachmentLevel = ClinicalAttachmentLevel,
+  MGJ = MucogingivalJunction, Mucogingival = MucogingivalJunction, MucoGingivalJuntionDistance = MucogingivalJunction,
+  Furcation = FurcationGrade, FGRADE = FurcationGrade,
+  Mobility = ToothMobility, Plaque = ToothPlaque,
+  BoneLoss = ToothBoneLoss, Bone_Loss = ToothBoneLoss, Boneloss = ToothBoneLoss, Bone = ToothBoneLoss,
+  PMB = ToothPMB, LineName = Label,
+  // Measures that are not stored in the exam data.
+  BleedingMarginal = 1, SuppurationMarginal = 2, BleedingToggleLeftRight = 5, SuppurationToggleLeftRight = 7,
+  ToothStuff = 24, Impaction = 25, None = 26, Unspecified = None, Class = 27, Crown = 28, Implant = 29,
+  BPE = 30, ToothSide = 32
 }
 
 /// <summary>
@@ -34,12 +56,19 @@ public enum Measure
 public enum MouthQuadrant
 {
   UpperLeft = 1, UpperRight, LowerLeft, LowerRight, FullMouth,
-  LeftMouth, RightMouth, UpperArch, LowerArch, Illegal
+  LeftMouth, RightMouth, UpperArch, LowerArch, Illegal,
+  UpperLeftQuadrant = UpperLeft, UpperRightQuadrant = UpperRight, LowerLeftQuadrant = LowerLeft,
+  LowerRightQuadrant = LowerRight, LeftSideOfMouth = LeftMouth, RightSideOfMouth = RightMouth,
+  Quadrant_Unknown = Illegal
 }
 
 public enum ToothSide
 {
-  Facial = 0, Lingual, Uninitialized
+  Facial = 0, Lingual, Uninitialized,
+  Buccal = Facial, BUCCAL = Facial, FACIAL = Facial, ToothFacial = Facial, Aboral = Facial, Right = Facial,
+  LINGUAL = Lingual, ToothLingual = Lingual, Oral = Lingual, Left = Lingual,
+  Undefined = Uninitialized, Unknown = Uninitialized, None = Uninitialized,
+  ToothSideDistal = 3
 }
 
 public enum SiteType
@@ -49,13 +78,25 @@ public enum SiteType
   /// view and the dentist's view.
   /// </summary>
   FacialDistal, FacialCentral, FacialMesial, LingualDistal
-  , LingualCentral, LingualMesial, Illegal
+  , LingualCentral, LingualMesial, Illegal,
+  // The names Site uses, in the same parallel order.
+  Mesiofacial = FacialDistal, Distofacial = FacialCentral, Facial = FacialMesial,
+  Mesiolingual = LingualDistal, Distolingual = LingualCentral, Lingual = LingualMesial
 }
 
 public enum SiteLocationDentistPOV
 {
   FacialLeft, FacialCenter, FacialRight, LingualLeft, LingualCenter
-  , LingualRight, Illegal
+  , LingualRight, Illegal,
+  // Other names the callers use, in the same order (left, center, right; facial, then lingual).
+  Mesiofacial = FacialLeft, Distofacial = FacialCenter, Facial = FacialRight,
+  Mesiolingual = LingualLeft, Distolingual = LingualCenter, Lingual = LingualRight,
+  FacialDistal = FacialLeft, FacialMesial = FacialRight, LingualDistal = LingualLeft, LingualMesial = LingualRight,
+  DistoBuccal = FacialLeft, Buccal = FacialCenter, MesioBuccal = FacialRight, DistoLingual = LingualLeft, MesioLingual = LingualRight,
+  DistalAboral = FacialLeft, BuccalAboral = FacialCenter, MesialAboral = FacialRight,
+  DistalOral = LingualLeft, BuccalOral = LingualCenter, MesialOral = LingualRight,
+  SiteLocationLeft = FacialLeft, SiteLocationTop = FacialCenter, SiteLocationRight = FacialRight,
+  None = Illegal
 }
 
 #region Side and Arch Delegates
@@ -86,13 +127,16 @@ public enum Letters
 public enum ToothNumberingType
 {
   USToothNumber = 0,
-  InternationalToothNumber = 1
+  InternationalToothNumber = 1,
+  Universal = USToothNumber, Standard = USToothNumber, FDI = InternationalToothNumber,
+  LetterPalmer = 2
 }
 
 public enum UIToothNumberingSystem
 {
   US = 0,
-  International = 1
+  International = 1,
+  American = US, North_America = US, ToothNumberingUnitedStates = US, UNIVERSAL = US, USToothNumbering = US
 }
 #endregion
 
@@ -135,7 +179,8 @@ public enum PaintType
 }
 public enum PanelVisibility
 {
-  Toggle, Show, Hide, Minimize, Maximize
+  Toggle, Show, Hide, Minimize, Maximize,
+  Visible = Show, Hidden = Hide, Minimized = Minimize, Maximized = Maximize, Closed = 5
 }
 
 #endregion
@@ -144,7 +189,24 @@ public enum NoteType
 {
   Color, Texture, Margins, Attachment, Papillae, Sulcus,
   Contour, Bleeding, Suppuration, BoneLoss, BoneDefects,
-  Plaque, Calculus, Stain, EndOfList
+  Plaque, Calculus, Stain, EndOfList,
+  // Other names the callers use for the same 14 notes; the exam keeps one note per value below
+  // EndOfList, and All (= EndOfList) stands for all of them.
+  NotUsed = EndOfList, End_Bone_Loss = EndOfList, All = EndOfList,
+  Beg_Color = Color, Beg_Texture = Texture, Beg_Margins = Margins, Beg_Attachment = Attachment,
+  Beg_Papillae = Papillae, Beg_Sulcus = Sulcus, Beg_Contour = Contour, Beg_Bleeding = Bleeding,
+  Beg_Suppuration = Suppuration, Beg_Bone_Loss = BoneLoss, Beg_Bone_Defects = BoneDefects,
+  Beg_Plaque = Plaque, Beg_Calculus = Calculus, Beg_Stain = Stain,
+  Gingiva_Color = Color, Gingiva_Texture = Texture, Gingival_Margins = Margins, Margin = Margins,
+  Gingival_Attachment = Attachment, Gingival_Papillae = Papillae, Gingival_Sulcus = Sulcus,
+  Gingival_Contour = Contour, Gingival_Bleeding = Bleeding, Gingival_Suppuration = Suppuration,
+  Bone_Loss = BoneLoss, Xray_BoneLoss = BoneLoss, Bone_Defects = BoneDefects, BoneDefect = BoneDefects,
+  Xray_BoneDefects = BoneDefects, OH_Plaque = Plaque, OH_Calculus = Calculus, OH_Stain = Stain,
+  // The names of the clinical notes summary (gingiva, oral hygiene and x-ray lines), in the
+  // order of the notes they print.
+  ReattachmentLoss = Color, Recession = Texture, GingivalMargin = Margins, FurcationL = Attachment,
+  FurcationD = Papillae, MobilityM = Sulcus, MobilityF = Contour, BleedingDifference = Bleeding,
+  PocketDepth = Suppuration, PocketDepthPlaque = Calculus, XrayBW = BoneLoss, XrayCPH = BoneDefects
 }
 #endregion
 
@@ -156,7 +218,10 @@ public enum SaveExamStates
   /// <summary>
   /// Kept here so the business layer can use it without a reference to Preferences.
   /// </summary>
-  EXAMSAVED, DONTSAVE, CANCEL, NEWEXAMCLEAN
+  EXAMSAVED, DONTSAVE, CANCEL, NEWEXAMCLEAN,
+  SAVE_EXAM_CANCEL = CANCEL, e_cancel = CANCEL,
+  SAVE_EXAM_NO_BECAUSE_SAVED = EXAMSAVED, SaveAndLoad = EXAMSAVED,
+  SAVE_EXAM_NO_BECAUSE_DIRTY = DONTSAVE, SAVE_EXAM_NOT_CARED_ABOUT = NEWEXAMCLEAN
 }
 #endregion
 
@@ -164,7 +229,9 @@ public enum PerioReportType
 {
   Unknown = 0,
   Graphic = 1,
-  Data = 2
+  Data = 2,
+  Graphical = Graphic,
+  ExamComparisonReport = 3, ExamComparisonProbingGrid = 4, ExamComparisonGraphic = 5
 }
 
 public enum SelectInitialPatientReturn
@@ -173,9 +240,10 @@ public enum SelectInitialPatientReturn
   InvalidPatient = 1, // the patient id was not valid (because it's holding
   // the id of a patient that has been previously
   // deleted from the database)
-  OtherError = 2      // some other bad error; should
+  OtherError = 2,     // some other bad error; should
   // probably be logged, but user should never
   // see this
+  Success = NoError, PatientNotFound = InvalidPatient, e_failure = InvalidPatient, GeneralError = OtherError
 }
 
 public enum ProviderType
@@ -184,7 +252,8 @@ public enum ProviderType
   // in sync (debatable choice)
 
   SecondaryProvider = 1,
-  Staff = 2
+  Staff = 2,
+  DentalProvider = PrimaryProvider, Specialist = SecondaryProvider, Hygeinist = Staff
 }
 
 /// <summary>
@@ -195,10 +264,16 @@ public enum PlaqueEnum
   None = 0,
   Light,
   Moderate,
-  Heavy
+  Heavy,
+  // Stored byte values: 0 none, 1 light, 2 moderate, 3 heavy.
+  Blank = None, Plaque_None = None, Plaque_Light = Light, Present = Light,
+  Medium = Moderate, ModerateLarge = Moderate, Plaque_Moderate = Moderate,
+  General = Heavy, Plaque_Heavy = Heavy,
+  Error = 4
 }
 
-public enum eFlag { unknown, on, off, blank }
+public enum eFlag { unknown, on, off, blank,
+  NONE = unknown, SET = on, Set = on, RESET = off, Clear = off, Delete = blank, BLANK = blank, bleeding = 4 }
 
 #region Preference Colors
 public enum PreferenceColors

@@ -33,18 +33,6 @@ namespace Rallato.Perio.Common
 	}
 
 	/// <summary>
-	/// This interface is used to determine display settings for this exam, like border colors.
-	/// </summary>
-	public interface IGraphPreferences
-	{
-		System.Drawing.Color BackgroundStartColor{get; set;}
-		System.Drawing.Color BackgroundEndColor{get; set;}
-		System.Drawing.Color BorderColor{get; set;}
-		System.Drawing.Color CellBackgroundStartColor{get; set;}
-		System.Drawing.Color CellBackgroundEndColor{get; set;}
-	}
-
-	/// <summary>
 	/// This interface gets more colors for data entry.
 	/// </summary>
 	public interface IDataEntryPreferences : IGraphPreferences

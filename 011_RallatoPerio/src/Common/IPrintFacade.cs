@@ -1,6 +1,7 @@
 using System.Drawing.Drawing2D;
 
 using Rallato.POAssist;
+using Rallato.Common.Reports.Perio;
 
 namespace Rallato.Perio.Common
 {

@@ -7,7 +7,8 @@ public enum OtherOptions
 {
   PrintLettersAutomatically = 1,
   CoverPage = 2,
-  PrintPreview = 4
+  PrintPreview = 4,
+  PrintLetter = PrintLettersAutomatically
 }
 
 /// <summary>
@@ -18,5 +19,8 @@ public enum RecalculationType
   ClinicalAttachmentLevel,
   PocketDepth,
   GingivalMargin,
-  None
+  None,
+  // Named by the measurements entered: the third one is computed from them.
+  GinandPd = ClinicalAttachmentLevel, PdandCa = GingivalMargin, CaandGin = PocketDepth, NoCalculation = None,
+  GLToCAL = ClinicalAttachmentLevel, PMBToGL = GingivalMargin, MobilityToCAL = 4
 }

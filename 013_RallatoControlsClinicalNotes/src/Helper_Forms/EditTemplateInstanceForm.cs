@@ -492,7 +492,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 					return false;
 				}
 				int index = -1;
-				if (ReservedVoiceCommandList.IsReserved("Clinical_Notes", text) || ReservedVoiceCommandList.FindSpecialChar(text, ref index))
+				if (ReservedVoiceCommandList.IsReserved("Clinical_Notes", text) || ReservedVoiceCommandList.FindSpecialChar(text, out index))
 				{
 					// index is set only when a special character is found. A reserved word fails
 					// without selecting anything.

@@ -6,6 +6,7 @@ using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
 using System;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.Account {
     public class AdjustmentContainer : ILedgerTransaction, IFinanceData
     {

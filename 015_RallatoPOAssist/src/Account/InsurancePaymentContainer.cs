@@ -6,6 +6,7 @@ using Rallato.PORep.Finance;
 using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.Account
 {
     /// <summary>

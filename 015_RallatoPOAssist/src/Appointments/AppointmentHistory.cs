@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Rallato.SchemaConversions.Patient_Orders;
 using Rallato.PORep;
 using Rallato.Persist.Core;
 using Rallato.Persist.Transactions;
@@ -8,7 +7,6 @@ using Rallato.Imaging;
 using Rallato.Persist;
 using Rallato.Common;
 using Rallato.Persist.Common.DbUtility;
-using Rallato.Appointment.Schema;
 using Rallato.Common.Patient;
 
 namespace Rallato.POAssist.Appointments

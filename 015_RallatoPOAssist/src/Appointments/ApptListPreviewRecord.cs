@@ -1,11 +1,11 @@
 using System;
 using System.Data.SqlTypes;
 using System.Drawing;
-using Rallato.Common.Appointment;
 using Rallato.Common.Patient;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.Appointments
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlTypes;
-using Rallato.Common.Appointment;
 using Rallato.Common.Patient;
 using Rallato.Persist;
 using Rallato.Shared.Legacy;

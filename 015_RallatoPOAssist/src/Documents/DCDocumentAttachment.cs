@@ -10,7 +10,6 @@ using Rallato.Persist;
 using Rallato.Common.DaveControl;
 using System.Reflection;
 using Rallato.Shared.Legacy;
-using Rallato.IO;
 using Rallato.Shared.Nondb;
 using Rallato.PORep.Signature;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Rallato.Common.Documents;
 using Rallato.POAssist.Progress.TxCases;
-using Rallato.POAssist.Patients;
 using Rallato.XMLEngine;
 using Rallato.Persist;
 

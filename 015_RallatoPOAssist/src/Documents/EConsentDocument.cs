@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Rallato.Common.Documents;
-using Rallato.EmailClassLibrary;
 using Rallato.POAssist.Appointments;
-using Rallato.POAssist.Claims;
-using Rallato.POAssist.Documents.ContinuedDocumentProvider;
-using Rallato.POAssist.Perio;
 using Rallato.POAssist.Progress.TxCases;
-using Rallato.POAssist.XMLUtil;
 using Rallato.PORep;
 using Rallato.PORep.Documents;
 using Rallato.PORep.Treatment;

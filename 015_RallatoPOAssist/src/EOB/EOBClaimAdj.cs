@@ -2,11 +2,8 @@ using System;
 using Rallato.Common;
 using Rallato.Persist;
 using Rallato.Persist.Core;
-using Rallato.POAssist.Patient;
 using Rallato.PORep.EOB;
-using Rallato.Common.Ledger;
 using Rallato.Common.Claims;
-using Rallato.Common.Validation;
 
 namespace Rallato.POAssist.EOB
 {

@@ -2,12 +2,9 @@ using System;
 using Rallato.Common;
 using Rallato.Persist;
 using Rallato.Persist.Core;
-using Rallato.POAssist.Patient;
 using Rallato.PORep.EOB;
-using Rallato.Common.Ledger;
 using Rallato.Common.Claims;
 using System.Collections.Generic;
-using Rallato.Common.Validation;
 
 namespace Rallato.POAssist.EOB
 {

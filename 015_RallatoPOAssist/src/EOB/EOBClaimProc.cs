@@ -2,10 +2,7 @@ using System;
 using Rallato.Common;
 using Rallato.Persist;
 using Rallato.Persist.Core;
-using Rallato.POAssist.Patient;
 using Rallato.PORep.EOB;
-using Rallato.Common.Ledger;
-using Rallato.Common.Validation;
 
 namespace Rallato.POAssist.EOB
 {

@@ -3,10 +3,9 @@ namespace Rallato.POAssist.Estimate
     using Rallato.Common.Progress;
     using Rallato.Persist.Core;
     using Rallato.POAssist.Account;
-    using Rallato.POAssist.Patient;
     using Rallato.POAssist.Progress.Items;
-    using Rallato.POAssist.Progress.Services;
     using InsEstimator;
+    using Rallato.Guestimate;
 
     /// <summary>
     /// Holds the patient's insurance estimator, built on first access and rebuilt when the case or
@@ -71,6 +70,15 @@ namespace Rallato.POAssist.Estimate
                 this.LoadE();
                 return this._insEstimator;
             }
+        }
+
+        /// <summary>
+        /// A group estimator over a new estimate of the patient for the case, to which the caller
+        /// adds the procedures whose totals it wants.
+        /// </summary>
+        public ProcGroupEstimator ProcedureGroupEstimator(int caseId, bool useDentalPlanMaximums)
+        {
+            return new ProcGroupEstimator(new InsuranceEstimator(null, _patient.PatientId, caseId, useDentalPlanMaximums));
         }
 
         public ProcedureEstData GetProcedureEstData()

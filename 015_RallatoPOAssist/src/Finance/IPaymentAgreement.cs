@@ -1,7 +1,6 @@
 using System;
 using Rallato.POAssist;
 using Rallato.POAssist.Account;
-using Rallato.POAssist.Account.Exceptions;
 using Rallato.Persist.Common;
 using Rallato.PORep.Finance;
 

@@ -2,11 +2,9 @@ namespace Rallato.POAssist.Insurance
 {
     using Rallato.Persist.Core.Compare;
     using Rallato.Persist.Core.Query;
-    using Rallato.POAssist.Scheduling;
     using Rallato.PORep;
     using Rallato.PORep.Scheduling;
     using Rallato.Persist.Core;
-    using Rallato.Common.Scheduling;
 
 
     /// <summary>
@@ -42,7 +40,7 @@ namespace Rallato.POAssist.Insurance
         /// <summary>
         /// Ties the carrier to a patient as well as a plan; the base class handles both.
         /// </summary>
-        public DentalCarrier(POAssist.Patient.Patient pat, int planId) : base(pat, planId)
+        public DentalCarrier(POAssist.Patient pat, int planId) : base(pat, planId)
         {
 
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Rallato.Common.Claims;
 using Rallato.Common.Documents;
 using Rallato.Common.Insurance;
-using Rallato.Common.PORep;
 using Rallato.Persist;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;

@@ -1,6 +1,4 @@
 using Rallato.POAssist;
-using Rallato.POAssist.Collection;
-using Rallato.POAssist.Collection.Exceptions;
 using Rallato.Persist.Common;
 
 namespace Rallato.POAssist.POACollection

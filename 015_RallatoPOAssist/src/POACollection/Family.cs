@@ -78,7 +78,7 @@ namespace Rallato.POAssist.POACollection
 				List<Patient> activePatients = new List<Patient>();
 				// Throws when the family has been cleared, because Members is then null.
 				foreach (Patient p in this.Members) {
-					if (p.Status != Rallato.Common.Patient.EPatientStatus.Deleted) {
+					if (p.Status != Rallato.PORep.EPatientStatus.Deleted) {
 						activePatients.Add(p);
 					}
 				}

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using Rallato.Common.Mouth;
 using Rallato.Persist;
 using Rallato.Persist.Core;
-using Rallato.Common.EventArgument;
 using Rallato.PORep.Progress;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.Progress
 {
     /// <summary>

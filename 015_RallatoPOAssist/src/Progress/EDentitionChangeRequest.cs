@@ -1,7 +1,6 @@
 using System;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress.Mouth;
-using Rallato.POAssist.Teeth;
 
 namespace Rallato.POAssist.Progress
 {

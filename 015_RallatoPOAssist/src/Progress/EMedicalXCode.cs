@@ -1,6 +1,5 @@
 using System;
 using Rallato.POAssist;
-using Rallato.POAssist.ECS;
 using Rallato.Persist.Common;
 using Rallato.Persist.Common.DbConnectionParams;
 

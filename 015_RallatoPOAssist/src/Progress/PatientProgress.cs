@@ -1,5 +1,4 @@
 using System;
-using Rallato.Common.Code;
 using Rallato.Common.Referral;
 using Rallato.Persist.Core;
 using Rallato.Shared.Legacy;

@@ -1,5 +1,4 @@
 using System;
-using Rallato.Common.Code;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.TxCases;
 
@@ -40,13 +39,13 @@ namespace Rallato.POAssist.Progress {
       }
 
       if (DateIsInRange(item.Date)) {
-        if (item.ChartStatus == Rallato.Common.Progress.EChartStatus.Planned
-          || item.ChartStatus == Rallato.Common.Progress.EChartStatus.PreviouslyPlanned
-          || item.ChartStatus == Rallato.Common.Progress.EChartStatus.Cancelled
-          || item.ChartStatus == Rallato.Common.Progress.EChartStatus.NotAccepted) {
+        if (item.ChartStatus == Rallato.PORep.EChartStatus.Planned
+          || item.ChartStatus == Rallato.PORep.EChartStatus.PreviouslyPlanned
+          || item.ChartStatus == Rallato.PORep.EChartStatus.Cancelled
+          || item.ChartStatus == Rallato.PORep.EChartStatus.NotAccepted) {
 
           return ProcedureTiedToSelectedCase(item);
-        } else if (item.ChartStatus == Rallato.Common.Progress.EChartStatus.ExistingCurrent) {
+        } else if (item.ChartStatus == Rallato.PORep.EChartStatus.ExistingCurrent) {
           return base.IsValidProcedure(item);
         }
 

@@ -1,10 +1,10 @@
 using System;
-using Rallato.Common.Code;
 using Rallato.Common.Mouth;
 using Rallato.Common.Progress;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.Mouth;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.Progress {
   /// <summary>
   /// Chooses which progress items are shown using a bit mask of item kinds plus date, provider,

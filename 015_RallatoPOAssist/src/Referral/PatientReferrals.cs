@@ -3,7 +3,6 @@ namespace Rallato.POAssist.Referral
     using System.Collections.Generic;
     using Rallato.Common.Referral;
     using Rallato.Persist.Core;
-    using Rallato.POAssist.Patient;
 
     /// <summary>
     /// Lazily loaded list of one patient's referrals of a single referral type; a null list means

@@ -8,6 +8,7 @@ using Rallato.Persist;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.eDexEntities
 {
     /// <summary>

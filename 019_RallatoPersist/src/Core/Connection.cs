@@ -4,7 +4,7 @@ using System.Reflection;
 
 namespace Rallato.Persist.Core
 {
-	public class Connection: IConnection
+	public partial class Connection: IConnection
 	{
 		#region Fields
 		Manager	m_manager;
@@ -15,19 +15,29 @@ namespace Rallato.Persist.Core
 		{
 			m_manager = manager;
 		}
+		/// <summary>
+		/// Opens the connection when it is not open yet; it stays open until Commit or Rollback.
+		/// </summary>
 		public void BeginTransaction()
 		{
-			throw new System.NotImplementedException();
+			if (m_transaction != null)
+				return;
+			if (m_openConnection == null)
+			{
+				Open();
+				m_closeAfterTransaction = true;
+			}
+			m_transaction = m_openConnection.BeginTransaction(IsolationLevel.ReadCommitted);
 		}
 	
 		public void Commit()
 		{
-			throw new System.NotImplementedException();
+			EndTransaction(true);
 		}
 
 		public void Rollback()
 		{
-			throw new System.NotImplementedException();
+			EndTransaction(false);
 		}
 
 		public object GetEntity(Type t, object key)
@@ -42,15 +52,13 @@ namespace Rallato.Persist.Core
 		/// </summary>
 		private object ExecuteSelectCommand(Type t, System.Data.IDbCommand command, bool loadSingleEntity)
 		{
-			command.Connection = m_manager.Provider.CreateConnectionObject();
-			command.Connection.ConnectionString = m_manager.ConnectionString;
-			command.Connection.Open();
+			AttachConnection(command);
 			
 			Exception e = null;
 			
 			// CloseConnection makes closing the reader also close the connection opened just
-			// above.
-			System.Data.IDataReader dataReader = command.ExecuteReader(CommandBehavior.CloseConnection);
+			// above; a connection held open by Open stays open.
+			System.Data.IDataReader dataReader = command.ExecuteReader(m_openConnection == null ? CommandBehavior.CloseConnection : CommandBehavior.Default);
 
 			try
 			{
@@ -75,7 +83,7 @@ namespace Rallato.Persist.Core
 				if (loadSingleEntity)
 				{
 					dataReader.Close();				
-					command.Connection.Close();
+					ReleaseConnection(command);
 				}
 			}
 
@@ -157,7 +165,7 @@ namespace Rallato.Persist.Core
 			return (EntityCollection)ExecuteSelectCommand(t, command, false);
 		}
 
-		public EntityCollection GetEntities(Type t, string procedureName, object[] arguments)
+		public EntityCollection GetEntities(Type t, string procedureName, params object[] arguments)
 		{
 			CTreeThunkReturnObject ret = CTreeThunkExecuteSelect(t, procedureName, arguments);
 			if (ret.Status == CTreeThunkReturnStatus.ThunkNotSupported)
@@ -207,11 +215,9 @@ namespace Rallato.Persist.Core
 			System.Data.IDbCommand command = m_manager.CommandGenerator.GenerateUpdate(entity, m_manager);
 
 			EntityFactory.FillParameterValues(entity, command.Parameters);
-			command.Connection = m_manager.Provider.CreateConnectionObject();
-			command.Connection.ConnectionString = m_manager.ConnectionString;
-			command.Connection.Open();
+			AttachConnection(command);
 			command.ExecuteNonQuery();
-			command.Connection.Close();
+			ReleaseConnection(command);
 		}
 
 		public void SaveEntity(object entity)
@@ -221,15 +227,14 @@ namespace Rallato.Persist.Core
 			EntityFactory.FillParameterValues(entity, command.Parameters);
 			EntityFactory.AddConstantColumnParameters(t, command);
 	
-			command.Connection = m_manager.Provider.CreateConnectionObject();
-			command.Connection.ConnectionString = m_manager.ConnectionString;
-			command.Connection.Open();
+			AttachConnection(command);
 
 			command.ExecuteNonQuery();
 			
 			// The identity query reuses the still-open insert connection, because the identity
 			// value is read per connection.
 			System.Data.IDbCommand commandSelectID = m_manager.CommandGenerator.GenerateSelectIdentity(m_manager, command.Connection);
+			commandSelectID.Transaction = command.Transaction;
 			// The cast assumes ExecuteScalar returns a boxed int; a zero result leaves the entity
 			// untouched.
 			int ident = (int)commandSelectID.ExecuteScalar();
@@ -252,7 +257,7 @@ namespace Rallato.Persist.Core
 					}
 				}
 
-			command.Connection.Close();
+			ReleaseConnection(command);
 		}
 
 		public void DeleteEntity(object entity)
@@ -283,13 +288,10 @@ namespace Rallato.Persist.Core
 			System.Data.IDbCommand command = m_manager.CommandGenerator.GenerateDelete(type, m_manager);
             
 			EntityFactory.FillParameterValues(keyValues, command.Parameters);
-			command.Connection = m_manager.Provider.CreateConnectionObject();
-			command.Connection.ConnectionString = m_manager.ConnectionString;
-
-			command.Connection.Open();
+			AttachConnection(command);
       
 			command.ExecuteNonQuery();
-			command.Connection.Close();
+			ReleaseConnection(command);
 		}
 
 		#endregion

@@ -78,7 +78,7 @@ namespace Rallato.Persist.Core
 
 		private static bool DelegateToSearchPrimaryColumnCriteria(MemberInfo objMemberInfo, Object objSearch)
 		{
-			if (objMemberInfo.IsDefined(typeof(Rallato.Persist.Core.ColumnMappingAttribute), true))
+			if (objMemberInfo.IsDefined(typeof(Rallato.Persist.ColumnMappingAttribute), true))
 			{
 				return true;
 			}
@@ -171,7 +171,7 @@ namespace Rallato.Persist.Core
 				Type theType = ((PropertyInfo)memberInfo).PropertyType;
 				// This tests the type of the MemberTypes enum value, which is always a value type,
 				// so every DBNull is replaced. DateTime becomes MinValue, Int16 becomes 0, byte[]
-				// becomes empty, and anything else becomes an empty string.
+				// becomes empty, other value types their default, and anything else an empty string.
 				if (memberInfo.MemberType.GetType().IsValueType && (data == DBNull.Value))
 				{
 					if (theType == typeof(DateTime))
@@ -187,10 +187,20 @@ namespace Rallato.Persist.Core
 						byte[] b = new byte[0];
 						data = b;
 					}
+					else if (theType.IsValueType)
+					{
+						data = Activator.CreateInstance(theType);
+					}
 					else
 					{
 						data = "";
 					}
+				}
+				// The server may hand back a wider or narrower type than the property (a smallint
+				// column for a byte property, a bigint count for an int).
+				else if (!theType.IsEnum && !theType.IsInstanceOfType(data) && data is IConvertible)
+				{
+					data = Convert.ChangeType(data, theType);
 				}
 
 				// Enums are parsed by name or number from the column's text, ignoring case.

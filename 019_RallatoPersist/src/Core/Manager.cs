@@ -26,6 +26,11 @@ namespace Rallato.Persist.Core
 
 		public Connection CreateConnection() { return new Connection(this); }
 
+		/// <summary>
+		/// A new connection over a new Manager with the default provider and connection string.
+		/// </summary>
+		public static Connection GetNewConnection() { return new Manager().CreateConnection(); }
+
 		public TestConnection CreateTestConnection()
 		{
 			return new TestConnection(this);

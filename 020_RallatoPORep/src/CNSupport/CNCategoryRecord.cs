@@ -3,11 +3,6 @@ using Rallato.Persist.Core;
 
 namespace Rallato.PORep.CNSupport
 {
-	using ColumnMapping = Rallato.Persist.ColumnMappingAttribute;
-	using SpecIgnore = Rallato.Persist.SpecIgnoreAttribute;
-	using TableMapping = Rallato.Persist.TableMappingAttribute;
-	using QueryMetaData = Rallato.Persist.QueryMetaDataAttribute;
-	using DefineFilter = Rallato.Persist.DefineFilterAttribute;
 
 	#region Clinical Notes Category
 	/// <summary>

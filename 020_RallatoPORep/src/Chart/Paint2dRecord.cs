@@ -1,7 +1,3 @@
-using Rallato.Drawing;
-using Rallato.Drawing.Geo;
-using Rallato.Drawing.Toolkit;
-using Rallato.Drawing.SAModes;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using System.Drawing.Imaging;

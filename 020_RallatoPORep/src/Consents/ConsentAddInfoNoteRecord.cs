@@ -1,6 +1,5 @@
 using Rallato.Persist;
 using Rallato.PORep;
-using Rallato.PORep.Forms;
 using Core = Rallato.Persist.Core;
 
 namespace Rallato.PORep.Consents

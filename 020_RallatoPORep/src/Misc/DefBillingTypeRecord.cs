@@ -1,7 +1,6 @@
 namespace Rallato.PORep.Misc
 {
 	using Rallato.Persist;
-	using Rallato.Persist.InterFaces;
 	using Rallato.Persist.Core;
 
 	/// <summary>

@@ -3,11 +3,6 @@ using Rallato.Persist.Core;
 
 namespace Rallato.PORep.Misc
 {
-	using ColumnMapping = Rallato.Persist.ColumnMappingAttribute;
-	using SpecIgnore = Rallato.Persist.SpecIgnoreAttribute;
-	using TableMapping = Rallato.Persist.TableMappingAttribute;
-	using QueryMetaData = Rallato.Persist.QueryMetaDataAttribute;
-	using DefineFilter = Rallato.Persist.DefineFilterAttribute;
 
 	#region DefMedAlert_dat (relates to the grid Medical Alerts box)
 	[TableMapping("DefMedAlert_dat")]

@@ -2,7 +2,6 @@ namespace Rallato.PORep.PatientEd
 {
 	using System;
 	using Persist;
-	using Persist.InterFaces;
 	using Persist.Core;
 	using Common;
 

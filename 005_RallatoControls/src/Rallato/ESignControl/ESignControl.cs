@@ -374,7 +374,6 @@ namespace Rallato.ESignControl
 			}
 		}
 
-        public delegate void SignatureChangedHandler(bool hasSignature);
         public event SignatureChangedHandler SignatureChanged;
         internal void OnSignatureChanged()
         {

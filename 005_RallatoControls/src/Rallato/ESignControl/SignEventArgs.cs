@@ -3,7 +3,6 @@ namespace Rallato.ESignControl
     #region Usings ...
 
 
-    using MELSADEX.Interfaces.Signature;
 
     #endregion Usings ...
 

@@ -12,7 +12,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
     /// area, reading and writing straight through to the shared exam data rather than holding
     /// copies.
     /// </summary>
-    public class DiseaseConditionViewModel : IViewModels.IDiseaseConditionViewModel
+    public class DiseaseConditionViewModel : Common.IViewModels.IDiseaseConditionViewModel
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -52,13 +52,13 @@ namespace Rallato.Perio.SummaryPane.ViewModels
             {
                 switch (Condition)
                 {
-                    case EHealthDiseasesAndConditions.GingivalDisease:
+                    case EHealthDiseasesAndConditions.GingivalDiseases:
                         return examInfo.GingivalDisease;
 
-                    case EHealthDiseasesAndConditions.GingivitisCause:
+                    case EHealthDiseasesAndConditions.Gingivitis:
                         return examInfo.GingivitisCause;
 
-                    case EHealthDiseasesAndConditions.GingivalHealth:
+                    case EHealthDiseasesAndConditions.PerioGingivalHealth:
                         return examInfo.GingivalHealth;
                 }
 
@@ -68,17 +68,17 @@ namespace Rallato.Perio.SummaryPane.ViewModels
             {
                 switch (Condition)
                 {
-                    case EHealthDiseasesAndConditions.GingivalDisease:
+                    case EHealthDiseasesAndConditions.GingivalDiseases:
                         // The value must be an EGingivalDiseases; a value of another enum type
                         // throws an InvalidCastException here.
                         examInfo.GingivalDisease = (EGingivalDiseases)value;
                         break;
 
-                    case EHealthDiseasesAndConditions.GingivitisCause:
+                    case EHealthDiseasesAndConditions.Gingivitis:
                         examInfo.GingivitisCause = (EGingivitisCause)value;
                         break;
 
-                    case EHealthDiseasesAndConditions.GingivalHealth:
+                    case EHealthDiseasesAndConditions.PerioGingivalHealth:
                         examInfo.GingivalHealth = (EGingivalHealth)value;
                         break;
                 }
@@ -101,13 +101,13 @@ namespace Rallato.Perio.SummaryPane.ViewModels
             {
                 switch (Condition)
                 {
-                    case EHealthDiseasesAndConditions.GingivalDisease:
+                    case EHealthDiseasesAndConditions.GingivalDiseases:
                         return gingivalDiseases;
 
-                    case EHealthDiseasesAndConditions.GingivitisCause:
+                    case EHealthDiseasesAndConditions.Gingivitis:
                         return gingivitisCauses;
 
-                    case EHealthDiseasesAndConditions.GingivalHealth:
+                    case EHealthDiseasesAndConditions.PerioGingivalHealth:
                         return gingivalHealthItems;
                 }
 
@@ -163,15 +163,15 @@ namespace Rallato.Perio.SummaryPane.ViewModels
             Condition = theme.DiseaseOrCondition;
             switch (Condition) 
 	        {
-                case EHealthDiseasesAndConditions.GingivalDisease:
+                case EHealthDiseasesAndConditions.GingivalDiseases:
                     SupportingInfo = theme.GingivalDisease;
                     break;
 
-                case EHealthDiseasesAndConditions.GingivitisCause:
+                case EHealthDiseasesAndConditions.Gingivitis:
                     SupportingInfo = theme.GingivitisCause;
                     break;
 
-                case EHealthDiseasesAndConditions.GingivalHealth:
+                case EHealthDiseasesAndConditions.PerioGingivalHealth:
                     SupportingInfo = theme.GingivalHealth;
                     break;
 	        }
@@ -189,15 +189,15 @@ namespace Rallato.Perio.SummaryPane.ViewModels
             theme.DiseaseOrCondition = Condition;
             switch (Condition)
             {
-                case EHealthDiseasesAndConditions.GingivalDisease:
+                case EHealthDiseasesAndConditions.GingivalDiseases:
                     theme.GingivalDisease = (EGingivalDiseases)SupportingInfo;
                     break;
 
-                case EHealthDiseasesAndConditions.GingivitisCause:
+                case EHealthDiseasesAndConditions.Gingivitis:
                     theme.GingivitisCause = (EGingivitisCause)SupportingInfo;
                     break;
 
-                case EHealthDiseasesAndConditions.GingivalHealth:
+                case EHealthDiseasesAndConditions.PerioGingivalHealth:
                     theme.GingivalHealth = (EGingivalHealth)SupportingInfo;
                     break;
             }

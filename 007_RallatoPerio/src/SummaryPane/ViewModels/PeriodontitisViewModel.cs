@@ -11,7 +11,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
     /// Presents periodontitis type, stage, grade, area, other conditions and implant disease for
     /// one exam, passing every read and write through to the shared exam data.
     /// </summary>
-    public class PeriodontitisViewModel : IViewModels.IPeriodontitisViewModel
+    public class PeriodontitisViewModel : Common.IViewModels.IPeriodontitisViewModel
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -99,7 +99,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
         /// </summary>
         public bool SupportingInformationEnabled
         {
-            get { return OtherCondition != EPerioOtherConditions.None && OtherCondition != EPerioOtherConditions.DifferentialDiagnosis && OtherCondition != EPerioOtherConditions.OralCancer; }
+            get { return OtherCondition != EPerioOtherConditions.None && OtherCondition != EPerioOtherConditions.Systemic && OtherCondition != EPerioOtherConditions.Other; }
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
                     case EPerioOtherConditions.TraumaticOcclusalForces:
                         return examInfo.OcclusalForce;
 
-                    case EPerioOtherConditions.ToothOrProsthesisFactors:
+                    case EPerioOtherConditions.ToothAndProsthesis:
                         return examInfo.ToothOrProsthesisFactors;
                 }
 
@@ -138,7 +138,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
                         examInfo.OcclusalForce = (EOcclusalForces)value;
                         break;
 
-                    case EPerioOtherConditions.ToothOrProsthesisFactors:
+                    case EPerioOtherConditions.ToothAndProsthesis:
                         examInfo.ToothOrProsthesisFactors = (EPerioFactors)value;
                         break;
                 }
@@ -163,7 +163,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
                     case EPerioOtherConditions.TraumaticOcclusalForces:
                         return traumaticOcclusalForces;
 
-                    case EPerioOtherConditions.ToothOrProsthesisFactors:
+                    case EPerioOtherConditions.ToothAndProsthesis:
                         return toothOrProsthesisFactors;
                 }
 
@@ -220,7 +220,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
                     SupportingInfo = theme.MucogingivalConditions;
                     break;
 
-                case EPerioOtherConditions.ToothOrProsthesisFactors:
+                case EPerioOtherConditions.ToothAndProsthesis:
                     SupportingInfo = theme.ToothOrProsthesisFactors;
                     break;
 
@@ -253,7 +253,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
                     theme.MucogingivalConditions = (EDeformitiesAndConditions)SupportingInfo;
                     break;
 
-                case EPerioOtherConditions.ToothOrProsthesisFactors:
+                case EPerioOtherConditions.ToothAndProsthesis:
                     theme.ToothOrProsthesisFactors = (EPerioFactors)SupportingInfo;
                     break;
 

@@ -23,5 +23,7 @@ public enum EAffectedArea
 	/// <summary>
 	/// Related to one ore more teeth
 	/// </summary>
-	Distribution
+	Distribution,
+	// Other names the callers use.
+	Implant
 }

@@ -15,4 +15,6 @@ public enum EPerioTracking
 	/// Suppuration
 	/// </summary>
 	InterproximalSuppuration = 2,
+	// Other names the callers use.
+	PPExamBleeding = 3, PPExamSuppuration = 4, Graphic = 5
 }

@@ -5,15 +5,14 @@ using System.Linq;
 using System.Text;
 using Rallato.Common;
 using Rallato.Common.Progress;
-using Rallato.Common.Financials;
 using Rallato.Common.Mouth;
 using Rallato.Common.Claims;
 using Rallato.Common.Referral;
-using Rallato.Common.AccountTransaction;
 using Rallato.Common.TxPresenter;
 using Rallato.POAssist.DTOObjects;
 using System.Reflection;
 using Rallato.Common.Helpers;
+using Rallato.PORep;
 namespace Rallato.POAssist.Progress.Items
 {
 	public class ProcedureContainer : IProgressItemContainer, IPatientRelatedDBAware, Rallato.PORep.Finance.IFinanceData, Account.ILedgerTransaction, IClaimProcedureContainer

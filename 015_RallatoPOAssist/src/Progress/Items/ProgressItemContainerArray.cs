@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DaD = Persist.DataAccessData;
 using Rallato.Common;
-using Rallato.Common.Box;
 using Rallato.Common.Claims;
 using Rallato.Common.Progress;
 using PP = Rallato.POAssist.Progress;

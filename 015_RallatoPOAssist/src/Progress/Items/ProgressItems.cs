@@ -6,12 +6,10 @@ using System.Linq;
 using Brivino.Logging;
 using Rallato.Imaging;
 using Persist;
-using Rallato.Common.Box;
 using Rallato.Common.Claims;
 using Rallato.Common.Progress;
 using Rallato.Common.Referral;
 using Rallato.Persist.Core;
-using Rallato.Common.FeatureFlipping;
 
 namespace Rallato.POAssist.Progress.Items
 {

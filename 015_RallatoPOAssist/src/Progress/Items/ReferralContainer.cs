@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Rallato.POAssist.Documents;
-using Rallato.POAssist.Documents.Claims;
 
 using Rallato.Persist;
 using Rallato.Persist.Common;

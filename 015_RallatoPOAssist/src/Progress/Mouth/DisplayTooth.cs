@@ -3,6 +3,7 @@ using System.Collections;
 using Rallato.Common.Mouth;
 using Rallato.Common.Progress;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.Progress.Mouth {
   /// <summary>
   /// Drawing state for one tooth position: status flags plus a list of paint entries, reset by

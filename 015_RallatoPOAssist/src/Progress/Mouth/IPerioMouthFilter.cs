@@ -1,4 +1,4 @@
-namespace Rallato.POAssist.Progress.Mouth {
+namespace Rallato.Common.Mouth {
 	using System;
 
 	/// <summary>
@@ -9,7 +9,7 @@ namespace Rallato.POAssist.Progress.Mouth {
 	/// this environment. Since the perio team is seperate from the Dental team, in order not to write any code
 	/// while working on the dental upgrade project, the classes are mimicked as much as possible.
 	/// </remarks>
-	internal interface IPerioMouthFilter {
+	public interface IPerioMouthFilter {
 		/// <summary>
 		/// Gets a value indicating whether the tooth is extracted or not.
 		/// </summary>

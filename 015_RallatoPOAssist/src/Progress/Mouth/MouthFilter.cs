@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.Progress.Mouth
 {
 	public class MouthFilter : IPOAssist, IPOAssistInfoChanged, IPOAssistInfoChanging, IPerioMouthFilter, IChartMouthFilter
@@ -750,6 +751,18 @@ namespace Rallato.POAssist.Progress.Mouth
 		{
 			return _allTeeth[(int)(toothPosition - 1)].Unerupted;
 		}
+
+		#region IPerioMouthFilter Members
+		// Perio passes tooth positions as short; they are the same 1-based positions.
+		bool IPerioMouthFilter.ToothIsExtracted(short toothPosition) { return ToothIsExtracted((EToothPosition)toothPosition); }
+		bool IPerioMouthFilter.ToothHasCrown(short toothPosition) { return ToothHasCrown((EToothPosition)toothPosition); }
+		bool IPerioMouthFilter.ToothIsImplant(short toothPosition) { return ToothIsImplant((EToothPosition)toothPosition); }
+		bool IPerioMouthFilter.ToothIsImpactedMesial(short toothPosition) { return ToothIsImpactedMesial((EToothPosition)toothPosition); }
+		bool IPerioMouthFilter.ToothIsImpactedDistal(short toothPosition) { return ToothIsImpactedDistal((EToothPosition)toothPosition); }
+		bool IPerioMouthFilter.ToothIsPontic(short toothPosition) { return ToothIsPontic((EToothPosition)toothPosition); }
+		bool IPerioMouthFilter.ToothIsUnerupted(short toothPosition) { return ToothIsUnerupted((EToothPosition)toothPosition); }
+		DateTime IPerioMouthFilter.ToDate { get { return _parentFilter.ToDate; } set { _parentFilter.ToDate = value; } }
+		#endregion
 
 		public EDentitionState DentitionState(EToothPosition toothPosition)
 		{

@@ -95,9 +95,9 @@ namespace Rallato.POAssist.Progress.TxCases
                         {
                             //update the chartstatus for the newly recomended Tx case
                             // and turn off the chart status for the recomended case
-                            imTheGuy.UpdateChartStatusForTxProcedures(Common.Progress.EChartStatus.RecomendedTreatment);
+                            imTheGuy.UpdateChartStatusForTxProcedures(PORep.EChartStatus.RecomendedTreatment);
                             if (oldReccomended != null)
-                                oldReccomended.UpdateChartStatusForTxProcedures(Common.Progress.EChartStatus.Alternative);
+                                oldReccomended.UpdateChartStatusForTxProcedures(PORep.EChartStatus.Alternative);
                             POAEventArgs e = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.ExistingItemModified);
                             e.ModifiedObjects = new object[] { this };
                             _treatmentsPointer.OnInfoChanged(e);
@@ -212,9 +212,9 @@ namespace Rallato.POAssist.Progress.TxCases
                     // not dirty.
                     if (result.Result == EDBResult.Success || result.Result == EDBResult.SuccessWithInfo)
                     {
-                        linkMe.ChangeCaseStatus(Common.TxPresenter.ECaseStatus.Created, "Case was set back to \"Created\" Status when linked with alternate Cases",
+                        linkMe.ChangeCaseStatus(PORep.ECaseStatus.Created, "Case was set back to \"Created\" Status when linked with alternate Cases",
                             DateTime.Now);
-                        linkMe.UpdateChartStatusForTxProcedures(Common.Progress.EChartStatus.Alternative);
+                        linkMe.UpdateChartStatusForTxProcedures(PORep.EChartStatus.Alternative);
                     }
                 }
             }
@@ -251,7 +251,7 @@ namespace Rallato.POAssist.Progress.TxCases
                             foreach (TxCase curCase in oldCases)
                             {
                                 if (curCase != oldRecomendedCase)
-                                    curCase.UpdateChartStatusForTxProcedures(Common.Progress.EChartStatus.RecomendedTreatment);
+                                    curCase.UpdateChartStatusForTxProcedures(PORep.EChartStatus.RecomendedTreatment);
                             }
                         }
                     }
@@ -282,7 +282,7 @@ namespace Rallato.POAssist.Progress.TxCases
                             _record.TxCaseId4 = 0;
                         result = DbUpdate();
                         if (result.Result == EDBResult.Success || result.Result == EDBResult.SuccessWithInfo)
-                            removeMe.UpdateChartStatusForTxProcedures(Common.Progress.EChartStatus.RecomendedTreatment);
+                            removeMe.UpdateChartStatusForTxProcedures(PORep.EChartStatus.RecomendedTreatment);
                     }
                 }
             }
@@ -396,6 +396,17 @@ namespace Rallato.POAssist.Progress.TxCases
                 Console.WriteLine("Error adding deleting case set :" + ex.Message);
                 result.Result = EDBResult.GenericOperationFailure;
             }
+            return result;
+        }
+
+        /// <summary>
+        /// Reads the link record again from the database.
+        /// </summary>
+        public DBOpResult Reload()
+        {
+            DBOpResult result = Validate(EValidationOperation.ReloadRecord);
+            if (result.Result == EDBResult.Success && !_record.Load<TxCaseCaseLinkRecord>(_record.CaseLinkId))
+                result.Result = EDBResult.GenericOperationFailure;
             return result;
         }
 

@@ -354,7 +354,7 @@ namespace Rallato.POAssist.Progress.TxCases
                         // default case, which is created first when none exists.
                         if (procacc.TxCaseId == 0)
                         {
-                            if (procacc.ChartStatus == Common.Progress.EChartStatus.RecomendedTreatment || procacc.ChartStatus == Common.Progress.EChartStatus.Alternative || procacc.ChartStatus == Common.Progress.EChartStatus.InitiatedroadRoad || procacc.ChartStatus == Common.Progress.EChartStatus.Complete)
+                            if (procacc.ChartStatus == PORep.EChartStatus.RecomendedTreatment || procacc.ChartStatus == PORep.EChartStatus.Alternative || procacc.ChartStatus == PORep.EChartStatus.InitiatedroadRoad || procacc.ChartStatus == PORep.EChartStatus.Complete)
                             {
                                 if (DefaultCase == null)
                                     CreateNewDefaultCase("Case created as a result of newly added procedure", DateTime.Now.AddYears(1), null);

@@ -17,6 +17,7 @@ using Rallato.PORep.TreatmentPlan;
 using Rallato.XMLEngine;
 using Rallato.Common.Progress;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.Progress.TxCases
 {
     /// <summary>

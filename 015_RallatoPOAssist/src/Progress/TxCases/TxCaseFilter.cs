@@ -1,6 +1,7 @@
 using System;
 using Rallato.Common.TxPresenter;
 
+using Rallato.PORep;
 namespace Rallato.POAssist.Progress.TxCases
 {
   /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using Rallato.Common;
-using Rallato.Common.Contacts;
 using Rallato.Common.Documents;
 using Rallato.PORep;
 using Rallato.PORep.Referral;

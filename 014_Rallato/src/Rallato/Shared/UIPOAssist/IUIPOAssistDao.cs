@@ -8,6 +8,7 @@ using Rallato.POAssist.Account;
 using System;
 using System.Linq;
 
+using Rallato.PORep;
 namespace Rallato.Shared.UIPOAssist
 {
     /// <summary>

@@ -350,7 +350,7 @@ namespace Rallato.Shared.UIPOAssist
                     }
                 }
 
-                var dbOpResult = Dao.UpdateChartStatus(Connection, Common.Progress.EChartStatus.Completed, patientOfProcedures,
+                var dbOpResult = Dao.UpdateChartStatus(Connection, PORep.EChartStatus.Completed, patientOfProcedures,
                                                        procedureContainer, fromAppointment);
 
                 switch (dbOpResult.Result)

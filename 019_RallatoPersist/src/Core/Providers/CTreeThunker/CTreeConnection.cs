@@ -40,16 +40,17 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker
 		}
 
 		/// <summary>
-		/// Transactions are not supported; both overloads always throw.
+		/// The transaction is the wrapped ODBC connection's; commands on this connection must
+		/// carry it while it is open.
 		/// </summary>
 		public IDbTransaction BeginTransaction(IsolationLevel il)
 		{
-			throw new NotImplementedException();
+			return m_connection.BeginTransaction(il);
 		}
 
 		IDbTransaction IDbConnection.BeginTransaction()
 		{
-			throw new NotImplementedException();  
+			return m_connection.BeginTransaction();  
 		}
 		
 		public ConnectionState State

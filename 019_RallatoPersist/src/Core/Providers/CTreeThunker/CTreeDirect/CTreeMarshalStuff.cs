@@ -106,10 +106,10 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
 								// four plan statuses is dropped here.
 								if (m_procedureName == "LoadTXPlansForSpecificPatient")
 								{
-									if (((Marshal_ProcedureRecord)MarshallData).Chart_Status != (short)ChartStatusTypes.TreatmentPlan &&
-										((Marshal_ProcedureRecord)MarshallData).Chart_Status != (short)ChartStatusTypes.TreatmentZoneTable &&
-										((Marshal_ProcedureRecord)MarshallData).Chart_Status != (short)ChartStatusTypes.RevisionZoneTable &&
-										((Marshal_ProcedureRecord)MarshallData).Chart_Status != (short)ChartStatusTypes.TreatmentCasePlan)
+									if (((Marshal_ProcedureRecord)MarshallData).Chart_Status != (short)ChartStatusTypes.TxPlan1 &&
+										((Marshal_ProcedureRecord)MarshallData).Chart_Status != (short)ChartStatusTypes.TxPlan2 &&
+										((Marshal_ProcedureRecord)MarshallData).Chart_Status != (short)ChartStatusTypes.TxPlan3 &&
+										((Marshal_ProcedureRecord)MarshallData).Chart_Status != (short)ChartStatusTypes.TxPlan4)
 									{
 										IsRecordOK = false;
 									}
@@ -152,6 +152,11 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
 			get
 			{
 				bool OnOrOff = false;
+
+				if (!RallatoDbApi.IsAvailable)
+				{
+					return false;
+				}
 
 				switch (m_eTableNumber)
 				{
@@ -1166,7 +1171,7 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
 								// type through the shared index, 4 + 1 = 5 bytes.
 								ProcProgNoteKey.Date = 0;
 								ProcProgNoteKey.NoteId = (int)m_keyValues[0];
-								ProcProgNoteKey.type = (short)DentalDataNoteTypes.ProceduralProgress;
+								ProcProgNoteKey.type = (byte)ENoteTypes.Procedure;
 
 								m_keyStruct = ProcProgNoteKey;
 								m_keyLength = 5;	// #define NOTESPROC_ID     sizeof(struct DentalDataBaseDescWStamp) + \
@@ -1179,7 +1184,7 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
 					
 								StaffCaseKey.Date = 0;
 								StaffCaseKey.NoteId = (int)m_keyValues[0];
-								StaffCaseKey.type = (short)DentalDataNoteTypes.PlanNote;
+								StaffCaseKey.type = (byte)ENoteTypes.TxPresenterCase;
 
 								m_keyStruct = StaffCaseKey;
 								m_keyLength = 5;	// #define NOTESTXCASE_ID   sizeof(struct DentalDataBaseDescWStamp) + \
@@ -1192,7 +1197,7 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
 					
 								StaffTplKey.Date = 0;
 								StaffTplKey.NoteId = (int)m_keyValues[0];
-								StaffTplKey.type = (short)DentalDataNoteTypes.TemplateNote;
+								StaffTplKey.type = (byte)ENoteTypes.TxPresenterTemplate;
 
 								m_keyStruct = StaffTplKey;
 								m_keyLength = 5;	// #define NOTESTXTPL_ID    sizeof(struct DentalDataBaseDescWStamp) + \
@@ -1206,7 +1211,7 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
 					
 								ax_Key.Date = 0;
 								ax_Key.NoteId = (int)m_keyValues[0];
-								ax_Key.type = (short)DentalDataNoteTypes.AXTable;
+								ax_Key.type = (byte)ENoteTypes.InsurancePlan;
 
 								m_keyStruct = ax_Key;
 								m_keyLength = 5;	// #define NOTESINSTBL_ID   sizeof(struct DentalDataBaseDescWStamp) + \
@@ -1218,7 +1223,7 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
 					
 								SigCoKey.Date = 0;
 								SigCoKey.NoteId = (int)m_keyValues[0];
-								SigCoKey.type = (short)DentalDataNoteTypes.SignatureContract;
+								SigCoKey.type = (byte)ENoteTypes.SignedConsentAddInfo;
 
 								m_keyStruct = SigCoKey;
 								m_keyLength = 5;	// #define NOTESSIGCON_ID   sizeof(struct DentalDataBaseDescWStamp) + \
@@ -1289,11 +1294,11 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
 						switch (TableName.ToUpper())
 						{
 							case "CNPROMPT_DAT" :
-								key.RecordType = (int)CNoteSupportTypes.Prompt;
+								key.RecordType = (int)ECNoteSupportType.NotePrompt;
 								break;
 							
 							case "CNTEMPLATE_DAT" :
-								key.RecordType = (int)CNoteSupportTypes.Template;
+								key.RecordType = (int)ECNoteSupportType.NoteTemplate;
 								break; 
 						}
 

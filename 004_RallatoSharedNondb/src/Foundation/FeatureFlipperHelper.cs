@@ -1,0 +1,19 @@
+using System;
+using Rallato.Shared.Nondb;
+
+namespace FeatuerFlipperHelper
+{
+	/// <summary>
+	/// Feature flags, read from the settings: [FeatureFlags] &lt;name&gt; (1/0 or True/False),
+	/// off when not set.
+	/// </summary>
+	public static class FeatureFlipperHelper
+	{
+		public const string SECTION = "FeatureFlags";
+
+		public static bool IsFeatureEnabled(string featureName)
+		{
+			return RegFuncs.GetAppSettingsBool(SECTION, featureName, false);
+		}
+	}
+}

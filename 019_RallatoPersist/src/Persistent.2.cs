@@ -1,0 +1,94 @@
+using System;
+using Rallato.Persist.Common;
+using Rallato.Persist.Core;
+using IConnection = Rallato.Persist.Common.IConnection;
+
+namespace Rallato.Persist
+{
+	/// <summary>
+	/// The forms the newer callers use: each takes the connection to work on (a held-open one
+	/// keeps its transaction); without one, the record's Connection or a new one is used. As with
+	/// the older forms, a failure gives false.
+	/// </summary>
+	public partial class Persistent : IPersistData
+	{
+		public bool DataIsStale { get; set; }
+
+		public bool Load<T>(object key, IConnection con = null) where T : Persistent
+		{
+			return Load<T>(new object[] { key }, con);
+		}
+
+		/// <summary>
+		/// A key of several columns, given in key order.
+		/// </summary>
+		public bool Load<T>(params object[] keyValues) where T : Persistent
+		{
+			return Load<T>(keyValues, null);
+		}
+
+		public bool Load<T>(object[] keyValues, IConnection con) where T : Persistent
+		{
+			try
+			{
+				object o = UseConnection(con).GetEntity(this.GetType(), keyValues);
+				if (o != null && EntityFactory.ClonePersistentObject(o, this))
+				{
+					DataIsStale = false;
+					return true;
+				}
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("[E] " + GetType().Name + ".Load: " + e.Message);
+			}
+			return false;
+		}
+
+		public bool Insert()
+		{
+			return Insert(null);
+		}
+
+		public bool Insert(IConnection con)
+		{
+			return Run(con, c => c.SaveEntity(this));
+		}
+
+		public bool Save(IConnection con)
+		{
+			return Insert(con);
+		}
+
+		public bool Update(IConnection con)
+		{
+			return !this.Dirty || Run(con, c => c.UpdateEntity(this));
+		}
+
+		public bool Delete(IConnection con)
+		{
+			return Run(con, c => c.DeleteEntity(this));
+		}
+
+		private Connection UseConnection(IConnection con)
+		{
+			return con as Connection ?? this.Connection ?? Manager.GetNewConnection();
+		}
+
+		private bool Run(IConnection con, Action<Connection> action)
+		{
+			try
+			{
+				action(UseConnection(con));
+				this.Dirty = false;
+				this.KeyValueChanged = false;
+				return true;
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("[E] " + GetType().Name + ": " + e.Message);
+				return false;
+			}
+		}
+	}
+}

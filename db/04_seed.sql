@@ -1,0 +1,70 @@
+-- A small practice to work with: the practice, two providers and a staff user, rights, procedure codes,
+-- a fee schedule, definitions, and three patients of one family and one of another, with procedures.
+SET search_path = admin, public;
+
+INSERT INTO rscprac_dat (key, practitle, street, city, state, zip, phone, fiscalmonth)
+VALUES ('-PR-', 'Lakeside Family Dental', '100 Main Street', 'Springfield', 'IL', '62701', '2175550100', 1);
+
+-- Providers (type 1 primary, 2 secondary) and a staff member (type 3); rscid is the user id.
+INSERT INTO rscprov_dat (type, rscid, feeschedule, last, first, initial, title, street, city, state, zip, phone, specialty)
+VALUES (1, 'DR1', 1, 'Carter', 'Anne', 'M', 'DDS', '100 Main Street', 'Springfield', 'IL', '62701', '2175550101', 1),
+       (2, 'HY1', 1, 'Nguyen', 'Paul', '', 'RDH', '100 Main Street', 'Springfield', 'IL', '62701', '2175550102', 2),
+       (3, 'ADM', 1, 'Office', 'Admin', '', '', '100 Main Street', 'Springfield', 'IL', '62701', '2175550100', 0);
+
+-- The user ADM holds every right (every EPermission number); DR1 the chart and procedure rights.
+INSERT INTO userrights_dat (userid, permission) SELECT 'ADM', n FROM generate_series(1, 1000) n;
+INSERT INTO userrights_dat (userid, permission) SELECT 'DR1', n FROM generate_series(1, 39) n;
+
+INSERT INTO feeschednames_dat (feescheduleid, name) VALUES (1, 'Standard'), (2, 'Insurance PPO');
+
+-- Procedure codes: treatment area 1 tooth, 2 surface, 0 mouth; category as in def type 16.
+INSERT INTO proc_co2_dat (codeid, adacode, abbrevdesc, description, category, treatmentarea, chartshow, laymandescription)
+VALUES (1, 'D0120', 'PerOE', 'Periodic oral evaluation', 1, 0, 1, 'Checkup'),
+       (2, 'D0274', '4BW', 'Bitewings - four radiographic images', 1, 0, 1, 'X-rays'),
+       (3, 'D1110', 'Pro', 'Prophylaxis - adult', 2, 0, 1, 'Cleaning'),
+       (4, 'D2140', 'Am1', 'Amalgam - one surface, primary or permanent', 3, 2, 1, 'Silver filling'),
+       (5, 'D2391', 'C1P', 'Resin-based composite - one surface, posterior', 3, 2, 1, 'White filling'),
+       (6, 'D2740', 'CrPC', 'Crown - porcelain/ceramic', 4, 1, 1, 'Crown'),
+       (7, 'D3330', 'RCTM', 'Endodontic therapy, molar tooth', 5, 1, 1, 'Root canal'),
+       (8, 'D7140', 'Ext', 'Extraction, erupted tooth or exposed root', 6, 1, 1, 'Tooth removal');
+SELECT setval(pg_get_serial_sequence('admin.proc_co2_dat', 'codeid'), 8);
+
+INSERT INTO feesched_dat (proccodeid, feeschedid, amt, amt2)
+SELECT codeid, 1, fee, fee FROM (VALUES (1, 55.00), (2, 70.00), (3, 95.00), (4, 140.00), (5, 165.00), (6, 1150.00), (7, 980.00), (8, 210.00)) f(codeid, fee)
+UNION ALL
+SELECT codeid, 2, round(fee * 0.8, 2), round(fee * 0.8, 2) FROM (VALUES (1, 55.00), (2, 70.00), (3, 95.00), (4, 140.00), (5, 165.00), (6, 1150.00), (7, 980.00), (8, 210.00)) f(codeid, fee);
+
+-- Definitions (EDefType): 2 medical alerts, 9 adjustment types (+ debit, - credit), 16 procedure code categories.
+INSERT INTO def_dat (type, defid, description) VALUES
+  (2, 1, 'Penicillin allergy'), (2, 2, 'Diabetes'), (2, 3, 'Heart condition'),
+  (9, 1, '+Finance charge'), (9, 2, '-Professional courtesy'), (9, 3, '-Insurance write-off'),
+  (16, 1, 'Diagnostic'), (16, 2, 'Preventive'), (16, 3, 'Restorative'), (16, 4, 'Crowns'), (16, 5, 'Endodontics'), (16, 6, 'Oral Surgery');
+
+INSERT INTO address_dat (addressid, street, city, state, zip, phone)
+VALUES (1, '12 Oak Lane', 'Springfield', 'IL', '62702', '2175550123'),
+       (2, '48 Elm Court', 'Springfield', 'IL', '62704', '2175550177');
+SELECT setval(pg_get_serial_sequence('admin.address_dat', 'addressid'), 2);
+
+-- The Smith family (guarantor John) and Maria Lopez; status 1 patient.
+INSERT INTO pat_dat (patid, lastname, firstname, mi, prefname, provid1, provid2, isguarantor, isheadofhouse, status, guarid, email, addressid, chartnum, birthdate)
+VALUES (1, 'Smith', 'John', 'A', 'Jack', 'DR1', 'HY1', true, true, 1, 1, 'john.smith@example.com', 1, 'SMI001', '1975-04-12'),
+       (2, 'Smith', 'Mary', 'B', '', 'DR1', 'HY1', false, false, 1, 1, 'mary.smith@example.com', 1, 'SMI002', '1978-09-30'),
+       (3, 'Smith', 'Tommy', '', '', 'DR1', 'HY1', false, false, 1, 1, '', 1, 'SMI003', '2012-06-05'),
+       (4, 'Lopez', 'Maria', 'C', '', 'DR1', 'HY1', true, true, 1, 4, 'maria.lopez@example.com', 2, 'LOP001', '1985-01-22');
+SELECT setval(pg_get_serial_sequence('admin.pat_dat', 'patid'), 4);
+
+-- Procedures: 102 completed, 105 treatment plan, 109 condition.
+INSERT INTO procedure_dat (procedureid, patid, guarid, chartstatus, date, createdate, proccodeid, providerid, amount, rangestart, rangeend, surface, occlusal)
+VALUES (1, 1, 1, 102, '2026-01-15', '2026-01-15', 1, 'DR1', 55.00, 0, 0, '', false),
+       (2, 1, 1, 102, '2026-01-15', '2026-01-15', 3, 'HY1', 95.00, 0, 0, '', false),
+       (3, 1, 1, 105, '2026-01-15', '2026-01-15', 5, 'DR1', 165.00, 30, 30, 'O', true),
+       (4, 1, 1, 105, '2026-01-15', '2026-01-15', 6, 'DR1', 1150.00, 19, 19, '', false),
+       (5, 2, 1, 102, '2026-02-03', '2026-02-03', 2, 'DR1', 70.00, 0, 0, '', false),
+       (6, 2, 1, 109, '2026-02-03', '2026-02-03', 8, 'DR1', 0, 1, 1, '', false),
+       (7, 4, 4, 105, '2026-03-10', '2026-03-10', 7, 'DR1', 980.00, 14, 14, '', false);
+SELECT setval(pg_get_serial_sequence('admin.procedure_dat', 'procedureid'), 7);
+
+INSERT INTO notesprocprog_dat (type, noteid, text) VALUES (1, 3, 'Recurrent decay on occlusal.');
+
+INSERT INTO hhlinkpat_item (patid, critical, status) VALUES (1, 1, 1), (2, 0, 1);
+INSERT INTO fullnotes (notetype, noteid, notetext) VALUES (66, 1, 'Penicillin allergy');

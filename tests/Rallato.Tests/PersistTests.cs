@@ -1,0 +1,99 @@
+using System;
+using System.Linq;
+using Rallato.Persist;
+using Rallato.Persist.Common;
+using Rallato.Persist.Core;
+using Rallato.PORep;
+using Rallato.PORep.FamilyFile;
+using Rallato.PORep.Practice;
+using DefRecord = Rallato.PORep.Misc.DefRecord.DefRecord;
+using EDefType = Rallato.PORep.Misc.DefRecord.EDefType;
+using Rallato.PORep.Misc.SelectPatient;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	/// <summary>
+	/// Persistence against the seeded database (tools/start-db.sh): the records of Rallato.PORep through
+	/// the mapper of Rallato.Persist, over the DSN DX120 that Manager names.
+	/// </summary>
+	public class PersistTests
+	{
+		[Fact]
+		public void LoadsARecordByKey()
+		{
+			var patient = new SmallPatientRecord();
+			Assert.True(patient.Load(1));
+			Assert.Equal("Smith", patient.LastName);
+			Assert.Equal("John", patient.FirstName);
+			Assert.False(new SmallPatientRecord().Load(9999));
+		}
+
+		[Fact]
+		public void LoadsACollectionByANamedFilter()
+		{
+			var adjustments = DefRecord.LoadByType(EDefType.Adjustment).Cast<DefRecord>().ToList();
+			Assert.Equal(new[] { "+Finance charge", "-Professional courtesy", "-Insurance write-off" },
+				adjustments.OrderBy(d => d.DefId).Select(d => d.Description));
+		}
+
+		[Fact]
+		public void LoadsACollectionByAnAdHocFilter()
+		{
+			var providers = ProviderRecord.LoadByProviderIDRange("D", "H").Cast<ProviderRecord>().Select(p => p.ProviderId.Trim()).OrderBy(id => id);
+			Assert.Equal(new[] { "DR1", "HY1" }, providers);
+		}
+
+		[Fact]
+		public void InsertsUpdatesAndDeletesARecord()
+		{
+			var address = new AddressRecord { Street = "7 Birch Road", City = "Springfield" };
+			Assert.True(address.Save());
+			Assert.True(address.AddressId > 0);
+
+			address.Street = "9 Birch Road";
+			Assert.True(address.Update());
+			Assert.Equal("9 Birch Road", new AddressRecord(address.AddressId).Street);
+
+			Assert.True(address.Delete());
+			Assert.False(new AddressRecord().Load(address.AddressId));
+		}
+
+		[Fact]
+		public void CallsAStoredProcedureAndReadsItsResult()
+		{
+			using (Connection con = Manager.GetNewConnection())
+			{
+				con.Open(true);
+				var procId = (int)con.ExecuteSQLScalarQuery("call admin.p_sp_addpatientprocedure(?,?,?)",
+					new SPParamTuple("@ProcXML", "<Procedure><PatId>2</PatId><ADACode>D2140</ADACode><Tooth>3</Tooth><Surface>MO</Surface><proceduretype>105</proceduretype><ProvId>DR1</ProvId><Amount>140.00</Amount></Procedure>"),
+					new SPParamTuple("@Note", "Mesial decay"),
+					new SPParamTuple("@InternationalTooth", 0));
+				Assert.True(procId > 7);
+
+				var row = (System.Collections.Generic.List<object>)con.ExecuteSQLQuerySelect(
+					"SELECT p.proccodeid, p.surface, n.text FROM procedure_dat p JOIN notesprocprog_dat n ON n.noteid = p.procedureid WHERE p.procedureid = ?",
+					new SPParamTuple("procId", procId)).Single();
+				Assert.Equal(new object[] { 4, "MO", "Mesial decay" }, row.ToArray());
+
+				con.ExecuteStoredProc("admin.p_sp_deletepatientprocedure", new[] { new SPParamTuple("procedureId", procId), new SPParamTuple("executingUser", "ADM") });
+				Assert.Equal(0, con.ExecuteSQLScalarQuery("SELECT COUNT(*) FROM procedure_dat WHERE procedureid = ?", new SPParamTuple("procId", procId)));
+				con.Rollback();
+			}
+		}
+
+		[Fact]
+		public void ReadsAPatientByIdThroughTheNewerApi()
+		{
+			using (IConnection con = Manager.GetNewConnection())
+			{
+				var patient = new SmallPatientRecord();
+				Assert.True(patient.Load<SmallPatientRecord>(2, con));
+				Assert.Equal("Mary", patient.FirstName);
+
+				var smiths = EntityCollection<SelectPatientRecord>.LoadByFilter(con, "SearchPatientsLastName", "Smith");
+				Assert.Equal(new[] { "John", "Mary", "Tommy" }, smiths.Select(p => p.FirstName).OrderBy(n => n));
+			}
+		}
+	}
+}
