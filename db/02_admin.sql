@@ -29,14 +29,18 @@ CREATE VIEW docattach AS SELECT a.attachid, a.docid, a.eattachtype AS attachtoty
 -- The definitions of one type each, over def_dat (inserts through them take their type).
 CREATE VIEW defbillingtype_dat AS SELECT type, defid, description FROM def_dat WHERE type = 1;
 CREATE VIEW defmedalert_dat AS SELECT type, defid, description FROM def_dat WHERE type = 2;
+CREATE VIEW defpayment_dat AS SELECT type, defid, description FROM def_dat WHERE type = 6;
 CREATE VIEW defadjustment_dat AS SELECT type, defid, description FROM def_dat WHERE type = 9;
 CREATE VIEW defproccodecat_dat AS SELECT type, defid, description FROM def_dat WHERE type = 16;
 CREATE VIEW defdiagonsis_dat AS SELECT type, defid, description FROM def_dat WHERE type = 24;
+CREATE VIEW defattachmentcode_dat AS SELECT type, defid, description FROM def_dat WHERE type = 26;
 ALTER VIEW defbillingtype_dat ALTER COLUMN type SET DEFAULT 1;
 ALTER VIEW defmedalert_dat ALTER COLUMN type SET DEFAULT 2;
+ALTER VIEW defpayment_dat ALTER COLUMN type SET DEFAULT 6;
 ALTER VIEW defadjustment_dat ALTER COLUMN type SET DEFAULT 9;
 ALTER VIEW defproccodecat_dat ALTER COLUMN type SET DEFAULT 16;
 ALTER VIEW defdiagonsis_dat ALTER COLUMN type SET DEFAULT 24;
+ALTER VIEW defattachmentcode_dat ALTER COLUMN type SET DEFAULT 26;
 
 -- Health-history items of a patient (critical: a critical medical alert).
 CREATE TABLE hhlinkpat_item (

@@ -51,6 +51,7 @@ VALUES (1, 'Smith', 'John', 'A', 'Jack', 'DR1', 'HY1', true, true, 1, 1, 'john.s
        (2, 'Smith', 'Mary', 'B', '', 'DR1', 'HY1', false, false, 1, 1, 'mary.smith@example.com', 1, 'SMI002', '1978-09-30'),
        (3, 'Smith', 'Tommy', '', '', 'DR1', 'HY1', false, false, 1, 1, '', 1, 'SMI003', '2012-06-05'),
        (4, 'Lopez', 'Maria', 'C', '', 'DR1', 'HY1', true, true, 1, 4, 'maria.lopez@example.com', 2, 'LOP001', '1985-01-22');
+UPDATE pat_dat SET familyid = guarid, sex = CASE firstname WHEN 'Mary' THEN 2 WHEN 'Maria' THEN 2 ELSE 1 END, famPos = CASE firstname WHEN 'Tommy' THEN 3 WHEN 'Maria' THEN 1 ELSE 2 END;
 SELECT setval(pg_get_serial_sequence('admin.pat_dat', 'patid'), 4);
 
 -- Procedures: 102 completed, 105 treatment plan, 109 condition.
@@ -68,3 +69,32 @@ INSERT INTO notesprocprog_dat (type, noteid, text) VALUES (1, 3, 'Recurrent deca
 
 INSERT INTO hhlinkpat_item (patid, critical, status) VALUES (1, 1, 1), (2, 0, 1);
 INSERT INTO fullnotes (notetype, noteid, notetext) VALUES (66, 1, 'Penicillin allergy');
+
+INSERT INTO options_dat (section, optionkey, optionvalue) VALUES ('FeeSchedule', 'OfficeDefault', '1'), ('General', 'DefaultBillingType', '1');
+INSERT INTO def_dat (type, defid, description) VALUES (1, 1, 'Standard billing'), (1, 2, 'Insurance only'),
+  (6, 1, 'Insurance payment'), (6, 2, 'Cash'), (6, 3, 'Check'), (6, 4, 'Credit card'),
+  (26, 1, 'Radiology reports'), (26, 2, 'Periodontal charts'), (26, 3, 'Explanation of benefits'), (26, 4, 'Narrative');
+
+-- Appointments: John's recall visit next month with a procedure slot for the composite (code 5).
+INSERT INTO appt_dat (appointmentid, patientid, date, time, providerid, patientname, phone, appointreason, appointlen, codeid1, codetype1)
+VALUES (1, 1, '2027-01-12', '09:30', 'DR1', 'Smith, John', '2175550123', 'Composite #30', 60, 5, 0),
+       (2, 4, '2027-01-14', '14:00', 'DR1', 'Lopez, Maria', '2175550177', 'Root canal #14', 90, 7, 0);
+SELECT setval(pg_get_serial_sequence('admin.appt_dat', 'appointmentid'), 2);
+
+-- Dental insurance: the Smiths are covered by John's plan (insured 1 on plan 1): $1500 a year per person,
+-- $50 standard deductible per person ($150 a family), preventive without deductible, coverage table 1.
+INSERT INTO ins_dat (insid, insconame, groupname, groupnum, street, city, state, zip, phone, renewmonth, maxcovperson, maxcovfamily,
+                     instableid, inscov, insflag, stddedperson, stddedfamily, prvdedperson, prvdedfamily, othdedperson, othdedfamily, feeschedule)
+VALUES (1, 'Delta Dental PPO', 'Springfield Schools', 'SS-1001', '1 Insurance Plaza', 'Chicago', 'IL', '60601', '8005550199', 1, 1500, 4500,
+        1, 0, 0, 50, 150, 0, 0, 50, 150, 2);
+SELECT setval(pg_get_serial_sequence('admin.ins_dat', 'insid'), 1);
+INSERT INTO insured_dat (insuredid, insplanid, inspartyid, idnum, ins) VALUES (1, 1, 1, 'DD123456789', 0);
+-- Coverage by code range; deductibletype 0 standard, 1 preventive, 2 other.
+INSERT INTO instab2_dat (instabid, begproc, endproc, percentpay, deductibletype, name) VALUES
+  (1, 'D0100', 'D0999', 100, 1, 'Diagnostic'),
+  (1, 'D1000', 'D1999', 100, 1, 'Preventive'),
+  (1, 'D2000', 'D2699', 80, 0, 'Basic restorative'),
+  (1, 'D2700', 'D2999', 50, 2, 'Major restorative'),
+  (1, 'D3000', 'D3999', 80, 0, 'Endodontics'),
+  (1, 'D7000', 'D7999', 80, 0, 'Oral surgery');
+UPDATE pat_dat SET prinsuredid = 1, prinsrelation = CASE patid WHEN 1 THEN 1 WHEN 2 THEN 2 ELSE 3 END WHERE guarid = 1;

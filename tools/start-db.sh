@@ -10,6 +10,8 @@ PGDATA="${RALLATO_PGDATA:-/tmp/rallato-pg}"
 PGPORT="${RALLATO_PGPORT:-5433}"
 DB=rallato; ROLE=rallato; PASS=rallato
 as_pg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
+# One start at a time (several test runs may call this together).
+exec 9>"${PGDATA%/}.lock"; flock 9
 
 if [ ! -s "$PGDATA/PG_VERSION" ]; then
   mkdir -p "$PGDATA"; [ "$(id -u)" = 0 ] && chown postgres:postgres "$PGDATA"
@@ -43,10 +45,13 @@ if [ "$LOADED" != "$SUM" ]; then
 fi
 
 # The DSN (system file when writable, else $ODBCINI or ~/.odbc.ini). BoolsAsChar=0 returns booleans as
-# Boolean, ByteaAsLongVarBinary=1 returns bytea as byte[], UseServerSidePrepare=1 keeps parameter types.
+# Boolean, ByteaAsLongVarBinary=1 returns bytea as byte[], TextAsLongVarchar=1 reads long text whole,
+# UseServerSidePrepare=1 keeps parameter types.
+DRIVER="PostgreSQL Unicode"
+odbcinst -q -d 2>/dev/null | grep -qx "\[$DRIVER\]" || DRIVER="$(find /usr/lib -name psqlodbcw.so 2>/dev/null | head -1)"
 DSN="[DX120]
 Description=Rallato database (PostgreSQL)
-Driver=PostgreSQL Unicode
+Driver=$DRIVER
 Servername=127.0.0.1
 Port=$PGPORT
 Database=$DB
@@ -54,7 +59,7 @@ Username=$ROLE
 Password=$PASS
 BoolsAsChar=0
 ByteaAsLongVarBinary=1
-TextAsLongVarchar=0
+TextAsLongVarchar=1
 UnknownSizes=2
 MaxVarcharSize=8190
 UseServerSidePrepare=1

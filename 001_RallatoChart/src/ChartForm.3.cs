@@ -1,60 +1,26 @@
 using System;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress.TxCases;
-using Rallato.POAssist.Progress.Notation;
 using System.Drawing;
 using System.Windows.Forms;
 using RallatoShared = Rallato.Shared;
 using System.Diagnostics;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
-using Img.Image.RallatoImage;
-using Rallato.POAssist.RefViewing;
-using Rallato.POAssist.Api;
-using Rallato.POAssist.ReferralQueue;
-using Rallato.POAssist.MedAlerts;
-using Rallato.POAssist.DB;
-using Rallato.POAssist.PatAlerts;
-using Rallato.POAssist.AccessCache;
-using Rallato.POAssist.Api.ApiImpl;
-using Rallato.Controls.ToothChart;
-using Rallato.Controls.ToothChart.Control;
+using static Img.Image.RallatoImage;
 using Rallato.Controls.ProgressNotes;
 using Rallato.Chart.SelectForms;
 using Rallato.Chart.Print;
 using Rallato.Chart.DisplaySetup;
-using Rallato.Chart.Displays;
-using Rallato.Chart.ProcBtns;
-using DimagingServices = Rallato.Chart.Imaging.ImagingServices;
 using RallatoImage = Img.Image.RallatoImage;
 using HlpStyle = System.Drawing.Font;
-using RallatoStyle = Rallato.POAssist.Progress.Notation.TextBlockStyle;
-using INotationHelper = Rallato.POAssist.Progress.Notation.INotationHelper2;
-using EHelpFlavors = Rallato.Chart.SelectForms.ESPProcSelect.EHelpFlavors;
-using Rallato.POAssist.PORuleBreaker;
-using Rallato.POAssist.Misc.ColorSettings;
-using Rallato.Chart.RecentlyUsedUserControl;
-using Rallato.Controls.ToothChart.Control.Animation;
-using Foundation;
-using Rallato.POAssist.UserInterface;
-using Rallato.Chart.Custom.ToolbarAndToolTipSetup;
 using DocV = DocVStripLib;
-using Rallato.POAssist.Misc.ToolBarInfo;
-using Rallato.Controls.ToolbarPopups;
-using Rallato.Controls.ToothChart.Control.Mouth;
-using Rallato.Controls.ToothChart.Control.Mouth.Animation;
-using Rallato.Controls.ToothChart.Control.Jaw.Animation;
-using Rallato.Controls.ToothChart.Control.Jaw;
-using Rallato.ToothChart.PerioMeasurement;
-using Rallato.Controls.ProgressNotes.ProgressNotesGridHelper;
 
 // [BEGIN RALLATO-SPECIFIC UTILITY]
 
 using SelectPatientForm = Rallato.Shared.Forms.SelectPatientForm;
 using Password=Rallato.Shared.Legacy.Password;
 using DxDebug = System.Diagnostics.Debug;
-using TargetCoordType = Rallato.Shared.Nondb.SelectTeeth.TargetCoordType;
-using DxDatabase = Rallato.Shared.Nondb.Database;
 using Rallato.Shared.Nondb;
 using Rallato.Controls.Tx;
 using Rallato.Controls.Notation;
@@ -132,7 +98,7 @@ namespace Rallato.Chart
                     bool changedPatId = false;
                     // launch the SelectPatientForm
 
-                    Rallato.Shared.Forms.SelectPatientForm.Launch(this, ref m_selectedPatient, ref changedPatId, Rallato.Shared.Legacy.Password.GetLoggedUserId(), Rallato.Shared.Legacy.EPelneroModule.Chart);
+                    Rallato.Shared.Forms.SelectPatientForm.Launch(this, ref m_selectedPatient, ref changedPatId, Rallato.Shared.Legacy.Password.GetLoggedUserId(), Rallato.Common.EPelneroModule.Chart);
 
                     // check to see what has happened to the user - did they change?
                     if (changedPatId && m_selectedPatient.IsValidPatient)
@@ -342,15 +308,15 @@ namespace Rallato.Chart
             case "SwitchToQuickLabelsMenuItem":
                 Rallato.Shared.Legacy.LegacyFuncs.PrintQuickLabel(	this.Handle,
                                                                 m_selectedPatient.PatientId,
-                                                                Rallato.Shared.Legacy.EPelneroModule.Chart );
+                                                                Rallato.Common.EPelneroModule.Chart );
                 break;
 
             case "SwitchToSendMsgMenuItem":
 
                 Rallato.Shared.Legacy.EmailFuncs.SendPatientEMail(  this.Handle,
                                                                 new Rallato.PORep.Misc.SelectPatient.SelectPatientRecord( m_selectedPatient.PatientId     ),
-                                                                Rallato.Shared.Legacy.EPelneroModule.Chart,
-                                                                Rallato.Shared.Legacy.EPatientAlertDisplayAreas.rmAssignEmailToPatient );
+                                                                Rallato.Common.EPelneroModule.Chart,
+                                                                Rallato.Common.EPatientAlertDisplayAreas.rmAssignEmailToPatient );
                 break;
 
             case "SwitchToCCMenuItem":
@@ -1347,12 +1313,12 @@ namespace Rallato.Chart
             case "HelpContentsMenuItem":                
                 // Both help commands open the table of contents, but of different help files.
                 HelpNavigator hToc = HelpNavigator.TableOfContents;
-                Help.ShowHelp(this,this.MainHelp, hToc);
+                Help.ShowHelp(this,MainHelp, hToc);
                 break;
 
             case "HelpDentalTermsMenuItem":                
                 HelpNavigator hTerms = HelpNavigator.TableOfContents;
-                Help.ShowHelp(this, this.DTXTERMShelp, hTerms);
+                Help.ShowHelp(this, DTXTERMShelp, hTerms);
                 break;
 
             case "HelpUsingHelpMenuItem":

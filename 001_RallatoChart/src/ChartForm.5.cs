@@ -3,21 +3,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using Rallato.Shared.DbReader;
 using Rallato.Shared;
 
 using Rallato.POAssist;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
-using Rallato.POAssist.Progress.ProgressOperationCommandModel;
-using Rallato.POAssist.Progress.ProceduresManager;
 
-using Rallato.Chart.Payment;
-using Rallato.Chart.ChartOperations;
 using Rallato.Chart.SelectForms;
-using Rallato.Chart.PatientControl;
-using Rallato.Chart.ChartAction;
-using Rallato.Chart.AccountingHeaderControl;
 
 using Rallato.Shared.Legacy;
 using Infragistics.Shared;
@@ -28,7 +20,6 @@ using Rallato.Controls.Notation;
 using Rallato.Controls.Tx;
 using Rallato.Customizer;
 
-using Rallato.POAssist.Int;
 using Rallato.Shared.Nondb;
 
 using Rallato.Controls.ProgressNotes;
@@ -281,7 +272,7 @@ namespace Rallato.Chart
 			providers.ValueList.ValueListItems.Clear();
 
 			providers.ValueList.SortStyle = ValueListSortStyle.Ascending;
-			foreach( Provider p in RallatoSysCache.Users.LoadByFilter(EUserFilter.Status_AciveProvider) )
+			foreach( Provider p in RallatoSysCache.Users.LoadByFilter(Rallato.Common.Progress.EUserFilter.Status_AciveProvider) )
 				providers.ValueList.ValueListItems.Add(p.ProviderId);
 		}
 		private Provider ChartUseProvider

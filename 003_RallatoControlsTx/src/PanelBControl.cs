@@ -290,7 +290,7 @@ namespace Rallato.Controls.Tx
                             // Referred and rejected procedures get no row and are left out of
                             // every fee, insurance and portion sum.
                             if (proc.ChartStatus == Rallato.PORep.EChartStatus.Referred ||
-                                proc.ChartStatus == Rallato.PORep.EChartStatus.Rejected)
+                                proc.ChartStatus == Rallato.PORep.EChartStatus.RejectedTxCaseStatus)
                             {
                                 continue;
                             }
@@ -318,7 +318,7 @@ namespace Rallato.Controls.Tx
                             // instead of procedure descriptions
                             if (previewItems.View_ProcedureInformation_UsePatientFriendlyDescriptions)
                             {
-                                nextDesc = proc.ProcedureCode.LaymanDescription;
+                                nextDesc = proc.GetProcedureCode().LaymanDescription;
                                 if (proc.ReferralId > 0)
                                 {
                                     if (proc.ReferralType == Rallato.PORep.EProviderReferralType.ToReferral) {
@@ -355,9 +355,9 @@ namespace Rallato.Controls.Tx
                             // procedure row shows its own units. Example: procedures of 2 and 3
                             // units give rows "2 Unit(s)" and "3 Unit(s)" and a summary of "5
                             // Unit(s)".
-                            appointmentTimeSum += proc.ProcedureCode.MinLen;
+                            appointmentTimeSum += proc.GetProcedureCode().MinLen;
                             sumApptInfo = appointmentTimeSum.ToString() + " Unit(s)";
-                            _twTx.WriteElementString("apptInfo", proc.ProcedureCode.MinLen.ToString() + " Unit(s)");
+                            _twTx.WriteElementString("apptInfo", proc.GetProcedureCode().MinLen.ToString() + " Unit(s)");
 
                             // The shared format object is switched between no symbol for procedure
                             // rows and "$" for totals; rows written after a visit total depend on
@@ -388,7 +388,7 @@ namespace Rallato.Controls.Tx
                                 // the visit sum.
                                 EntityCollection feeRecords =
                                     Rallato.PORep.Finance.FeeschedRecord.LoadByCodeIdAndSchedId(proc.ProcedureCodeId,
-                                                                                        previewItems.FeeScheduleId);
+                                                                                        (short)previewItems.FeeScheduleId);
                                 Decimal otherFee = new Decimal(0);
                                 if (feeRecords != null && feeRecords.Count > 0)
                                 {
@@ -430,17 +430,17 @@ namespace Rallato.Controls.Tx
                             // plan requires a pre-estimate for the code; any status besides Sent,
                             // Approved or Denied shows as "N". Example: primary Sent and secondary
                             // Approved gives "S1 A2".
-                            if (proc.AuthStatus != Rallato.PORep.EPreAuthStatus.None || priDentHasPreEst)
+                            if (proc.AuthStatus != Rallato.PORep.EPreAuthStatus.Unset || priDentHasPreEst)
                             {                            
                                 switch (proc.AuthStatus)
                                 {
                                     case Rallato.PORep.EPreAuthStatus.Sent:
                                         preEstString = "S";
                                         break;
-                                    case Rallato.PORep.EPreAuthStatus.Approved:
+                                    case Rallato.PORep.EPreAuthStatus.Accepted:
                                         preEstString = "A";
                                         break;
-                                    case Rallato.PORep.EPreAuthStatus.Denied:
+                                    case Rallato.PORep.EPreAuthStatus.Rejected:
                                         preEstString = "R";
                                         break;
                                     default:
@@ -451,24 +451,24 @@ namespace Rallato.Controls.Tx
                                 preEstString = preEstString + "1";
                                 // The space only separates the primary and secondary parts when
                                 // both will be written.
-                                if (proc.AuthStatus2 != Rallato.PORep.EPreAuthStatus.None || secDentHasPreEst)
+                                if (proc.AuthStatus2 != Rallato.PORep.EPreAuthStatus.Unset || secDentHasPreEst)
                                 {
                                     preEstString = preEstString + " ";
                                 }
                             }
                             // The secondary part is decided on its own, so a procedure can show
                             // only "A2" with no primary part.
-                            if (proc.AuthStatus2 != Rallato.PORep.EPreAuthStatus.None || secDentHasPreEst)
+                            if (proc.AuthStatus2 != Rallato.PORep.EPreAuthStatus.Unset || secDentHasPreEst)
                             {
                                 switch (proc.AuthStatus2)
                                 {
                                     case  Rallato.PORep.EPreAuthStatus.Sent:
                                         preEstString = preEstString + "S";
                                         break;
-                                    case Rallato.PORep.EPreAuthStatus.Approved:
+                                    case Rallato.PORep.EPreAuthStatus.Accepted:
                                         preEstString = preEstString + "A";
                                         break;
-                                    case Rallato.PORep.EPreAuthStatus.Denied:
+                                    case Rallato.PORep.EPreAuthStatus.Rejected:
                                         preEstString = preEstString + "R";
                                         break;
                                     default:

@@ -21,8 +21,8 @@ namespace Rallato.Controls.Tx
 		{
 		}
 
-		private static Rallato.Shared.Legacy.EPelneroModule m_ParentModule;
-		public  static Rallato.Shared.Legacy.EPelneroModule ParentModule
+		private static Rallato.Common.EPelneroModule m_ParentModule;
+		public  static Rallato.Common.EPelneroModule ParentModule
 		{
 			get { return TxCaseHelper.m_ParentModule; }
 			set { TxCaseHelper.m_ParentModule = value; }
@@ -34,7 +34,7 @@ namespace Rallato.Controls.Tx
 			get { return m_PaneBSettingsOptions; }
 		}
 
-		private static Rallato.PORep.EFutureDateRange m_CurrentFDR = Rallato.PORep.EFutureDateRange.Year;
+		private static Rallato.PORep.EFutureDateRange m_CurrentFDR = Rallato.PORep.EFutureDateRange.OneYearFromCurrentDate;
 		public  static Rallato.PORep.EFutureDateRange CurrentFDR
 		{
 			get { return m_CurrentFDR; }
@@ -186,7 +186,7 @@ namespace Rallato.Controls.Tx
 															Rallato.PORep.ECaseStatus caseStatus, bool bExpanded)
 		{
 			Bitmap retval = null;
-			if (casePriority == Rallato.PORep.ECasePriority.High)
+			if (casePriority == Rallato.PORep.ECasePriority.Immediate)
 			{
 				if (caseStatus == Rallato.PORep.ECaseStatus.Proposed)
 				{
@@ -233,7 +233,7 @@ namespace Rallato.Controls.Tx
 						retval = TxCaseHelper.PSImages[35];
 				}
 			}
-			else if (casePriority == Rallato.PORep.ECasePriority.Medium)
+			else if (casePriority == Rallato.PORep.ECasePriority.Eventual)
 			{
 				if (caseStatus == Rallato.PORep.ECaseStatus.Proposed)
 				{
@@ -278,7 +278,7 @@ namespace Rallato.Controls.Tx
 						retval = TxCaseHelper.PSImages[37];
 				}
 			}
-			else if (casePriority == Rallato.PORep.ECasePriority.Low)
+			else if (casePriority == Rallato.PORep.ECasePriority.Optional)
 			{
 				if (caseStatus == Rallato.PORep.ECaseStatus.Proposed)
 				{
@@ -477,26 +477,26 @@ namespace Rallato.Controls.Tx
 				futureDate = curDate;
 				switch (offset)
 				{
-					case Rallato.PORep.EFutureDateRange.Year:
+					case Rallato.PORep.EFutureDateRange.OneYearFromCurrentDate:
 						// AddYears clamps to the end of the month. For example, Feb 29 2024 plus
 						// one year gives Feb 28 2025. AddMonths clamps the same way: Jan 31 plus
 						// one month gives Feb 28 or Feb 29.
 						futureDate = curDate.AddYears(1);
 						break;
-					case Rallato.PORep.EFutureDateRange.Quarter:
+					case Rallato.PORep.EFutureDateRange.ThreeMonthsFromCurrentDate:
 						futureDate = curDate.AddMonths(3);
 						break;
-					case Rallato.PORep.EFutureDateRange.Month:
+					case Rallato.PORep.EFutureDateRange.OneMonthFromCurrentDate:
 						futureDate = curDate.AddMonths(1);
 						break;
-					case Rallato.PORep.EFutureDateRange.CalenderYear:
+					case Rallato.PORep.EFutureDateRange.BeginningOfNextCalenderYear:
 						int year = curDate.Year + 1;
 						// DateTime.Parse reads the string with the current culture. "1/1/" is the
 						// same in either order, but the month/day strings below assume month-first
 						// parsing.
 						futureDate = DateTime.Parse("1/1/" + year);
 						break;
-					case Rallato.PORep.EFutureDateRange.FiscalYear:
+					case Rallato.PORep.EFutureDateRange.BeginningOfNextFiscalYear:
 						short month = Rallato.POAssist.RallatoSysCache.Practice.FiscalMonth;
 						// The target is the first of the fiscal month. If that month is still
 						// ahead this year, this year is used; otherwise next year. For example,
@@ -511,13 +511,13 @@ namespace Rallato.Controls.Tx
 							futureDate = DateTime.Parse(month + "/1/" + fiscal);	
 						}
 						break;
-					case Rallato.PORep.EFutureDateRange.NextMonth:
+					case Rallato.PORep.EFutureDateRange.BeginningOfNextMonth:
 						futureDate = curDate.AddMonths(1);
 						// This gives the first day of the following month. For example, 2024-01-31
 						// becomes 2024-02-29, then 2024-02-01.
 						futureDate = DateTime.Parse(futureDate.Month + "/1/" + futureDate.Year);
 						break;
-					case Rallato.PORep.EFutureDateRange.Renewal:
+					case Rallato.PORep.EFutureDateRange.PrimInsBenRenewalMonth:
 						Rallato.POAssist.Patient pat;
 						pat = new Rallato.POAssist.Patient(PatientId);
 						// A patient with no primary carrier, or a carrier with RenewMonth 0, falls
@@ -538,7 +538,7 @@ namespace Rallato.Controls.Tx
 						}
 						else futureDate = curDate.AddYears(1);
 					break;
-					case Rallato.PORep.EFutureDateRange.None:
+					case Rallato.PORep.EFutureDateRange.Undefined:
 					default:
 						retVal = false;
 						break;

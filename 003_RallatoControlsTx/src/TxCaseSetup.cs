@@ -18,7 +18,7 @@ using Rallato.POAssist;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.TxCases;
-using dlg = Rallato.POAssist.Progress.TxCases.Dialogs;
+// using dlg = Rallato.POAssist.Progress.TxCases.Dialogs; (a namespace no part declares; the alias is unused)
 using Rallato.POAssist.Progress.TxCases.Sorters;
 
 using Rallato.PORep;
@@ -1103,7 +1103,7 @@ namespace Rallato.Controls.Tx
 					break;
 				}
 				case "Delete Case": DeleteActiveCase(); break;
-				case "Proposed":  ChangeActiveCaseStatus(ECaseStatus.Presented); break;
+				case "Proposed":  ChangeActiveCaseStatus(ECaseStatus.Proposed); break;
 				case "Accepted": ChangeActiveCaseStatus(ECaseStatus.Accepted); break;
 				case "Rejected": ChangeActiveCaseStatus(ECaseStatus.Rejected); break;
 				case "Completed": ChangeActiveCaseStatus(ECaseStatus.Completed); break;
@@ -2275,7 +2275,7 @@ namespace Rallato.Controls.Tx
 			}
 			else if (x is RallatoProcNode)
 			{
-				comparer = this.m_procSorter;
+				comparer = System.Collections.Generic.Comparer<IProgressItemContainer>.Create(this.m_procSorter.Compare);
 				comparedX = ((RallatoProcNode)x).Procedure;
 				comparedY = ((RallatoProcNode)y).Procedure;
 			}

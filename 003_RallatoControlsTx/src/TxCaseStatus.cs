@@ -433,7 +433,7 @@ namespace Rallato.Controls.Tx
 							break;
 
 						case ECaseStatus.Completed:
-						case ECaseStatus.Recommended:
+						case ECaseStatus.Accepted:
 						{
 							if (caseStatus == ECaseStatus.Completed)
 							{

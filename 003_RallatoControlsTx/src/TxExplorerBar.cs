@@ -115,6 +115,7 @@ namespace Rallato.Controls.Tx
 		public TxCase CurrentCase
 		{
 			get {return m_currentCase;}
+			set {m_currentCase = value;}
 		}
 
 		public bool CaseSetupIsSelectedTxGroup
@@ -327,7 +328,7 @@ namespace Rallato.Controls.Tx
 			this.txSettings1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.txSettings1.Location = new System.Drawing.Point(0, 0);
 			this.txSettings1.Name = "txSettings1";
-			this.txSettings1.SelFutureDateRange = Rallato.PORep.EFutureDateRange.ThreeMonths;
+			this.txSettings1.SelFutureDateRange = Rallato.PORep.EFutureDateRange.ThreeMonthsFromCurrentDate;
 			this.txSettings1.Size = new System.Drawing.Size(566, 565);
 			this.txSettings1.TabIndex = 0;
 			// 
@@ -364,11 +365,11 @@ namespace Rallato.Controls.Tx
 						if (n is RallatoProcNode)
 						{
 							ProcedureContainer cont = (n as RallatoProcNode).Procedure;
-							// Only procedures whose primary and secondary statuses are both None
-							// or NotCalculated are changed; any other shows a message for that
+							// Only procedures whose primary and secondary statuses are both Unset
+							// or Needed (no claim sent) are changed; any other shows a message for that
 							// node and the loop goes on.
-							if ( !(cont.AuthStatus  == EPreAuthStatus.None || cont.AuthStatus  == EPreAuthStatus.NotCalculated) ||
-								!(cont.AuthStatus2 == EPreAuthStatus.None || cont.AuthStatus2 == EPreAuthStatus.NotCalculated))
+							if ( !(cont.AuthStatus  == EPreAuthStatus.Unset || cont.AuthStatus  == EPreAuthStatus.Needed) ||
+								!(cont.AuthStatus2 == EPreAuthStatus.Unset || cont.AuthStatus2 == EPreAuthStatus.Needed))
 							{
 								MessageBox.Show("Cannot set or clear pre-treatment estimates on procedures that have a pre-treatment estimate claim in the Ledger or a manual override.",
 									"PELNERO Treatment Planner", System.Windows.Forms.MessageBoxButtons.OK);
@@ -379,15 +380,15 @@ namespace Rallato.Controls.Tx
 								// empty secondary leaves AuthStatus2 as it was.
 								if (SelectedPatient.PrimInsured.InsuredId != 0)
 								{
-									// Clears every flag except Override, so a manual override
+									// Clears every flag except Required, so a required flag
 									// survives while the old estimate status is replaced by
 									// setStatus.
-									cont.AuthStatus &= EPreAuthStatus.Override;
+									cont.AuthStatus &= EPreAuthStatus.Required;
 									cont.AuthStatus |= setStatus;
 								}
 								if (SelectedPatient.SecInsured.InsuredId != 0)
 								{
-									cont.AuthStatus2 &= EPreAuthStatus.Override;
+									cont.AuthStatus2 &= EPreAuthStatus.Required;
 									cont.AuthStatus2 |= setStatus;
 								}
 								cont.DbUpdate(SelectedPatient);
@@ -459,12 +460,12 @@ namespace Rallato.Controls.Tx
 
 		#endregion
 
-		public Rallato.Shared.Legacy.EPelneroModule ParentModule
+		public Rallato.Common.EPelneroModule ParentModule
 		{
 			get { return m_ParentModule; }
 			set { m_ParentModule = value; }
 		}
-		Rallato.Shared.Legacy.EPelneroModule m_ParentModule;
+		Rallato.Common.EPelneroModule m_ParentModule;
 
 	}
 }

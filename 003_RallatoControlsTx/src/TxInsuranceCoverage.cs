@@ -9,7 +9,7 @@ using Infragistics.Win.UltraWinEditors;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.TxCases;
-using RALLATOData;
+// using RALLATOData; (a namespace no part declares; nothing here uses it)
 using Infragistics.Win.Misc;
 
 namespace Rallato.Controls.Tx
@@ -66,7 +66,7 @@ namespace Rallato.Controls.Tx
 			// the settings file or subscribe to the shared PaneBSettingOptions.
 			if (!this.DesignMode)
 			{
-				Helper_Classes.PaneBSettingOptions options = TxCaseHelper.PaneBSettingOptions;
+				PaneBSettingOptions options = TxCaseHelper.PaneBSettingOptions;
 				if (!options.FileLoadHasOccurred)
 					options.LoadFromCustFile();
 
@@ -429,7 +429,7 @@ namespace Rallato.Controls.Tx
 
 		private void ICInsBenefitsButton_Click(object sender, System.EventArgs e)
 		{
-			Helper_Forms.TxInsuranceBenefitsDetailsForm.Launch(Patient);
+			Rallato.Controls.TxPresenter.Helper_Forms.TxInsuranceBenefitsDetailsForm.Launch(Patient);
 		}
 
 		private void ICViewTotalsCheckEditor_CheckedChanged(object sender, System.EventArgs e)
@@ -526,7 +526,7 @@ namespace Rallato.Controls.Tx
                     decimal fees = 0;
 
                     // Get total Fees for the Case
-                    Helper_Classes.PaneBSettingOptions options = TxCaseHelper.PaneBSettingOptions;
+                    PaneBSettingOptions options = TxCaseHelper.PaneBSettingOptions;
                     if (!options.FileLoadHasOccurred)
                         options.LoadFromCustFile();
 

@@ -394,25 +394,25 @@ namespace Rallato.Controls.Tx
 
 				switch (fdr)
 				{
-					case Rallato.PORep.EFutureDateRange.ThirdMonthEnd :
+					case Rallato.PORep.EFutureDateRange.OneYearFromCurrentDate :
 						itemString = "1 year from current date";
 						break;                
-					case Rallato.PORep.EFutureDateRange.CurrentMonthEnd :
+					case Rallato.PORep.EFutureDateRange.ThreeMonthsFromCurrentDate :
 						itemString = "3 months from current date";
 						break;                
-					case Rallato.PORep.EFutureDateRange.SecondMonthEnd:
+					case Rallato.PORep.EFutureDateRange.OneMonthFromCurrentDate:
 						itemString = "1 month from current date";
 						break;
-					case Rallato.PORep.EFutureDateRange.BeginNextCalendarYear:
+					case Rallato.PORep.EFutureDateRange.BeginningOfNextCalenderYear:
 						itemString = "Beginning of next calendar year";
 						break;
-					case Rallato.PORep.EFutureDateRange.BeginNextFiscalYear:
+					case Rallato.PORep.EFutureDateRange.BeginningOfNextFiscalYear:
 						itemString = "Beginning of next fiscal year";
 						break;
-					case Rallato.PORep.EFutureDateRange.ByMonthStart:
+					case Rallato.PORep.EFutureDateRange.BeginningOfNextMonth:
 						itemString = "Beginning of next month";
 						break;
-					case Rallato.PORep.EFutureDateRange.ByLineOfCredPriority:
+					case Rallato.PORep.EFutureDateRange.PrimInsBenRenewalMonth:
 						itemString = "Prim. Ins. Benefit renewal month";
 						break;
 					default:

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Rallato.Common;
-using Rallato.Common.Referral;
 using Rallato.Persist;
 using Rallato.PORep.TreatmentPlan;
 

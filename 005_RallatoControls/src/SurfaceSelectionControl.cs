@@ -6,7 +6,6 @@ namespace Rallato.Controls
 	using System.Windows.Forms;
 	using System.Drawing;
 
-	using Rallato.Common.UI;
 	using Rallato.Controls.Core;
 	using Rallato.Controls.Core.Buttons;
 

@@ -19,13 +19,14 @@ using Rallato.Common.Progress;
 using Rallato.Common.Insurance;
 using Rallato.Common.Reports;
 
+using Rallato.PORep;
 using Rallato.PORep.Finance;
 
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.TxCases;
 
 using InsEstimator;
-using InsEstimator.GuesEnums;
+using static Rallato.Guestimate.GuesEnums;
 using Rallato.POAssist.Appointments;
 using Rallato.Shared.Nondb;
 
@@ -575,7 +576,7 @@ namespace Rallato.Controls.TxPresenter
                                                 EntityCollection<FeeschedRecord> otherFeeColl=
                                                     FeeschedRecord.LoadByCodeIdAndSchedId(
                                                     pc.ProcedureCodeId, 
-                                                    settingOptions.FeeScheduleId);
+                                                    (short)settingOptions.FeeScheduleId);
 
                                                 decimal lCurOtherFee = 0;
                                                 // Only the first matching fee schedule record is
@@ -711,11 +712,11 @@ namespace Rallato.Controls.TxPresenter
                                             {
                                                 preEstStatus = "S";
                                             }
-                                            else if (pc.PreAuthStatus == EPreAuthStatus.Approved)
+                                            else if (pc.PreAuthStatus == EPreAuthStatus.Accepted)
                                             {
                                                 preEstStatus = "A";
                                             }
-                                            else if (pc.PreAuthStatus == EPreAuthStatus.Denied)
+                                            else if (pc.PreAuthStatus == EPreAuthStatus.Rejected)
                                             {
                                                 preEstStatus = "R";
                                             }
@@ -740,11 +741,11 @@ namespace Rallato.Controls.TxPresenter
                                             {
                                                 preEstStatus += "S";
                                             }
-                                            else if (pc.SecPreAuthStatus == EPreAuthStatus.Approved)
+                                            else if (pc.SecPreAuthStatus == EPreAuthStatus.Accepted)
                                             {
                                                 preEstStatus += "A";
                                             }
-                                            else if (pc.SecPreAuthStatus == EPreAuthStatus.Denied)
+                                            else if (pc.SecPreAuthStatus == EPreAuthStatus.Rejected)
                                             {
                                                 preEstStatus += "R";
                                             }

@@ -46,7 +46,7 @@ namespace Rallato.Controls.TxPresenter
         /// <summary>
         /// Where the Future Date Range settings from the options form is stored.
         /// </summary>
-        public static EFutureDateRange CurrentFDR { get; set; } = EFutureDateRange.Week;
+        public static EFutureDateRange CurrentFDR { get; set; } = EFutureDateRange.OneYearFromCurrentDate;
 
         #region StaticResources
         private static ResourceManager ResMgr;
@@ -192,7 +192,7 @@ namespace Rallato.Controls.TxPresenter
             // Within each priority, the collapsed icon sits at an even index and the expanded one
             // at the next odd index. For example, High with Proposed gives 2 when collapsed and 3
             // when expanded.
-            if (casePriority == ECasePriority.High)
+            if (casePriority == ECasePriority.Immediate)
             {
                 if (caseStatus == ECaseStatus.Proposed)
                 {
@@ -208,14 +208,14 @@ namespace Rallato.Controls.TxPresenter
                     else
                         icon = PSImages[11];
                 }
-                else if (caseStatus == ECaseStatus.Declined)
+                else if (caseStatus == ECaseStatus.Rejected)
                 {
                     if (bExpanded == false)
                         icon = PSImages[18];
                     else
                         icon = PSImages[19];
                 }
-                else if (caseStatus == ECaseStatus.Complete)
+                else if (caseStatus == ECaseStatus.Completed)
                 {
                     if (bExpanded == false)
                         icon = PSImages[26];
@@ -238,7 +238,7 @@ namespace Rallato.Controls.TxPresenter
                         icon = PSImages[35];
                 }
             }
-            else if (casePriority == ECasePriority.MedHigh)
+            else if (casePriority == ECasePriority.Eventual)
             {
                 if (caseStatus == ECaseStatus.Proposed)
                 {
@@ -254,14 +254,14 @@ namespace Rallato.Controls.TxPresenter
                     else
                         icon = PSImages[13];
                 }
-                else if (caseStatus == ECaseStatus.Declined)
+                else if (caseStatus == ECaseStatus.Rejected)
                 {
                     if (bExpanded == false)
                         icon = PSImages[20];
                     else
                         icon = PSImages[21];
                 }
-                else if (caseStatus == ECaseStatus.Complete)
+                else if (caseStatus == ECaseStatus.Completed)
                 {
                     if (bExpanded == false)
                         icon = PSImages[28];
@@ -283,7 +283,7 @@ namespace Rallato.Controls.TxPresenter
                         icon = PSImages[37];
                 }
             }
-            else if (casePriority == ECasePriority.Medium)
+            else if (casePriority == ECasePriority.Optional)
             {
                 if (caseStatus == ECaseStatus.Proposed)
                 {
@@ -299,14 +299,14 @@ namespace Rallato.Controls.TxPresenter
                     else
                         icon = PSImages[15];
                 }
-                else if (caseStatus == ECaseStatus.Declined)
+                else if (caseStatus == ECaseStatus.Rejected)
                 {
                     if (bExpanded == false)
                         icon = PSImages[22];
                     else
                         icon = PSImages[23];
                 }
-                else if (caseStatus == ECaseStatus.Complete)
+                else if (caseStatus == ECaseStatus.Completed)
                 {
                     if (bExpanded == false)
                         icon = PSImages[30];
@@ -344,14 +344,14 @@ namespace Rallato.Controls.TxPresenter
                     else
                         icon = PSImages[17];
                 }
-                else if (caseStatus == ECaseStatus.Declined)
+                else if (caseStatus == ECaseStatus.Rejected)
                 {
                     if (bExpanded == false)
                         icon = PSImages[24];
                     else
                         icon = PSImages[25];
                 }
-                else if (caseStatus == ECaseStatus.Complete)
+                else if (caseStatus == ECaseStatus.Completed)
                 {
                     if (bExpanded == false)
                         icon = PSImages[32];
@@ -386,7 +386,7 @@ namespace Rallato.Controls.TxPresenter
             // The option is stored as the string "1" when on. A missing value defaults to "0",
             // which means off. Complete cases are never reset to Proposed.
             if (RegFuncs.GetInfString("TxPlanner", "Proposed", "0") == "1"
-                && txcase.Status != ECaseStatus.Complete)
+                && txcase.Status != ECaseStatus.Completed)
             {
                 // A user without the right leaves the status unchanged, and no error is reported.
                 if (!Password.CheckRights(EPermission.TxPlanChangeCaseStatus))
@@ -418,7 +418,7 @@ namespace Rallato.Controls.TxPresenter
             {
                 // Only allow the Referred, Accepted, Declined, Complete statuses
                 if (newStatus == ECaseStatus.Referred || newStatus == ECaseStatus.Accepted
-                    || newStatus == ECaseStatus.Declined || newStatus == ECaseStatus.Complete)
+                    || newStatus == ECaseStatus.Rejected || newStatus == ECaseStatus.Completed)
                 {
                     success = CreateNewDefaultCase(currentCase.TreamentCases);
                 }
@@ -435,7 +435,7 @@ namespace Rallato.Controls.TxPresenter
         {
             //This step is needed to identify if there are any unsigned consents
             var caseConsent =
-                SignedConsentRecord.LoadAllByOwner(EConsentType.TreatmentPlan, currentCase.CaseId);
+                SignedConsentRecord.LoadAllByOwner(EConsentType.TreatmentCaseConsent, currentCase.CaseId);
 
             // No consent records gives NoConsents rather than AllSigned.
             if (caseConsent.Count == 0) {
@@ -445,7 +445,7 @@ namespace Rallato.Controls.TxPresenter
             // The first consent lacking a signature decides the result. Both IDs 0 gives
             // UnsignedConsents; only one ID 0 gives MissingSignature. With mixed consents, the
             // order of the loaded list decides which of the two is returned.
-            foreach (var consent in caseConsent)
+            foreach (SignedConsentRecord consent in caseConsent)
             {
                 if (consent.PatientSignatureId == 0 && consent.PraticeSignatureId == 0)
                 {

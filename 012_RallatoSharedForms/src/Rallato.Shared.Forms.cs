@@ -7,7 +7,6 @@ using Rallato.Common.MVPCore;
 using Rallato.Common.MVPCore.Commands;
 using Rallato.Common.Commands;
 using Rallato.Common.Helpers;
-using Rallato.Common.Messaging.MessagingToolkit;
 using Rallato.PORep.Misc;
 using Rallato.PORep.Finance;
 

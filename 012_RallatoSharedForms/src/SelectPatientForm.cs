@@ -114,20 +114,20 @@ namespace Rallato.Shared.Forms
         /// </summary>
         public static void Launch(IWin32Window owner, ref Patient patient, ref bool changed, int userId, Rallato.Common.EPelneroModule module)
         {
-            Show(owner, ref patient, ref changed, userId, SelectPatientFormFlavor.Normal, string.Empty);
+            ShowPicker(owner, ref patient, ref changed, userId, SelectPatientFormFlavor.Normal, string.Empty);
         }
 
         public static ReturnValueEnum Launch(ref Patient patient, ref bool changed, int userId, Rallato.Common.EPelneroModule module)
         {
-            return Show(null, ref patient, ref changed, userId, SelectPatientFormFlavor.Normal, string.Empty);
+            return ShowPicker(null, ref patient, ref changed, userId, SelectPatientFormFlavor.Normal, string.Empty);
         }
 
         public static ReturnValueEnum Launch(ref Patient patient, ref bool changed, string searchText, SelectPatientFormFlavor flavor)
         {
-            return Show(null, ref patient, ref changed, 0, flavor, searchText);
+            return ShowPicker(null, ref patient, ref changed, 0, flavor, searchText);
         }
 
-        private static ReturnValueEnum Show(IWin32Window owner, ref Patient patient, ref bool changed, int userId, SelectPatientFormFlavor flavor, string searchText)
+        private static ReturnValueEnum ShowPicker(IWin32Window owner, ref Patient patient, ref bool changed, int userId, SelectPatientFormFlavor flavor, string searchText)
         {
             changed = false;
             using (SelectPatientForm form = new SelectPatientForm(userId, flavor))
@@ -195,7 +195,6 @@ namespace Rallato.Shared.Forms
             _apptDatePicker.Format = DateTimePickerFormat.Long;
             _apptDatePicker.DropDown += (s, e) => _calendarDroppedDown = true;
             _apptDatePicker.CloseUp += (s, e) => _calendarDroppedDown = false;
-            _apptDatePicker.ValueChanged += (s, e) => LoadAppointments();
             _alwaysTodayCheckBox.Text = "Always start with &today";
             _alwaysTodayCheckBox.SetBounds(220, 10, 200, 22);
             _alwaysTodayCheckBox.Checked = _alwaysStartWithToday;
@@ -231,6 +230,8 @@ namespace Rallato.Shared.Forms
             Controls.AddRange(new Control[] { _tabs, _moreInfoButton, _okButton, _cancelButton });
             _searchByButtons[SearchByEnum.LastName].Checked = true;
             _apptDatePicker.Value = _alwaysStartWithToday ? DateTime.Today : _lastApptDate;
+            // The appointments are read when their tab is shown, and again for each date picked there.
+            _apptDatePicker.ValueChanged += (s, e) => LoadAppointments();
             ResumeLayout(false);
         }
 

@@ -16,8 +16,8 @@ using Rallato.POAssist.Insurance;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.RecurringTasks;
 using Rallato.POAssist.TaxDiscount;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist
 {
     /// <summary>

@@ -37,7 +37,18 @@ namespace Rallato.POAssist
         DataLenghtExceededAllowed = 0x0B,
         UpdateFailedBecauseRecordWasDeleted = 0x0C,
         RecordWasInUse = 0x0D,
-        OperationCanceled = 0x0E
+        OperationCanceled = 0x0E,
+
+        // The names the procedure-completion logic switches on: success, success with
+        // information, and the failures of the completion procedure, whose text names the field
+        // it needs (a plain failure reports as SETADA).
+        SUCCESS = Success,
+        SUCCESSFUPGRADE = SuccessWithInfo,
+        SETADA = GenericOperationFailure,
+        SETFEE = 0x0F,
+        SETINFOTEXT = 0x10,
+        SETTYPE = 0x11,
+        SETREQTXAREA = 0x12
     }
 
     /// <summary>
@@ -61,6 +72,9 @@ namespace Rallato.POAssist
         /// </summary>
         DatabaseConstraintFailed = 0x9, // used in POAProcedureCompletion
         InvalidFileFormat = 0x0A,
-        ReturnIDIncluded = 0x0B // used in Queing.ECQueue -- indicates EC procedure for which doctor needs to be notified for review.
+        ReturnIDIncluded = 0x0B, // used in Queing.ECQueue -- indicates EC procedure for which doctor needs to be notified for review.
+
+        // The name the procedure-completion logic uses.
+        SHOWRECAPREPORT = ShouldQueryReferralRecapReport
     }
 }

@@ -10,7 +10,16 @@ namespace Rallato.POAssist
         ObjectRefreshed = 2,
         ObjectCleared = 3,
         NewObjectSelected = 4,
-        SpecificDataModified = 5
+        SpecificDataModified = 5,
+        ObjectAdded = 6,
+        ObjectDeleted = 7,
+        ObjectModified = 8,
+
+        // The names the programs use for the same reasons.
+        Cleared = ObjectCleared,
+        Loaded = NewObjectSelected,
+        Updated = ObjectRefreshed,
+        DaoUpdated = SpecificDataModified
     }
 
     /// <summary>
@@ -28,6 +37,10 @@ namespace Rallato.POAssist
         ExistingItemModified = 6,
         RelatedReferralChanged = 7,
         ToothInMouthChanged = 8,
-        Refresh = 9
+        Refresh = 9,
+
+        // The names the clinical-notes controls use for the same specifics.
+        ItemsInserted = NewItemsAdded,
+        ItemsDeleted = ExistingItemRemoved
     }
 }

@@ -8,7 +8,7 @@ using Rallato.PORep.CaseManagement;
 using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Misc.Guestimate;
 using Rallato.Persist.Core;
-using Patient = Rallato.POAssist.Insurance.Patient;
+using Patient = Rallato.POAssist.Patient;
 
 namespace Rallato.POAssist
 {	/// <summary>

@@ -6,8 +6,8 @@ using Rallato.PORep.FamilyFile;
 using Rallato.Persist;
 using Rallato.Common.Patient;
 using Rallato.POAssist.Estimate;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist
 {
     public class Patient : IPOAssist, IPOAssistInfoChanged,
@@ -402,7 +402,9 @@ namespace Rallato.POAssist
         {
             IsValid = 0,
             IsDeleted = 1,
-            HasDifferentGuarantor = 2
+            HasDifferentGuarantor = 2,
+            // The name the procedure logic compares with.
+            IsStillValidPatient = IsValid
         }
 
         public EPatientValidStatus IsStillValidPatient

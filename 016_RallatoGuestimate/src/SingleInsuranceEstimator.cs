@@ -5,6 +5,7 @@ using Rallato.PORep.Misc.Guestimate;
 using Rallato.Persist;
 using System.Collections;
 using Rallato.Shared.Nondb;
+using ToothNumberingSystem = Rallato.Common.Mouth.EToothNumberingSystem;
 
 namespace Rallato.Guestimate
 {
@@ -541,7 +542,7 @@ namespace Rallato.Guestimate
 			decimal coverageTablePercent = GetCoverageTablePercent(procedure, out coPaymentAmount);
 			decimal payTableAmount = GetPayTableAmount(procedure.AdaCode);
 			
-			EPreAuthStatus insEstSource =  EPreAuthStatus.denied; 
+			EPreAuthStatus insEstSource =  EPreAuthStatus.Rejected; 
 
 			if (procedure.DonotBillIns) {
 				// skip the estimate so the deductible estimate is left untouched
@@ -554,7 +555,7 @@ namespace Rallato.Guestimate
 				
 				if (m_primaryInsuranceFlag) {
 					// find the highest coinsurance authorized by admin
-					if (procedure.AuthStatus == EPreAuthStatus.approved) {
+					if (procedure.AuthStatus == EPreAuthStatus.Accepted) {
 						
 						userDefinedEstimate = procedure.PrPreAuthAmt;
 					}
@@ -563,7 +564,7 @@ namespace Rallato.Guestimate
 				} else {
 
 					// find the highest coinsurance authorized by admin
-					if (procedure.AuthStatus2 == EPreAuthStatus.approved) {
+					if (procedure.AuthStatus2 == EPreAuthStatus.Accepted) {
 							userDefinedEstimate = procedure.ScPreAuthAmt;
 						} 
 				
@@ -572,7 +573,7 @@ namespace Rallato.Guestimate
 				
 				// A denied status with no positive approved amount gives no estimate, and the
 				// deductible is left unchanged.
-				if (insEstSource == EPreAuthStatus.denied && userDefinedEstimate <= new decimal(0)) {
+				if (insEstSource == EPreAuthStatus.Rejected && userDefinedEstimate <= new decimal(0)) {
 					deductibleApplied = new decimal(0);
 					return new decimal(0);
 				}

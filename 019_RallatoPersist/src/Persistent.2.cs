@@ -45,12 +45,10 @@ namespace Rallato.Persist
 			return false;
 		}
 
-		public bool Insert()
-		{
-			return Insert(null);
-		}
-
-		public bool Insert(IConnection con)
+		/// <summary>
+		/// Adds the record; an AutoNumber key takes the value the database gives it.
+		/// </summary>
+		public virtual bool Insert(IConnection con = null)
 		{
 			return Run(con, c => c.SaveEntity(this));
 		}
@@ -60,12 +58,16 @@ namespace Rallato.Persist
 			return Insert(con);
 		}
 
-		public bool Update(IConnection con)
+		/// <summary>
+		/// A record that is not Dirty is left as it is (and reported as updated). The forms without
+		/// a connection, Update() and Delete(), are the older ones and are not virtual.
+		/// </summary>
+		public virtual bool Update(IConnection con = null)
 		{
 			return !this.Dirty || Run(con, c => c.UpdateEntity(this));
 		}
 
-		public bool Delete(IConnection con)
+		public virtual bool Delete(IConnection con = null)
 		{
 			return Run(con, c => c.DeleteEntity(this));
 		}

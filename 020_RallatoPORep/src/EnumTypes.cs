@@ -337,6 +337,13 @@ namespace Rallato.PORep
         NonPatient = 2,
         Inactive = 3,
         Archived = 4,
+        Deceased = 5,
+        Guest = 6,
+        Deleted = 7,
+        // The names other callers give them.
+        Active = Patient,
+        nopatient = NonPatient,
+        inactive = Inactive,
     }
 
     /// <summary>
@@ -360,7 +367,24 @@ namespace Rallato.PORep
         Undefined = 0,
         UnPrinted = 1,
         Displayed = 2,
-        Printed = 3
+        Printed = 3,
+
+        // The reports (023) name the same results otherwise: the report was not printed, was
+        // shown to the user (previewed), or went to the printer.
+        PrinterNotAvailable = Error,
+        psCancelled = UnPrinted,
+        Cancelled = UnPrinted,
+        NoPrint = UnPrinted,
+        DIDNOTPRINT = UnPrinted,
+        psPrinted = Displayed,
+        Preview = Displayed,
+        PrintPreview = Displayed,
+        Previewed = Displayed,
+        psReprinted = Printed,
+        Direct = Printed,
+        QuickPrint = Printed,
+        COMPLETEDPRINT = Printed,
+        Success = Printed
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ namespace Rallato.PORep
 {
 	using System;
 	using Persist;
+	using Persist.InterFaces;
 	using Persist.Core;
 	using Common;
 

@@ -1,6 +1,7 @@
 namespace Rallato.PORep
 {
 	using Persist;
+	using Persist.InterFaces;
 	using Persist.Core;
 	using Common;
 

@@ -11,6 +11,7 @@ namespace Rallato.PORep
 	/// patient.
 	/// </summary>
 	[TableMapping("RecType_dat")]
+	[DefineFilter("SelectByRecallId", "RecallId = ?", "@RecallId")]
 	public class RecallTypeRecord : Persistent
 	{
 		int m_recallId, m_patId, m_flags, m_color, m_time, m_status;
@@ -211,6 +212,14 @@ namespace Rallato.PORep
 				Dirty = true;
 				m_status = value;
 			}
+		}
+	
+		/// <summary>
+		/// The recall type recallId (one row per patient the type was set up for).
+		/// </summary>
+		public static EntityCollection<RecallTypeRecord> SelectByRecallId(Rallato.Persist.Common.IConnection con, int recallId)
+		{
+			return EntityCollection<RecallTypeRecord>.LoadByFilter(con, "SelectByRecallId", recallId);
 		}
 	}
 }

@@ -14,7 +14,7 @@ using Img.Image;
 using Img.Image.RallatoImage;
 using Rallato.Chart.Engine2D;
 using Rallato.Controls;
-using Rallato.Controls.Tx.Helper_Forms;
+using Rallato.Controls.TxPresenter.Helper_Forms;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
@@ -34,15 +34,15 @@ using Rallato.Shared.Nondb;
 namespace Rallato.Presenter
 {
 	#region delegates
-	public delegate void PictureChartViewClicked(object sender, pe_args e);
-	public delegate void PictureChartArchViewClicked(object sender, pe_args e);
-	public delegate void PictureChartMouthViewClicked(object sender, pe_args e);
-	public delegate void CaseDetailsClicked(object sender, TxCase txcase);
-	public delegate void CasePresenterPatEducationClicked(object sender, pe_args e);
-    public delegate void CasePresenterSnapShotClicked(object sender, pe_args e);
-    public delegate void CasePresenterImageClicked(object sender, pe_args e);
-    public delegate void CasePresenterMovieClicked(object sender, pe_args e);
-    public delegate void RemoveItem(pe_args e);
+	// public delegate void PictureChartViewClicked(object sender, pe_args e);  // one declaration each: CaseOutlineControl.2.cs / patientedu.2.cs, with the signatures the handlers take
+	// public delegate void PictureChartArchViewClicked(object sender, pe_args e);
+	// public delegate void PictureChartMouthViewClicked(object sender, pe_args e);
+	// public delegate void CaseDetailsClicked(object sender, TxCase txcase);
+	// public delegate void CasePresenterPatEducationClicked(object sender, pe_args e);
+    // public delegate void CasePresenterSnapShotClicked(object sender, pe_args e);
+    // public delegate void CasePresenterImageClicked(object sender, pe_args e);
+    // public delegate void CasePresenterMovieClicked(object sender, pe_args e);
+    // public delegate void RemoveItem(pe_args e);
 	#endregion
 
 	public class CaseOutlineControl : System.Windows.Forms.UserControl
@@ -1441,7 +1441,7 @@ namespace Rallato.Presenter
 						}
 					}
 	
-					TreatmentCaseBiz txCaseBiz = new TreatmentCaseBiz(Rallato.Shared.Legacy.EPelneroModule.TreatmentPlanner);
+					TreatmentCaseBiz txCaseBiz = new TreatmentCaseBiz(Rallato.Common.EPelneroModule.TreatmentPlanner);
 
 					EPrintStatus printStatus = txCaseBiz.RunReport(m_selectedPatient, CurrentCase, ssList, pedList);
 					// The case is recorded as printed only when the report was actually printed or

@@ -308,7 +308,7 @@ namespace Rallato.Presenter
 			((ComboBoxTool)this.ultraToolbarsManager1.Tools["CaseDetailsCombo"]).Reset();
 			// A patient with no cases ends with CurrentCase null and an empty combo. The player
 			// list below is still rebuilt in both branches.
-			if (m_selectedPatient.Progress.TreatmentCases.AllCases.Length > 0)
+			if (m_selectedPatient.Progress.TreatmentCases.AllCases.Count > 0)
 			{
 				foreach (TxCase tx in m_selectedPatient.Progress.TreatmentCases.AllCases)
 				{

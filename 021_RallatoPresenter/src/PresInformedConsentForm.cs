@@ -48,13 +48,13 @@ namespace Rallato.Presenter
 			if (Patient == null || !Patient.IsValidPatient)
 			{
 				this.eSelectConsentUserControl1.SetControlData(0, null, 
-					Rallato.PORep.Consents.EConsentType.IC_Surgical, "");
+					Rallato.PORep.Consents.EConsentType.TreatmentCaseConsent, "");
 			}
 			else if (txcase != null)
 			{
 				this.CurrentCase = txcase;
 				this.eSelectConsentUserControl1.SetControlData(CurrentCase.CaseId, 
-					m_Patient, Rallato.PORep.Consents.EConsentType.IC_Surgical, "");
+					m_Patient, Rallato.PORep.Consents.EConsentType.TreatmentCaseConsent, "");
 			}
 		}
 		/// <summary>

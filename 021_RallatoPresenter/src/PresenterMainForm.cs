@@ -25,7 +25,7 @@ using Rallato.Shared.Forms;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Rallato.Shared.Nondb.MemoryMap;
-using Rallato.Shared.StartupInfo;
+using Rallato.Common;
 using Rallato.Splash;
 
 using Progress=Rallato.POAssist.Progress;
@@ -2230,7 +2230,7 @@ namespace Rallato.Presenter
 			{
 				Patient = m_selectedPatient;
 				//The following to select the original chart image:
-				if (Patient.Progress.TreatmentCases.AllCases.Length > 0)
+				if (Patient.Progress.TreatmentCases.AllCases.Count > 0)
 				{
 				 	// The first case in AllCases becomes the presented case. Nothing is chosen
 				 	// when the patient has no cases.
@@ -2554,7 +2554,7 @@ namespace Rallato.Presenter
 				m_presenterNotation.CloseToolbar(false);
 				m_presenterNotation = null;
 			}
-			m_presenterNotation = new Notation(this, (Control) m_chartingControl, 0.65f, m_selectedPatient.PatientId, false, true);
+			m_presenterNotation = new Notation(this, (Control) m_chartingControl, 0.65f, m_selectedPatient.PatientId, false);
 		}
 
 		private void DisplayNotationsToolbar()
@@ -2574,24 +2574,24 @@ namespace Rallato.Presenter
 				case CurrentWindow.ThreeDChart :
 					
 					ptr = ((UserControl)m_chartingControl).Handle;
-					m_presenterNotation = new Notation(this, (Control) (m_chartingControl as UserControl), 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, (Control) (m_chartingControl as UserControl), 0.65f, patientID, true);
 					break;
                           
 				case CurrentWindow.CaseDetails :
 					
-					m_presenterNotation = new Notation(this, (Control) axWebBrowser1, 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, (Control) axWebBrowser1, 0.65f, patientID, true);
 
 					break;                          
 
 				case CurrentWindow.ImageView:
 					
-					m_presenterNotation = new Notation(this, SnapShotDisplay, 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, SnapShotDisplay, 0.65f, patientID, true);
 
 					break;
 					
 				case CurrentWindow.SnapShot:
 
-					m_presenterNotation = new Notation(this, SnapShotDisplay, 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, SnapShotDisplay, 0.65f, patientID, true);
 				
 					break;
 				
@@ -2605,7 +2605,7 @@ namespace Rallato.Presenter
 						player.Pause();
 					}
 					ptr = MPplayercontrol1.Handle;
-					m_presenterNotation = new Notation(this, (Control) MPplayercontrol1, 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, (Control) MPplayercontrol1, 0.65f, patientID, true);
 			
 
 					break;
@@ -3601,9 +3601,10 @@ namespace Rallato.Presenter
 
 			string titleString = "Pelnero Presenter ";
 			// Produces "Pelnero Presenter <Name_LFMP> [<ChartNumber>] -<case description>"; the
-			// case part is left out when there is no current case.
+			// patient and case parts are left out when there is no patient or current case.
 			titleString += presentcontrol1.CasePresentationControl.CaseOutlineControl.Patient != null ? presentcontrol1.CasePresentationControl.CaseOutlineControl.Patient.Name_LFMP + " " : " ";
-			titleString += "[" + presentcontrol1.CasePresentationControl.CaseOutlineControl.Patient.ChartNumber + "] ";;
+			if (presentcontrol1.CasePresentationControl.CaseOutlineControl.Patient != null)
+				titleString += "[" + presentcontrol1.CasePresentationControl.CaseOutlineControl.Patient.ChartNumber + "] ";
 			if (presentcontrol1.CasePresentationControl.CaseOutlineControl.CurrentCase != null)
 			{
 				titleString += "-" + presentcontrol1.CasePresentationControl.CaseOutlineControl.CurrentCase.Description;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 
-using Common;
 
 using Rallato.Controls;
 using Rallato.POAssist;

@@ -6,10 +6,9 @@ using System.Text;
 using System.Windows.Forms;
 
 using Rallato.ReportBase;
+using Rallato.Common;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.Common.Reports.TxPlanner;
-using Rallato.Common.TxCaseReport;
-using Rallato.Chart.Controls;
 using Rallato.Strings;
 using Rallato.Shared;
 using Rallato.Shared.Forms;
@@ -17,13 +16,10 @@ using Rallato.PORep;
 using Rallato.Customizer;
 using Rallato.Customizer.ThemeManager;
 using Rallato.POAssist;
-using Rallato.Shared.Forms.SelectListItem;
 using Rallato.Shared.Forms.SelectFeeSchedule;
 using Rallato.Shared.Nondb;
 using Rallato.Shared.Settings;
 using Rallato.Shared.Settings.Chart;
-using Rallato.Shared.Settings.Manager;
-using Rallato.Shared.Settings.PaperSize;
 
 namespace RptTreatmentCase
 {

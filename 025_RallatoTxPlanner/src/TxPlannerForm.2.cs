@@ -8,6 +8,7 @@ using Rallato.Controls;
 using Rallato.Controls.ProgressNotes;
 using Rallato.Controls.Tx;
 using Rallato.Controls.TxPresenter;
+using TxCaseHelper = Rallato.Controls.TxPresenter.TxCaseHelper; // pane B (010) owns the settings and state used here
 using Rallato.Controls.TxPresenter.Helper_Forms;
 using Rallato.Common;
 using Rallato.Customizer;
@@ -20,7 +21,7 @@ using Rallato.Shared.Forms.SelectFeeSchedule;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Infragistics.Win.UltraWinToolbars;
-using Rallato.Controls.ProgressNotes.BaseClasses;
+// using Rallato.Controls.ProgressNotes.BaseClasses; (a namespace no part declares; nothing here uses it)
 
 namespace Rallato.TxPlanner
 {
@@ -271,7 +272,7 @@ namespace Rallato.TxPlanner
 
                 case Constants.Strings.ClearProcedures:
                 {
-                    txExplorerBar1.SetSelectedPreAuthStatuses(Rallato.PORep.EPreAuthStatus.Clear);
+                    txExplorerBar1.SetSelectedPreAuthStatuses(Rallato.PORep.EPreAuthStatus.Unset);
                     break;
                 }
 

@@ -8,6 +8,7 @@ using Rallato.Controls.ProgressNotes;
 using Rallato.Controls.Tx;
 
 using Rallato.Controls.TxPresenter;
+using TxCaseHelper = Rallato.Controls.TxPresenter.TxCaseHelper; // pane B (010) owns the settings and state used here
 
 using Rallato.Controls;
 
@@ -25,7 +26,7 @@ using Rallato.Shared;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
-using Rallato.Shared.StartupInfo;
+using Rallato.Shared;
 
 using Rallato.Strings;
 
@@ -268,7 +269,7 @@ namespace Rallato.TxPlanner
 		private void ResetPatientAlertIcons (POAssist.Patient updateInfo)
 		{
 			//reset Patient Alert Buttons
-            if (updateInfo.PatientAlert != EPatientAlertDisplayAreas.NONE)
+            if (updateInfo.PatientAlert != Rallato.Common.Patient.EPatientAlert.None)
 			{
 				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[2];
 				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[2];

@@ -7,10 +7,10 @@ using System.Runtime.InteropServices;
 using Rallato.Shared.Nondb;
 using Rallato.Controls.ProgressNotes;
 using Rallato.POAssist.Progress;
-using DSI=Rallato.Strings.Init; 
-using RATemplate = Rallato.RptArchitect.Template;
-using RASupport = Rallato.RptArchitect.Support;
-using RACallbacks = Rallato.RptArchitect.Callbacks;
+// using DSI=Rallato.Strings.Init; (unused alias of a namespace no part declares)
+// using RATemplate = Rallato.RptArchitect.Template; (unused, as the two below)
+// using RASupport = Rallato.RptArchitect.Support;
+// using RACallbacks = Rallato.RptArchitect.Callbacks;
 namespace Rallato.TxPlanner {
     /// <summary>
     /// Treatment-Planner-2
@@ -54,9 +54,9 @@ namespace Rallato.TxPlanner {
         public TxPlannerForm() {
             // The numbering system is assigned on the shared practice cache, not on this form, so
             // anything reading it after this point sees Universal numbering outside the US.
-            if (POAssist.RallatoSysCache.Practice.BusinessRegion != POAssist.EBusinessRuleRegion.US) {
+            if (POAssist.RallatoSysCache.Practice.BusinessRegion != Rallato.Common.EBusinessRuleRegion.US) {
                 // this must be set before any controls like the RALLATO2DTeethControl are created
-                POAssist.RallatoSysCache.Practice.ToothNumberingSystem = POAssist.EToothNumberingSystem.Universal;
+                POAssist.RallatoSysCache.Practice.ToothNumberingSystem = Rallato.Common.Mouth.EToothNumberingSystem.Universal;
             }
 
             // This call is required by the Windows Form Designer.
@@ -124,7 +124,7 @@ namespace Rallato.TxPlanner {
 
             // This runs after customization, so any saved caption is replaced by this text.
             ultraToolbarsManager1.Tools["PatientNameToolbarItem"].SharedProps.Caption =  "Patient Name";
-            if (POAssist.RallatoSysCache.Practice.BusinessRegion != POAssist.EBusinessRuleRegion.US) {
+            if (POAssist.RallatoSysCache.Practice.BusinessRegion != Rallato.Common.EBusinessRuleRegion.US) {
                 // A missing CANWebToolbar setting reads as 0, so outside the US the Dx web switch
                 // is hidden unless the setting is nonzero. ShowInCustomizer is also cleared so the
                 // user cannot add it back through the customizer.

@@ -632,7 +632,7 @@ namespace Rallato.TxPlanner
 			this.Controls.Add(tree2);
 			AssignProcCodeTreeToControls(tree1, tree2);
 
-			Rallato.POAssist.Provider[] providerList = RallatoSysCache.Users.LoadByFilter(Rallato.POAssist.EUserFilter.Provider);
+			Rallato.POAssist.Provider[] providerList = RallatoSysCache.Users.LoadByFilter(Rallato.Common.Progress.EUserFilter.Provider).ToArray();
 			foreach (Provider prov in providerList)
 			{
 				TxProviderListbox.Items.Add(prov.ProviderId);
@@ -959,7 +959,7 @@ namespace Rallato.TxPlanner
                 }
 				if (this.ProcCodeFromTextEditor.Text != "<All>")
 				{
-					if (POACollection.ProcedureCodes.CompareAdaCodeString(this.ProcCodeFromTextEditor.Text, this.ProcCodeToTextEditor.Text) > 0)
+					if (Rallato.POAssist.POACollection.ProcedureCodes.CompareAdaCodeString(this.ProcCodeFromTextEditor.Text, this.ProcCodeToTextEditor.Text) > 0)
 					{
 						string switchCode = this.ProcCodeFromTextEditor.Text;
 						this.ProcCodeFromTextEditor.Text = this.ProcCodeToTextEditor.Text;
@@ -1120,9 +1120,12 @@ namespace Rallato.TxPlanner
 			selectionMatched = false;
 			if (!this.AllBillingTypesCheck.Checked)
 			{
+				// The billing type is the guarantor's (Aging_dat); list items read "DefId: Description".
+				Rallato.PORep.Finance.AgingRecord aging = new Rallato.PORep.Finance.AgingRecord();
+				aging.Load(pc.GuarantorId);
 				foreach (string item in this.TxBillingTypesListbox.SelectedItems)
 				{
-					if (String.Compare(item, pc.ProviderId, true) == 0)
+					if (item.StartsWith(aging.BillingType + ":"))
 					{
 						selectionMatched = true;
 						break;
@@ -1302,7 +1305,7 @@ namespace Rallato.TxPlanner
 				pc.CalculateAmount(patient);
 				
 				DBOpResult result = pc.DbUpdate(patient);
-				if (result.Result == EDBResult.NoChange || result.Result == EDBResult.Successful)
+				if (result.Result == EDBResult.Success || result.Result == EDBResult.SuccessWithInfo)
 				{
 					success = true;
 					// Add to the comments that the fees were updated and the case hasn't already been affected

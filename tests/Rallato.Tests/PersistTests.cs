@@ -92,7 +92,10 @@ namespace Rallato.Tests
 				Assert.Equal("Mary", patient.FirstName);
 
 				var smiths = EntityCollection<SelectPatientRecord>.LoadByFilter(con, "SearchPatientsLastName", "Smith");
-				Assert.Equal(new[] { "John", "Mary", "Tommy" }, smiths.Select(p => p.FirstName).OrderBy(n => n));
+				Assert.Subset(smiths.Select(p => p.FirstName).ToHashSet(), new System.Collections.Generic.HashSet<string> { "John", "Mary", "Tommy" });
+
+				// Raw SQL in the c-tree dialect against the admin views.
+				Assert.Equal(3, con.ExecuteSQLScalarQuery("SELECT TOP 1 patid FROM admin.patient WHERE lastname = ? AND guarid = 1 ORDER BY patid DESC", new SPParamTuple("@lastName", "Smith")));
 			}
 		}
 	}

@@ -15,11 +15,9 @@ using Rallato.Shared.Settings;
 using Rallato.Controls;
 
 using Rallato.Chart;
-using Rallato.Chart.Blocks;
 using Rallato.Chart.Engine2D;
 using Rallato.Chart.Engine2D.Blocks;
 using Rallato.Chart.Engine3D;
-using Rallato.Chart.Engine3D.Blocks;
 using EDisplayMode = Rallato.Shared.Settings.Chart.EDisplayMode;
 
 using Infragistics.Win.UltraWinToolbars;

@@ -59,7 +59,7 @@ namespace Rallato.Chart.SelectForms
             }
 
             //	get the business rule and set the toothnationality controll for us or international numbering
-            if(Rallato.POAssist.RallatoSysCache.Practice.BusinessRegion == Rallato.POAssist.EBusinessRuleRegion.US)
+            if(Rallato.POAssist.RallatoSysCache.Practice.BusinessRegion == Rallato.Common.EBusinessRuleRegion.US)
             {
                 dialog.FromRangeSelectorBox.ToothNationality = "us";
             }

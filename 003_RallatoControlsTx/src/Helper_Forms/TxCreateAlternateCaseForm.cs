@@ -106,7 +106,7 @@ namespace Rallato.Controls.Tx.Helper_Forms
 				// lets make sure we find only cases that are available 
 				// to be an alterating case blob
 				
-				if (txCase.Status != Rallato.PORep.ECaseStatus.Complete)
+				if (txCase.Status != Rallato.PORep.ECaseStatus.Completed)
 				{
 					// for now also make sure that we do not attempt to make   
 					// cases which can not be part of link group

@@ -158,7 +158,7 @@ namespace Rallato.Controls.Tx.Helper_Forms
 			int planid;
 			
 			// Any class type other than PRIMARY reads the secondary insured's plan.
-			if (this.ClassType == InsClassEnum.PRIMARY)
+			if (this.ClassType == InsClassEnum.Primary)
 				planid = this.Patient.PrimInsured.InsPlanId;
 			else
 				planid = this.Patient.SecInsured.InsPlanId;

@@ -56,7 +56,7 @@ namespace Rallato.Controls.Tx.Helper_Forms {
 			// out.
 			foreach (TxCase tempCase in treatments.AllCases) 
 			{
-				if (tempCase.Status != ECaseStatus.Modified) 
+				if (tempCase.Status != ECaseStatus.Completed) 
 				{
 					if (tempCase == selectedCase) 
 					{
@@ -276,7 +276,7 @@ namespace Rallato.Controls.Tx.Helper_Forms {
 			if (this.LinkedCasesCheckedListBox.CheckedItems.Count == 0 
 				&& this.m_case.AlternateCaseSet != null) 
 			{
-				if (this.m_case.AlternateCaseSet.DbDelete().Result != EDBResult.Ok) 
+				if (this.m_case.AlternateCaseSet.DbDelete().Result != EDBResult.Success) 
 				{
 					MessageBox.Show("Unable to unlink cases");
 				}

@@ -59,6 +59,10 @@ namespace Rallato.Controls.Dave
         [DefaultValue(0)]
         public int MinimumWidth { get; set; }
 
+        /// <summary>The widest the column may grow when it fills free space; 0 or less for no limit.</summary>
+        [DefaultValue(-1)]
+        public int MaximumWidth { get; set; } = -1;
+
         [DefaultValue(true)]
         public bool Groupable { get; set; }
 
@@ -183,6 +187,7 @@ namespace Rallato.Controls.Dave
 
         private readonly List<OLVColumn> _allColumns = new List<OLVColumn>();
         private List<object> _objects = new List<object>();
+        private IEnumerable _objectsSource = new List<object>();
         private List<OLVGroup> _groups = new List<OLVGroup>();
         private Predicate<object> _modelFilter;
         private bool _showGroups;
@@ -275,9 +280,10 @@ namespace Rallato.Controls.Dave
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        /// <summary>The collection given to the list (a new list once objects are added or removed).</summary>
         public IEnumerable Objects
         {
-            get { return _objects; }
+            get { return _objectsSource; }
             set { SetObjects(value); }
         }
 
@@ -285,6 +291,7 @@ namespace Rallato.Controls.Dave
         {
             IList selected = SelectedObjects;
             _objects = collection == null ? new List<object>() : collection.Cast<object>().ToList();
+            _objectsSource = collection ?? _objects;
             BuildList();
             SelectedObjects = selected;
         }
@@ -294,6 +301,7 @@ namespace Rallato.Controls.Dave
             if (modelObjects == null)
                 return;
             _objects.AddRange(modelObjects.Cast<object>());
+            _objectsSource = _objects;
             BuildList();
         }
 
@@ -301,6 +309,7 @@ namespace Rallato.Controls.Dave
         {
             if (_objects.Remove(modelObject))
             {
+                _objectsSource = _objects;
                 OLVListItem item = ItemFor(modelObject);
                 if (item != null)
                     Items.Remove(item);
@@ -514,7 +523,10 @@ namespace Rallato.Controls.Dave
             int fixedWidth = Columns.Cast<ColumnHeader>().Where(c => !fillers.Contains(c as OLVColumn)).Sum(c => c.Width);
             int free = Math.Max(0, ClientSize.Width - fixedWidth);
             foreach (OLVColumn column in fillers)
-                column.Width = Math.Max(column.MinimumWidth, free / fillers.Count);
+            {
+                int width = Math.Max(column.MinimumWidth, free / fillers.Count);
+                column.Width = column.MaximumWidth > 0 ? Math.Min(width, column.MaximumWidth) : width;
+            }
         }
 
         protected override void OnColumnClick(ColumnClickEventArgs e)

@@ -131,6 +131,27 @@ namespace Rallato.Controls.Dave
             return true;
         }
 
+        /// <summary>The data the control shows, for a presenter that drives it as a view.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public object DataContext { get; set; }
+
+        public DialogResult ShowMessage(string caption, string text, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(this, text, caption, buttons, icon);
+        }
+
+        /// <summary>Asks the form holding the control to close with OK.</summary>
+        public void FinishRequest()
+        {
+            Form form = FindForm();
+            if (form == null)
+                return;
+            form.DialogResult = DialogResult.OK;
+            if (!form.Modal)
+                form.Close();
+        }
+
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);

@@ -4,9 +4,10 @@ using System.IO;
 using System.Xml.Linq;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.Shared.Legacy;
+using Rallato.Customizer;
 using Rallato.XMLEngine;
 
-namespace Rallato.Customizer.ThemeManager
+namespace Rallato.SettingsEngine.Themes
 {
 	/// <summary>
 	/// The named themes of one kind (themeType, an XMLEngine class implementing ITheme): the

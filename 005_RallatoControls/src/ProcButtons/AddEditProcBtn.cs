@@ -5,7 +5,6 @@ using Rallato.POAssist;
 using Rallato.PORep;
 using Rallato.SettingsEngine.Themes;
 using Rallato.Shared.Nondb;
-using Brivino.Pos.Core;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Misc;

@@ -725,7 +725,7 @@ namespace Rallato.Controls.ProcButtons
         {
             // The theme is selected by name, and the combo's SelectedIndexChanged handler then
             // rebuilds the list.
-            themeComboBox.SelectedItem = themeComboBox.FindString(((ButtonSetTheme)theme).ThemeName);
+            themeComboBox.SelectedIndex = themeComboBox.FindString(((ButtonSetTheme)theme).ThemeName);
         }
 
         protected override void GetThemeFromDialog(ref ITheme outTheme)

@@ -634,41 +634,41 @@ namespace Rallato.Perio.Business
 
             messageBuffer.Append("\r\n\r\nGINGIVA");
             messageBuffer.Append("\r\n  ");
-            messageBuffer.Append(ClinicalNoteString(NoteType.ReattachmentLoss));
+            messageBuffer.Append(ClinicalNoteString(NoteType.Color));
             messageBuffer.Append("\r\n  ");
-            messageBuffer.Append(ClinicalNoteString(NoteType.Recession));
+            messageBuffer.Append(ClinicalNoteString(NoteType.Texture));
             messageBuffer.Append("\r\n  ");
-            messageBuffer.Append(ClinicalNoteString(NoteType.GingivalMargin));
+            messageBuffer.Append(ClinicalNoteString(NoteType.Margins));
             messageBuffer.Append("\r\n  ");
-            messageBuffer.Append(ClinicalNoteString(NoteType.FurcationL));
+            messageBuffer.Append(ClinicalNoteString(NoteType.Attachment));
             messageBuffer.Append("\r\n  ");
-            messageBuffer.Append(ClinicalNoteString(NoteType.FurcationD));
+            messageBuffer.Append(ClinicalNoteString(NoteType.Papillae));
             messageBuffer.Append("\r\n  ");
-            messageBuffer.Append(ClinicalNoteString(NoteType.MobilityM));
+            messageBuffer.Append(ClinicalNoteString(NoteType.Sulcus));
             messageBuffer.Append("\r\n  ");
-            messageBuffer.Append(ClinicalNoteString(NoteType.MobilityF));
+            messageBuffer.Append(ClinicalNoteString(NoteType.Contour));
             messageBuffer.Append("\r\n  ");
-            messageBuffer.Append(ClinicalNoteString(NoteType.BleedingDifference));
+            messageBuffer.Append(ClinicalNoteString(NoteType.Bleeding));
             messageBuffer.Append("\r\n  ");    
-            messageBuffer.Append(ClinicalNoteString(NoteType.PocketDepth));
+            messageBuffer.Append(ClinicalNoteString(NoteType.Suppuration));
 
             messageBuffer.Append("\r\n\r\nORAL HYGIENE");
             messageBuffer.Append("\r\n  ");
             messageBuffer.Append(ClinicalNoteString(NoteType.Plaque));
             messageBuffer.Append("\r\n  ");
-            messageBuffer.Append(ClinicalNoteString(NoteType.PocketDepthPlaque));
-            messageBuffer.Append("\r\n  ");
             messageBuffer.Append(ClinicalNoteString(NoteType.Calculus));
+            messageBuffer.Append("\r\n  ");
+            messageBuffer.Append(ClinicalNoteString(NoteType.Stain));
 
             messageBuffer.Append("\r\n\r\nX-RAYS");
             messageBuffer.Append("\r\n  ");
-            string displayString = ClinicalNoteString(NoteType.XrayCPH);   
+            string displayString = ClinicalNoteString(NoteType.BoneDefects);   
             // Inserts a space before the first 'D' in the line; if the text has no 'D', IndexOf
             // returns -1 and Insert throws.
             displayString = displayString.Insert(displayString.IndexOf('D'), " ");
             messageBuffer.Append(displayString);
             messageBuffer.Append("\r\n  ");
-            displayString = ClinicalNoteString(NoteType.XrayBW);
+            displayString = ClinicalNoteString(NoteType.BoneLoss);
             // Same as above with 'L'; a line without an 'L' makes Insert throw.
             displayString = displayString.Insert(displayString.IndexOf('L'), " ");
             messageBuffer.Append(displayString);

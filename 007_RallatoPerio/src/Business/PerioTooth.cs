@@ -64,19 +64,12 @@ namespace Rallato.Perio.Business
         }
 
         /// <summary>
-        /// Left, Center and Right are the dentist's view; Distal, Central and Mesial name the site
-        /// on the tooth.
+        /// Left, Center and Right are the sites as the dentist sees them (the grid columns).
         /// </summary>
         public ISite GetSite(ToothSide side, Laterality laterality)
         {
             switch (laterality)
             {
-                case Laterality.Distal:
-                    return GetSite(side, DentalLaterality.Distal);
-                case Laterality.Central:
-                    return GetSite(side, DentalLaterality.Central);
-                case Laterality.Mesial:
-                    return GetSite(side, DentalLaterality.Mesial);
                 case Laterality.Left:
                     return GetSite(SiteIndex(side, 0));
                 case Laterality.Center:

@@ -5,7 +5,6 @@ using System.Collections;
 
 using Rallato.Perio.Common;
 
-using RallatoTracer;
 
 #endregion
 

@@ -1,6 +1,7 @@
 namespace Rallato.Perio.DataGrid
 {
     using Rallato.Common;
+    using Mouth = Rallato.Common.Mouth;
     using Rallato.Perio.Common;
     using Rallato.Perio.Preferences;
     using Rallato.PerioResources;
@@ -236,7 +237,7 @@ namespace Rallato.Perio.DataGrid
         {
             // calculate the left and right edges of the cell
             int colStart = ColumnDescriptor.ComputeColumnNumber(Laterality.Distal, tn);
-            int colEnd = ColumnDescriptor.ComputeColumnNumber(Laterality.Facial, tn);
+            int colEnd = ColumnDescriptor.ComputeColumnNumber(Laterality.Right, tn);
 
             // calculate the row number of the super cell
             int row = RowDescriptor.ComputeRowNumber(Measure.ToothNumber, ToothSide.Undefined, tn);
@@ -292,11 +293,11 @@ namespace Rallato.Perio.DataGrid
             switch (col % IConstants.THREE_COLUMNS)
             {
                 case 0:
-                    return Laterality.Facial;
+                    return Laterality.Right;
                 case 1:
                     return Laterality.Distal;
                 case 2:
-                    return Laterality.Mesial;
+                    return Laterality.Center;
                 default:
                     throw new Exception("I'm an idiot");
             }
@@ -314,9 +315,9 @@ namespace Rallato.Perio.DataGrid
                 switch (col % IConstants.THREE_COLUMNS)
                 {
                     case 0:
-                        return Measure.Plaque;
+                        return Measure.ToothBoneLoss;
                     case 1:
-                        return Measure.Mobility;
+                        return Measure.ToothPlaque;
                     case 2:
                         return Measure.Impaction;
                     default:
@@ -703,8 +704,8 @@ namespace Rallato.Perio.DataGrid
         private void UpdateNumericValues(IPerioSuperCell superCell)
         {
             // Every measurement is filled for all three positions of the tooth and side.
-            Measure[] measurements = new Measure[] { Measure.GingivalLevel, Measure.CAL, Measure.PMB, Measure.Bone };
-            Laterality[] positions = new Laterality[] { Laterality.Distal, Laterality.Mesial, Laterality.Facial };
+            Measure[] measurements = new Measure[] { Measure.GingivalLevel, Measure.GingivalMargin, Measure.PMB, Measure.Bone };
+            Laterality[] positions = new Laterality[] { Laterality.Distal, Laterality.Center, Laterality.Right };
 
             foreach (Laterality position in positions)
             {
@@ -821,7 +822,7 @@ namespace Rallato.Perio.DataGrid
         /// <param name="super">SuperCell object containing the cells to fill.</param>
         private void UpdateGraphicValues(IPerioSuperCell super)
         {
-            Laterality[] positions = new Laterality[] { Laterality.Distal, Laterality.Mesial, Laterality.Facial };
+            Laterality[] positions = new Laterality[] { Laterality.Distal, Laterality.Center, Laterality.Right };
 
             foreach (Laterality position in positions)
             {
@@ -909,7 +910,7 @@ namespace Rallato.Perio.DataGrid
             FontSizeCalc fCalc = new FontSizeCalc();
             // Updating all three locations, but if tooth doesn't have
             // furc data, just put a dash.
-            Laterality[] positions = new Laterality[] { Laterality.Distal, Laterality.Mesial, Laterality.Facial };
+            Laterality[] positions = new Laterality[] { Laterality.Distal, Laterality.Center, Laterality.Right };
 
             int row = super.RowForMeasurement(Measure.Furcation);
             foreach (Laterality position in positions)
@@ -961,9 +962,9 @@ namespace Rallato.Perio.DataGrid
         /// <param name="ToothPosition">tooth the measurement is for.</param> 
         private void UpdateToothMeasurements(byte ToothPosition)
         {
-            UpdateOneToothMeasurement(ToothPosition, Laterality.Distal, Measure.Mobility);
-            UpdateOneToothMeasurement(ToothPosition, Laterality.Mesial, Measure.Impaction);
-            UpdateOneToothMeasurement(ToothPosition, Laterality.Facial, Measure.Plaque);
+            UpdateOneToothMeasurement(ToothPosition, Laterality.Distal, Measure.ToothPlaque);
+            UpdateOneToothMeasurement(ToothPosition, Laterality.Center, Measure.Impaction);
+            UpdateOneToothMeasurement(ToothPosition, Laterality.Right, Measure.ToothBoneLoss);
         }
 
         /// <summary>
@@ -1195,7 +1196,7 @@ namespace Rallato.Perio.DataGrid
 
             // calculate the left and right edges of the column
             int colStart = ColumnDescriptor.ComputeColumnNumber(Laterality.Distal, tn);
-            int colEnd = ColumnDescriptor.ComputeColumnNumber(Laterality.Facial, tn);
+            int colEnd = ColumnDescriptor.ComputeColumnNumber(Laterality.Right, tn);
 
             // Create the cell
             SuperCell super = new SuperCell(this, rowStart, colStart, rowEnd, colEnd);
@@ -1237,7 +1238,7 @@ namespace Rallato.Perio.DataGrid
         {
             int row = RowDescriptor.ComputeRowNumber(Measure.ToothState, ToothSide.Undefined, tn);
             int colBeg = ColumnDescriptor.ComputeColumnNumber(Laterality.Distal, tn);
-            int colEnd = ColumnDescriptor.ComputeColumnNumber(Laterality.Facial, tn);
+            int colEnd = ColumnDescriptor.ComputeColumnNumber(Laterality.Right, tn);
 
             SuperCell super = new SuperCell(this, row, colBeg, row, colEnd);
             super.ShowBorder = false;
@@ -1278,7 +1279,7 @@ namespace Rallato.Perio.DataGrid
             // of the tooth on it are joined into one bordered SuperCell.
             int row = RowDescriptor.ComputeRowNumber(Measure.Mobility, ToothSide.Undefined, tn);
             int colBeg = ColumnDescriptor.ComputeColumnNumber(Laterality.Distal, tn);
-            int colEnd = ColumnDescriptor.ComputeColumnNumber(Laterality.Facial, tn);
+            int colEnd = ColumnDescriptor.ComputeColumnNumber(Laterality.Right, tn);
 
             SuperCell super = new SuperCell(this, row, colBeg, row, colEnd);
             super.ShowBorder = true; // Bleeding click 시 focus 표시
@@ -1534,11 +1535,11 @@ namespace Rallato.Perio.DataGrid
                 IGridCell first = GetCell(RowDescriptor.ComputeRowNumber(Measure.GingivalLevel, ToothSide.Right, 1),
                     ColumnDescriptor.ComputeColumnNumber(Laterality.Distal, 1));
                 IGridCell last = GetCell(RowDescriptor.ComputeRowNumber(Measure.Suppuration, ToothSide.Right, 16),
-                    ColumnDescriptor.ComputeColumnNumber(Laterality.Facial, 16));
+                    ColumnDescriptor.ComputeColumnNumber(Laterality.Right, 16));
                 upperTopRect = Rectangle.Union(first.Bounds, last.Bounds);
 
                 last = GetCell(RowDescriptor.ComputeRowNumber(Measure.GingivalLevel, ToothSide.Left, 16),
-                    ColumnDescriptor.ComputeColumnNumber(Laterality.Facial, 16));
+                    ColumnDescriptor.ComputeColumnNumber(Laterality.Right, 16));
                 fullTopRect = Rectangle.Union(first.Bounds, last.Bounds);
 
                 first = GetCell(RowDescriptor.ComputeRowNumber(Measure.Suppuration, ToothSide.Left, 1),
@@ -1548,11 +1549,11 @@ namespace Rallato.Perio.DataGrid
                 first = GetCell(RowDescriptor.ComputeRowNumber(Measure.GingivalLevel, ToothSide.Left, 32),
                     ColumnDescriptor.ComputeColumnNumber(Laterality.Distal, 32));
                 last = GetCell(RowDescriptor.ComputeRowNumber(Measure.Suppuration, ToothSide.Left, 17),
-                    ColumnDescriptor.ComputeColumnNumber(Laterality.Facial, 17));
+                    ColumnDescriptor.ComputeColumnNumber(Laterality.Right, 17));
                 lowerBtmRect = Rectangle.Union(first.Bounds, last.Bounds);
 
                 last = GetCell(RowDescriptor.ComputeRowNumber(Measure.GingivalLevel, ToothSide.Right, 17),
-                    ColumnDescriptor.ComputeColumnNumber(Laterality.Facial, 17));
+                    ColumnDescriptor.ComputeColumnNumber(Laterality.Right, 17));
                 fullBottomRect = Rectangle.Union(first.Bounds, last.Bounds);
 
                 first = GetCell(RowDescriptor.ComputeRowNumber(Measure.Suppuration, ToothSide.Right, 32),
@@ -1959,7 +1960,7 @@ namespace Rallato.Perio.DataGrid
                     // A measurement that the current recalculation mode derives from other values
                     // cannot take the cursor, so the user only types into the source measurements.
                     return !_navigator.GetCalculationMeasurement().Equals(RecalculationType.GLToCAL);
-                case Measure.CAL:
+                case Measure.GingivalMargin:
                     return !_navigator.GetCalculationMeasurement().Equals(RecalculationType.MobilityToCAL);
                 case Measure.PMB:
                     return !_navigator.GetCalculationMeasurement().Equals(RecalculationType.PMBToGL);
@@ -1970,8 +1971,8 @@ namespace Rallato.Perio.DataGrid
                 case Measure.Suppuration:
                 case Measure.Furcation:
                 case Measure.Impaction:
-                case Measure.Mobility:
-                case Measure.Plaque:
+                case Measure.ToothPlaque:
+                case Measure.ToothBoneLoss:
                 case Measure.ToothStuff:
                 case Measure.ToothState:
                 case Measure.Unspecified:
@@ -2368,7 +2369,7 @@ namespace Rallato.Perio.DataGrid
             // cell, so "00" fits either way.
             byte tn = IConstants.MAX_TOOTH_POSITION;
             int beg = ColumnDescriptor.ComputeColumnNumber(Laterality.Distal, tn);
-            int end = ColumnDescriptor.ComputeColumnNumber(Laterality.Facial, tn);
+            int end = ColumnDescriptor.ComputeColumnNumber(Laterality.Right, tn);
             int row = RowDescriptor.ComputeRowNumber(Measure.ToothNumber, ToothSide.Undefined, tn);
             SuperCell super = new SuperCell(this, row, beg, row, end);
 

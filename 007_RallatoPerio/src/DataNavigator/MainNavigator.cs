@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Rallato.Perio.Common;
 using Rallato.Perio.Trails;
 using Infragistics.Win.UltraWinDock;
-using Rallato.Perio.NavigationSupport;
 using Rallato.Controls;
 using Rallato.Controls.Core.Text;
 namespace Rallato.Perio.DataNavigator

@@ -27,13 +27,15 @@ namespace Rallato.Perio.Database
             PerioRecordWrapper record = new PerioRecordWrapper(exam);
             ExamToRecord.EncodePerioRecord(exam, record);
 
-            record.Save();
-            // Marked clean and saved only after Save returns; if Save throws, the exam stays
-            // dirty.
-            exam.Dirty = false;
-            exam.HasExamBeenSaved = true;
-            // Always returns false, whatever the outcome of the save.
-            return false;
+            bool saved = record.Save();
+            // Marked clean and saved only when Save succeeds; if it fails (the patient is gone) or
+            // throws, the exam stays dirty.
+            if (saved)
+            {
+                exam.Dirty = false;
+                exam.HasExamBeenSaved = true;
+            }
+            return saved;
         }
         public void InitNewExam(Common.IPerioExam exam, DateTime date, Common.ProviderID dentalProvider)
         {

@@ -524,8 +524,8 @@ namespace Rallato.Perio.Engine2D
 						WindowGraphics.DrawString("FACIAL", LetterFont, drawBrush,
 							pnt[1].X, pnt[1].Y-15, drawFormat);
 					}
-					else if (m_PerioView == EPerioViewFlavor.QuadrantUR 
-						|| m_PerioView == EPerioViewFlavor.QuadrantUL)
+					else if (m_PerioView == EPerioViewFlavor.RightMouth 
+						|| m_PerioView == EPerioViewFlavor.LeftMouth)
 					{
 						WindowGraphics.DrawString("FACIAL", LetterFont, drawBrush,
 							pnt[0].X, pnt[0].Y-20, drawFormat);
@@ -584,8 +584,8 @@ namespace Rallato.Perio.Engine2D
 						WindowGraphics.DrawString("FACIAL", LetterFont, drawBrush,
 							pnt[1].X, pnt[1].Y-15, drawFormat);
 					}
-					else if (m_PerioView == EPerioViewFlavor.QuadrantUR 
-						|| m_PerioView == EPerioViewFlavor.QuadrantUL)
+					else if (m_PerioView == EPerioViewFlavor.RightMouth 
+						|| m_PerioView == EPerioViewFlavor.LeftMouth)
 					{
 						WindowGraphics.DrawString("FACIAL", LetterFont, drawBrush,
 							pnt[0].X, pnt[0].Y-20, drawFormat);
@@ -625,8 +625,8 @@ namespace Rallato.Perio.Engine2D
 				WindowGraphics.SmoothingMode = 
 					System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
-				if (m_PerioView == EPerioViewFlavor.QuadrantUR 
-					|| m_PerioView == EPerioViewFlavor.QuadrantUL)
+				if (m_PerioView == EPerioViewFlavor.RightMouth 
+					|| m_PerioView == EPerioViewFlavor.LeftMouth)
 				{
 					WindowGraphics.DrawString("MANDIBULAR", LetterFont, 
 						drawBrush, (ClientRectangle.Left+120), 
@@ -641,15 +641,15 @@ namespace Rallato.Perio.Engine2D
 						ClientRectangle.Bottom - LetterFont.GetHeight(), drawFormat);
 				}
 
-				if (m_PerioView == EPerioViewFlavor.QuadrantUR 
-					|| m_PerioView == EPerioViewFlavor.QuadrantUL)
+				if (m_PerioView == EPerioViewFlavor.RightMouth 
+					|| m_PerioView == EPerioViewFlavor.LeftMouth)
 				{
 					WindowGraphics.DrawString("MAXILLARY", LetterFont, 
 						drawBrush, (ClientRectangle.Left + 100), (ClientRectangle.Top + 30), drawFormat);
 				}
-				else if (m_PerioView != EPerioViewFlavor.QuadrantUR 
+				else if (m_PerioView != EPerioViewFlavor.RightMouth 
 					&& m_PerioView != EPerioViewFlavor.MaxillaryLeftRight
-					&& m_PerioView != EPerioViewFlavor.QuadrantUL)
+					&& m_PerioView != EPerioViewFlavor.LeftMouth)
 				{
 					WindowGraphics.DrawString("MAXILLARY", LetterFont, 
 						drawBrush, ((ClientRectangle.Width - ClientRectangle.Left)/2), 
@@ -699,8 +699,8 @@ namespace Rallato.Perio.Engine2D
 						WindowGraphics.DrawString("LINGUAL", LetterFont, drawBrush,
 							pnt[1], drawFormat);
 					}
-					else if (m_PerioView == EPerioViewFlavor.QuadrantUR 
-						|| m_PerioView == EPerioViewFlavor.QuadrantUL)
+					else if (m_PerioView == EPerioViewFlavor.RightMouth 
+						|| m_PerioView == EPerioViewFlavor.LeftMouth)
 					{
 						WindowGraphics.DrawString("LINGUAL", LetterFont, drawBrush,
 							pnt[0], drawFormat);
@@ -757,8 +757,8 @@ namespace Rallato.Perio.Engine2D
 						WindowGraphics.DrawString("LINGUAL", LetterFont, drawBrush,
 							pnt[1].X, pnt[1].Y, drawFormat);
 					}
-					else if (m_PerioView == EPerioViewFlavor.QuadrantUR 
-						|| m_PerioView == EPerioViewFlavor.QuadrantUL)
+					else if (m_PerioView == EPerioViewFlavor.RightMouth 
+						|| m_PerioView == EPerioViewFlavor.LeftMouth)
 					{
 						WindowGraphics.DrawString("LINGUAL", LetterFont, drawBrush,
 							pnt[0], drawFormat);
@@ -836,13 +836,13 @@ namespace Rallato.Perio.Engine2D
 							WindowGraphics.DrawString("L", LetterFont, drawBrush,
 								pnt[1], drawFormat);
 						}
-						else if (m_PerioView == EPerioViewFlavor.QuadrantUL)
+						else if (m_PerioView == EPerioViewFlavor.LeftMouth)
 						{
 							drawFormat.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
 							WindowGraphics.DrawString("L", LetterFont, drawBrush,
 								pnt[1].X, pnt[1].Y+5, drawFormat);
 						}
-						else if (m_PerioView == EPerioViewFlavor.QuadrantUR)
+						else if (m_PerioView == EPerioViewFlavor.RightMouth)
 						{
 							WindowGraphics.DrawString("R", LetterFont, drawBrush,
 								pnt[0].X, pnt[0].Y+5, drawFormat);
@@ -862,12 +862,12 @@ namespace Rallato.Perio.Engine2D
 					{
 						if (m_PerioView != EPerioViewFlavor.MandibularRight 
 							&& m_PerioView != EPerioViewFlavor.MaxillaryLeft 
-							&& m_PerioView != EPerioViewFlavor.QuadrantUL)
+							&& m_PerioView != EPerioViewFlavor.LeftMouth)
 							WindowGraphics.DrawString("R", LetterFont, drawBrush, pnt[0], drawFormat);
 						drawFormat.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
 						if (m_PerioView != EPerioViewFlavor.MandibularLeft 
 							&& m_PerioView != EPerioViewFlavor.MaxillaryRight 
-							&& m_PerioView != EPerioViewFlavor.QuadrantUR)
+							&& m_PerioView != EPerioViewFlavor.RightMouth)
 							WindowGraphics.DrawString("L", LetterFont, drawBrush, pnt[1], drawFormat);
 					}          
 				}
@@ -2354,7 +2354,7 @@ namespace Rallato.Perio.Engine2D
 							false, WindowGraphics, 
 							0, true);
 						break;
-					case EPerioViewFlavor.QuadrantUR:
+					case EPerioViewFlavor.RightMouth:
 						PaintPerioRange(0, 7, 0, false, 
 							false, WindowGraphics, 
 							0, false);
@@ -2364,7 +2364,7 @@ namespace Rallato.Perio.Engine2D
 							true, WindowGraphics, 
 							16, true);
 						break;
-					case EPerioViewFlavor.QuadrantUL:
+					case EPerioViewFlavor.LeftMouth:
 						PaintPerioRange(0, 7, 8, false, 
 							false, WindowGraphics, 
 							0, false);

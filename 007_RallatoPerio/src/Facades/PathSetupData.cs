@@ -57,7 +57,7 @@ namespace Rallato.Perio.Facades
         /// </summary>
         public bool InUse(PathName name)
         {
-            ScriptManager scriptManager = ScriptManager.GetScriptManager();
+            ScriptManager scriptManager = (ScriptManager)ScriptManager.GetScriptManager();
             foreach (Script script in new ScriptIterator(scriptManager))
             {
                 if (script.UsesPath(name)) return true;

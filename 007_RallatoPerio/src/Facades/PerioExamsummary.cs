@@ -1,7 +1,6 @@
 using System;
 using Rallato.Perio.Common;
 using Rallato.Perio.Business;
-using Rallato.Perio.Forms;
 
 namespace Rallato.Perio.Facades
 {

@@ -242,7 +242,7 @@ namespace Rallato.Perio.Facades
             get
             {
                 // Each note property assumes GetNote returns an object for its note type.
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Gingiva_Color).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Color).ValueDisplayString;
             }
         }
 
@@ -253,7 +253,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Gingiva_Texture).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Texture).ValueDisplayString;
             }
         }
 
@@ -264,7 +264,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Gingival_Margins).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Margins).ValueDisplayString;
             }
         }
 
@@ -275,7 +275,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Gingival_Attachment).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Attachment).ValueDisplayString;
             }
         }
         /// <summary>
@@ -285,7 +285,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Gingival_Papillae).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Papillae).ValueDisplayString;
             }
         }
         /// <summary>
@@ -295,7 +295,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Gingival_Sulcus).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Sulcus).ValueDisplayString;
             }
         }
         /// <summary>
@@ -305,7 +305,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Gingival_Contour).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Contour).ValueDisplayString;
             }
         }
         /// <summary>
@@ -315,7 +315,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Gingival_Suppuration).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Suppuration).ValueDisplayString;
             }
         }
         /// <summary>
@@ -325,7 +325,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Gingival_Bleeding).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Bleeding).ValueDisplayString;
             }
         }
         /// <summary>
@@ -335,7 +335,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Xray_BoneLoss).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.BoneLoss).ValueDisplayString;
             }
         }
         /// <summary>
@@ -345,7 +345,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Xray_BoneDefects).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.BoneDefects).ValueDisplayString;
             }
         }
         /// <summary>
@@ -355,7 +355,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.OH_Plaque).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Plaque).ValueDisplayString;
             }
         }
         /// <summary>
@@ -365,7 +365,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.OH_Calculus).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Calculus).ValueDisplayString;
             }
         }
         /// <summary>
@@ -375,7 +375,7 @@ namespace Rallato.Perio.Facades
         { 
             get
             {
-                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.OH_Stain).ValueDisplayString;
+                return m_PrintData.GraphicalPerioData.Exam.GetNote(NoteType.Stain).ValueDisplayString;
             }
         }
 

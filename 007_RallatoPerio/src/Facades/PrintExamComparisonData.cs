@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Rallato.Common.Reports.Perio;
 using Rallato.Perio.Common;
-using Rallato.Perio.Forms;
-using Rallato.Perio.Reports;
 using Rallato.POAssist;
 using Rallato.Perio.Business;
 

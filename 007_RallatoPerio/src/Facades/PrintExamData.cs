@@ -6,7 +6,6 @@ using Rallato.Common;
 using Rallato.Common.Perio.Printing;
 using Rallato.Common.Reports.Perio;
 using Rallato.Perio.Common;
-using Rallato.Perio.Core;
 using Rallato.Perio.Preferences;
 using Rallato.POAssist;
 using Rallato.Shared.Legacy;

@@ -62,16 +62,16 @@ namespace Rallato.Perio.GraphicalPerio
             eViewUpperRightQuadrant = _CmdLst.Add	(new Command(new VocabItem(vocabId++, "View Upper Right Quadrant"), "Voice_ViewUpperRightQuadrant"));
             // The numbered quadrant phrases are registered only when the IntlToothNum setting is
             // 1. In that case they also take up vocabulary ids, which moves every id that follows.
-            if (RegFuncs.GetAppSettingsInt("General", "IntlToothNum") == 1)
+            if (RegFuncs.GetAppSettingsInt("General", "IntlToothNum", 0) == 1)
                 eViewQuadrant1 = _CmdLst.Add(new Command(new VocabItem(vocabId++, "View Quadrant 1", "View Quadrant 1", "View Quad 1"), "Voice_ViewUpperRightQuadrant", "View Quadrant 1"));
 			eViewUpperLeftQuadrant = _CmdLst.Add	(new Command(new VocabItem(vocabId++, "View Upper Left Quadrant"), "Voice_ViewUpperLeftQuadrant"));
-			if (RegFuncs.GetAppSettingsInt("General", "IntlToothNum") == 1)
+			if (RegFuncs.GetAppSettingsInt("General", "IntlToothNum", 0) == 1)
 				eViewQuadrant2 = _CmdLst.Add(new Command(new VocabItem(vocabId++, "View Quadrant 2", "View Quadrant 2", "View Quad 2"), "Voice_ViewUpperLeftQuadrant", "View Quadrant 2"));
 			eViewLowerLeftQuadrant = _CmdLst.Add	(new Command(new VocabItem(vocabId++, "View Lower Left Quadrant"), "Voice_ViewLowerLeftQuadrant"));
-			if (RegFuncs.GetAppSettingsInt("General", "IntlToothNum") == 1)
+			if (RegFuncs.GetAppSettingsInt("General", "IntlToothNum", 0) == 1)
 				eViewQuadrant3 = _CmdLst.Add(new Command(new VocabItem(vocabId++, "View Quadrant 3", "View Quadrant 3", "View Quad 3"), "Voice_ViewLowerLeftQuadrant", "View Quadrant 3"));
 			eViewLowerRightQuadrant = _CmdLst.Add	(new Command(new VocabItem(vocabId++, "View Lower Right Quadrant"), "Voice_ViewLowerRightQuadrant"));
-			if (RegFuncs.GetAppSettingsInt("General", "IntlToothNum") == 1)
+			if (RegFuncs.GetAppSettingsInt("General", "IntlToothNum", 0) == 1)
 				eViewQuadrant4 = _CmdLst.Add(new Command(new VocabItem(vocabId++, "View Quadrant 4", "View Quadrant 4", "View Quad 4"), "Voice_ViewLowerRightQuadrant", "View Quadrant 4"));
 			eViewUpperArch = _CmdLst.Add					(new Command(new VocabItem(vocabId++, "View Upper Arch"), "Voice_ViewUpperArch"));
 			eViewLowerArch = _CmdLst.Add					(new Command(new VocabItem(vocabId++, "View Lower Arch"), "Voice_ViewLowerArch"));

@@ -145,7 +145,7 @@ namespace Rallato.Perio.Main
          if (this._initialExamDate != "0")
          {
             // The exam is opened only if the save prompt was not cancelled.
-            int save = this.Commands.SaveExamBeforeSomeEvent();
+            int save = (int)this.Commands.SaveExamBeforeSomeEvent();
             if (save != (int)SaveExamStates.e_cancel)
             {
                //Support Exam Date

@@ -840,10 +840,9 @@ namespace Rallato.Perio.Main
 
         private void NewExam()
         {
-            // _commands.NewExam() runs only when the feature is on, because of &&
-            // short-circuiting. The prompt needs that call to return true and bleeding on either
-            // the current or the previous exam.
-            bool showClearAllBleedingFlag = FeatuerFlipperHelper.FeatureFlipperHelper.IsFeatureEnabled(ShowPerioClearAllBleedingMessage) && _commands.NewExam()
+            // The new exam is made first, whatever the feature flag. The prompt needs that call to
+            // return true, the feature on, and bleeding on either the current or the previous exam.
+            bool showClearAllBleedingFlag = _commands.NewExam() && FeatuerFlipperHelper.FeatureFlipperHelper.IsFeatureEnabled(ShowPerioClearAllBleedingMessage)
                 && (_mainObjects.Business.Patient.CurrentExam.HasBleedingTeeth() || _mainObjects.Business.Patient.Exams.PreviousExam.HasBleedingTeeth());
 
             // The current exam's date is preferred when it has bleeding, otherwise the previous

@@ -1,7 +1,6 @@
 using System.Globalization;
 using Rallato.Perio.Common;
 using Rallato.Shared.Nondb;
-using Rallato.Common.Perio.Preferences;
 
 
 namespace Rallato.Perio.Preferences

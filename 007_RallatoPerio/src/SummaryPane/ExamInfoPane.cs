@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.Perio.Common;
 using Rallato.Perio.Common.Enums;
-using Rallato.Perio.Common.Settings;
 using Rallato.Perio.Facades;
 using Rallato.Perio.Preferences;
 using Rallato.SettingsEngine.Themes;
@@ -703,7 +702,7 @@ namespace Rallato.Perio.SummaryPane
                 {
                     g.Select();
                     // hit the child
-                    for (NoteType inType = (NoteType)0; inType < NoteType.End_Bone_Loss; inType++)
+                    for (NoteType inType = (NoteType)0; inType < NoteType.EndOfList; inType++)
                     {
                         if (inType.ToString() == ParentTxt ||
                             inType.ToString() == ParentTxt.Replace(" ", string.Empty) ||
@@ -914,7 +913,7 @@ namespace Rallato.Perio.SummaryPane
             if (theme != null)
             {
                 // Note stuff
-                for (NoteType inType = (NoteType)0; inType < NoteType.End_Bone_Loss; inType++)
+                for (NoteType inType = (NoteType)0; inType < NoteType.EndOfList; inType++)
                 {
                     ((PerioProperties)this.propertyGrid1.SelectedObject).SetValue(inType, theme.NoteString(inType));
                 }
@@ -1085,7 +1084,7 @@ namespace Rallato.Perio.SummaryPane
             // CaseTypeSel may be -1, which leaves the case type unselected.
             this.PeriodontalCaseComboBox.SelectedIndex = Data.CaseTypeSel;
 
-            for (NoteType inType = (NoteType)0; inType < NoteType.End_Bone_Loss; inType++)
+            for (NoteType inType = (NoteType)0; inType < NoteType.EndOfList; inType++)
             {
                 ((PerioProperties)this.propertyGrid1.SelectedObject).SetValue(inType, Data.Notes[inType].ValueDisplayString);
             }
@@ -1169,7 +1168,7 @@ namespace Rallato.Perio.SummaryPane
         private void InvalidatePropGridData()
         {
             // Propogate the property grid to the actual data
-            for (NoteType inType = (NoteType)0; inType < NoteType.End_Bone_Loss; inType++)
+            for (NoteType inType = (NoteType)0; inType < NoteType.EndOfList; inType++)
             {
                 // Null values are skipped, so a note that was never set in the grid keeps its
                 // stored value.
@@ -1201,35 +1200,35 @@ namespace Rallato.Perio.SummaryPane
             switch (label)
             {
                 case "Color":
-                    return NoteType.Beg_Color;
+                    return NoteType.Color;
                 case "Texture":
-                    return NoteType.Beg_Texture;
+                    return NoteType.Texture;
                 case "Margins":
-                    return NoteType.Beg_Margins;
+                    return NoteType.Margins;
                 case "Attachment":
-                    return NoteType.Beg_Attachment;
+                    return NoteType.Attachment;
                 case "Papillae":
-                    return NoteType.Beg_Papillae;
+                    return NoteType.Papillae;
                 case "Sulcus":
-                    return NoteType.Beg_Sulcus;
+                    return NoteType.Sulcus;
                 case "Contour":
-                    return NoteType.Beg_Contour;
+                    return NoteType.Contour;
                 case "Bleeding":
-                    return NoteType.Beg_Bleeding;
+                    return NoteType.Bleeding;
                 case "Suppuration":
-                    return NoteType.Beg_Suppuration;
+                    return NoteType.Suppuration;
                 case "Bone_Loss":
-                    return NoteType.Beg_Bone_Loss;
+                    return NoteType.BoneLoss;
                 case "Bone_Defects":
-                    return NoteType.Beg_Bone_Defects;
+                    return NoteType.BoneDefects;
                 case "Plaque":
-                    return NoteType.Beg_Plaque;
+                    return NoteType.Plaque;
                 case "Calculus":
-                    return NoteType.Beg_Calculus;
+                    return NoteType.Calculus;
                  case "Stain":
-                    return NoteType.Beg_Stain;
+                    return NoteType.Stain;
                 default:
-                    return NoteType.End_Bone_Loss;
+                    return NoteType.EndOfList;
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using ThemeEO;
 using Rallato.Controls.ClinicalNotes;
 using Rallato.SettingsEngine.Themes;
 using Rallato.Perio.SummaryPane.ViewModels;
@@ -363,7 +362,7 @@ namespace Rallato.Perio.SummaryPane
                 {
                     case NoteType.Color: theme.PerioColor = properties.Color; break;
                     case NoteType.Texture: theme.Texture = properties.Texture; break;
-                    case NoteType.Margin: theme.PerioMargins = properties.Margins; break;
+                    case NoteType.Margins: theme.PerioMargins = properties.Margins; break;
                     case NoteType.Attachment: theme.Attachment = properties.Attachment; break;
                     case NoteType.Papillae: theme.Papillae = properties.Papillae; break;
                     case NoteType.Sulcus: theme.Sulcus = properties.Sulcus; break;
@@ -371,7 +370,7 @@ namespace Rallato.Perio.SummaryPane
                     case NoteType.Bleeding: theme.Bleeding = properties.Bleeding; break;
                     case NoteType.Suppuration: theme.Suppuration = properties.Suppuration; break;
                     case NoteType.BoneLoss: theme.BoneLoss = properties.Bone_Loss; break;
-                    case NoteType.BoneDefect: theme.BoneDefects = properties.Bone_Defects; break;
+                    case NoteType.BoneDefects: theme.BoneDefects = properties.Bone_Defects; break;
                     case NoteType.Plaque: theme.Plaque = properties.Plaque; break;
                     case NoteType.Calculus: theme.Calculus = properties.Calculus; break;
                     case NoteType.Stain: theme.Stain = properties.Stain; break;
@@ -481,7 +480,7 @@ namespace Rallato.Perio.SummaryPane
                 {
                     case NoteType.Color: properties.Color = themedata.PerioColor; break;
                     case NoteType.Texture: properties.Texture = themedata.Texture; break;
-                    case NoteType.Margin: properties.Margins = themedata.PerioMargins; break;
+                    case NoteType.Margins: properties.Margins = themedata.PerioMargins; break;
                     case NoteType.Attachment: properties.Attachment = themedata.Attachment; break;
                     case NoteType.Papillae: properties.Papillae = themedata.Papillae; break;
                     case NoteType.Sulcus: properties.Sulcus = themedata.Sulcus; break;
@@ -489,7 +488,7 @@ namespace Rallato.Perio.SummaryPane
                     case NoteType.Bleeding: properties.Bleeding = themedata.Bleeding; break;
                     case NoteType.Suppuration: properties.Suppuration = themedata.Suppuration; break;
                     case NoteType.BoneLoss: properties.Bone_Loss = themedata.BoneLoss; break;
-                    case NoteType.BoneDefect: properties.Bone_Defects = themedata.BoneDefects; break;
+                    case NoteType.BoneDefects: properties.Bone_Defects = themedata.BoneDefects; break;
                     case NoteType.Plaque: properties.Plaque = themedata.Plaque; break;
                     case NoteType.Calculus: properties.Calculus = themedata.Calculus; break;
                     case NoteType.Stain: properties.Stain = themedata.Stain; break;

@@ -38,7 +38,7 @@ namespace Rallato.Perio.SummaryPane
 	/// </summary>
 	public class BoneDefectsConverter : StringConverter
 	{
-		private static string[] _stringlist = AllPreferences.PerioNoteStrings(NoteType.Bone_Defects);
+		private static string[] _stringlist = AllPreferences.PerioNoteStrings(NoteType.BoneDefects);
 
 		public override TypeConverter.StandardValuesCollection GetStandardValues( ITypeDescriptorContext context )
 		{

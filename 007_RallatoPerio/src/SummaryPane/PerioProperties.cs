@@ -202,8 +202,8 @@ namespace Rallato.Perio.SummaryPane
 			case NoteType.Contour		: return Contour;
 			case NoteType.Bleeding		: return Bleeding;
 			case NoteType.Suppuration	: return Suppuration;
-			case NoteType.Bone_Loss		: return Bone_Loss;			
-			case NoteType.Bone_Defects	: return Bone_Defects;
+			case NoteType.BoneLoss		: return Bone_Loss;			
+			case NoteType.BoneDefects	: return Bone_Defects;
 			case NoteType.Plaque		: return Plaque;
 			case NoteType.Calculus		: return Calculus;			
 			case NoteType.Stain			: return Stain;
@@ -228,8 +228,8 @@ namespace Rallato.Perio.SummaryPane
 			case NoteType.Contour		: Contour		= str; break;		
 			case NoteType.Bleeding		: Bleeding		= str; break;	
 			case NoteType.Suppuration	: Suppuration	= str; break;	
-			case NoteType.Bone_Loss		: Bone_Loss		= str; break;	
-			case NoteType.Bone_Defects	: Bone_Defects	= str; break;	
+			case NoteType.BoneLoss		: Bone_Loss		= str; break;	
+			case NoteType.BoneDefects	: Bone_Defects	= str; break;	
 			case NoteType.Plaque		: Plaque		= str; break;
 			case NoteType.Calculus		: Calculus		= str; break;
 			case NoteType.Stain			: Stain			= str; break;
@@ -247,7 +247,7 @@ namespace Rallato.Perio.SummaryPane
 			// This loop relies on NoteType being contiguous, with Color as the first value and
 			// NotUsed right after the last real type. Adding a type before Color or after NotUsed
 			// would skip it. Adding one in between without a case below only logs an error.
-			for( NoteType type = NoteType.Color; type < NoteType.NotUsed; ++type )
+			for( NoteType type = NoteType.Color; type < NoteType.EndOfList; ++type )
 			{
 				// The strings are fetched before the switch. A type that falls through to the
 				// default case still costs one GetStrings call.
@@ -263,8 +263,8 @@ namespace Rallato.Perio.SummaryPane
 				case NoteType.Contour		: ContourConverter.SetStandardValues(stringlist);		continue;	
 				case NoteType.Bleeding	    : BleedingConverter.SetStandardValues(stringlist);		continue;
 				case NoteType.Suppuration	: SuppurationConverter.SetStandardValues(stringlist);	continue;
-				case NoteType.Bone_Loss		: BoneLossConverter.SetStandardValues(stringlist);		continue;
-				case NoteType.Bone_Defects	: BoneDefectsConverter.SetStandardValues(stringlist);	continue;
+				case NoteType.BoneLoss		: BoneLossConverter.SetStandardValues(stringlist);		continue;
+				case NoteType.BoneDefects	: BoneDefectsConverter.SetStandardValues(stringlist);	continue;
 				case NoteType.Plaque		: PlaqueConverter.SetStandardValues(stringlist);		continue;
 				case NoteType.Calculus		: CalculusConverter.SetStandardValues(stringlist);		continue;
 				case NoteType.Stain			: StainConverter.SetStandardValues(stringlist);		    continue;
@@ -409,7 +409,7 @@ namespace Rallato.Perio.SummaryPane
 	/// </summary>
 	public class BoneLossConverter : StringConverter
 	{
-		private static string[] _stringlist = AllPreferences.PerioNoteStrings(NoteType.Bone_Loss);
+		private static string[] _stringlist = AllPreferences.PerioNoteStrings(NoteType.BoneLoss);
 
 		public override TypeConverter.StandardValuesCollection GetStandardValues( ITypeDescriptorContext context )
 		{

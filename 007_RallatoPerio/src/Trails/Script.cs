@@ -62,7 +62,7 @@ namespace Rallato.Perio.Trails{
 		/// </summary>
 		public bool UsesPath(PathName pathName){
 			foreach(IToothSidePath tsp in _positions){
-				if(tsp.ThePath != null && tsp.ThePath.PathName == pathName){
+				if(tsp.ThePath != null && tsp.ThePath.PathName.Equals(pathName)){
 					return true;
 				}
 			}
@@ -91,7 +91,7 @@ namespace Rallato.Perio.Trails{
 				_positions = new ArrayList();
 				Recalculation = RecalculationType.None;
 				LettersTrail = false;
-				if(value == null || string.IsNullOrEmpty(value.Value)){
+				if((object)value == null || string.IsNullOrEmpty(value.Value)){
 					return;
 				}
 				string[] fields = value.Value.Split(new char[]{FieldSeparator}, 3);

@@ -1,6 +1,5 @@
 using Rallato.Perio.VisualPreferencesNS;
 using Rallato.Perio.Common;
-using Rallato.Perio.Grid;
 
 namespace Rallato.Perio.VisualPreferencesNS
 {

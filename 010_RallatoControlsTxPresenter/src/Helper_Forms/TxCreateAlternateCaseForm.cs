@@ -74,7 +74,7 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 			foreach (Rallato.POAssist.Progress.TxCases.TxCase tx in treaments.AllCases)
 			{
 				// ignore archived Cases and full alternate Case sets
-				if (tx.Status != Rallato.Common.TxPresenter.ECaseStatus.Archived)
+				if (tx.Status != Rallato.PORep.ECaseStatus.Completed)
 				{
 					// Only cases with no alternate set, or a set of fewer than 4 cases, are
 					// offered. CanJoinLinkedCaseGroup applies the same limit.
@@ -108,7 +108,7 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 			{
 				// Completed procedures are never offered. Each offered one starts checked, so by
 				// default all are copied.
-				if (pc.ChartStatus != Rallato.Common.Progress.EChartStatus.CompleteInDb)
+				if (pc.ChartStatus != Rallato.PORep.EChartStatus.Completed)
 				{
 					int newIndex = CaseProcsCheckedListBox.Items.Add(new ProcListItem(pc));
 					CaseProcsCheckedListBox.SelectedIndex = newIndex;

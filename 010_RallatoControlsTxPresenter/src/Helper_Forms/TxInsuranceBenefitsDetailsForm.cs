@@ -16,9 +16,9 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win;
 
 using InsEstimator;
-using PORep;
-using Persist;
-using InsEstimator.GuesEnums;
+using Rallato.PORep;
+using Rallato.Persist;
+using static Rallato.Guestimate.GuesEnums;
 
 
 

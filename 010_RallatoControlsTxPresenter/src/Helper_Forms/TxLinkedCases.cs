@@ -73,7 +73,7 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 			// set members start checked, and unlinked cases start unchecked.
 			foreach(Rallato.POAssist.Progress.TxCases.TxCase txcase in treatments.AllCases)
 			{
-				if(txcase.Status != ECaseStatus.Inactive)
+				if(txcase.Status != Rallato.PORep.ECaseStatus.Completed)
 				{	 
 					if(txcase == selectedCase)
 						AddCheckedListItem(txcase, true);
@@ -371,9 +371,9 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 				if(alternate.Contains(m_treatments.DefaultCase) && recommendedcase != m_treatments.DefaultCase){
 					DateTime CalculatedFutureDate;
 
-					Rallato.POAssist.Progress.TxCases.TxCaseHelper.CalcFutureDate.GetFutureDate(DateTime.Today,
-						out CalculatedFutureDate, Rallato.POAssist.Progress.TxCases.TxCaseHelper.CurrentFDR, 
-						m_treatments.Progress.Patient.PatientId );
+					Rallato.POAssist.Progress.TxCases.TxCase.GetFutureDate(DateTime.Today,
+						out CalculatedFutureDate, TxCaseHelper.CurrentFDR, 
+						m_treatments.Progress.Patient );
 
 					string intials = string.Empty;
 					if (Rallato.Shared.Legacy.Password.GetLoggedUserId() == null)
@@ -382,7 +382,7 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 						intials = "Case created by user: " + Rallato.Shared.Legacy.Password.GetLoggedUserId(); 
 
 					m_treatments.CreateNewDefaultCase(intials, CalculatedFutureDate,
-						Rallato.POAssist.Progress.TxCases.TxCaseHelper.DefaultCaseTemplate);
+						TxCaseHelper.DefaultCaseTemplate);
 
 				}
 				

@@ -865,7 +865,7 @@ public interface IMainNavigator : IDataPaneNavigation, INavigateDirections
 	/// Voice control passes the vocabulary as a string array together with the active control key.
 	/// IMainVoice has the same signature.
 	/// </summary>
-	void examInfoControlStateChange(ActiveCtrlKey control, bool isActive, string[] vocab);
+	void examInfoControlStateChange(ActiveCtrlKey control, bool isActive, string[] vocab = null);
 	void examInfoCtrlFindItem(ActiveCtrlKey ctrl, string ParentTxt, string RecogTxt);
 	void examInfoCtrlEnter(ActiveCtrlKey ctrl);
 	void examInfoCtrlCloseUp();

@@ -327,11 +327,13 @@ namespace Rallato.Perio.Common
         ToothPos30 = 70,
         ToothPos31 = 71,
         ToothPos32 = 72,
-        // Other names the callers use.
+        // Other names the callers use. The graphic chart zooms to the patient's quadrant, which
+        // the dentist sees on the other side (upper right of the patient = ZoomedLeft).
         None = Undefined, Full = FullMouth, ViewSingleTooth1 = ToothPos1,
-        QuadrantUpperRight = QuadrantUR, QuadrantUpperLeft = QuadrantUL, QuadrantLowerLeft = QuadrantLL, QuadrantLowerRight = QuadrantLR,
-        MaxillaryRight = QuadrantUR, MaxillaryLeft = QuadrantUL, MandibularLeft = QuadrantLL, MandibularRight = QuadrantLR,
-        ZoomedRight = QuadrantUR, ZoomedLeft = QuadrantUL, ZoomedDown = QuadrantLL, ZoomedUp = QuadrantLR,
+        QuadrantUpperRight = QuadrantUR, MaxillaryRight = QuadrantUR, ZoomedLeft = QuadrantUR,
+        QuadrantUpperLeft = QuadrantUL, MaxillaryLeft = QuadrantUL, ZoomedRight = QuadrantUL,
+        QuadrantLowerLeft = QuadrantLL, MandibularRight = QuadrantLL, ZoomedDown = QuadrantLL,
+        QuadrantLowerRight = QuadrantLR, MandibularLeft = QuadrantLR, ZoomedUp = QuadrantLR,
         MaxillaryRightLeft = UpperArch, ZoomedMaxDown = UpperArch, MaxillaryLeftRight = LowerArch, ZoomedMandibleUp = LowerArch,
         RightSide = RightMouth, RightUp = RightMouth, LeftSide = LeftMouth, LeftUp = LeftMouth,
         // Report and window flavors.
@@ -645,7 +647,7 @@ namespace Rallato.Perio.Common
 	/// SelectInitialPatientReturn is the kind of return type from SelectInitialPatient() in IDataBase.
 	/// </summary>
     
-    public enum GridCellLayout { Text, Image, ToothNumber, ToothState, Basic = Text, ImageStretch, Background, CircledText };
+    public enum GridCellLayout { Text, Image, ToothNumber, ToothState, Basic = Text, ImageStretch = 4, Background = 5, CircledText = 6 };
     
     public enum DentistPOV {Left, Right, FRONT_POV = Left, BACK_POV = Right, Mandibular = Left};
 

@@ -12,14 +12,14 @@ public delegate void PatientChangedEventHandler(IPatient newPatient);
 public enum Laterality
 {
   Left = 0, Center = 1, Right = 2, Uninitialized = 3,
-  // Names the callers use. Left, Center and Right are seen from the dentist; Distal, Central and
-  // Mesial name the site on the tooth itself and are resolved per tooth by IPerioTooth.GetSite.
+  // Other names the callers use for the three sites of a tooth side, in the same left to right
+  // order as the grid columns (the anatomical sites are DentalLaterality).
   LateralityLeft = Left, LaterallityCenter = Center, LaterallityRight = Right,
+  Distal = Left, DISTAL = Left, LATERAL_DISTAL = Left,
+  Central = Center, LATERAL_CENTER = Center, Facial = Center, Buccal = Center, BUCCAL = Center, Gingival = Center,
+  Mesial = Right, MESIAL = Right, LATERAL_MESIAL = Right,
   None = Uninitialized, Unknown = Uninitialized,
-  Distal = 4, DISTAL = Distal, LATERAL_DISTAL = Distal,
-  Central = 5, LATERAL_CENTER = Central, Facial = Central, Buccal = Central, BUCCAL = Central, Gingival = Central,
-  Mesial = 6, MESIAL = Mesial, LATERAL_MESIAL = Mesial,
-  Spanning = 7
+  Spanning = 4
 }
 
 /// <summary>
@@ -35,18 +35,25 @@ public enum Measure
   InterproximalSuppuration = 23,
   // Other names the callers use for the same measurements.
   ProbingDepth = PocketDepth, ProbeDepth = PocketDepth, Facial = PocketDepth, Probing = PocketDepth, Probing_Depth = PocketDepth,
-  GingivalLevel = GingivalMargin, Gingival = GingivalMargin,
+  Gingival = GingivalMargin,
   CAL = ClinicalAttachmentLevel, Clinical = ClinicalAttachmentLevel, ClinicalAttachment = ClinicalAttachmentLevel,
   ClinAttLevel = ClinicalAttachmentLevel, ClinAttach = ClinicalAttachmentLevel, AttachmentLevel = ClinicalAttachmentLevel,
   MGJ = MucogingivalJunction, Mucogingival = MucogingivalJunction, MucoGingivalJuntionDistance = MucogingivalJunction,
   Furcation = FurcationGrade, FGRADE = FurcationGrade,
   Mobility = ToothMobility, Plaque = ToothPlaque,
-  BoneLoss = ToothBoneLoss, Bone_Loss = ToothBoneLoss, Boneloss = ToothBoneLoss, Bone = ToothBoneLoss,
-  PMB = ToothPMB, LineName = Label,
+  BoneLoss = ToothBoneLoss, Bone_Loss = ToothBoneLoss, Boneloss = ToothBoneLoss,
+  LineName = Label,
+  // The perio grid's names: its four numeric rows per side (PD, GM, CAL, MGJ) and the row of
+  // tooth values (PMB) with mobility in the middle column.
+  GingivalLevel = PocketDepth, PMB = ClinicalAttachmentLevel, Bone = MucogingivalJunction,
+  ToothStuff = ToothPMB, Impaction = ToothMobility,
   // Measures that are not stored in the exam data.
   BleedingMarginal = 1, SuppurationMarginal = 2, BleedingToggleLeftRight = 5, SuppurationToggleLeftRight = 7,
-  ToothStuff = 24, Impaction = 25, None = 26, Unspecified = None, Class = 27, Crown = 28, Implant = 29,
-  BPE = 30, ToothSide = 32
+  None = 26, Unspecified = None, Class = 27, Crown = 28, Implant = 29,
+  BPE = 30, ToothSide = 32,
+  // The exam comparison graph's names for the lines and marks it draws.
+  ProbingDepthBuccal = PocketDepth, RecessionBuccal = GingivalMargin, RecessionLevelBuccal = ClinicalAttachmentLevel,
+  BleedingBuccal = Bleeding, SuppurationBuccal = Suppuration, FurcationBuccal = FurcationGrade
 }
 
 /// <summary>
@@ -190,23 +197,8 @@ public enum NoteType
   Color, Texture, Margins, Attachment, Papillae, Sulcus,
   Contour, Bleeding, Suppuration, BoneLoss, BoneDefects,
   Plaque, Calculus, Stain, EndOfList,
-  // Other names the callers use for the same 14 notes; the exam keeps one note per value below
-  // EndOfList, and All (= EndOfList) stands for all of them.
-  NotUsed = EndOfList, End_Bone_Loss = EndOfList, All = EndOfList,
-  Beg_Color = Color, Beg_Texture = Texture, Beg_Margins = Margins, Beg_Attachment = Attachment,
-  Beg_Papillae = Papillae, Beg_Sulcus = Sulcus, Beg_Contour = Contour, Beg_Bleeding = Bleeding,
-  Beg_Suppuration = Suppuration, Beg_Bone_Loss = BoneLoss, Beg_Bone_Defects = BoneDefects,
-  Beg_Plaque = Plaque, Beg_Calculus = Calculus, Beg_Stain = Stain,
-  Gingiva_Color = Color, Gingiva_Texture = Texture, Gingival_Margins = Margins, Margin = Margins,
-  Gingival_Attachment = Attachment, Gingival_Papillae = Papillae, Gingival_Sulcus = Sulcus,
-  Gingival_Contour = Contour, Gingival_Bleeding = Bleeding, Gingival_Suppuration = Suppuration,
-  Bone_Loss = BoneLoss, Xray_BoneLoss = BoneLoss, Bone_Defects = BoneDefects, BoneDefect = BoneDefects,
-  Xray_BoneDefects = BoneDefects, OH_Plaque = Plaque, OH_Calculus = Calculus, OH_Stain = Stain,
-  // The names of the clinical notes summary (gingiva, oral hygiene and x-ray lines), in the
-  // order of the notes they print.
-  ReattachmentLoss = Color, Recession = Texture, GingivalMargin = Margins, FurcationL = Attachment,
-  FurcationD = Papillae, MobilityM = Sulcus, MobilityF = Contour, BleedingDifference = Bleeding,
-  PocketDepth = Suppuration, PocketDepthPlaque = Calculus, XrayBW = BoneLoss, XrayCPH = BoneDefects
+  // All stands for every note; the exam keeps one note per value below EndOfList.
+  All = EndOfList
 }
 #endregion
 
@@ -219,9 +211,11 @@ public enum SaveExamStates
   /// Kept here so the business layer can use it without a reference to Preferences.
   /// </summary>
   EXAMSAVED, DONTSAVE, CANCEL, NEWEXAMCLEAN,
-  SAVE_EXAM_CANCEL = CANCEL, e_cancel = CANCEL,
-  SAVE_EXAM_NO_BECAUSE_SAVED = EXAMSAVED, SaveAndLoad = EXAMSAVED,
-  SAVE_EXAM_NO_BECAUSE_DIRTY = DONTSAVE, SAVE_EXAM_NOT_CARED_ABOUT = NEWEXAMCLEAN
+  // Other names the callers use: cancelled (also what a patient switch stops on), saved or
+  // nothing to save, discarded, and a clean exam that was never saved.
+  SAVE_EXAM_CANCEL = CANCEL, e_cancel = CANCEL, SaveAndLoad = CANCEL,
+  SAVE_EXAM_NOT_CARED_ABOUT = EXAMSAVED, SAVE_EXAM_NO_BECAUSE_DIRTY = DONTSAVE,
+  SAVE_EXAM_NO_BECAUSE_SAVED = NEWEXAMCLEAN
 }
 #endregion
 

@@ -4,7 +4,6 @@ using Pelnero.Tracing.EventTracking.Pendo;
 
 using Rallato.Perio.Common.Enums;
 
-using RallatoTracer;
 
 using BRIVINO.Interfaces;
 

@@ -1,4 +1,3 @@
-using Rallato.Common.Perio.Preferences;
 
 namespace Rallato.Perio.Common
 {

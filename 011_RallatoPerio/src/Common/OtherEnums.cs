@@ -22,5 +22,6 @@ public enum RecalculationType
   None,
   // Named by the measurements entered: the third one is computed from them.
   GinandPd = ClinicalAttachmentLevel, PdandCa = GingivalMargin, CaandGin = PocketDepth, NoCalculation = None,
-  GLToCAL = ClinicalAttachmentLevel, PMBToGL = GingivalMargin, MobilityToCAL = 4
+  // Named by the measurement computed, whose cell takes no cursor.
+  GLToCAL = PocketDepth, MobilityToCAL = GingivalMargin, PMBToGL = ClinicalAttachmentLevel
 }

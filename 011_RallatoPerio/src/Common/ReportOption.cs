@@ -1,5 +1,4 @@
 using System;
-using Rallato.Perio.BLL.Interfaces;
 
 namespace Rallato.Perio.Common
 {

@@ -1,4 +1,3 @@
-using Rallato.Perio.BLL.Interfaces;
 using Rallato.Perio.Common;
 
 namespace Rallato.Perio.Common

@@ -1,5 +1,4 @@
 using Rallato.Perio.Common;
-using RallatoBase;
 
 
 

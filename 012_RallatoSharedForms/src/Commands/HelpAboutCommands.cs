@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using Rallato.Common.Helpers;
+using Rallato.Shared.Forms.HelpAbout;
 using Rallato.Shared.Forms.ViewModels;
 using Rallato.Shared.Forms.Views;
 

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Rallato.Common.MVPCore;
 using Rallato.Common.MVPCore.Commands;
+using Rallato.Common.MVPCore.Forms;
 
 namespace Rallato.Shared.Forms.Log
 {

@@ -45,7 +45,7 @@ namespace Rallato.Shared.Forms.SelectProcedureCode
         {
             // The short Category value is the group key for both columns, so rows group by
             // category whichever column is sorted.
-            short d = ((ProcedureCodeRecord)rowObj).Category;
+            short d = (short)((ProcedureCodeRecord)rowObj).Category;
             return d;
         }
 

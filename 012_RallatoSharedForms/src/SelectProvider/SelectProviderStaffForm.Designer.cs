@@ -55,7 +55,7 @@ namespace Rallato.Shared.Forms.SelectProvider {
             this._providerListControl.Anchor = ((global::System.Windows.Forms.AnchorStyles)((((global::System.Windows.Forms.AnchorStyles.Top | global::System.Windows.Forms.AnchorStyles.Bottom) 
             | global::System.Windows.Forms.AnchorStyles.Left) 
             | global::System.Windows.Forms.AnchorStyles.Right)));
-            this._providerListControl.CellEditActivation = Rallato.Controls.Welvavel.ObjectListView.CellEditActivateMode.DoubleClick;
+            this._providerListControl.CellEditActivation = Rallato.Controls.Dave.ObjectListView.CellEditActivateMode.DoubleClick;
             this._providerListControl.Location = new global::System.Drawing.Point(2, 2);
             this._providerListControl.Margin = new global::System.Windows.Forms.Padding(4);
             this._providerListControl.MultiRowSelect = false;

@@ -4,7 +4,7 @@ using Rallato.Common.Controls.Core;
 using Rallato.Common.Progress;
 using Rallato.Controls.Core.DataProviders;
 using Rallato.Controls.Core.List;
-using Rallato.Controls.Welvavel;
+using Rallato.Controls.Dave;
 using Rallato.SettingsEngine;
 using Rallato.Shared.Nondb;
 

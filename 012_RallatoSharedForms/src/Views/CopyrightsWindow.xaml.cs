@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Markup;
 using Rallato.Shared.Forms.ViewModels;
 using Rallato.Common.Forms;
+using Rallato.Common.MVPCore;
 
 namespace Rallato.Shared.Forms.Views
 {

@@ -1,4 +1,5 @@
 using Rallato.Common.Forms;
+using Rallato.Common.MVPCore;
 using Rallato.Shared.Forms.ViewModels;
 using System.CodeDom.Compiler;
 using System.Windows;

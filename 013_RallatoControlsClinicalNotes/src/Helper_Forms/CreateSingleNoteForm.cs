@@ -4,7 +4,6 @@ using System;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress.Items;
 using System.Windows.Forms;
-using Rallato.Common.Database;
 using Rallato.Controls.ClinicalNotes.Helper_Forms;
 using Rallato.POAssist.Progress;
 

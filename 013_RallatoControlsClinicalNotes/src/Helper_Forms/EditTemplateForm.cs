@@ -13,7 +13,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
     {	
         private const string PELNERO_DENTAL_SYSTEMS = "Pelnero Dental Systems";
 
-        private Rallato.Controls.ClinicalNotes.Helper_Forms.CNTemplateListControl CNTemplate1;
+        private Rallato.Controls.ClinicalNotes.CNTemplateListControl CNTemplate1;
         private Infragistics.Win.Misc.UltraButton editButton;
         private Infragistics.Win.Misc.UltraButton deleteButton;
         private Infragistics.Win.Misc.UltraButton moveUpButton;
@@ -96,7 +96,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.CNTemplate1 = new Rallato.Controls.ClinicalNotes.Helper_Forms.CNTemplateListControl();
+            this.CNTemplate1 = new Rallato.Controls.ClinicalNotes.CNTemplateListControl();
             this.editButton = new Infragistics.Win.Misc.UltraButton();
             this.deleteButton = new Infragistics.Win.Misc.UltraButton();
             this.moveUpButton = new Infragistics.Win.Misc.UltraButton();

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Rallato.Chart.Engine2D;
 using Rallato.Common;
 using Rallato.Common.Mouth;
-using Rallato.Controls.ClinicalNotes.Signature;
 using Rallato.POAssist;
 using Rallato.POAssist.CNSupport;
 using Rallato.POAssist.Progress.Mouth;

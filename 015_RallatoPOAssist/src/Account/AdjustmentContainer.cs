@@ -5,8 +5,8 @@ using Rallato.PORep.Finance;
 using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
 using System;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Account {
     public class AdjustmentContainer : ILedgerTransaction, IFinanceData
     {

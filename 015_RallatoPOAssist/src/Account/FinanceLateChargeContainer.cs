@@ -5,8 +5,8 @@ using Rallato.Persist.Core;
 using Rallato.PORep.Finance;
 using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Account
 {
     /// <summary>

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using Rallato.Common.Documents;
 using Rallato.Common.Patient;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Account
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using Rallato.Common.Progress;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Account
 {
     /// <summary>

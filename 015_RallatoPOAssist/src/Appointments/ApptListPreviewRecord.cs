@@ -4,8 +4,8 @@ using System.Drawing;
 using Rallato.Common.Patient;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Appointments
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using Rallato.Common.Claims;
+using Rallato.Common.Documents;
 using SD = System.Diagnostics;
 using SI = System.IO;
 using ST = System.Text;

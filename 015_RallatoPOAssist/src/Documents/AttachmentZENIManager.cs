@@ -10,9 +10,9 @@ namespace Rallato.POAssist.Documents
     using System;
     using System.Drawing;
     using Rallato.PORep.Claims;
+    using Rallato.Persist;
     using Rallato.Persist.Common;
     using Rallato.PORep.Chart;
-    using Rallato.Common.Chart;
     using Rallato.Common.Insurance;
     using System.Text.RegularExpressions;
 

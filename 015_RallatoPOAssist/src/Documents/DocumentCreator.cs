@@ -1,5 +1,4 @@
 using Rallato.Common.Documents;
-using Rallato.Common.Documents.Claims;
 using Rallato.Persist.Core;
 using Rallato.Persist.Common;
 

@@ -1,7 +1,54 @@
+using System;
+using Rallato.Common.Insurance;
 using Rallato.Guestimate;
+
+namespace Rallato.Common.Insurance
+{
+    /// <summary>
+    /// Which of a patient's two insurances an amount belongs to.
+    /// </summary>
+    public enum EInsurancePosition
+    {
+        Primary = 0,
+        Secondary = 1,
+    }
+}
 
 namespace InsEstimator
 {
+    /// <summary>
+    /// The estimate of one procedure under both insurances, and the part the patient pays.
+    /// </summary>
+    public class ProcedureEstData
+    {
+        private readonly decimal _primary;
+        private readonly decimal _secondary;
+
+        public ProcedureEstData(int procedureId, decimal amount, decimal primary, decimal secondary)
+        {
+            ProcedureId = procedureId;
+            Amount = amount;
+            _primary = primary;
+            _secondary = secondary;
+        }
+
+        public int ProcedureId { get; private set; }
+        public decimal Amount { get; private set; }
+
+        public decimal GetInsuranceEstimate(EInsurancePosition position)
+        {
+            return position == EInsurancePosition.Primary ? _primary : _secondary;
+        }
+
+        /// <summary>
+        /// The fee less both estimates, never below zero.
+        /// </summary>
+        public decimal PatPortion
+        {
+            get { return Math.Max(0m, Amount - _primary - _secondary); }
+        }
+    }
+
     /// <summary>
     /// The insurance estimate of one patient as the business objects use it: the primary and
     /// secondary estimates of each procedure, computed for one treatment case and guess option.
@@ -67,16 +114,21 @@ namespace InsEstimator
         }
 
         /// <summary>
-        /// The primary estimate of the procedure (its amount, deductible and estimate), or null
-        /// when the patient has no primary insurance or the procedure is not estimated.
+        /// The procedure's fee and its primary and secondary estimates; the fee is the one the
+        /// primary estimator holds (0 without primary insurance or when it has no estimate).
         /// </summary>
         public ProcedureEstData GetProcedureEstData(int procedureId)
         {
-            if (_estimator.PrimaryInsEstimator == null)
-                return null;
-            bool found;
-            ProcedureEstData data = _estimator.PrimaryInsEstimator.GetProcedureEstimateData(procedureId, out found);
-            return found ? data : null;
+            decimal amount = 0m;
+            if (_estimator.PrimaryInsEstimator != null)
+            {
+                bool found;
+                Rallato.Guestimate.ProcedureEstData data = _estimator.PrimaryInsEstimator.GetProcedureEstimateData(procedureId, out found);
+                if (found)
+                    amount = data.ProcedureAmount;
+            }
+            return new ProcedureEstData(procedureId, amount,
+                _estimator.GetPrimaryInsEstimate(procedureId), _estimator.GetSecondaryInsEstimate(procedureId));
         }
 
         public bool HasPrimaryInsurance()

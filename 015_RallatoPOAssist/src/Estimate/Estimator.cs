@@ -5,7 +5,7 @@ namespace Rallato.POAssist.Estimate
     using Rallato.POAssist.Account;
     using Rallato.POAssist.Progress.Items;
     using InsEstimator;
-    using Rallato.Guestimate;
+    using GuesEnums = Rallato.Guestimate.GuesEnums;
 
     /// <summary>
     /// Holds the patient's insurance estimator, built on first access and rebuilt when the case or
@@ -76,9 +76,10 @@ namespace Rallato.POAssist.Estimate
         /// A group estimator over a new estimate of the patient for the case, to which the caller
         /// adds the procedures whose totals it wants.
         /// </summary>
-        public ProcGroupEstimator ProcedureGroupEstimator(int caseId, bool useDentalPlanMaximums)
+        public Rallato.Guestimate.ProcGroupEstimator ProcedureGroupEstimator(int caseId, bool useDentalPlanMaximums)
         {
-            return new ProcGroupEstimator(new InsuranceEstimator(null, _patient.PatientId, caseId, useDentalPlanMaximums));
+            return new Rallato.Guestimate.ProcGroupEstimator(
+                new Rallato.Guestimate.InsuranceEstimator(null, _patient.PatientId, caseId, useDentalPlanMaximums));
         }
 
         public ProcedureEstData GetProcedureEstData()

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using Rallato.Common.Finance;
 using Rallato.PORep.Finance;
 using Rallato.Common;
-using Persist.Common;
+using Rallato.Persist.Common;
 
 namespace Rallato.POAssist.Finance
 {

@@ -14,7 +14,15 @@ namespace Rallato.POAssist.Progress
     {
         DoNotView,
         ViewWithExistingWork,
-      	ViewWithConditions
+      	ViewWithConditions,
+
+        // The names the chart's menus use for the same three options.
+        None = DoNotView,
+        DoNotViewControversial = DoNotView,
+        ExistingRestorative = ViewWithExistingWork,
+        ExistingWork = ViewWithExistingWork,
+        CompletedRestorative = ViewWithConditions,
+        MixedWithConditions = ViewWithConditions
     }
 
     /// <summary>

@@ -4,8 +4,9 @@ using Rallato.Common.Mouth;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.PORep.Progress;
-
 using Rallato.PORep;
+using EToothPosition = Rallato.Common.Mouth.EToothPosition;
+
 namespace Rallato.POAssist.Progress
 {
     /// <summary>

@@ -63,5 +63,21 @@ namespace Rallato.POAssist.Progress
         ToothPos31 = 0x47,
         ToothPos32 = 0x48,
 
+        // Views that show no mouth area of their own.
+        ArchView = 0x50,
+        XRay = 0x51,
+        GraphicalViewOnly = 0x52,
+
+        // The names the chart's view menu uses for the areas above.
+        UpperRight = QuadrantUR,
+        UpperLeft = QuadrantUL,
+        LowerLeft = QuadrantLL,
+        LowerRight = QuadrantLR,
+        Upper = UpperArch,
+        Lower = LowerArch,
+        Right = RightMouth,
+        Left = LeftMouth,
+        All = FullMouth,
+
     }
 }

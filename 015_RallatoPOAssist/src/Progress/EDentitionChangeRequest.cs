@@ -35,7 +35,14 @@ namespace Rallato.POAssist.Progress
         /// Toggles between Primary and Permanent irrespective of the
         /// treatment settings.
         /// </summary>
-        Toggle
+        Toggle,
+
+        // The names the chart programs use for the same requests.
+        ToPrimary = SetToPrimary,
+        Primary = SetToPrimary,
+        ToPermanent = SetToPermanent,
+        Permanet = SetToPermanent,
+        ToMix = Toggle
     }
 
     public delegate void DentitionForAllTeeth(EDentitionChangeRequest eRequest);

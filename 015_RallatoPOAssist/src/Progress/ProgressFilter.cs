@@ -3,8 +3,8 @@ using Rallato.Common.Mouth;
 using Rallato.Common.Progress;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.Mouth;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Progress {
   /// <summary>
   /// Chooses which progress items are shown using a bit mask of item kinds plus date, provider,
@@ -206,7 +206,7 @@ namespace Rallato.POAssist.Progress {
         _suspendEvent = value;
       }
     }
-    public Patients.Patient Patient {
+    public POAssist.Patient Patient {
       get {
         return _linkedProgressItems.PatientProgress.Patient;
       }

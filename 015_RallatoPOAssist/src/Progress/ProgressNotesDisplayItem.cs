@@ -6,7 +6,6 @@ using Rallato.Common.Progress;
 using Rallato.Common.Referral;
 using Rallato.PORep;
 using Rallato.POAssist.Progress.Items;
-using Persist;
 using System.Resources;
 using System.Reflection;
 

@@ -7,8 +7,8 @@ using Rallato.PORep.eDex;
 using Rallato.Persist;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.eDexEntities
 {
     /// <summary>

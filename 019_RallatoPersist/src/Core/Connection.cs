@@ -216,8 +216,8 @@ namespace Rallato.Persist.Core
 
 			EntityFactory.FillParameterValues(entity, command.Parameters);
 			AttachConnection(command);
-			command.ExecuteNonQuery();
-			ReleaseConnection(command);
+			try { command.ExecuteNonQuery(); }
+			finally { ReleaseConnection(command); }
 		}
 
 		public void SaveEntity(object entity)
@@ -228,6 +228,7 @@ namespace Rallato.Persist.Core
 			EntityFactory.AddConstantColumnParameters(t, command);
 	
 			AttachConnection(command);
+			try {
 
 			command.ExecuteNonQuery();
 			
@@ -245,7 +246,7 @@ namespace Rallato.Persist.Core
 				foreach(System.Reflection.MemberInfo memberInfo in EntityFactory.GetPrimaryTableColumns(t)) {
 					if(memberInfo.IsDefined(typeof(AutoNumberAttribute), true)) {
 							PropertyInfo p = t.GetProperty(memberInfo.Name);
-							p.SetValue(entity, ident, null);   
+							p.SetValue(entity, Convert.ChangeType(ident, p.PropertyType), null);   
 
 							if (entity is Persistent)
 							{
@@ -257,7 +258,7 @@ namespace Rallato.Persist.Core
 					}
 				}
 
-			ReleaseConnection(command);
+			} finally { ReleaseConnection(command); }
 		}
 
 		public void DeleteEntity(object entity)
@@ -289,9 +290,8 @@ namespace Rallato.Persist.Core
             
 			EntityFactory.FillParameterValues(keyValues, command.Parameters);
 			AttachConnection(command);
-      
-			command.ExecuteNonQuery();
-			ReleaseConnection(command);
+			try { command.ExecuteNonQuery(); }
+			finally { ReleaseConnection(command); }
 		}
 
 		#endregion

@@ -131,10 +131,9 @@ namespace Rallato.Persist.Core
 				for (int i = 0; i < dr.ItemArray.Length; i++)
 				{
 					cellValue = dr.ItemArray[i];
-					// A null cell stops the whole row, so columns after the first DBNull stay at
-					// their defaults.
+					// A null cell leaves its property at its default.
 					if (cellValue is System.DBNull)
-						break;
+						continue;
 					string columnName = table.Columns[i].ColumnName;
 					PropertyInfo pi = t.GetProperty(columnName);
 					Type propertyType = pi.PropertyType;

@@ -1,6 +1,7 @@
 namespace Rallato.PORep.CNSupport
 {
 	using Persist;
+	using Persist.InterFaces;
 	using Persist.Core;
 	using Common;
 

@@ -1,3 +1,7 @@
+using Rallato.Drawing;
+using Rallato.Drawing.Geo;
+using Rallato.Drawing.Toolkit;
+using Rallato.Drawing.SAModes;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using System.Drawing.Imaging;

@@ -1,6 +1,7 @@
 namespace Rallato.PORep.Claims
 {
 	using Persist;
+	using Persist.InterFaces;
 	using Persist.Core;
 	using Common;
 	using Common.Referral;

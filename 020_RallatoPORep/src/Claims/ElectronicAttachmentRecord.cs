@@ -1,6 +1,7 @@
 using System;
 using Rallato.Common;
 using Rallato.Common.Claims;
+using Rallato.Common.Documents;
 using Rallato.Common.Utilities;
 using Rallato.Persist;
 using Rallato.Persist.Core;
@@ -13,13 +14,17 @@ namespace Rallato.PORep.Claims
 	[TableMapping("EAttach_dat")]
 	[DefineFilter(LOAD_BY_SOURCEANDID,        "AttachedSource = ? AND EntityId = ?",              new string[] {"@AttachedSource", "@EntityId"})]
 	[DefineFilter(LOAD_BY_SOURCEANDIDANDTYPE, "AttachedSource = ? AND EntityId = ? AND Type = ?", new string[] {"@AttachedSource", "@EntityId", "@Type"})]
-	public class ElectronicAttachmentRecord : Persistent
+	[DefineFilter(LOAD_BY_DOCUMENTID, "DocumentId = ?", "@DocumentId")]
+	[DefineFilter(LOAD_BY_ATTACHMENTSOURCEANDKEY, "AttachmentSource = ? AND AttachmentKey = ?", "@AttachmentSource", "@AttachmentKey")]
+	public class ElectronicAttachmentRecord : Persistent, IAttachmentData
 	{
 		#region Filters
 		// These names must match the first argument of the DefineFilter attributes above, since
 		// the factory methods look up filters by name.
 		internal const string LOAD_BY_SOURCEANDID = "LoadBySourceAndId";
 		internal const string LOAD_BY_SOURCEANDIDANDTYPE = "LoadBySourceAndIdAndType";
+		internal const string LOAD_BY_DOCUMENTID = "LoadByDocumentId";
+		internal const string LOAD_BY_ATTACHMENTSOURCEANDKEY = "LoadByAttachmentSourceAndKey";
 		#endregion
 
 		#region Constructor
@@ -77,7 +82,7 @@ namespace Rallato.PORep.Claims
 		/// Identifies what the EntityId represents.
 		/// </summary>
 		[ColumnMapping("AttachedSource")]
-		public ElectronicAttachmentSource AttachedSource
+		public ElectronicAttachmentTarget AttachedSource
 		{
 			get
 			{
@@ -211,16 +216,79 @@ namespace Rallato.PORep.Claims
 			}
 		}
 
+		/// <summary>The transmission (claim, DDX or lab case) the attachment belongs to: EntityId.</summary>
+		public int TargetId
+		{
+			get { return EntityId; }
+			set { EntityId = value; }
+		}
+
+		/// <summary>The X12 attachment type: Type.</summary>
+		public EElectronicAttachmentType X12Id
+		{
+			get { return Type; }
+			set { Type = value; }
+		}
+
+		/// <summary>When the attached image was taken: AttachmentDate.</summary>
+		public DateTime AttachmentAcquireDate
+		{
+			get { return AttachmentDate; }
+			set { AttachmentDate = value; }
+		}
+
+		/// <summary>The source the attached item comes from (a GUID naming the program).</summary>
+		[ColumnMapping("AttachmentSource")]
+		public string AttachmentSource
+		{
+			get { return m_attachmentSource; }
+			set { if (m_attachmentSource != value) { Dirty = true; m_attachmentSource = value; } }
+		}
+
+		/// <summary>The key the source gives the attached item.</summary>
+		[ColumnMapping("AttachmentKey")]
+		public string AttachmentKey
+		{
+			get { return m_attachmentKey; }
+			set { if (m_attachmentKey != value) { Dirty = true; m_attachmentKey = value; } }
+		}
+
+		[ColumnMapping("Description")]
+		public string Description
+		{
+			get { return m_description; }
+			set { if (m_description != value) { Dirty = true; m_description = value; } }
+		}
+
+		[ColumnMapping("Orientation")]
+		public EImageOrientation Orientation
+		{
+			get { return m_orientation; }
+			set { if (m_orientation != value) { Dirty = true; m_orientation = value; } }
+		}
+
+		[ColumnMapping("Note")]
+		public string Note
+		{
+			get { return m_note; }
+			set { if (m_note != value) { Dirty = true; m_note = value; } }
+		}
+
 		#region Data Members
 		private	int	m_id;
 		private int m_entityId;
-		private ElectronicAttachmentSource m_attachedSource;
+		private ElectronicAttachmentTarget m_attachedSource;
 		private EElectronicAttachmentType m_type;
 		private int m_documentId;
 		private DateTime m_attachmentDate;
 		private string m_path_CNumber;
 		private short m_defType;
 		private short m_defId;
+		private string m_attachmentSource = string.Empty;
+		private string m_attachmentKey = string.Empty;
+		private string m_description = string.Empty;
+		private EImageOrientation m_orientation;
+		private string m_note = string.Empty;
 		#endregion
 
 		#endregion
@@ -228,19 +296,31 @@ namespace Rallato.PORep.Claims
 		#region Static (Factory)
 		// Arguments bind in declared order to @AttachedSource, @EntityId and @Type, so they must
 		// be passed in that order.
-		public static EntityCollection LoadAllForSourceAndIdAndSource(ElectronicAttachmentSource esource, int sourceId, EElectronicAttachmentType type)
+		public static EntityCollection LoadAllForSourceAndIdAndSource(ElectronicAttachmentTarget esource, int sourceId, EElectronicAttachmentType type)
 		{
             Manager m = new Manager ();
 			Connection c = m.CreateConnection ();
 			return c.GetEntities(typeof (ElectronicAttachmentRecord), LOAD_BY_SOURCEANDIDANDTYPE, esource, sourceId, type);
 		}
-		public static EntityCollection LoadAllForSourceAndId(ElectronicAttachmentSource esource, int sourceId)
+		public static EntityCollection LoadAllForSourceAndId(ElectronicAttachmentTarget esource, int sourceId)
 		{
             Manager m = new Manager ();
 			Connection c = m.CreateConnection ();
 			// Returns all attachment types for the entity, such as every attachment of one claim.
 			return c.GetEntities(typeof (ElectronicAttachmentRecord), LOAD_BY_SOURCEANDID, esource, sourceId);
 		}
+		/// <summary>The attachments made from a Document Center document.</summary>
+		public static EntityCollection<ElectronicAttachmentRecord> LoadAllTiedToDocumentCenterRecord(int documentId)
+		{
+			return EntityCollection<ElectronicAttachmentRecord>.LoadByFilter(LOAD_BY_DOCUMENTID, documentId);
+		}
+
+		/// <summary>The attachment of the item a source names by key, or null when it is attached to nothing.</summary>
+		public static ElectronicAttachmentRecord LoadByAttachmentSourceAndKey(string attachmentSource, string attachmentKey)
+		{
+			return EntityCollection<ElectronicAttachmentRecord>.LoadByFilter(LOAD_BY_ATTACHMENTSOURCEANDKEY, attachmentSource, attachmentKey).Find(r => true);
+		}
+
 		public static EntityCollection LoadAll()
 		{
             Manager m = new Manager ();

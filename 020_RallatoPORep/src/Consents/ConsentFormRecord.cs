@@ -1,6 +1,7 @@
 using System;
 using Rallato.Persist;
 using Rallato.PORep;
+using Rallato.PORep.Forms;
 using Core = Rallato.Persist.Core;
 
 namespace Rallato.PORep.Consents

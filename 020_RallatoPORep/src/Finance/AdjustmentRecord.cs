@@ -204,6 +204,12 @@ namespace Rallato.PORep.Finance
             return LoadByPatIdEx(null, patId);
         }
 
+        /// <summary>The same through con, as the newer callers call it.</summary>
+        public static EntityCollection LoadByPatId(Connection con, int id)
+        {
+            return LoadByPatIdEx(con, id);
+        }
+
         public static EntityCollection LoadByPatIdEx(Connection con, int patId)
         {
             // A null connection is allowed; a fresh one is made from a new Manager, so callers

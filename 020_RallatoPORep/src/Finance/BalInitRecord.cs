@@ -104,6 +104,12 @@ namespace Rallato.PORep.Finance
          return LoadByPatIdEx( null, patId );
       }
 
+      /// <summary>The same through con, as the newer callers call it.</summary>
+      public static EntityCollection LoadByPatId(Connection con, int id)
+      {
+         return LoadByPatIdEx(con, id);
+      }
+
       /// <summary>
       /// Creates its own connection when con is null; supply one to reuse an existing connection.
       /// </summary>

@@ -96,6 +96,15 @@ namespace Rallato.PORep.Finance
 			return LoadByPatIdEx(null, patId);
 		}
 		/// <summary>
+		/// The finance and late charges of a patient (the rows of Charges_dat are those charges), through
+		/// con or a new connection when con is null.
+		/// </summary>
+		public static EntityCollection LoadFinanceAndLateCharges_ByPatId(Connection con, int patId)
+		{
+			return LoadByPatIdEx(con, patId);
+		}
+
+		/// <summary>
 		/// Opens a new connection when none is passed, so callers that do many lookups should pass
 		/// one in.
 		/// </summary>

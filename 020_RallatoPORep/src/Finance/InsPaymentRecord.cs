@@ -132,6 +132,12 @@ namespace Rallato.PORep.Finance
             return LoadByPatIdEx(null, patId);
         }
 
+        /// <summary>The same through con, as the newer callers call it.</summary>
+        public static EntityCollection LoadByPatId(Connection con, int id)
+        {
+            return LoadByPatIdEx(con, id);
+        }
+
         /// <summary>
         /// When con is null, a connection is created for this call only. The SelectByPatId filter
         /// returns every payment for the patient.

@@ -52,6 +52,13 @@ namespace Rallato.PORep.Finance
       }
       private int m_guarId;
 
+      /// <summary>The guarantor, as the newer callers name GuarId.</summary>
+      public int GuarantorId
+      {
+         get { return GuarId; }
+         set { GuarId = value; }
+      }
+
       [ColumnMapping( "Date" )]
       public DateTime Date
       {
@@ -177,6 +184,12 @@ namespace Rallato.PORep.Finance
       public static EntityCollection LoadByPatId( int patId )
       {
          return LoadByPatIdEx( null, patId );
+      }
+
+      /// <summary>The same through con, as the newer callers call it.</summary>
+      public static EntityCollection LoadByPatId(Connection con, int id)
+      {
+         return LoadByPatIdEx(con, id);
       }
 
       // With a null connection a new one is created; pass a shared connection to read within the

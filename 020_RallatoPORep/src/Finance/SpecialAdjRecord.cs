@@ -10,6 +10,7 @@ namespace Rallato.PORep.Finance
 	/// </summary>
 	[TableMapping("SpecialAdj_dat")]
 	[DefineFilter("SelectByPatId", "PatId = ?", "@PatId")]
+	[DefineFilter("SelectByGuarId", "GuarId = ?", "@GuarId")]
 	public class SpecialAdjRecord : Persistent
 	{
 		#region Constructor
@@ -131,6 +132,12 @@ namespace Rallato.PORep.Finance
 			// Passes null so LoadByPatIdEx opens its own connection.
 			return LoadByPatIdEx(null, patId);
 		}
+		/// <summary>The special adjustments of a guarantor's account, through con or a new connection when con is null.</summary>
+		public static EntityCollection LoadByGuarId(Connection con, int guarId)
+		{
+			return (con ?? new Manager().CreateConnection()).GetEntities(typeof(SpecialAdjRecord), "SelectByGuarId", guarId);
+		}
+
 		public static EntityCollection LoadByPatIdEx(Connection con, int patId)
 		{        
 			// A caller may pass its own connection to share it; with null, a new connection is

@@ -1,6 +1,7 @@
 namespace Rallato.PORep.Misc
 {
 	using Rallato.Persist;
+	using Rallato.Persist.InterFaces;
 	using Rallato.Persist.Core;
 
 	/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Rallato.Persist;
 using Rallato.PORep;
+using Rallato.PORep.Forms;
 using Core = Rallato.Persist.Core;
 
 namespace Rallato.PORep.Misc

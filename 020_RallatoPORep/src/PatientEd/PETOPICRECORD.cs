@@ -2,6 +2,7 @@ namespace Rallato.PORep.PatientEd
 {
 	using System;
 	using Persist;
+	using Persist.InterFaces;
 	using Persist.Core;
 	using Common;
 

@@ -1,6 +1,7 @@
 namespace Rallato.PORep.Practice
 {
 	using Rallato.Persist;
+	using Rallato.Persist.InterFaces;
 	using Rallato.Persist.Core;
 	using Rallato.Common;
 

@@ -11,6 +11,8 @@ namespace Rallato.PORep.Progress
     [DefineFilter("LoadByChartSatusForSpecificPatient", "PatId = ? AND ChartStatus = ?", "@patientId", "@chartStatus")]
     [DefineFilter("LoadTXPlansForSpecificPatient", "PatId = ? AND (ChartStatus IN (105, 106, 107, 112))", "@patientId")]
     [DefineFilter("LoadAllByStatus", "ChartStatus = ?", "@chartStatus")]
+    [DefineFilter("LoadAllByClaimId", "ClaimId = ?", "@claimId")]
+    [DefineFilter("LoadAllByPreAuthId", "PreAuthId = ?", "@preAuthId")]
 	public class ProcedureRecord: Persistent , ICloneable
 	{		
 		private int m_patientId;
@@ -72,6 +74,35 @@ namespace Rallato.PORep.Progress
             // The id is the AutoNumber key of Procedure_dat.
             Load( procedureId );
         }
+
+        public ProcedureRecord( Rallato.Persist.Common.IConnection con, int procedureId )
+        {
+            Load<ProcedureRecord>( procedureId, con );
+        }
+
+        /// <summary>
+        /// With loadNote the progress note is read at once, on the same connection.
+        /// </summary>
+        public ProcedureRecord( Rallato.Persist.Common.IConnection con, int procedureId, bool loadNote ) : this( con, procedureId )
+        {
+            if ( loadNote && ProcedureId != 0 )
+            {
+                m_procedureNote = new ProgressNoteRecord();
+                m_procedureNote.Load<ProgressNoteRecord>( procedureId, con );
+            }
+        }
+
+		/// <summary>
+		/// What kind of ledger entry a procedure-log row is (procedure, insurance payment,
+		/// adjustment, finance or late charge).
+		/// </summary>
+		[ColumnMapping("ProcedureClass")]
+		public byte ProcedureClass
+		{
+			get { return m_procedureClass; }
+			set { if ( m_procedureClass != value ) { Dirty = true; m_procedureClass = value; } }
+		}
+		private byte m_procedureClass;
 
 		[ColumnMapping("PatId")]
 		public int PatientId
@@ -524,6 +555,22 @@ namespace Rallato.PORep.Progress
 		/// Note reads make no extra round trips. Records that already hold a note are left alone.
 		/// The connection must not be null, and the method always returns true.
 		/// </summary>
+		/// <summary>
+		/// The procedures billed on a claim.
+		/// </summary>
+		public static EntityCollection<ProcedureRecord> LoadAllByClaimId( Rallato.Persist.Common.IConnection con, int claimId )
+		{
+			return EntityCollection<ProcedureRecord>.LoadByFilter( con, "LoadAllByClaimId", claimId );
+		}
+
+		/// <summary>
+		/// The procedures of a pre-authorization.
+		/// </summary>
+		public static EntityCollection<ProcedureRecord> LoadAllByPreAuthId( Rallato.Persist.Common.IConnection con, int preAuthId )
+		{
+			return EntityCollection<ProcedureRecord>.LoadByFilter( con, "LoadAllByPreAuthId", preAuthId );
+		}
+
 		public static bool LoadProgressNotes( Connection con, EntityCollection procedureCollection )
 		{
             foreach ( ProcedureRecord rec in procedureCollection )

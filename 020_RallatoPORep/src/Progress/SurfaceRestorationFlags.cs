@@ -34,7 +34,28 @@ namespace Rallato.PORep.Progress
         /// MesiobuccalPit | DistobuccalPit, i.e. 0x40 | 0x100.
         /// </summary>
         BuccalSurfaceReplacementPits = 0x0140,
-        LingualSurfaceReplacementPits = 0x0280
+        LingualSurfaceReplacementPits = 0x0280,
+
+        // The names the chart's surface selection gives the mesial and distal pits.
+        Mesial = MesialPit,
+        Distal = DistalPit,
+        // The names of the pit and cusp strings of the procedure XML (pitstring, cuspstring),
+        // one to a bit in the order of the bits above.
+        PitFissureOcclusalLeft = MesialPit,
+        PitFissureOcclusalRight = DistalPit,
+        PitFissureOcclusalCenter = MesiobuccalPit,
+        PitFissureLingual = MesiolingualPit,
+        PitFissureButtal = DistobuccalPit,
+        PitFissureFacil = DistolingualPit,
+        CuspMesial = MesiobuccalCusp,
+        CuspDistal = MesiolingualCusp,
+        CuspFacial = DistobuccalCusp,
+        CuspLingual = DistolingualCusp,
+        // Whether a restoration reaches a side: any replacement pit on that side.
+        HasMesial = MesialSurfaceReplacementPits,
+        HasDistal = DistalSurfaceReplacementPits,
+        HasBuccal = BuccalSurfaceReplacementPits,
+        HasLingual = LingualSurfaceReplacementPits
 
     }
 }

@@ -2,6 +2,7 @@ using System;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.PORep.Misc;
+using Rallato.PORep.Security;
 
 namespace  Rallato.PORep.Questionaire
 {

@@ -9,12 +9,10 @@ using CrystalDecisions.Shared;
 using System.Drawing.Printing;
 using Microsoft.Ink;
 
-using Rallato.Customizer.UnManaged;
 using Rallato.Guestimate;
 using Rallato.POAssist;
 using Rallato.PORep;
 using Rallato.Common;
-using Rallato.Common.ParsingUtilities;
 using Rallato.Shared;
 using Rallato.Shared.Nondb;
 using Rallato.Shared.Settings;

@@ -17,8 +17,6 @@ using Rallato.Controls;
 using Rallato.Shared;
 using Rallato.Shared.Nondb;
 using Rallato.Shared.Legacy;
-using Rallato.Shared.Forms.Common;
-using Rallato.Shared.Forms.Common.Shared;
 
 using Rallato.RptArchitect.TxPlanner;
 

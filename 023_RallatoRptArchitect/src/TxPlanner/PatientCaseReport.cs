@@ -5,11 +5,9 @@ using System.Windows.Forms;
 
 using Rallato.Customizer;
 using Rallato.Controls;
-using Rallato.Controls.DocumentViewer;
 using Rallato.POAssist;
 using Rallato.PORep;
 using Rallato.Common;
-using Rallato.Common.TxCaseReport;
 using Rallato.Shared;
 using Rallato.Shared.Forms.SelectFeeSchedule;
 

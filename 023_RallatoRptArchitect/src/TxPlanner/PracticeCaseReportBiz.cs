@@ -27,8 +27,6 @@ using Rallato.PORep.HIPAA;
 using Rallato.PORep.Misc;
 using Rallato.PORep.Misc.SelectPatient;
 using Rallato.Controls.TreatmentPlan;
-using Rallato.RptArchitect.AppBar;
-using Rallato.CrystalReports;
 
 namespace Rallato.RptArchitect.TxPlanner
 {

@@ -203,7 +203,7 @@ namespace Rallato.RptArchitect.TxPlanner
 				const EDefaultColumnState vFixed = EDefaultColumnState.VisibleFixed;  // note all are visible
 				// oX gives the columns positions 0 to 10 in the order added. The last add uses oX
 				// without incrementing, so SecInsPortion gets 10. cSize is the shared width of 90.
-				int oX = 0;   const uint cSize = 90;
+				int oX = 0;   const int cSize = 90;
 				meta.Add(new DUGMetaDataElement("Date", "Date", vFixed, oX++, cSize));
 				meta.Add(new DUGMetaDataElement("Visit", "Visit", vFixed, oX++, cSize));
 				meta.Add(new DUGMetaDataElement("ToothString", "Tooth", vFixed, oX++, cSize));

@@ -22,8 +22,6 @@ namespace Infragistics.Win
 	public enum ValueListSortStyle { None, Ascending, Descending }
 	public enum ValueListDisplayStyle { Default, DisplayText, DataValue, Picture, DisplayTextAndPicture }
 	public enum EmbeddableElementDisplayStyle { Default, Standard, Office2003, Office2007, VisualStudio2005, WindowsVista }
-	public enum ImageBackgroundStyle { Default, Centered, Stretched, Tiled }
-	public enum DefaultableInteger { Default }
 	public enum ConversionDirection { EditorToOwner, OwnerToEditor, EditorToDisplay, DisplayToEditor }
 	[Flags] public enum DrawPhase { None = 0, BeforeDrawElement = 1, BeforeDrawBackColor = 2, AfterDrawBackColor = 4, BeforeDrawImageBackground = 8, BeforeDrawBorders = 16, BeforeDrawForeground = 32, BeforeDrawFocus = 64, AfterDrawElement = 128 }
 	[Flags] public enum AppearancePropFlags : long { BackColor = 1, BackColor2 = 2, ForeColor = 4, Image = 8, FontData = 16, BorderColor = 32, AllRender = 0xFFFF }
@@ -104,7 +102,7 @@ namespace Infragistics.Win
 		public override FontData FontData => fontData;
 
 		/// <summary>The image as a WinForms image (callers assign images or resource objects).</summary>
-		public Image GetImage(ImageList list = null)
+		internal Image GetImage(ImageList list = null)
 		{
 			if (image is Image img) return img;
 			if (image is Icon ico) return ico.ToBitmap();
@@ -114,7 +112,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Copies the set properties onto a control.</summary>
-		public void ApplyTo(Control c, ImageList list = null)
+		internal void ApplyTo(Control c, ImageList list = null)
 		{
 			if (!backColor.IsEmpty) { try { c.BackColor = backColor; } catch (ArgumentException) { } }
 			if (!foreColor.IsEmpty) c.ForeColor = foreColor;
@@ -143,7 +141,7 @@ namespace Infragistics.Win
 			}
 		}
 
-		public void ApplyTo(ToolStripItem item, ImageList list = null)
+		internal void ApplyTo(ToolStripItem item, ImageList list = null)
 		{
 			var img = GetImage(list); if (img != null) item.Image = img;
 			if (!foreColor.IsEmpty) item.ForeColor = foreColor;
@@ -151,7 +149,7 @@ namespace Infragistics.Win
 			var f = fontData.Apply(item.Font); if (f != item.Font) item.Font = f;
 		}
 
-		public static ContentAlignment? ToContentAlignment(HAlign h, VAlign v)
+		internal static ContentAlignment? ToContentAlignment(HAlign h, VAlign v)
 		{
 			if (h == HAlign.Default && v == VAlign.Default) return null;
 			int col = h == HAlign.Left ? 0 : h == HAlign.Right ? 2 : h == HAlign.Center ? 1 : 0;
@@ -174,7 +172,7 @@ namespace Infragistics.Win
 	}
 
 	/// <summary>Holds an appearance for an object and tells its owner when it changes.</summary>
-	public class AppearanceHolder
+	internal class AppearanceHolder
 	{
 		Appearance appearance;
 		internal event EventHandler Changed;

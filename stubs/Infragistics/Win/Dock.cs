@@ -18,7 +18,6 @@ namespace Infragistics.Win.UltraWinDock
 	public enum DragWindowStyle { Default, Outline, OutlineWithIndicators, LayeredWindow, LayeredWindowWithIndicators }
 	public enum WindowStyle { Default, Office2003, Office2007, VisualStudio2005, VisualStudio2008, Windows, WindowsXP }
 	public enum AnimationSpeed { Default, StandardSpeed, StandardSpeedPlus5, StandardSpeedPlus10, StandardSpeedMinus5, StandardSpeedMinus10 }
-	public enum PaneButton { Close, Pin, Maximize, Menu }
 
 	public class ControlPaneEventArgs : EventArgs { public ControlPaneEventArgs(DockableControlPane pane) { Pane = pane; } public DockableControlPane Pane { get; } }
 	public class PaneHiddenEventArgs : EventArgs { public PaneHiddenEventArgs(DockablePaneBase pane) { Pane = pane; } public DockablePaneBase Pane { get; } }
@@ -277,7 +276,7 @@ namespace Infragistics.Win.UltraWinDock
 					var size = area.Size.IsEmpty ? new Size(250, 200) : area.Size;
 					if (!area.MinimumSize.IsEmpty) size = new Size(Math.Max(size.Width, area.MinimumSize.Width), Math.Max(size.Height, area.MinimumSize.Height));
 					var panel = new WindowDockingArea { Owner = this, DockAreaPane = area, Dock = dock, Name = "dockArea_" + (area.Key ?? area.Id.ToString()) };
-					if (horizontal) panel.Width = size.Width; else panel.Height = size.Height;
+					if (horizontal) panel.Width = size.Width; else panel.Height = size.Height + (DefaultPaneSettings.ShowCaption != DefaultableBoolean.False ? CaptionHeight : 0);
 					var splitter = new Splitter { Dock = dock, MinSize = 30 };
 					splitter.SplitterMoved += (s, e) => area.Size = panel.Size;
 					var style = area.ChildPaneStyle;
@@ -303,12 +302,15 @@ namespace Infragistics.Win.UltraWinDock
 					host.Controls.Add(splitter); host.Controls.Add(panel);
 				}
 				// docked areas come before the fill content in z-order
-				foreach (var c in built) c.SendToBack();
+				// each area outside its splitter, the first area outermost
+				for (int i = built.Count - 1; i >= 0; i--) built[i].SendToBack();
 				var bars = host.Controls.Cast<Control>().Where(c => c.GetType().Name == "UltraToolbarsDockArea").ToList();
 				foreach (var b in bars) b.SendToBack();
 			}
 			finally { host.ResumeLayout(true); }
 		}
+
+		const int CaptionHeight = 20;
 
 		DockableWindow Window(DockableControlPane pane)
 		{
@@ -320,7 +322,7 @@ namespace Infragistics.Win.UltraWinDock
 			w.Controls.Add(c);
 			if (pane.Settings.ShowCaption != DefaultableBoolean.False && DefaultPaneSettings.ShowCaption != DefaultableBoolean.False)
 			{
-				var caption = new Panel { Dock = DockStyle.Top, Height = 20, BackColor = SystemColors.ActiveCaption };
+				var caption = new Panel { Dock = DockStyle.Top, Height = CaptionHeight, BackColor = SystemColors.ActiveCaption };
 				var title = new Label { Text = pane.Text ?? pane.Key, Dock = DockStyle.Fill, ForeColor = SystemColors.ActiveCaptionText, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true };
 				title.Click += (s, e) => pane.Activate();
 				caption.Controls.Add(title);

@@ -463,7 +463,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 
 		/// <summary>What a click on an item does: state buttons toggle, the item becomes active, ItemClick is raised.</summary>
-		public void ClickItem(UltraExplorerBarItem item)
+		internal void ClickItem(UltraExplorerBarItem item)
 		{
 			var style = item.Settings.Style != ItemStyle.Default ? item.Settings.Style : ItemSettings.Style;
 			if (style == ItemStyle.StateButton) item.Checked = !item.Checked;

@@ -96,12 +96,17 @@ namespace Infragistics.Win.UltraWinGrid
 			set
 			{
 				if (Inner.Visible == !value) return;
-				var cm = Grid.DataSource == null ? null : Grid.BindingContext[Grid.DataSource, Grid.DataMember] as CurrencyManager;
-				if (cm != null) cm.SuspendBinding();
-				try { Inner.Visible = !value; } catch (InvalidOperationException) { }
-				if (cm != null) cm.ResumeBinding();
+				// the grid cannot hide its current row: the current cell moves to another shown row first
+				if (value && Grid.CurrentRow == Inner)
+				{
+					var other = Grid.InnerRows.Cast<DataGridViewRow>().FirstOrDefault(r => r != Inner && r.Visible && !r.IsNewRow);
+					try { Grid.CurrentCell = other?.Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible); } catch (InvalidOperationException) { }
+				}
+				try { Inner.Visible = !value; }
+				catch (InvalidOperationException) { Grid.CurrentCell = null; Inner.Visible = !value; }
 			}
 		}
+
 		public Appearance Appearance { get; } = new Appearance();
 		public Appearance CellAppearance => Appearance;
 		public object Tag { get => Inner.Tag; set => Inner.Tag = value; }

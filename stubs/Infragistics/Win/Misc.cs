@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace Infragistics.Win
 {
 	/// <summary>The Appearance property of a stand-in control: applies the appearance to the control whenever it changes.</summary>
-	public sealed class AppearanceSlot
+	internal sealed class AppearanceSlot
 	{
 		readonly Control owner; readonly Func<ImageList> images; Appearance appearance;
 		public AppearanceSlot(Control owner, Func<ImageList> images = null) { this.owner = owner; this.images = images; }
@@ -27,14 +27,12 @@ namespace Infragistics.Win
 		void Apply(object s, EventArgs e) => appearance?.ApplyTo(owner, images?.Invoke());
 	}
 
-	public enum ButtonDisplayStyle { Default, Always, OnMouseEnter, OnMouseEnterOrFocus, Never, OnFocus }
 }
 
 namespace Infragistics.Win.Misc
 {
 	public enum GroupBoxBorderStyle { Default, None, Rectangular3D, RectangularDoubleSolid, RectangularInset, RectangularSolid, Rounded, Rounded4, Rounded4Thick, Rounded8, HeaderDoubleSolid, HeaderSolid, Office2007PanelRecessed }
 	public enum GroupBoxViewStyle { Default, Office2000, Office2003, Office2007, VisualStudio2005, XP }
-	public enum GroupBoxHeaderPosition { Default, TopInsideBorder, TopOnBorder, TopOutsideBorder, BottomInsideBorder, BottomOnBorder, BottomOutsideBorder, LeftInsideBorder, LeftOnBorder, LeftOutsideBorder, RightInsideBorder, RightOnBorder, RightOutsideBorder }
 	public enum SplitButtonDisplayStyle { Default, DropDownButtonOnly, SplitButton }
 	public enum ButtonStyle { Default }
 
@@ -96,7 +94,7 @@ namespace Infragistics.Win.Misc
 		public GroupBoxBorderStyle BorderStyle
 		{
 			get => border;
-			set { border = value; if (value == GroupBoxBorderStyle.None && !string.IsNullOrEmpty(Text)) { } Invalidate(); }
+			set { border = value; Invalidate(); }
 		}
 		GroupBoxBorderStyle border;
 		public GroupBoxViewStyle ViewStyle { get; set; }

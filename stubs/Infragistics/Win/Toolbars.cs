@@ -192,9 +192,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (!inMenu)
 			{
 				var style = sp.DisplayStyle;
+				// on toolbars a tool with an image shows the image alone unless its style asks for text
 				item.DisplayStyle = img == null || style == ToolDisplayStyle.TextOnlyAlways ? ToolStripItemDisplayStyle.Text
-					: style == ToolDisplayStyle.ImageOnlyOnToolbars || (style == ToolDisplayStyle.Default && !(this is PopupMenuTool) && !string.IsNullOrEmpty(sp.ToolTipText)) ? ToolStripItemDisplayStyle.Image
-					: ToolStripItemDisplayStyle.ImageAndText;
+					: style == ToolDisplayStyle.ImageAndText || this is PopupMenuTool && style == ToolDisplayStyle.Default ? ToolStripItemDisplayStyle.ImageAndText
+					: ToolStripItemDisplayStyle.Image;
 				if (item.DisplayStyle == ToolStripItemDisplayStyle.Image && string.IsNullOrEmpty(item.ToolTipText)) item.ToolTipText = item.Text;
 			}
 			else if (sp.DisplayStyle == ToolDisplayStyle.TextOnlyAlways || sp.DisplayStyle == ToolDisplayStyle.TextOnlyInMenus) item.Image = null;
@@ -273,13 +274,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		string text = "";
 		public TextBoxTool(string key) : base(key) { }
 		TextBoxTool RootBox => (TextBoxTool)Root;
+		bool updatingBox;
+		internal int BoxWidth => HasInstanceProps && InstanceProps.Width > 0 ? InstanceProps.Width : SharedProps.Width > 0 ? SharedProps.Width : 150;
 		public virtual string Text { get => RootBox.text; set { RootBox.text = value ?? ""; Manager?.OnToolChanged(this, true); } }
 		public int MaxLength { get; set; } = 32767;
 		public CharacterCasing CharacterCasing { get; set; }
 		internal override ToolStripItem CreateItem(bool inMenu)
 		{
-			var tb = new ToolStripTextBox { MaxLength = MaxLength, CharacterCasing = CharacterCasing, Width = SharedProps.Width > 0 ? SharedProps.Width : 100 };
-			tb.TextChanged += (s, e) => { if (RootBox.text != tb.Text) { RootBox.text = tb.Text; Manager?.RaiseToolValueChanged(this); } };
+			var tb = new FixedTextBox { MaxLength = MaxLength, CharacterCasing = CharacterCasing };
+			tb.TextChanged += (s, e) => { if (!updatingBox && RootBox.text != tb.Text) { RootBox.text = tb.Text; Manager?.RaiseToolValueChanged(this); } };
 			tb.KeyPress += (s, e) => Manager?.RaiseToolKeyPress(this, e);
 			tb.KeyUp += (s, e) => Manager?.RaiseToolKeyUp(this, e);
 			tb.KeyDown += (s, e) => Manager?.RaiseToolKeyDown(this, e);
@@ -288,8 +291,18 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		internal override void UpdateItem(ToolStripItem item, bool inMenu)
 		{
-			var caption = CaptionResolved; base.UpdateItem(item, inMenu);
-			item.Text = Text;
+			if (item is CaptionLabel) { base.UpdateItem(item, inMenu); item.DisplayStyle = ToolStripItemDisplayStyle.Text; item.Visible = item.Available && CaptionResolved.Length > 0; return; }
+			updatingBox = true;
+			try { base.UpdateItem(item, inMenu); item.Text = Text; if (item is FixedTextBox box) box.FixedWidth = BoxWidth; }
+			finally { updatingBox = false; }
+		}
+		/// <summary>The caption shown before the box on a toolbar.</summary>
+		internal class CaptionLabel : ToolStripLabel { }
+		/// <summary>A strip text box of a set width (an empty one would otherwise shrink to nothing).</summary>
+		internal class FixedTextBox : ToolStripTextBox
+		{
+			public int FixedWidth = 150;
+			public override Size GetPreferredSize(Size constrainingSize) => new Size(FixedWidth, base.GetPreferredSize(constrainingSize).Height);
 		}
 	}
 
@@ -318,7 +331,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public void Reset() { ValueList.ValueListItems.Clear(); ValueList.SelectedIndex = -1; RootBox.text = ""; Manager?.OnToolChanged(this, true); }
 		internal override ToolStripItem CreateItem(bool inMenu)
 		{
-			var cb = new ToolStripComboBox { DropDownStyle = DropDownStyle == DropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown };
+			var cb = new ToolStripComboBox { AutoSize = false, Width = 150, DropDownStyle = DropDownStyle == DropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown };
 			cb.SelectedIndexChanged += (s, e) => { if (!updating) SelectedIndex = cb.SelectedIndex; };
 			cb.TextUpdate += (s, e) => { if (!updating) { RootBox.text = cb.Text; Manager?.RaiseToolValueChanged(this); } };
 			cb.DropDown += (s, e) => Manager?.RaiseAfterToolDropdown(this);
@@ -334,7 +347,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal override void UpdateItem(ToolStripItem item, bool inMenu)
 		{
 			base.UpdateItem(item, inMenu);
-			var cb = (ToolStripComboBox)item;
+			if (!(item is ToolStripComboBox cb)) return;
 			updating = true;
 			try
 			{
@@ -342,8 +355,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				foreach (var v in ValueList.ValueListItems) cb.Items.Add(v);
 				cb.SelectedIndex = ValueList.SelectedIndex < cb.Items.Count ? ValueList.SelectedIndex : -1;
 				if (cb.SelectedIndex < 0 && cb.DropDownStyle != ComboBoxStyle.DropDownList) cb.Text = RootBox.text;
-				if (SharedProps.Width > 0) cb.Width = SharedProps.Width;
-				if (HasInstanceProps && InstanceProps.Width > 0) cb.Width = InstanceProps.Width;
+				cb.Size = new Size(BoxWidth, cb.Height);
 			}
 			finally { updating = false; }
 		}
@@ -528,10 +540,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		public void AddRange(ToolBase[] tools) { foreach (var t in tools) { list.Add(t); Adopt(t); } Changed(); }
 		public void Insert(int index, ToolBase tool) { list.Insert(index, tool); Adopt(tool); Changed(); }
 		public ToolBase InsertTool(int index, string key) { var root = Manager?.Tools[key]; var t = (ToolBase)Activator.CreateInstance(root.GetType(), key); Insert(index, t); return t; }
-		public void Remove(ToolBase tool) { list.Remove(tool); Changed(); }
-		public void Remove(string key) { list.RemoveAll(t => t.Key == key); Changed(); }
-		public void RemoveAt(int index) { list.RemoveAt(index); Changed(); }
-		public void Clear() { list.Clear(); Changed(); }
+		public void Remove(ToolBase tool) { list.Remove(tool); Removed(tool.Key); }
+		public void Remove(string key) { list.RemoveAll(t => t.Key == key); Removed(key); }
+		public void RemoveAt(int index) { var key = list[index].Key; list.RemoveAt(index); Removed(key); }
+		public void Clear() { var keys = list.Select(t => t.Key).ToList(); list.Clear(); Removed(keys.ToArray()); }
+		// a tool taken from the manager leaves every toolbar and menu too
+		void Removed(params string[] keys) { if (owner == manager && manager != null) manager.RemoveInstances(keys); else Changed(); }
+		internal void RemoveKeys(ICollection<string> keys) { list.RemoveAll(t => keys.Contains(t.Key)); foreach (var p in list.OfType<PopupToolBase>()) p.Tools.RemoveKeys(keys); }
 	}
 	public class RootToolsCollection : ToolsCollection { internal RootToolsCollection(UltraToolbarsManager m) : base(m, m) { } }
 
@@ -569,8 +584,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		public bool Visible { get => visible; set { if (visible == value) return; visible = value; Manager?.StructureChanged(); Manager?.OnToolbarModified(this, value ? ToolbarChangeType.Show : ToolbarChangeType.Hide); } }
 		public bool IsMainMenuBar { get; set; }
 		public DockedPosition DockedPosition { get => position; set { position = value; Manager?.StructureChanged(); } }
-		public int DockedColumn { get; set; }
-		public int DockedRow { get; set; }
+		public int DockedColumn { get => column; set { column = value; Manager?.StructureChanged(); } }
+		public int DockedRow { get => row; set { row = value; Manager?.StructureChanged(); } }
+		int row, column;
 		public Point FloatingLocation { get; set; }
 		public Size FloatingSize { get; set; }
 		public bool ShowInToolbarList { get; set; } = true;
@@ -790,6 +806,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (!stateOnly && tool.HasInstanceProps && liveItems.Any(i => i.Tag == tool)) StructureChanged();
 		}
 
+		internal void RemoveInstances(string[] keys)
+		{
+			var set = new HashSet<string>(keys);
+			foreach (var tb in Toolbars) tb.Tools.RemoveKeys(set);
+			foreach (var p in Tools.OfType<PopupToolBase>()) p.Tools.RemoveKeys(set);
+			StructureChanged();
+		}
+
 		internal void RefreshItems() { foreach (var item in liveItems.ToArray()) UpdateItem(item); }
 
 		void UpdateItem(ToolStripItem item)
@@ -804,10 +828,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (!initializing && container != null && container.IsHandleCreated) Rebuild();
 		}
 
-		ToolStripItem MakeItem(ToolBase tool, bool inMenu)
+		ToolStripItem MakeItem(ToolBase tool, bool inMenu) => MakeItem(tool, null, inMenu);
+		ToolStripItem MakeItem(ToolBase tool, ToolStripItem item, bool inMenu)
 		{
 			if (tool.Manager == null) Attach(tool);
-			var item = tool.CreateItem(inMenu);
+			item = item ?? tool.CreateItem(inMenu);
 			item.Tag = tool;
 			liveItems.Add(item); itemInMenu[item] = inMenu;
 			item.Disposed += (s, e) => { liveItems.Remove(item); itemInMenu.Remove(item); };
@@ -830,6 +855,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 					continue;
 				}
+				if (tool is TextBoxTool && !inMenu) items.Add(MakeItem(tool, new TextBoxTool.CaptionLabel(), false));
 				items.Add(MakeItem(tool, inMenu));
 			}
 		}

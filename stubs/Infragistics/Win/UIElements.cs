@@ -24,7 +24,7 @@ namespace Infragistics.Win
 	}
 
 	/// <summary>The element of a whole control; <see cref="ElementFromPoint"/> asks the control.</summary>
-	public class ControlUIElementBase : UIElement
+	internal class ControlUIElementBase : UIElement
 	{
 		readonly Func<Point, UIElement> hitTest;
 		public ControlUIElementBase(Control control, Func<Point, UIElement> hitTest) : base(null, control.ClientRectangle, control)

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using Rallato.Shared.Nondb;
 
+// The signature-pad contract the e-signature control talks to (namespace as the control imports it);
+// a pad's own assembly implements IESignatureDevice and is loaded by SignatureDevice below.
 namespace PMTS.PMTSTo3rdParty.Interfaces.Signature
 {
     /// <summary>What a signature device returns: an image of the signature, or ink strokes (ISF bytes).</summary>

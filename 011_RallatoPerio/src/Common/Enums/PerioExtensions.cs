@@ -7,7 +7,7 @@ namespace Rallato.Perio.Common.Enums
         /// get the same display text. A null value throws from value.ToString(), and any type not
         /// listed here falls back to its ToString().
         /// </summary>
-        public static string Format(object value)
+        public static string Format(this object value)
         {
             // The checks test exact enum types, so their order does not matter. A new enum needs
             // its own check here as well as a Format overload, or it silently falls back to

@@ -2,8 +2,8 @@ using System;
 using Rallato.Common.Progress;
 using Rallato.Persist.Common;
 using Rallato.PORep.FamilyFile;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Progress.Items
 {
     /// <summary>

@@ -8,7 +8,6 @@ using Rallato.Common.Progress;
 using Rallato.Common.Mouth;
 using Rallato.Common.Claims;
 using Rallato.Common.Referral;
-using Rallato.Common.TxPresenter;
 using Rallato.POAssist.DTOObjects;
 using System.Reflection;
 using Rallato.Common.Helpers;
@@ -819,7 +818,7 @@ namespace Rallato.POAssist.Progress.Items
 				if ( validPatient != Patient.EPatientValidStatus.IsStillValidPatient)
 				{
 					returnValue.Result = EDBResult.ValidationFailedWithInfo;
-					returnValue.AdditionalInformation = Persist.EDBAdditionalInformation.InvalidPatient;
+					returnValue.AdditionalInformation = EDBAdditionalInformation.InvalidPatient;
 					returnValue.AdditionalInfoText = "The patient has been changed on another machine, the procedure may not be updated.";
 				}
 				else
@@ -876,7 +875,7 @@ namespace Rallato.POAssist.Progress.Items
 					CreateClinicalNoteIfNeeded(useCon, procId, patient, true);
 					
 					returnValue.Result = EDBResult.SuccessWithInfo;
-					returnValue.AdditionalInformation = Persist.EDBAdditionalInformation.ReturnIDIncluded;
+					returnValue.AdditionalInformation = EDBAdditionalInformation.ReturnIDIncluded;
 					returnValue.ReturnId = procId;
 				}
 			}
@@ -1051,7 +1050,7 @@ namespace Rallato.POAssist.Progress.Items
 				if (validPatient != Patient.EPatientValidStatus.IsStillValidPatient)
 				{
 					returnValue.Result = EDBResult.ValidationFailedWithInfo;
-					returnValue.AdditionalInformation = Persist.EDBAdditionalInformation.InvalidPatient;
+					returnValue.AdditionalInformation = EDBAdditionalInformation.InvalidPatient;
 					returnValue.AdditionalInfoText = "The patient has been changed on another machine, the procedure may not be updated.";
 				}
 				else if (DoesSomeoneWantToPreventThis(patient, EPOAEventSpecifics.ExistingItemModified))
@@ -2184,7 +2183,7 @@ namespace Rallato.POAssist.Progress.Items
 					{
 						retVal.Result = EDBResult.SuccessWithInfo;
 						retVal.AdditionalInfoText = "The procedure was referred by another provider, application settings indicate that the user may wish to print a referral recap report.";
-						retVal.AdditionalInformation = Persist.EDBAdditionalInformation.ShouldQueryReferralRecapReport;
+						retVal.AdditionalInformation = EDBAdditionalInformation.ShouldQueryReferralRecapReport;
 					}
 				}
 			}

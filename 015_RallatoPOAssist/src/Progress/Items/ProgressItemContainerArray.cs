@@ -1,9 +1,7 @@
-using Persist;
 using Rallato.Persist;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DaD = Persist.DataAccessData;
 using Rallato.Common;
 using Rallato.Common.Claims;
 using Rallato.Common.Progress;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Brivino.Logging;
 using Rallato.Imaging;
-using Persist;
 using Rallato.Common.Claims;
 using Rallato.Common.Progress;
 using Rallato.Common.Referral;

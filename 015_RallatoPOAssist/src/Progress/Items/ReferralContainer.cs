@@ -8,7 +8,6 @@ using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 
 using Rallato.Common.Claims;
-using Rallato.Common.Chart;
 using Rallato.Common.Referral;
 
 

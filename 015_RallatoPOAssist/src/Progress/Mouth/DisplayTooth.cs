@@ -2,8 +2,9 @@ using System;
 using System.Collections;
 using Rallato.Common.Mouth;
 using Rallato.Common.Progress;
-
 using Rallato.PORep;
+using EToothPosition = Rallato.Common.Mouth.EToothPosition;
+
 namespace Rallato.POAssist.Progress.Mouth {
   /// <summary>
   /// Drawing state for one tooth position: status flags plus a list of paint entries, reset by

@@ -5,8 +5,9 @@ using Rallato.POAssist.Progress.Items;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-
 using Rallato.PORep;
+using EToothPosition = Rallato.Common.Mouth.EToothPosition;
+
 namespace Rallato.POAssist.Progress.Mouth
 {
 	public class MouthFilter : IPOAssist, IPOAssistInfoChanged, IPOAssistInfoChanging, IPerioMouthFilter, IChartMouthFilter
@@ -304,7 +305,7 @@ namespace Rallato.POAssist.Progress.Mouth
 					// paint type.
 					if (procedureCode.RemoveTooth != 0 && !procedureContainer.IsTreatementPlanned && (procedureContainer.ChartStatus != EChartStatus.Treated || !procedureContainer.IsInvalidated))
 					{
-						displayTooth.SetHidden(isHidden: true);
+						displayTooth.SetHidden(true);
 					}
 				}
 				if (procedureContainer.PaintType != EPaintType.None && (procedureContainer.ChartStatus != EChartStatus.Treated || !procedureContainer.IsInvalidated))
@@ -386,24 +387,24 @@ namespace Rallato.POAssist.Progress.Mouth
 						case EPaintType.RemovingCrown:
 						case EPaintType.Retained:
 						case EPaintType.Temporary:
-							displayTooth2.SetCrown(crown: true);
+							displayTooth2.SetCrown(true);
 							break;
 						case EPaintType.Dentures:
 						case EPaintType.ReplacingDentures:
 						case EPaintType.AddingToDentures:
-							displayTooth2.SetDenture(denture: true);
+							displayTooth2.SetDenture(true);
 							break;
 						case EPaintType.Pontic:
 						case EPaintType.ReplacingPontic:
 						case EPaintType.AddingPontic:
-							displayTooth2.SetPontic(pontic: true, item.ChartStatus);
-							displayTooth2.SetCrown(crown: true);
+							displayTooth2.SetPontic(true, item.ChartStatus);
+							displayTooth2.SetCrown(true);
 							break;
 						case EPaintType.Retainer:
 						case EPaintType.ReplacingRetainer:
 						case EPaintType.AddingRetainer:
-							displayTooth2.SetRetainerCrown(retainerCrown: true, item.ChartStatus);
-							displayTooth2.SetCrown(crown: true);
+							displayTooth2.SetRetainerCrown(true, item.ChartStatus);
+							displayTooth2.SetCrown(true);
 							break;
 						case EPaintType.Missing:
 							// Only completed extractions clear the tooth. A planned one still adds
@@ -411,22 +412,22 @@ namespace Rallato.POAssist.Progress.Mouth
 							if (!item.IsTreatementPlanned)
 							{
 								displayTooth2.ClearPaintInfo();
-								displayTooth2.SetExtacted(extracted: true);
+								displayTooth2.SetExtacted(true);
 							}
 							break;
 						case EPaintType.Unerupted:
 							displayTooth2.ClearPaintInfo();
-							displayTooth2.SetUnerupted(unerupted: true);
+							displayTooth2.SetUnerupted(true);
 							break;
 						case EPaintType.Implant:
 						case EPaintType.ReplacingImplant:
-							displayTooth2.SetImplant(implant: true);
+							displayTooth2.SetImplant(true);
 							break;
 						case EPaintType.ImpactedMesial:
-							displayTooth2.SetImpactedMesial(impecrtedMesial: true);
+							displayTooth2.SetImpactedMesial(true);
 							break;
 						case EPaintType.ImpactedDistal:
-							displayTooth2.SetImpactedDistal(impacted: true);
+							displayTooth2.SetImpactedDistal(true);
 							break;
 						case EPaintType.OtherProblem:
 							if (displayTooth2.Extracted)
@@ -456,7 +457,7 @@ namespace Rallato.POAssist.Progress.Mouth
 							displayTooth2.AddPaintInfo(paintInformation);
 							if (item.GetProcedureCode().RemoveTooth == ERallatoRemoveTooth.True)
 							{
-								displayTooth2.SetHidden(isHidden: true);
+								displayTooth2.SetHidden(true);
 							}
 						}
 						else if (item.GetProcedureCode().RemoveTooth == ERallatoRemoveTooth.False || item.IsTreatementPlanned)
@@ -465,7 +466,7 @@ namespace Rallato.POAssist.Progress.Mouth
 						}
 						else
 						{
-							displayTooth2.SetHidden(isHidden: true);
+							displayTooth2.SetHidden(true);
 						}
 					}
 				}

@@ -1,8 +1,8 @@
 using System;
 using Rallato.Common.Mouth;
 using Rallato.Common.Progress;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Progress.Mouth
 {
 	/// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Rallato.PORep;
 using Rallato.PORep.TreatmentPlan;
-using Rallato.Common.TxPresenter;
 using Rallato.Persist.Core;
 using Rallato.POAssist.Progress.Items;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Rallato.Common;
-using Rallato.Common.TxPresenter;
 using Rallato.POAssist.Progress.Items;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -16,8 +15,8 @@ using Rallato.PORep.Misc;
 using Rallato.PORep.TreatmentPlan;
 using Rallato.XMLEngine;
 using Rallato.Common.Progress;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Progress.TxCases
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
-using Rallato.Common.TxPresenter;
-
 using Rallato.PORep;
+
 namespace Rallato.POAssist.Progress.TxCases
 {
   /// <summary>

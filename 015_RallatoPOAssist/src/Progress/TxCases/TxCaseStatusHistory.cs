@@ -1,5 +1,4 @@
 using System;
-using Rallato.Common.TxPresenter;
 using Rallato.PORep.TreatmentPlan;
 using Rallato.Persist;
 using Rallato.PORep;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Rallato.Common.TxPresenter;
 using Rallato.PORep.FamilyFile;
 using Rallato.POAssist.Progress.Items;
 using Rallato.Persist;

@@ -35,13 +35,3 @@ namespace Rallato.Common.Claims
         IClaimProcedure ClaimProcedure { get; }
     }
 }
-
-namespace Rallato.Common.Insurance
-{
-    /// <summary>
-    /// The insurance carrier a claim is sent to.
-    /// </summary>
-    public interface IInsuranceCarrier
-    {
-    }
-}

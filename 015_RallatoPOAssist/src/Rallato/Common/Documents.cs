@@ -4,25 +4,6 @@ using System.Drawing;
 namespace Rallato.Common.Documents
 {
     /// <summary>
-    /// What a document category's attachments stand for on a claim.
-    /// </summary>
-    public enum EAttachmentRequirement : short
-    {
-        None = 0,
-        LaboratorySlip = 1,
-    }
-
-    /// <summary>
-    /// The kind of electronic transmission an attachment zip belongs to.
-    /// </summary>
-    public enum ElectronicAttachmentTarget : short
-    {
-        Claim = 0,
-        DDX = 1,
-        LabCase = 2,
-    }
-
-    /// <summary>
     /// An entity documents can be attached to (patient, provider, employer, carrier, referral).
     /// </summary>
     public interface IDocumentAttachmentEntity
@@ -51,18 +32,6 @@ namespace Rallato.Common.Documents
         IDocumentPage CreateBlankPage();
     }
 
-    /// <summary>
-    /// One image attached to an electronic transmission (claim, DDX, lab case).
-    /// </summary>
-    public interface IAttachmentData
-    {
-        int Id { get; }
-        int TargetId { get; }
-        int AttachmentKey { get; }
-        string AttachmentSource { get; }
-        string Description { get; }
-    }
-
     public interface IAttachmentManager
     {
         void AddImageFileToDocument(IAttachmentData attachRecord, string fileName, int maxResolution);
@@ -75,5 +44,46 @@ namespace Rallato.Common.Documents
         Image GetImageForAttachmentIntoMemoryStream(IAttachmentData data);
         bool CopyDocument(int sourceId, int destId);
         bool MoveDocument(int sourceId, int destId);
+    }
+}
+
+namespace Rallato.Common.Documents
+{
+    public static class DocumentExtensionHelper
+    {
+        /// <summary>
+        /// The file extension (with its dot) a page of the format is saved under; empty for the
+        /// formats that have no file of their own (none, claim forms, OLE objects, XML data).
+        /// </summary>
+        public static string GetDefaultExtension(EDocumentFormat format)
+        {
+            switch (format)
+            {
+                case EDocumentFormat.Image:
+                case EDocumentFormat.DrxImage:
+                    return ".jpg";
+                case EDocumentFormat.PDF:
+                    return ".pdf";
+                case EDocumentFormat.TraysheetReport:
+                case EDocumentFormat.TextReport:
+                case EDocumentFormat.PlainText:
+                case EDocumentFormat.Electronic:
+                    return ".txt";
+                case EDocumentFormat.HTML:
+                    return ".html";
+                case EDocumentFormat.RTF:
+                case EDocumentFormat.doc_OleText:
+                    return ".rtf";
+                case EDocumentFormat.XML:
+                case EDocumentFormat.DCXMLv1:
+                    return ".xml";
+                case EDocumentFormat.CSV:
+                    return ".csv";
+                case EDocumentFormat.Excel:
+                    return ".xls";
+                default:
+                    return string.Empty;
+            }
+        }
     }
 }

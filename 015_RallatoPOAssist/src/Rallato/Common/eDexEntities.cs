@@ -41,6 +41,7 @@ namespace Rallato.Common.eDexEntities
         string State { get; set; }
         string Zip { get; set; }
         string CityStateZip();
+        string MakeSearchString();
     }
 
     /// <summary>A contact category as the contact list shows it.</summary>
@@ -56,5 +57,25 @@ namespace Rallato.Common.eDexEntities
     {
         IAddressDisplayable Address { get; }
         IContactCategoryDisplayable CType { get; }
+    }
+}
+
+namespace Rallato.Common
+{
+    /// <summary>
+    /// The kind of link an entity link record stores (kept in a byte).
+    /// </summary>
+    public enum EntityLinkType : byte
+    {
+    }
+}
+
+namespace Rallato.Common.Misc
+{
+    /// <summary>
+    /// The kind of health-history entry an alert comes from.
+    /// </summary>
+    public enum HHTYPE : short
+    {
     }
 }

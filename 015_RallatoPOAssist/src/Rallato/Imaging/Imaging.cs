@@ -59,6 +59,35 @@ namespace Rallato.Imaging
         }
 
         /// <summary>
+        /// The image of a file, read through memory so the file is not held open (it may be
+        /// deleted at once); null when it is not an image.
+        /// </summary>
+        public static Image SafeLoadImage(string fileName)
+        {
+            try
+            {
+                using (MemoryStream ms = new MemoryStream(File.ReadAllBytes(fileName)))
+                using (Image image = Image.FromStream(ms))
+                    return new Bitmap(image);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("[E] Unable to load image " + fileName + ": " + e.Message);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The image of a file scaled down to at most maxResolution on each side; null when it is
+        /// not an image.
+        /// </summary>
+        public static Image SafeLoadDisplayImage(string fileName, int maxResolution)
+        {
+            using (Image image = SafeLoadImage(fileName))
+                return image == null ? null : ImageFilters.ResizeImageMaintainAspectRatio(image, maxResolution, maxResolution);
+        }
+
+        /// <summary>
         /// Each page of a multi-page TIFF as its own bitmap.
         /// </summary>
         public static IEnumerable<Image> UnpackTiffPages(string fileName)

@@ -12,6 +12,7 @@ namespace Rallato.PORep.Misc.Guestimate
 	{
 		private int m_insId;
 		private int m_insTableId;
+		private short m_insCov;
 		private short m_renewMonth;
 		private decimal m_maxCovPerson;
 		private decimal m_maxCovFamily;
@@ -46,6 +47,17 @@ namespace Rallato.PORep.Misc.Guestimate
 		{
 			get { return m_insTableId; }
 			set { if (m_insTableId != value) { Dirty = true; m_insTableId = value; } }
+		}
+
+		/// <summary>
+		/// How coverage is figured (0 fee less deductible, 1 mutually exclusive, 2 payment based on the
+		/// other insurance, 3 treated as medical).
+		/// </summary>
+		[ColumnMapping("InsCov")]
+		public short InsCov
+		{
+			get { return m_insCov; }
+			set { if (m_insCov != value) { Dirty = true; m_insCov = value; } }
 		}
 
 		[ColumnMapping("RenewMonth")]

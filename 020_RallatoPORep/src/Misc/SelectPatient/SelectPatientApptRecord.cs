@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 using System.Globalization;
 using Rallato.Common;
 using Rallato.Persist;
+using Rallato.Persist.Extensions;
 using Rallato.Persist.Core;
 
 namespace Rallato.PORep.Misc.SelectPatient

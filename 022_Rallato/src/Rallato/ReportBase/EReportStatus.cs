@@ -13,6 +13,21 @@ namespace Rallato.ReportBase
 			DestinationObjectCreated,
 			ReportPrinted,
 			ReportPreviewed,
+
+			// The treatment-case report (024) and its driver (023) name the same stages otherwise.
+			invalidData = Error,
+			Unknown = Default,
+			rscNotDefined = Default,
+			AllProcessDoneReportAborted = UserCanceled,
+			rscFormatDataSetupComplete = DataGathered,
+			DataFormatted = DataFormated,
+			completed = DataFormated,
+			rscDataDestinationSetupComplete = DataFormated,
+			FinishedDestinationObjectSetup = DestinationObjectCreated,
+			rscDataDestinationObjectSetupComplete = DestinationObjectCreated,
+			rscReportSentToPrinter = ReportPrinted,
+			AllProcessDoneReportOK = ReportPreviewed,
+			rscReportDisplayedToUser = ReportPreviewed,
 		}
 
 

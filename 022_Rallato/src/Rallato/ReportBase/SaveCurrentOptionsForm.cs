@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Rallato.Shared.Nondb.Results;
-using Rallato.Shared.Nondb._2_Convenience;
 using Rallato.Common;
 
 #endregion

@@ -7,7 +7,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Misc;
 using Rallato.Shared.Nondb;
-using Rallato.RptArchitect.Chart.Shared;
 using Rallato.POAssist;
 
 
@@ -64,10 +63,6 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
                     CheckBoxPatientSSN.Text = "Hide Patient Vet";
                     break;
 
-                case EBusinessRuleRegion.Canada:
-                    CheckBoxPatientSSN.Text = "Hide Patient SIN";
-                    break;
-                
                 case EBusinessRuleRegion.OTHER:
                     break;
             }

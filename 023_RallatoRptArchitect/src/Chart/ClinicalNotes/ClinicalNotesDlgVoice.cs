@@ -13,7 +13,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 
 #region AppLocalResources
-  using RptArchitect;
 #endregion RegisterAppLocalResources
 
 namespace Rallato.RptArchitect.Chart.ClinicalNotes

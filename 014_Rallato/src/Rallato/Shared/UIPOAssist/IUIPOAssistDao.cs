@@ -7,8 +7,8 @@ using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Account;
 using System;
 using System.Linq;
-
 using Rallato.PORep;
+
 namespace Rallato.Shared.UIPOAssist
 {
     /// <summary>

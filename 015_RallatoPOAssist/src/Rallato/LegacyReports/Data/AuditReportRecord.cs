@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Rallato.Shared.Nondb;
-using Rallato.XMLEngine.SchemaRepository;
 
 namespace Rallato.LegacyReports.Data
 {

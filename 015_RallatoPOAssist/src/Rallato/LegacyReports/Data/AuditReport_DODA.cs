@@ -1,3 +1,4 @@
+using Rallato.Persist;
 using Rallato.PORep;
 using System;
 using System.Collections.Generic;

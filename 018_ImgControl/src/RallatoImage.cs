@@ -1,0 +1,429 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Rallato.POAssist;
+using Rallato.Shared;
+using Rallato.Shared.Nondb;
+
+namespace Img.Image
+{
+	/// <summary>
+	/// The link between the Pelnero programs and the imaging module. One Service per process: the
+	/// chart, the image pane and Presenter set the patient and chart on it, ask what the module can
+	/// do and hand it the imaging commands. The images of a patient are the files in the patient's
+	/// folder under the image path ("Image\ImagePath", default "Images" beside the programs); each
+	/// file name starting with "T&lt;n&gt;_" belongs to tooth n.
+	/// </summary>
+	public class RallatoImage
+	{
+		public enum ImageType
+		{
+			None = 0,
+			Radiographic,
+			Intraoral,
+			Cosmetic,
+			PhotoID,
+			Videotape,
+			Unknown,
+			Invalid,
+			MergeImage,
+			DirectCaptureImage,
+			ScannedImage,
+			DirectCaptureMovie
+		}
+
+		public enum ThumbnailSizeType
+		{
+			Small = 0,
+			Medium,
+			Large
+		}
+
+		public enum ModuleType
+		{
+			None = 0,
+			EasyIntraoral,
+			AdvancedIntraoral,
+			CosmeticImaging,
+			Cosmetic = CosmeticImaging,
+			VideoConferencing,
+			VideoConference = VideoConferencing,
+			MoviesTV,
+			Movies = MoviesTV,
+			PatientEducation,
+			SlideShow,
+			DigitalXray
+		}
+
+		/// <summary>One image of the patient.</summary>
+		public class ImageInfo
+		{
+			private ImageType m_type;
+			private DateTime m_dateTime;
+			private string m_filepath;
+			private short m_tooth;
+
+			public ImageInfo(ImageType type, DateTime dateTime, string filepath, short tooth)
+			{
+				m_type = type;
+				m_dateTime = dateTime;
+				m_filepath = filepath;
+				m_tooth = tooth;
+			}
+
+			public ImageType Type { get { return m_type; } }
+			public DateTime DateTime { get { return m_dateTime; } }
+			public string Filepath { get { return m_filepath; } }
+			public short Tooth { get { return m_tooth; } }
+		}
+
+		public delegate void ImagesSelectedChangedHandler(object o, int imagesSelected);
+		public delegate void ViewBySelectedTeethChangedHandler(object o, bool viewBySelectedTeeth);
+		public delegate void ImageCountChangedHandler(object o, int imageCount);
+		public delegate void ImagePatientChangedHandler(object o, Patient patient);
+		public delegate void TeethSelectedChangedHandler(object o, short[] teeth);
+
+		public event ImagesSelectedChangedHandler ImagesSelectedChanged;
+		public event ViewBySelectedTeethChangedHandler ViewBySelectedTeethChanged;
+		public event ImageCountChangedHandler ImageCountChanged;
+		public event ImagePatientChangedHandler ImagePatientChanged;
+		public event TeethSelectedChangedHandler TeethSelectedChanged;
+
+		private enum EState { NotInstalled, Uninitialized, Initialized }
+
+		private static RallatoImage s_service;
+
+		/// <summary>The process-wide image service.</summary>
+		public static RallatoImage Service
+		{
+			get
+			{
+				if (s_service == null)
+					s_service = new RallatoImage();
+				return s_service;
+			}
+		}
+
+		// Registered message ids the image list window posts to its host.
+		public readonly int ImgRefreshMsg = 0x8000 + 0x301;
+		public readonly int ImgImagesSelectedMsg = 0x8000 + 0x302;
+		public readonly int ImgDatesRefreshMsg = 0x8000 + 0x303;
+		public readonly int ImgTableTypeRefreshMsg = 0x8000 + 0x304;
+
+		private EState m_state;
+		private System.Windows.Forms.Control m_listHost;
+		private Patient m_patient;
+		private IChartEngine m_chart;
+		private ArrayList m_images = new ArrayList();
+		private ArrayList m_selected = new ArrayList();
+		private ModuleType m_module = ModuleType.EasyIntraoral;
+		private ImageType m_listType = ImageType.None;
+		private DateTime m_listDate = DateTime.MinValue;
+		private ThumbnailSizeType m_thumbnailSize = ThumbnailSizeType.Medium;
+		private bool m_viewBySelectedTeeth = false;
+		private bool m_listVisible = false;
+
+		private RallatoImage()
+		{
+			m_state = RegFuncs.GetAppSettingsBool("Image", "Installed", false) ? EState.Uninitialized : EState.NotInstalled;
+			m_thumbnailSize = (ThumbnailSizeType)RegFuncs.GetAppSettingsInt("Image", "ThumbnailSize", (uint)ThumbnailSizeType.Medium);
+		}
+
+		public bool ImageIsInstalled { get { return m_state != EState.NotInstalled; } }
+		public bool ImageIsUninitialized { get { return m_state == EState.Uninitialized; } }
+		public bool ImageIsInitialized { get { return m_state == EState.Initialized; } }
+
+		public bool CanDoImaging() { return ImageIsInstalled; }
+		public bool CanDoSwitchImageModule { get { return ImageIsInitialized; } }
+		public bool CanDoSelectThumbnailSize { get { return ImageIsInitialized; } }
+		public bool CanDoAssignTeethToImages { get { return ImageIsInitialized && m_selected.Count > 0; } }
+		public bool CanDoClearSelectedImages { get { return ImageIsInitialized && m_selected.Count > 0; } }
+		public bool CanDoViewImagesForTeeth { get { return ImageIsInitialized && m_chart != null; } }
+		public bool CanDoViewSelectedImages { get { return ImageIsInitialized && m_selected.Count > 0; } }
+		public bool CanDoSelectImageListType { get { return ImageIsInitialized; } }
+		public bool CanDoSelectImageDates { get { return ImageIsInitialized; } }
+		public bool CanDoGetImagesForTeethInfo { get { return ImageIsInitialized; } }
+
+		/// <summary>Starts the service with its image list shown in the host control.</summary>
+		public bool InitImage(System.Windows.Forms.Control host)
+		{
+			if (!ImageIsInstalled)
+				return false;
+			m_listHost = host;
+			m_state = EState.Initialized;
+			return true;
+		}
+
+		public void TermImage()
+		{
+			if (ImageIsInitialized)
+			{
+				m_listHost = null;
+				m_listVisible = false;
+				m_state = EState.Uninitialized;
+			}
+		}
+
+		public Patient Patient
+		{
+			get { return m_patient; }
+			set
+			{
+				m_patient = value;
+				m_selected.Clear();
+				LoadImages();
+				if (ImagePatientChanged != null)
+					ImagePatientChanged(this, m_patient);
+			}
+		}
+
+		public IChartEngine Chart
+		{
+			get { return m_chart; }
+			set
+			{
+				if (m_chart != null)
+					m_chart.SelectionChanged -= new SelectionChangedHandler(Chart_SelectionChanged);
+				m_chart = value;
+				if (m_chart != null)
+					m_chart.SelectionChanged += new SelectionChangedHandler(Chart_SelectionChanged);
+			}
+		}
+
+		private void Chart_SelectionChanged(short[] selectedToothPositions)
+		{
+			if (TeethSelectedChanged != null)
+				TeethSelectedChanged(this, selectedToothPositions);
+			if (m_viewBySelectedTeeth)
+				RefreshImages();
+		}
+
+		public ModuleType ImageModule
+		{
+			get { return m_module; }
+			set { m_module = value; }
+		}
+
+		public ImageType ImageListType
+		{
+			get { return m_listType; }
+			set { m_listType = value; RefreshImages(); }
+		}
+
+		public DateTime ImageListDate
+		{
+			get { return m_listDate; }
+			set { m_listDate = value; RefreshImages(); }
+		}
+
+		public ThumbnailSizeType ThumbnailSize
+		{
+			get { return m_thumbnailSize; }
+			set { m_thumbnailSize = value; RegFuncs.WriteAppSettings("Image", "ThumbnailSize", (int)value); }
+		}
+
+		public bool ImageListVisible
+		{
+			get { return m_listVisible; }
+			set { m_listVisible = value; }
+		}
+
+		public bool ViewBySelectedTeeth
+		{
+			get { return m_viewBySelectedTeeth; }
+			set
+			{
+				if (m_viewBySelectedTeeth != value)
+				{
+					m_viewBySelectedTeeth = value;
+					if (ViewBySelectedTeethChanged != null)
+						ViewBySelectedTeethChanged(this, value);
+				}
+			}
+		}
+
+		/// <summary>The folder that holds the current patient's images.</summary>
+		private string PatientFolder
+		{
+			get
+			{
+				if (m_patient == null || m_patient.PatientId == 0)
+					return null;
+				string root = RegFuncs.GetAppSettingsString("Image", "ImagePath", Path.Combine(RegFuncs.GetPelneroExePath(), "Images"));
+				return Path.Combine(root, m_patient.PatientId.ToString());
+			}
+		}
+
+		private static short ToothOf(string file)
+		{
+			string name = Path.GetFileName(file);
+			short tooth = 0;
+			if (name.StartsWith("T") && name.IndexOf('_') > 1)
+				Int16.TryParse(name.Substring(1, name.IndexOf('_') - 1), out tooth);
+			return tooth;
+		}
+
+		private void LoadImages()
+		{
+			m_images.Clear();
+			string folder = PatientFolder;
+			if (folder != null && Directory.Exists(folder))
+			{
+				foreach (string file in Directory.GetFiles(folder))
+				{
+					string ext = Path.GetExtension(file).ToLower();
+					ImageType type = (ext == ".avi" || ext == ".mpg") ? ImageType.DirectCaptureMovie : ImageType.DirectCaptureImage;
+					m_images.Add(new ImageInfo(type, File.GetLastWriteTimeUtc(file), file, ToothOf(file)));
+				}
+			}
+			if (ImageCountChanged != null)
+				ImageCountChanged(this, m_images.Count);
+		}
+
+		public void RefreshImages()
+		{
+			if (m_listHost != null && m_listVisible)
+				m_listHost.Invalidate();
+		}
+
+		public void RefreshImages(IntPtr wParam, IntPtr lParam)
+		{
+			LoadImages();
+		}
+
+		public void RefreshImagesSelected(IntPtr wParam, IntPtr lParam)
+		{
+			if (ImagesSelectedChanged != null)
+				ImagesSelectedChanged(this, m_selected.Count);
+		}
+
+		public void HandleImageMessage(ref Message message)
+		{
+			if (message.Msg == ImgRefreshMsg)
+				RefreshImages(message.WParam, message.LParam);
+			else if (message.Msg == ImgImagesSelectedMsg)
+				RefreshImagesSelected(message.WParam, message.LParam);
+		}
+
+		public void MoveImageList(IntPtr hwnd, int x, int y, int width, int height, bool visible)
+		{
+			m_listVisible = visible;
+		}
+
+		public ArrayList SelectedImagesInfoList { get { return new ArrayList(m_selected); } }
+
+		/// <summary>The newest image of each kind first.</summary>
+		public ArrayList MostRecentImagesInfoList
+		{
+			get
+			{
+				ArrayList list = new ArrayList(m_images);
+				list.Sort(new NewestFirst());
+				return list;
+			}
+		}
+
+		private class NewestFirst : IComparer
+		{
+			public int Compare(object x, object y)
+			{
+				return ((ImageInfo)y).DateTime.CompareTo(((ImageInfo)x).DateTime);
+			}
+		}
+
+		public ArrayList GetImagesForTeethInfoList(ArrayList teeth)
+		{
+			ArrayList list = new ArrayList();
+			foreach (ImageInfo info in m_images)
+				foreach (object tooth in teeth)
+					if (Convert.ToInt16(tooth) == info.Tooth)
+					{
+						list.Add(info);
+						break;
+					}
+			return list;
+		}
+
+		public bool SaveImageFileAsJPEGFile(string destinationFilePath, string sourceFilePath)
+		{
+			try
+			{
+				using (System.Drawing.Image image = System.Drawing.Image.FromFile(sourceFilePath))
+					image.Save(destinationFilePath, ImageFormat.Jpeg);
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		private static void NoDevice(string what)
+		{
+			MessageBox.Show("No " + what + " is set up on this computer.", "Pelnero Image");
+		}
+
+		public void DoAcquireIntraoralImage() { NoDevice("intraoral camera"); }
+		public void DoAcquireDigitalXray(string[] teeth) { NoDevice("x-ray sensor"); }
+		public void DoAcquirePhosphorPlate(string[] teeth) { NoDevice("phosphor plate scanner"); }
+
+		public void DoAssignTeethToImages()
+		{
+			DoAssignTeethToImages(m_chart == null ? new string[0] : Array.ConvertAll(m_chart.SelectedToothPositions ?? new short[0], t => t.ToString()));
+		}
+
+		/// <summary>Files the selected images under the first of the given teeth.</summary>
+		public void DoAssignTeethToImages(string[] teeth)
+		{
+			if (teeth.Length == 0)
+				return;
+			for (int i = 0; i < m_selected.Count; i++)
+			{
+				ImageInfo info = (ImageInfo)m_selected[i];
+				string name = Path.GetFileName(info.Filepath);
+				if (name.StartsWith("T") && name.IndexOf('_') > 1)
+					name = name.Substring(name.IndexOf('_') + 1);
+				string dest = Path.Combine(Path.GetDirectoryName(info.Filepath), "T" + teeth[0] + "_" + name);
+				File.Move(info.Filepath, dest);
+			}
+			m_selected.Clear();
+			LoadImages();
+		}
+
+		/// <summary>Shows the image setup (where the images are kept).</summary>
+		public void DoSetupImage()
+		{
+			using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+			{
+				dlg.Description = "Folder for patient images";
+				dlg.SelectedPath = RegFuncs.GetAppSettingsString("Image", "ImagePath", Path.Combine(RegFuncs.GetPelneroExePath(), "Images"));
+				if (dlg.ShowDialog() == DialogResult.OK)
+				{
+					RegFuncs.WriteAppSettings("Image", "ImagePath", dlg.SelectedPath);
+					LoadImages();
+				}
+			}
+		}
+
+		public void DoClearSelectedImages()
+		{
+			m_selected.Clear();
+			if (ImagesSelectedChanged != null)
+				ImagesSelectedChanged(this, 0);
+		}
+
+		public void DoViewSelectedImages()
+		{
+			foreach (ImageInfo info in m_selected)
+				System.Diagnostics.Process.Start(info.Filepath);
+		}
+
+		public void LaunchGuruWithSelectedPatientAndImages(IntPtr owner)
+		{
+			DoViewSelectedImages();
+		}
+	}
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Rallato.Common.Mouth;
+using Rallato.Controls;
+using Rallato.Controls.Core.Misc;
+using Rallato.PORep.Misc;
+using Rallato.Shared.Forms;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	/// <summary>
+	/// The controls and dialogs of 005 and 012, driven as their callers drive them (under Xvfb, the
+	/// dialogs on the seeded database).
+	/// </summary>
+	[Collection("Controls")]
+	public class ControlsTests
+	{
+		/// <summary>Closes the first open form of type T with OK once the modal loop shows it.</summary>
+		private static void AcceptWhenShown<T>(Action<T> beforeOk = null) where T : Form
+		{
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+				if (form == null || !form.Visible)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				beforeOk?.Invoke(form);
+				form.DialogResult = DialogResult.OK;
+			};
+			timer.Start();
+		}
+
+		[Fact]
+		public void PicksQuadrantSextantAndArchOneAtATime()
+		{
+			using (QuadrantSelectionControl quadrants = new QuadrantSelectionControl { AllowMultipleSelection = false })
+			using (SextantSelectionControl sextants = new SextantSelectionControl { AllowMultipleSelection = false })
+			using (ArchSelectionControl arches = new ArchSelectionControl { AllowMultipleSelection = false })
+			{
+				quadrants.upperLeftCB.Checked = true;
+				quadrants.lowerRightCB.Checked = true;
+				Assert.Equal(new[] { EMouthQuadrant.Lower_Right }, quadrants.SelectedQuadrants);
+
+				sextants.sex2CB.Checked = true;
+				sextants.sex5CB.Checked = true;
+				Assert.Equal(new[] { EMouthSextant.Sextant_5 }, sextants.SelectedSextants);
+
+				arches.upperArchCB.Checked = true;
+				Assert.Equal(new[] { EMouthArch.Upper }, arches.SelectedArches);
+			}
+		}
+
+		[Fact]
+		public void DateRangePickerRefusesAReversedRangeWithItsMessage()
+		{
+			using (Form host = new Form())
+			using (RallatoDateRangePickerControl range = new RallatoDateRangePickerControl())
+			{
+				host.Controls.Add(range);
+				RallatoErrorProvider errors = (RallatoErrorProvider)typeof(RallatoDateRangePickerControl)
+					.GetField("rallatoErrorProvider1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(range);
+
+				range.FromDate = new DateTime(2026, 3, 1);
+				range.ToDate = new DateTime(2026, 2, 1);
+				Assert.False(range.IsValidRange);
+				Assert.Equal("Please  choose a valid radio button option.", errors.GetError(range));
+
+				range.ToDate = new DateTime(2026, 3, 31);
+				Assert.True(range.IsValidRange);
+				Assert.Equal(string.Empty, errors.GetError(range));
+			}
+		}
+
+		[Fact]
+		public void AdjustmentTypeDialogLaunchedByWindowHandleReturnsTheChosenType()
+		{
+			using (Form parent = new Form())
+			{
+				parent.Show();
+				// The credit types (description starting with "-") are offered, and id 3 is preselected.
+				AcceptWhenShown<Rallato.Controls.Core.Range.SelectEntityForm>();
+				DefAdjustmentRecord chosen = new SelectAdjustmentTypeDialog(AdjustmentTypeSelection.Credit).Launch(parent.Handle, 3);
+				Assert.NotNull(chosen);
+				Assert.Equal(3, chosen.DefId);
+				Assert.Equal("-Insurance write-off", chosen.Description);
+			}
+		}
+
+		[Fact]
+		public void DaySheetTypesDialogLaunchedByWindowHandleReturnsTheChosenAdjustments()
+		{
+			using (Form parent = new Form())
+			{
+				parent.Show();
+				AcceptWhenShown<Rallato.Shared.Forms.ReportForms.DaySheet._selectPaymentAdjustmentTypesForm>(form =>
+				{
+					// The dialog opens on the adjustment types; one is chosen instead of all.
+					Assert.Equal(new[] { "1", "2", "3" }, form.AdjustmentTypes.Select(t => t.Id).OrderBy(id => id));
+					form.IsSelectAllAdjustments = false;
+					form.SelectedAdjustmentTypes = form.AdjustmentTypes.Where(t => t.Id == "2").ToList();
+				});
+				SelectPaymentAdjustmentTypesResult result;
+				Assert.True(DaySheetSelectPaymentAdjustmentTypesDialog.Launch(parent.Handle, out result));
+				Assert.Equal(new byte[] { 2 }, result.SelectedAdjustments);
+			}
+		}
+
+		[Fact]
+		public void FeeScheduleDialogListsTheScheduleNamesAndReturnsTheChosenOne()
+		{
+			using (Rallato.Shared.Forms.SelectFeeSchedule.SelectFeeScheduleForm dialog = new Rallato.Shared.Forms.SelectFeeSchedule.SelectFeeScheduleForm())
+			{
+				// Position 1 among the schedules is shown at index 2, after the None entry.
+				Assert.Equal(1, dialog.FindStringInList("2 - Insurance PPO", 0));
+				AcceptWhenShown<Rallato.Shared.Forms.SelectFeeSchedule.SelectFeeScheduleForm>(form => form.SelectedItemIndex = 2);
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+				Assert.Equal(2, dialog.SelectedFeeID);
+				Assert.Equal("Insurance PPO", dialog.SelectedItem);
+			}
+		}
+	}
+
+	[CollectionDefinition("Controls", DisableParallelization = true)]
+	public class ControlsCollection
+	{
+	}
+}
