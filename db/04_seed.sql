@@ -98,3 +98,10 @@ INSERT INTO instab2_dat (instabid, begproc, endproc, percentpay, deductibletype,
   (1, 'D3000', 'D3999', 80, 0, 'Endodontics'),
   (1, 'D7000', 'D7999', 80, 0, 'Oral surgery');
 UPDATE pat_dat SET prinsuredid = 1, prinsrelation = CASE patid WHEN 1 THEN 1 WHEN 2 THEN 2 ELSE 3 END WHERE guarid = 1;
+
+-- The practice's default week: open Monday to Friday (recalls fall due on open days).
+INSERT INTO pracsched_dat (isdefault, sundayopen, mondayopen, tuesdayopen, wednesdayopen, thursdayopen, fridayopen, saturdayopen)
+VALUES (true, false, true, true, true, true, true, false);
+
+-- John has the first medical alert (mask bit 0, Penicillin allergy) on his health history.
+UPDATE pat_dat SET medalertmask1 = 1 WHERE patid = 1;

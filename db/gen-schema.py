@@ -37,7 +37,7 @@ for f in files:
             t['cols'].setdefault(cc.group(1).lower(), TYPEMAP.get((cc.group(2) or '(int)')[1:-1], 'integer'))
         for pm in re.finditer(r'((?:\[(?:[^\[\]]|\[\])*\]\s*)+)(?:public|internal|protected|private)\s+(?:virtual\s+|override\s+|new\s+)*([\w.\[\]<>?]+)\s+(\w+)\s*(?:\{|\n|$)', body):
             pattrs, ptype, pname = pm.group(1), pm.group(2), pm.group(3)
-            cmap = re.search(r'ColumnMapping(?:Attribute)?\(\s*"([^"]+)"(?:\s*,\s*(\d+))?', pattrs)
+            cmap = re.search(r'ColumnMapping(?:Attribute)?\s*\(\s*"([^"]+)"(?:\s*,\s*(\d+))?', pattrs)
             if not cmap: continue
             col = cmap.group(1).lower()
             base = ptype.rstrip('?')

@@ -238,7 +238,7 @@ namespace Rallato.Chart
 
             case "SetRelatedRefMenuItem":
                 {
-                    PatRef refNode = m_selectedPatient.Progress.ReferralInfo;
+                    RelatedReferralInfo refNode = m_selectedPatient.Progress.ReferralInfo;
                     refNode.LaunchSetRelatedDlg(m_selectedPatient.PatientId);
                 }
                 break;

@@ -11,7 +11,6 @@ namespace Rallato.Chart
 
     using Rallato.Chart.Engine2D;
     using Rallato.Chart.Engine3D;
-    using Rallato.Chart.ContextMenu;
     using Rallato.Controls;
     using Rallato.Controls.Notation;
     using Rallato.Controls.ProgressNotes;
@@ -22,7 +21,6 @@ namespace Rallato.Chart
     using Rallato.Shared.Nondb.MemoryMap;
     using Rallato.Shared.Legacy;
     using Rallato.Shared.Forms;
-    using Rallato.Shared.Persist;
 
     using Img.Image;
 

@@ -87,8 +87,8 @@ namespace Rallato.Chart
 						new ButtonTool("SwitchToTreatmentMgrMenuItem")});
 
 			UltraToolbar chartModuleToolbar = new UltraToolbar("Chart Module");
-			chartModuleToolbar.DockedColumn = 1;
-			chartModuleToolbar.DockedRow = 1;
+			chartModuleToolbar.DockedColumn = 0;
+			chartModuleToolbar.DockedRow = 2;
 			chartModuleToolbar.Text = "Chart Module";
 			ButtonTool chartModuleToolbarTool5 = new ButtonTool("PrintProgNotesWithChartMenuItem");
 			chartModuleToolbarTool5.InstanceProps.IsFirstInGroup = true;
@@ -102,8 +102,8 @@ namespace Rallato.Chart
 						new ButtonTool("CopyGraphicChartMenuItem")});
 
 			UltraToolbar chartLayoutsToolbar = new UltraToolbar("Chart Layouts");
-			chartLayoutsToolbar.DockedColumn = 2;
-			chartLayoutsToolbar.DockedRow = 1;
+			chartLayoutsToolbar.DockedColumn = 1;
+			chartLayoutsToolbar.DockedRow = 2;
 			chartLayoutsToolbar.Text = "Chart Layouts";
 			chartLayoutsToolbar.Tools.AddRange(new ToolBase[] {
 						new ButtonTool("ViewWorkChartViewMenuItem"),
@@ -113,7 +113,7 @@ namespace Rallato.Chart
 
 			UltraToolbar chartingToolbar = new UltraToolbar("Charting");
 			chartingToolbar.DockedColumn = 0;
-			chartingToolbar.DockedRow = 2;
+			chartingToolbar.DockedRow = 3;
 			chartingToolbar.Text = "Charting";
 			ComboBoxTool chartingToolbarTool5 = new ComboBoxTool("ChartingProcedureCodes");
 			chartingToolbarTool5.InstanceProps.IsFirstInGroup = true;
@@ -130,8 +130,8 @@ namespace Rallato.Chart
 						chartingToolbarTool7});
 
 			UltraToolbar patientInformationToolbar = new UltraToolbar("Patient Information");
-			patientInformationToolbar.DockedColumn = 1;
-			patientInformationToolbar.DockedRow = 2;
+			patientInformationToolbar.DockedColumn = 0;
+			patientInformationToolbar.DockedRow = 4;
 			patientInformationToolbar.Text = "Patient Information";
 			patientInformationToolbar.Tools.AddRange(new ToolBase[] {
 						new ButtonTool("SelectPatMenuItem"),
@@ -145,8 +145,8 @@ namespace Rallato.Chart
 						new LabelTool("PatientNameToolbarItem")});
 
 			UltraToolbar imageToolbar = new UltraToolbar("Image");
-			imageToolbar.DockedColumn = 0;
-			imageToolbar.DockedRow = 3;
+			imageToolbar.DockedColumn = 1;
+			imageToolbar.DockedRow = 4;
 			imageToolbar.Text = "Image";
 			imageToolbar.Tools.AddRange(new ToolBase[] {
 						new StateButtonTool("ImageToggleImagePaneMenuItem"),
@@ -280,6 +280,7 @@ namespace Rallato.Chart
 			Appearance appearance2 = new Appearance();
 			appearance2.Image = resources.GetObject("appearance2.Image");
 			selectPatMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance2;
+			selectPatMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			selectPatMenuItemTool.SharedProps.Caption = "&Select Patient...";
 			selectPatMenuItemTool.SharedProps.Category = "File";
 
@@ -294,6 +295,7 @@ namespace Rallato.Chart
 			Appearance appearance4 = new Appearance();
 			appearance4.Image = resources.GetObject("appearance4.Image");
 			refreshMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance4;
+			refreshMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			refreshMenuItemTool.SharedProps.Caption = "&Refresh";
 			refreshMenuItemTool.SharedProps.Category = "File";
 
@@ -319,6 +321,7 @@ namespace Rallato.Chart
 			Appearance appearance6 = new Appearance();
 			appearance6.Image = resources.GetObject("appearance6.Image");
 			printProgNotesWithChartMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance6;
+			printProgNotesWithChartMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			printProgNotesWithChartMenuItemTool.SharedProps.Caption = "Print &Chart and Progress Notes...";
 			printProgNotesWithChartMenuItemTool.SharedProps.Category = "File";
 
@@ -373,6 +376,7 @@ namespace Rallato.Chart
 			Appearance appearance8 = new Appearance();
 			appearance8.Image = resources.GetObject("appearance8.Image");
 			medAlertsMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance8;
+			medAlertsMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			medAlertsMenuItemTool.SharedProps.Caption = "&Medical Alerts...";
 			medAlertsMenuItemTool.SharedProps.Category = "Patient";
 
@@ -383,6 +387,7 @@ namespace Rallato.Chart
 			Appearance appearance10 = new Appearance();
 			appearance10.Image = resources.GetObject("appearance10.Image");
 			switchToPatAlertsMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance10;
+			switchToPatAlertsMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			switchToPatAlertsMenuItemTool.SharedProps.Caption = "Patient &Alerts...";
 			switchToPatAlertsMenuItemTool.SharedProps.Category = "Patient";
 
@@ -393,6 +398,7 @@ namespace Rallato.Chart
 			Appearance appearance12 = new Appearance();
 			appearance12.Image = resources.GetObject("appearance12.Image");
 			switchToMoreInformationTool.SharedProps.AppearancesSmall.Appearance = appearance12;
+			switchToMoreInformationTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			switchToMoreInformationTool.SharedProps.Caption = "More &Information...";
 			switchToMoreInformationTool.SharedProps.Category = "Patient";
 
@@ -403,6 +409,7 @@ namespace Rallato.Chart
 			Appearance appearance14 = new Appearance();
 			appearance14.Image = resources.GetObject("appearance14.Image");
 			switchToPatRefsMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance14;
+			switchToPatRefsMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			switchToPatRefsMenuItemTool.SharedProps.Caption = "&Referrals...";
 			switchToPatRefsMenuItemTool.SharedProps.Category = "Patient";
 
@@ -429,6 +436,7 @@ namespace Rallato.Chart
 			Appearance appearance16 = new Appearance();
 			appearance16.Image = resources.GetObject("appearance16.Image");
 			switchToPatPictMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance16;
+			switchToPatPictMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			switchToPatPictMenuItemTool.SharedProps.Caption = "Patient &Picture";
 			switchToPatPictMenuItemTool.SharedProps.Category = "Patient";
 
@@ -439,6 +447,7 @@ namespace Rallato.Chart
 			Appearance appearance18 = new Appearance();
 			appearance18.Image = resources.GetObject("appearance18.Image");
 			switchToPatQuestMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance18;
+			switchToPatQuestMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			switchToPatQuestMenuItemTool.SharedProps.Caption = "Patient &Questionnaire";
 			switchToPatQuestMenuItemTool.SharedProps.Category = "Patient";
 
@@ -449,6 +458,7 @@ namespace Rallato.Chart
 			Appearance appearance20 = new Appearance();
 			appearance20.Image = resources.GetObject("appearance20.Image");
 			switchToRxMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance20;
+			switchToRxMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			switchToRxMenuItemTool.SharedProps.Caption = "Prescriptions";
 			switchToRxMenuItemTool.SharedProps.Category = "Patient";
 
@@ -459,6 +469,7 @@ namespace Rallato.Chart
 			Appearance appearance22 = new Appearance();
 			appearance22.Image = resources.GetObject("appearance22.Image");
 			exitMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance22;
+			exitMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			exitMenuItemTool.SharedProps.Caption = "E&xit";
 			exitMenuItemTool.SharedProps.Category = "File";
 
@@ -513,6 +524,7 @@ namespace Rallato.Chart
 			Appearance appearance24 = new Appearance();
 			appearance24.Image = resources.GetObject("appearance24.Image");
 			switchToPresenterMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance24;
+			switchToPresenterMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			switchToPresenterMenuItemTool.SharedProps.Caption = "P&resenter";
 			switchToPresenterMenuItemTool.SharedProps.Category = "Modules";
 
@@ -523,6 +535,7 @@ namespace Rallato.Chart
 			Appearance appearance26 = new Appearance();
 			appearance26.Image = resources.GetObject("appearance26.Image");
 			treatmentPlannerMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance26;
+			treatmentPlannerMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			treatmentPlannerMenuItemTool.SharedProps.Caption = "Treatment &Planner";
 			treatmentPlannerMenuItemTool.SharedProps.Category = "Modules";
 
@@ -533,6 +546,7 @@ namespace Rallato.Chart
 			Appearance appearance28 = new Appearance();
 			appearance28.Image = resources.GetObject("appearance28.Image");
 			perioMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance28;
+			perioMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			perioMenuItemTool.SharedProps.Caption = "P&erio";
 			perioMenuItemTool.SharedProps.Category = "Modules";
 
@@ -555,6 +569,7 @@ namespace Rallato.Chart
 			Appearance appearance30 = new Appearance();
 			appearance30.Image = resources.GetObject("appearance30.Image");
 			copyGraphicChartMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance30;
+			copyGraphicChartMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			copyGraphicChartMenuItemTool.SharedProps.Caption = "Copy &Graphic Chart";
 			copyGraphicChartMenuItemTool.SharedProps.Category = "Edit";
 
@@ -985,6 +1000,7 @@ namespace Rallato.Chart
 			Appearance appearance32 = new Appearance();
 			appearance32.Image = resources.GetObject("appearance32.Image");
 			imageToggleImagePaneMenuItemTool.SharedProps.AppearancesSmall.Appearance = appearance32;
+			imageToggleImagePaneMenuItemTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			imageToggleImagePaneMenuItemTool.SharedProps.Caption = "Image &Pane";
 			imageToggleImagePaneMenuItemTool.SharedProps.Category = "Image";
 
@@ -1051,6 +1067,7 @@ namespace Rallato.Chart
 			Appearance appearance34 = new Appearance();
 			appearance34.Image = resources.GetObject("appearance34.Image");
 			treatmentPlanStateButtonTool.SharedProps.AppearancesSmall.Appearance = appearance34;
+			treatmentPlanStateButtonTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			treatmentPlanStateButtonTool.SharedProps.Caption = "Treatment Plan";
 			treatmentPlanStateButtonTool.SharedProps.Category = "Charting";
 
@@ -1062,6 +1079,7 @@ namespace Rallato.Chart
 			Appearance appearance36 = new Appearance();
 			appearance36.Image = resources.GetObject("appearance36.Image");
 			completedStateButtonTool.SharedProps.AppearancesSmall.Appearance = appearance36;
+			completedStateButtonTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			completedStateButtonTool.SharedProps.Caption = "Completed";
 			completedStateButtonTool.SharedProps.Category = "Charting";
 
@@ -1073,6 +1091,7 @@ namespace Rallato.Chart
 			Appearance appearance38 = new Appearance();
 			appearance38.Image = resources.GetObject("appearance38.Image");
 			existingStateButtonTool.SharedProps.AppearancesSmall.Appearance = appearance38;
+			existingStateButtonTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			existingStateButtonTool.SharedProps.Caption = "Existing";
 			existingStateButtonTool.SharedProps.Category = "Charting";
 
@@ -1084,6 +1103,7 @@ namespace Rallato.Chart
 			Appearance appearance40 = new Appearance();
 			appearance40.Image = resources.GetObject("appearance40.Image");
 			existingOtherStateButtonTool.SharedProps.AppearancesSmall.Appearance = appearance40;
+			existingOtherStateButtonTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			existingOtherStateButtonTool.SharedProps.Caption = "Existing Other";
 			existingOtherStateButtonTool.SharedProps.Category = "Charting";
 
@@ -1100,6 +1120,7 @@ namespace Rallato.Chart
 			Appearance appearance42 = new Appearance();
 			appearance42.Image = resources.GetObject("appearance42.Image");
 			autoStateButtonTool.SharedProps.AppearancesSmall.Appearance = appearance42;
+			autoStateButtonTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			autoStateButtonTool.SharedProps.Caption = "Auto";
 			autoStateButtonTool.SharedProps.Category = "Charting";
 
@@ -1110,6 +1131,7 @@ namespace Rallato.Chart
 			Appearance appearance44 = new Appearance();
 			appearance44.Image = resources.GetObject("appearance44.Image");
 			clearSelectedTeethButtonTool.SharedProps.AppearancesSmall.Appearance = appearance44;
+			clearSelectedTeethButtonTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 			clearSelectedTeethButtonTool.SharedProps.Caption = "Clear Selected Teeth";
 			clearSelectedTeethButtonTool.SharedProps.Category = "Charting";
 

@@ -374,31 +374,31 @@ namespace Rallato.Controls.TxPresenter
 			// Each key string here must match the key read in ApplySavedSettings. Renaming a key
 			// on one side only means values saved under the old key are no longer applied.
 			SettingsArray ret = new SettingsArray();
-			ret.AddItem("VP_Info_DentalPlanMax", this.View_UseDentalPlanMaximums);
-			ret.AddItem("VP_Info_TxPlanCaseTotals", this.View_ViewTreatmentPlanCaseTotals);
-			ret.AddItem("VP_Info_TxPlanCaseEstTotals", this.View_ViewTreatmentPlanCaseEstimatedTotals);
-			ret.AddItem("VP_Info_DateEntered", this.View_ProcedureInformation_DateEntered);
-			ret.AddItem("VP_Info_ProcDate", this.View_ProcedureInformation_ProcedureDate);
-			ret.AddItem("VP_Info_ADACODE", this.View_ProcedureInformation_ProcedureCode);
-			ret.AddItem("VP_Info_Tooth", this.View_ProcedureInformation_Tooth);
-			ret.AddItem("VP_Info_Surface", this.View_ProcedureInformation_Surface);
-			ret.AddItem("VP_Info_Desc", this.View_ProcedureInformation_Description);
-			ret.AddItem("VP_Info_ApptDate", this.View_ProcedureInformation_ApptDate);
-			ret.AddItem("VP_Info_ProcNotes", this.View_ProcedureInformation_ProcedureNotes);
+			ret.AddItem("VP_Info_DentalPlanMax", this.View_UseDentalPlanMaximums, false);
+			ret.AddItem("VP_Info_TxPlanCaseTotals", this.View_ViewTreatmentPlanCaseTotals, false);
+			ret.AddItem("VP_Info_TxPlanCaseEstTotals", this.View_ViewTreatmentPlanCaseEstimatedTotals, false);
+			ret.AddItem("VP_Info_DateEntered", this.View_ProcedureInformation_DateEntered, false);
+			ret.AddItem("VP_Info_ProcDate", this.View_ProcedureInformation_ProcedureDate, false);
+			ret.AddItem("VP_Info_ADACODE", this.View_ProcedureInformation_ProcedureCode, false);
+			ret.AddItem("VP_Info_Tooth", this.View_ProcedureInformation_Tooth, false);
+			ret.AddItem("VP_Info_Surface", this.View_ProcedureInformation_Surface, false);
+			ret.AddItem("VP_Info_Desc", this.View_ProcedureInformation_Description, false);
+			ret.AddItem("VP_Info_ApptDate", this.View_ProcedureInformation_ApptDate, false);
+			ret.AddItem("VP_Info_ProcNotes", this.View_ProcedureInformation_ProcedureNotes, false);
 			// This goes through the getter, so false is always written for this key.
-			ret.AddItem("VP_Info_ShowApptInfo", this.View_ProcedureInformation_ShowAppointmentInfo);
-			ret.AddItem("VP_Info_Fee", this.View_ProcedureInformation_Fee);
-			ret.AddItem("VP_Info_OtherFee", this.View_ProcedureInformation_OtherFee);
-			ret.AddItem("VP_Info_PatPortion", this.View_ProcedureInformation_PatientPortion);
-			ret.AddItem("VP_Info_PDInsEst", this.View_ProcedureInformation_PrimaryDentalInsuranceEstimate);
-			ret.AddItem("VP_Info_SDInsEst", this.View_ProcedureInformation_SecondaryDentalInsuranceEstimate);
-			ret.AddItem("VP_Info_Pre-Est", this.View_ProcedureInformation_PreEst);
-			ret.AddItem("VP_Info_PatFriendlyDesc", this.View_ProcedureInformation_UsePatientFriendlyDescriptions);
-			ret.AddItem("FeeSchId", this.FeeScheduleId);
-			ret.AddItem("FeeSchName", this.FeeScheduleName);
-			ret.AddItem("DefCasePresOutline", this.DefaultCasePresentationOutline);
+			ret.AddItem("VP_Info_ShowApptInfo", this.View_ProcedureInformation_ShowAppointmentInfo, false);
+			ret.AddItem("VP_Info_Fee", this.View_ProcedureInformation_Fee, false);
+			ret.AddItem("VP_Info_OtherFee", this.View_ProcedureInformation_OtherFee, false);
+			ret.AddItem("VP_Info_PatPortion", this.View_ProcedureInformation_PatientPortion, false);
+			ret.AddItem("VP_Info_PDInsEst", this.View_ProcedureInformation_PrimaryDentalInsuranceEstimate, false);
+			ret.AddItem("VP_Info_SDInsEst", this.View_ProcedureInformation_SecondaryDentalInsuranceEstimate, false);
+			ret.AddItem("VP_Info_Pre-Est", this.View_ProcedureInformation_PreEst, false);
+			ret.AddItem("VP_Info_PatFriendlyDesc", this.View_ProcedureInformation_UsePatientFriendlyDescriptions, false);
+			ret.AddItem("FeeSchId", this.FeeScheduleId, false);
+			ret.AddItem("FeeSchName", this.FeeScheduleName, false);
+			ret.AddItem("DefCasePresOutline", this.DefaultCasePresentationOutline, false);
 			// This key is read with TryGetItem, so files saved without it still load.
-			ret.AddItem("VP_Info_ShowHelpText", this.View_ShowTreatmentPlanInsuranceHelpText);
+			ret.AddItem("VP_Info_ShowHelpText", this.View_ShowTreatmentPlanInsuranceHelpText, false);
 
 			return ret;
 		}

@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using static Rallato.Shared.Forms.SelectPatientForm;
 using Rallato.Common.Patient;
 using Rallato.PORep.Admin;
+using Rallato.PORep;
 
 namespace Rallato.Shared.Forms
 {

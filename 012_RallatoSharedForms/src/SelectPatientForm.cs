@@ -449,13 +449,14 @@ namespace Rallato.Shared.Forms
             return _tabs.SelectedIndex == PatientsTab && _maskSearchTextBox.Visible;
         }
 
-        /// <summary>Gives the focus to the list of the current tab.</summary>
-        public void ActivateTopListControl()
+        /// <summary>Gives the focus to the list of the current tab; returns how many rows it lists.</summary>
+        public int ActivateTopListControl()
         {
             ListView list = CurrentList;
             list.Focus();
             if (list.Items.Count > 0 && list.SelectedIndices.Count == 0)
                 SelectListItem(list, 0);
+            return list.Items.Count;
         }
 
         /// <summary>Types spoken text into the search box.</summary>

@@ -48,7 +48,14 @@ namespace Rallato.POAssist
         SETFEE = 0x0F,
         SETINFOTEXT = 0x10,
         SETTYPE = 0x11,
-        SETREQTXAREA = 0x12
+        SETREQTXAREA = 0x12,
+
+        // The names the progress-notes and treatment controls use: success, a record already
+        // gone, and a deletion the procedure refuses.
+        Ok = Success,
+        Okay = Success,
+        NotFound = UpdateFailedBecauseRecordWasDeleted,
+        Exception = NotInValidStateForDeletion
     }
 
     /// <summary>
@@ -75,6 +82,8 @@ namespace Rallato.POAssist
         ReturnIDIncluded = 0x0B, // used in Queing.ECQueue -- indicates EC procedure for which doctor needs to be notified for review.
 
         // The name the procedure-completion logic uses.
-        SHOWRECAPREPORT = ShouldQueryReferralRecapReport
+        SHOWRECAPREPORT = ShouldQueryReferralRecapReport,
+        // The name the progress notes use for the autopayment-provider case.
+        PreAllocAutoPaymentPrv = AutopaymentProviderDiffers
     }
 }

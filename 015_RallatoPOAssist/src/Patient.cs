@@ -754,7 +754,7 @@ namespace Rallato.POAssist
 
                         if (innerList[1] != DBNull.Value)
                         {
-                            _hasHealthHistory = (bool)innerList[1];
+                            _hasHealthHistory = Convert.ToBoolean(innerList[1]);
                         }
                     }
 

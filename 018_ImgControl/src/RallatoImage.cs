@@ -84,7 +84,7 @@ namespace Img.Image
 		public delegate void ViewBySelectedTeethChangedHandler(object o, bool viewBySelectedTeeth);
 		public delegate void ImageCountChangedHandler(object o, int imageCount);
 		public delegate void ImagePatientChangedHandler(object o, Patient patient);
-		public delegate void TeethSelectedChangedHandler(object o, short[] teeth);
+		public delegate void TeethSelectedChangedHandler(object o, int teethSelected);
 
 		public event ImagesSelectedChangedHandler ImagesSelectedChanged;
 		public event ViewBySelectedTeethChangedHandler ViewBySelectedTeethChanged;
@@ -92,7 +92,7 @@ namespace Img.Image
 		public event ImagePatientChangedHandler ImagePatientChanged;
 		public event TeethSelectedChangedHandler TeethSelectedChanged;
 
-		private enum EState { NotInstalled, Uninitialized, Initialized }
+		private enum EState { Uninitialized, Initialized }
 
 		private static RallatoImage s_service;
 
@@ -128,12 +128,13 @@ namespace Img.Image
 
 		private RallatoImage()
 		{
-			m_state = RegFuncs.GetAppSettingsBool("Image", "Installed", false) ? EState.Uninitialized : EState.NotInstalled;
+			m_state = EState.Uninitialized;
 			m_thumbnailSize = (ThumbnailSizeType)RegFuncs.GetAppSettingsInt("Image", "ThumbnailSize", (uint)ThumbnailSizeType.Medium);
 		}
 
-		public bool ImageIsInstalled { get { return m_state != EState.NotInstalled; } }
-		public bool ImageIsUninitialized { get { return m_state == EState.Uninitialized; } }
+		/// <summary>The imaging module is installed when the settings say so ("Image\Installed").</summary>
+		public bool ImageIsInstalled { get { return RegFuncs.GetAppSettingsBool("Image", "Installed", false); } }
+		public bool ImageIsUninitialized { get { return ImageIsInstalled && m_state == EState.Uninitialized; } }
 		public bool ImageIsInitialized { get { return m_state == EState.Initialized; } }
 
 		public bool CanDoImaging() { return ImageIsInstalled; }
@@ -196,7 +197,7 @@ namespace Img.Image
 		private void Chart_SelectionChanged(short[] selectedToothPositions)
 		{
 			if (TeethSelectedChanged != null)
-				TeethSelectedChanged(this, selectedToothPositions);
+				TeethSelectedChanged(this, selectedToothPositions == null ? 0 : selectedToothPositions.Length);
 			if (m_viewBySelectedTeeth)
 				RefreshImages();
 		}

@@ -14,6 +14,31 @@ namespace Rallato.Persist
 	{
 		public bool DataIsStale { get; set; }
 
+		/// <summary>
+		/// The column values as last read from or written to the database (null before either),
+		/// in the order of EntityFactory.GetAllColumns; the staleness check compares the stored
+		/// row with these, so the record's own unsaved edits do not count as a change elsewhere.
+		/// </summary>
+		[NonSerialized]
+		private object[] m_storedValues;
+
+		internal object[] StoredValues
+		{
+			get { return m_storedValues; }
+		}
+
+		internal void TakeSnapshot()
+		{
+			System.Collections.ArrayList columns = EntityFactory.GetAllColumns(GetType());
+			object[] values = new object[columns.Count];
+			for (int i = 0; i < values.Length; i++)
+			{
+				object value = ((System.Reflection.PropertyInfo)columns[i]).GetValue(this, null);
+				values[i] = value is byte[] ? ((byte[])value).Clone() : value;
+			}
+			m_storedValues = values;
+		}
+
 		public bool Load<T>(object key, IConnection con = null) where T : Persistent
 		{
 			return Load<T>(new object[] { key }, con);
@@ -34,6 +59,7 @@ namespace Rallato.Persist
 				object o = UseConnection(con).GetEntity(this.GetType(), keyValues);
 				if (o != null && EntityFactory.ClonePersistentObject(o, this))
 				{
+					TakeSnapshot();
 					DataIsStale = false;
 					return true;
 				}
@@ -84,6 +110,7 @@ namespace Rallato.Persist
 				action(UseConnection(con));
 				this.Dirty = false;
 				this.KeyValueChanged = false;
+				TakeSnapshot();
 				return true;
 			}
 			catch (Exception e)

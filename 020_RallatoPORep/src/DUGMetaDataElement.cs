@@ -30,6 +30,16 @@ namespace Rallato.PORep
 			Alignment	= 64
 		
 		}
+		/// <summary>How a column's values compare when the grid sorts on it.</summary>
+		public enum ESortCompareColumnOverride
+		{
+			Default = 0,
+			Numeric = 1
+		}
+
+		/// <summary>The comparison the grid sorts the column with; Default sorts the column's text.</summary>
+		public ESortCompareColumnOverride ESortComparer { get; set; }
+
 		private string				m_dataColumnName;
 		private string				m_columnAlias;
 		private EDefaultColumnState m_eState;
@@ -318,6 +328,7 @@ namespace Rallato.PORep
 				m_OrgX,
 				m_OrgY);
 			retVal.HAlign = this.HAlign;
+			retVal.ESortComparer = this.ESortComparer;
 			return retVal;
 
 		}

@@ -13,7 +13,12 @@ namespace Rallato.PORep
         MapForNumberSurfaces = 1,
         EachAdditionalMap = 2,
         MouthRangeTeeth = 3,
-        MouthRangeSelected = 4
+        MouthRangeSelected = 4,
+        // The names the business objects use; the last three are further codes of the procedure code.
+        ShotCodeRangeStartEnd = MouthRangeSelected,
+        Bitewings = 5,
+        SmallPitNotExtensive = 6,
+        SmallPitInvasive = 7
     }
 
     public enum EArch : byte
@@ -75,7 +80,9 @@ namespace Rallato.PORep
         Proposed = 7,
         Accepted = 8,
         Rejected = 9,
-        Completed = 10
+        Completed = 10,
+        // A case replaced by another; final like Completed.
+        Obsolete = 11
     }
 
     /* original chart flags */
@@ -92,7 +99,75 @@ namespace Rallato.PORep
         TreatmentPlanC = 0x6b,
         RejectedTxCaseStatus = 0x70,
         PerioCharting = 0x6c,
-        Condition = 0x6d
+        Condition = 0x6d,
+
+        // The names the business objects use. Treatment-plan statuses are the four TxPlan values of
+        // the stored chart status (105, 106, 107, 112); "EO" conditions are 100, "E" are 101.
+        ChartStatusConditionComplete = ExistingOther,
+        ChartStatusConditionExisting = Existing,
+        ChartStatusTreatmentComplete = Completed,
+        Treated = Completed,
+        Complete = Completed,
+        ChartStatusTreatmentCurrentNew = TreatmentPlanA,
+        TreatmentPlanned = TreatmentPlanA,
+        TreatmentPlan = TreatmentPlanA,
+        TxPlan = TreatmentPlanA,
+        RecomendedTreatment = TreatmentPlanA,
+        ChartStatusTreatmentNewAlternative = TreatmentPlanB,
+        TreatmentPlannedAlternate = TreatmentPlanB,
+        Alternative = TreatmentPlanB,
+        ChartStatusTreatmentCisNotls = TreatmentPlanC,
+        ChartStatusTreatmentRejected = RejectedTxCaseStatus,
+        TxRejected = RejectedTxCaseStatus,
+        ChartStatusCondition = Condition,
+        TxPresented = TreatmentPlanB,
+        TxCompleted = TreatmentPlanC,
+        PerioExam = PerioCharting,
+        None = Undefined,
+        Unknown = Undefined,
+        ExistingCurrent = Existing,
+        NotAccepted = RejectedTxCaseStatus,
+        InsuranceProcessCompleteNotPosted = Financial,
+        // Procedures a claim carries: completed work and existing work.
+        EsNormal = Completed,
+        EsAccepted = Completed,
+        EsPreexisting = Existing,
+        Euns = ExistingOther,
+
+        // Statuses the newer status model names that the stored chart status never holds, so no
+        // stored procedure matches them: a treatment being undone (painted after the others), the
+        // finer planning and appointment states, the audit tokens and the other progress items.
+        UndoTreatment = 0x71,
+        Planned = 0x72,
+        PreviouslyPlanned = 0x73,
+        Cancelled = 0x74,
+        NoPriorAuth = 0x75,
+        AwaitingPriorAuth = 0x76,
+        FuturePhase = 0x77,
+        InitiatedroadRoad = 0x78,
+        Scheduled = 0x79,
+        BrokenScheduled = 0x7a,
+        SpecificTime = 0x7b,
+        TokenStatus = 0x7c,
+        TokenCombinedProcedure = 0x7d,
+        TokenChangedScratch = 0x7e,
+        TokenEntryRecord = 0x7f,
+        MultiPrevious = 0x80,
+        Referral = 0x81,
+        ClinicalNote = 0x82,
+        // A diagnostic entry (stored status 111) and a condition of the older chart.
+        ChartStatusDiagCase = 0x6f,
+        ChartStatusLegacyCondition = 0x83
+    }
+
+    public static class ChartStatusExtensions
+    {
+        /// <summary>Whether the status is one of the four treatment-plan (case) statuses.</summary>
+        public static bool IsTxCase(this EChartStatus status)
+        {
+            return status == EChartStatus.TreatmentPlanA || status == EChartStatus.TreatmentPlanB
+                || status == EChartStatus.TreatmentPlanC || status == EChartStatus.RejectedTxCaseStatus;
+        }
     }
 
     public enum EColumnHAlign : int
@@ -113,7 +188,8 @@ namespace Rallato.PORep
     {
         DoNotCopy = 0,
         CopyToProcedureNote = 1,
-        CopyToClinicalNote = 2
+        CopyToClinicalNote = 2,
+        ProcedureNoteToClinicalNote = CopyToClinicalNote
     }
 
     /// <summary>
@@ -177,6 +253,15 @@ namespace Rallato.PORep
         PrimaryR = 50,
         PrimaryS = 51,
         PrimaryT = 52,
+        // The names the business objects use: no tooth, and the first and last permanent and primary teeth.
+        Invalid = -1,
+        None = Mouth,
+        ADULTTOOTH_1 = Permanent1,
+        ADULTTOOTH_32 = Permanent32,
+        PRIMARYTOOTH_A = PrimaryA,
+        PRIMARYTOOTH_T = PrimaryT,
+        A = PrimaryA,
+        T = PrimaryT,
         SuperNumeraryInternational = 67,
         SuperNumeraryInternationalQ1 = 61,
         SuperNumeraryInternationalQ2 = 71,
@@ -262,13 +347,23 @@ namespace Rallato.PORep
         BeginningOfNextCalenderYear = 4,
         BeginningOfNextFiscalYear = 5,
         BeginningOfNextMonth = 6,
-        PrimInsBenRenewalMonth = 7
+        PrimInsBenRenewalMonth = 7,
+        // The names the treatment cases use.
+        Next_Year = OneYearFromCurrentDate,
+        End_Next_Quarter = ThreeMonthsFromCurrentDate,
+        End_Next_Month = OneMonthFromCurrentDate,
+        Jan_1_Next_Year = BeginningOfNextCalenderYear,
+        End_Next_Fiscal_Year = BeginningOfNextFiscalYear,
+        Next_Month = BeginningOfNextMonth,
+        Renewal = PrimInsBenRenewalMonth
     }
 
     public enum EMetaDataType : byte
     {
         Undefined = 0,
-        RallatoUtlraGrid = 1
+        RallatoUtlraGrid = 1,
+        DataServiceController = 2,
+        DefaultData = 3
     }
 
     public enum ENodeTypes : short
@@ -327,7 +422,53 @@ namespace Rallato.PORep
         Abrasion = 43,
         Inlay_Dotted = 44,
         Inlay_Hatched = 45,
-        Inlay_Solid = 46
+        Inlay_Solid = 46,
+        // The paint types of the newer chart: names for the ones above, then the further types.
+        Missing = Extraction,
+        ImpactedDistal = Impacted_Distal,
+        ImpactedMesial = Impacted_Mesial,
+        Dentures = Denture_Solid,
+        FixedBridge = Bridge_Solid,
+        NonPulpSoftTissueGrowth = 47,
+        PeriapicalLesion = 48,
+        RootPerioLesion = 49,
+        PerioPostSurgery = 50,
+        InternalResorption = 51,
+        ExternalResorption = 52,
+        Dens_Evagin = 53,
+        Dens_Invagin = 54,
+        EgressionPerformed = 55,
+        NotReplanted = 56,
+        RootReimplant = 57,
+        AddingToDentures = 58,
+        ReplacingDentures = 59,
+        ImplantLost = 60,
+        None = Undefined,
+        Surface = SurfaceRestoration,
+        Crown = Crown_Solid,
+        Pontic = Bridge_Solid,
+        Retainer = BridgeRetainer_Solid,
+        NoGoSurface = 61,
+        LegendNoGoSurface = 62,
+        RTNoGoSurface = 63,
+        ReplacingCrown = 64,
+        ReplacingOrAdded = 65,
+        RemovingCrown = 66,
+        Retained = 67,
+        Temporary = 68,
+        ReplacingPontic = 69,
+        AddingPontic = 70,
+        ReplacingRetainer = 71,
+        AddingRetainer = 72,
+        ReplacingImplant = 73,
+        OtherProblem = 74
+    }
+
+    /// <summary>Whether a procedure code removes the tooth (ProcedureCodeRecord.RemoveTooth).</summary>
+    public enum ERallatoRemoveTooth : short
+    {
+        False = 0,
+        True = 1
     }
 
     public enum EPatientStatus : short
@@ -396,7 +537,8 @@ namespace Rallato.PORep
         NoPrivacyRequest = 0,
         NoPhoneCalls = 1,
         NoCorrespondence = 2,
-        DisclosureRestrictions = 4
+        DisclosureRestrictions = 4,
+        None = NoPrivacyRequest
     }
 
     public enum EProcedureQuadrant : byte
@@ -429,7 +571,18 @@ namespace Rallato.PORep
         RootFlag = 3,
         Quadrant = 4,
         Sextant = 5,
-        Other = 6
+        Other = 6,
+        // The names the business objects use: a tooth with surfaces, the whole mouth, the root,
+        // an arch; then a range of teeth and the upper and lower arch.
+        ToothBased = Surface,
+        FullMouth = Mouth,
+        Root = RootFlag,
+        Arch = Other,
+        Range = 7,
+        ArchUpper = 8,
+        ArchLower = 9,
+        Radiology = 10,
+        Smile = 11
     }
 
     /// <summary>
@@ -441,7 +594,13 @@ namespace Rallato.PORep
         Undefined = 0,
         PrimaryProvider,
         SecondaryProvider,
-        Staff
+        Staff,
+        Referring,
+        ExternalStaff,
+        // The names the business objects use.
+        None = Undefined,
+        Primary = PrimaryProvider,
+        Secondary = SecondaryProvider
     }
 
     public enum EToothPosition : byte

@@ -44,7 +44,7 @@ namespace Rallato.PORep
 		private decimal m_maxCovFamily;
 		private int		m_insTableId;
 		private short	m_timeLimit;
-		private short	m_sourceOfPayment;
+		private string	m_sourceOfPayment;
 		private short	m_xRay;
 		private short	m_insuranceCov;
 		private short	m_secInsuranceCov;
@@ -56,10 +56,10 @@ namespace Rallato.PORep
 		private short	m_insuranceType;
 		private string	m_carrierIdNum;
 		private string	m_secNum;
-		private int		m_uCR;
+		private short	m_uCR;
 		private string	m_trojanNum;
 		private string	m_payerId;
-		private short	m_insuranceFlag;
+		private Rallato.Common.Insurance.EInsCarrierFlag	m_insuranceFlag;
 		private decimal m_stdDedPerson;
 		private decimal m_prvDedPerson;
 		private decimal m_othDedPerson;
@@ -247,7 +247,7 @@ namespace Rallato.PORep
 			set { this.Dirty = true; m_timeLimit = value; }
 		}
 		[ColumnMapping("SourceOfPayment")]
-		public short SourceOfPayment 
+		public string SourceOfPayment 
 		{
 			get	{ return m_sourceOfPayment; }
 			set { this.Dirty = true; m_sourceOfPayment = value; }
@@ -319,7 +319,7 @@ namespace Rallato.PORep
 			set { this.Dirty = true; m_secNum = value; }
 		}
 		[ColumnMapping("UCR")]
-		public int UCR 
+		public short UCR 
 		{
 			get	{ return m_uCR; }
 			set { this.Dirty = true; m_uCR = value; }
@@ -340,7 +340,7 @@ namespace Rallato.PORep
 		/// Holds 0 for dental and 1 for medical carriers, as LoadByCarrierNameAndType filters them.
 		/// </summary>
 		[ColumnMapping("InsFlag")]
-		public short InsuranceFlag 
+		public Rallato.Common.Insurance.EInsCarrierFlag InsuranceFlag 
 		{
 			get	{ return m_insuranceFlag; }
 			set { this.Dirty = true; m_insuranceFlag = value; }
@@ -429,6 +429,116 @@ namespace Rallato.PORep
 			get	{ return m_nationalPlanId; }
 			set { this.Dirty = true; m_nationalPlanId = value; }
 		}
+		/// <summary>The zip code (the Zip column).</summary>
+		public string Zipcode
+		{
+			get { return Zip; }
+			set { Zip = value; }
+		}
+
+		/// <summary>Do not include the group plan name on claims (the DNIGPN column).</summary>
+		public short DoNotIncludeGroupPlanName
+		{
+			get { return DNIGPN; }
+			set { DNIGPN = value; }
+		}
+
+		[ColumnMapping("ClaimOptions")]
+		public int ClaimOptions
+		{
+			get { return m_claimOptions; }
+			set { this.Dirty = true; m_claimOptions = value; }
+		}
+		private int m_claimOptions;
+
+		[ColumnMapping("WebURL")]
+		public string WebURL
+		{
+			get { return m_webURL; }
+			set { this.Dirty = true; m_webURL = value; }
+		}
+		private string m_webURL = string.Empty;
+
+		[ColumnMapping("StaffId")]
+		public string StaffId
+		{
+			get { return m_staffId; }
+			set { this.Dirty = true; m_staffId = value; }
+		}
+		private string m_staffId = string.Empty;
+
+		[ColumnMapping("InsRep")]
+		public string InsuranceRepresentative
+		{
+			get { return m_insuranceRepresentative; }
+			set { this.Dirty = true; m_insuranceRepresentative = value; }
+		}
+		private string m_insuranceRepresentative = string.Empty;
+
+		[ColumnMapping("EligCovLevel")]
+		public byte EligibilityCoverageLevel
+		{
+			get { return m_eligibilityCoverageLevel; }
+			set { this.Dirty = true; m_eligibilityCoverageLevel = value; }
+		}
+		private byte m_eligibilityCoverageLevel;
+
+		[ColumnMapping("PlanType")]
+		public Rallato.Common.Insurance.PlanType InsurancePlanType
+		{
+			get { return m_insurancePlanType; }
+			set { this.Dirty = true; m_insurancePlanType = value; }
+		}
+		private Rallato.Common.Insurance.PlanType m_insurancePlanType;
+
+		[ColumnMapping("OONBenefits")]
+		public Rallato.Common.Insurance.BlankYesNo OONBenefits
+		{
+			get { return m_oonBenefits; }
+			set { this.Dirty = true; m_oonBenefits = value; }
+		}
+		private Rallato.Common.Insurance.BlankYesNo m_oonBenefits;
+
+		[ColumnMapping("COBType")]
+		public Rallato.Common.Insurance.CoordinationOfBenefits CoordinationOfBenefitsType
+		{
+			get { return m_cobType; }
+			set { this.Dirty = true; m_cobType = value; }
+		}
+		private Rallato.Common.Insurance.CoordinationOfBenefits m_cobType;
+
+		[ColumnMapping("WaitingPeriodMonths")]
+		public byte WaitingPeriodMonths
+		{
+			get { return m_waitingPeriodMonths; }
+			set { this.Dirty = true; m_waitingPeriodMonths = value; }
+		}
+		private byte m_waitingPeriodMonths;
+
+		[ColumnMapping("DependentMaxAge")]
+		public byte DependentMaxAge
+		{
+			get { return m_dependentMaxAge; }
+			set { this.Dirty = true; m_dependentMaxAge = value; }
+		}
+		private byte m_dependentMaxAge;
+
+		[ColumnMapping("MissingToothClause")]
+		public Rallato.Common.Insurance.BlankYesNo MissingToothClause
+		{
+			get { return m_missingToothClause; }
+			set { this.Dirty = true; m_missingToothClause = value; }
+		}
+		private Rallato.Common.Insurance.BlankYesNo m_missingToothClause;
+
+		[ColumnMapping("CrownsBridgesPaidOn")]
+		public Rallato.Common.Insurance.PaidOn CrownsBridgesPaidOn
+		{
+			get { return m_crownsBridgesPaidOn; }
+			set { this.Dirty = true; m_crownsBridgesPaidOn = value; }
+		}
+		private Rallato.Common.Insurance.PaidOn m_crownsBridgesPaidOn;
+
 		[ColumnMapping("DNIGPN")]
 		public short DNIGPN
 		{
@@ -518,7 +628,7 @@ namespace Rallato.PORep
 		/// <param name="rangeStart">Name to start from (e.g. "ABC")</param>
 		/// <param name="rangeEnd">Name to end wit (e.g. "CDE")</param>
 		/// <param name="dentalInsurance">true: Return dental insurance, false: return medical insruance</param>
-		public static EntityCollection LoadByCarrierNameAndType( string rangeStart, string rangeEnd, bool dentalInsurance ) 
+		public static EntityCollection<InsCarrierRecord> LoadByCarrierNameAndType( string rangeStart, string rangeEnd, bool dentalInsurance ) 
 		{
 			EntityCollection insuranceCollection = null;
 
@@ -540,7 +650,7 @@ namespace Rallato.PORep
 			}
 
 			insuranceCollection = conn.GetEntitiesAdHoc(typeof(InsCarrierRecord), filter);
-			return insuranceCollection;
+			return new EntityCollection<InsCarrierRecord>(System.Linq.Enumerable.Cast<InsCarrierRecord>(insuranceCollection));
 		}
 
         /// <summary>

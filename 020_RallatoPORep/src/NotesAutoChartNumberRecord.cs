@@ -73,6 +73,11 @@ namespace Rallato.PORep
         {
             Load(type, noteId);
         }
+
+        /// <summary>The note of type 0 with the id (a letter's note is keyed by its character code).</summary>
+        public NotesAutoChartNumberRecord(int noteId) : this(0, noteId)
+        {
+        }
         public static EntityCollection LoadAll()
         {
             Manager m = new Manager();

@@ -283,6 +283,24 @@ namespace Rallato.PORep
 			set{Dirty = true; m_treatmentArea = value;}
 		}
 
+		/// <summary>1 when completing the code needs the dates its work started and was completed.</summary>
+		[ColumnMapping("StartDateRequired")]
+		public byte StartDateRequired
+		{
+			get { return m_startDateRequired; }
+			set { if (m_startDateRequired != value) { Dirty = true; m_startDateRequired = value; } }
+		}
+		private byte m_startDateRequired;
+
+		/// <summary>Completing the code leaves the patient's last-visit date alone.</summary>
+		[ColumnMapping("DoNotSetLastVisit")]
+		public bool DoNotSetLastVisit
+		{
+			get { return m_doNotSetLastVisit; }
+			set { if (m_doNotSetLastVisit != value) { Dirty = true; m_doNotSetLastVisit = value; } }
+		}
+		private bool m_doNotSetLastVisit;
+
 		[ColumnMapping("RemoveTooth")]
 		public short RemoveTooth
 		{
@@ -638,12 +656,12 @@ namespace Rallato.PORep
 		/// Loads all Procedure Codes
 		/// </summary>
 		/// <returns></returns>
-		public static EntityCollection Load()
+		public static EntityCollection<ProcedureCodeRecord> Load()
 		{
 			Manager lcl_Manager = new Manager();
 			Connection lcl_Connection = (Connection)lcl_Manager.CreateConnection();
 			// No filter is applied, so every row in Proc_Co2_dat is returned.
-			return lcl_Connection.GetEntities(typeof(ProcedureCodeRecord));
+			return lcl_Connection.GetEntities<ProcedureCodeRecord>();
 		}
 
 	}

@@ -35,6 +35,12 @@ namespace Rallato.PORep
 		{
 			this.Load(recallId, patientId);
 		}
+
+		/// <summary>The patient's pending recall of the type; PatientId stays 0 when there is none.</summary>
+		public RecallPendingRecord(Rallato.Persist.Common.IConnection con, int recallId, int patientId)
+		{
+			this.Load<RecallPendingRecord>(new object[] { recallId, patientId }, con);
+		}
 		#endregion 
 
 		#region static  GetPendingRecallsForPatient(int patientId)

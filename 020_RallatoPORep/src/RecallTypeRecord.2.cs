@@ -144,6 +144,21 @@ namespace Rallato.PORep
 			}
 		}
 
+		/// <summary>
+		/// The date the recall falls due counted from the given day: Qty units of Unit (0 days,
+		/// 1 weeks, 2 months, 3 years).
+		/// </summary>
+		public DateTime DateFromInterval(DateTime fromDate)
+		{
+			switch (Unit)
+			{
+				case 0: return fromDate.AddDays(Qty);
+				case 1: return fromDate.AddDays(7 * Qty);
+				case 3: return fromDate.AddYears(Qty);
+				default: return fromDate.AddMonths(Qty);
+			}
+		}
+
 		[ColumnMapping("Qty")]
 		public short Qty
 		{

@@ -586,7 +586,7 @@ namespace RptTreatmentCase
 				visitTotalsData.PatPortion += remainingPortion;
 				
 				// Load fee schedule
-				EntityCollection feeScheduleRecs = FeeschedRecord.LoadByCodeIdAndSchedId(procRec.ProcedureCodeId, m_treatmentCaseDialog.FeeScheduleNum);
+				EntityCollection feeScheduleRecs = FeeschedRecord.LoadByCodeIdAndSchedId(procRec.ProcedureCodeId, (short)m_treatmentCaseDialog.FeeScheduleNum);
 
 				// Default fee schedule amount to zero
 				decimal feeSchedAmount = 0;

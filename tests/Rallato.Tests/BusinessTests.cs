@@ -1,5 +1,19 @@
 using System;
 using System.IO;
+using System.Linq;
+using Rallato.POAssist;
+using Rallato.POAssist.Finance;
+using Rallato.POAssist.Progress;
+using Rallato.POAssist.Progress.Items;
+using Rallato.POAssist.Progress.TxCases;
+using Rallato.Persist.Core;
+using Rallato.PORep.Progress;
+using Rallato.PORep.Signature;
+using Rallato.PORep.TreatmentPlan;
+using Rallato.Common.Progress;
+using Rallato.Common.Finance;
+using Rallato.Shared.Nondb;
+using FeatuerFlipperHelper;
 using Rallato.Guestimate;
 using Rallato.POAssist.TaxDiscount;
 using Rallato.PORep;
@@ -120,6 +134,180 @@ namespace Rallato.Tests
 			var crown = new TaxDiscountDefinition(new ProcedureCodeRecord(6));
 			Assert.True(crown.IsChargeType);
 			Assert.Equal("D2740", crown.CodeDescription.Trim());
+		}
+
+		/// <summary>
+		/// John Smith (patient 1) loads by id with his family of three, guarantor John, his
+		/// providers DR1 and HY1 and his seeded medical alert.
+		/// </summary>
+		[Fact]
+		public void PatientLoadsWithFamilyProvidersAndAlerts()
+		{
+			var patient = new Patient(1);
+			Assert.True(patient.IsValid);
+			Assert.Equal("Smith", patient.LastName);
+			Assert.Equal(new[] { "John", "Mary", "Tommy" }, patient.FamilyMembers.Select(p => p.FirstName).OrderBy(n => n == "John" ? 0 : n == "Mary" ? 1 : 2).ToArray());
+			Assert.Equal(1, patient.Guarantor.PatientId);
+			Assert.Equal("Carter", patient.PrimaryProvider.LastName);
+			Assert.Equal("HY1", patient.SecondaryProvider.ProviderId.Trim());
+			Assert.Equal(new[] { "Penicillin allergy" }, patient.MedicalAlertStrings);
+			Assert.False(new Patient(9999).IsValid);
+		}
+
+		/// <summary>
+		/// A composite on tooth 3 is added through admin.p_sp_addpatientprocedure, its fee changed
+		/// through p_sp_editpatientprocedure, and both show in Mary's progress items; deleting it
+		/// through p_sp_deletepatientprocedure takes it out of the database.
+		/// </summary>
+		[Fact]
+		public void PatientProcedureIsAddedEditedAndDeletedThroughTheStoredProcedures()
+		{
+			var patient = new Patient(2);
+			DBOpResult added = ProcedureContainer.AddUsingXML(null, patient,
+				"<Procedure><PatId>2</PatId><ADACode>D2391</ADACode><Tooth>3</Tooth><Surface>O</Surface><proceduretype>105</proceduretype><ProvId>DR1</ProvId><Amount>150.00</Amount></Procedure>");
+			Assert.Equal(EDBResult.SuccessWithInfo, added.Result);
+			int id = added.ReturnId;
+			try
+			{
+				ProcedureContainer Find(Patient p) => p.Progress.Items.LoadByFilter(EProgressFilterMask.TreatmentPlan)
+					.OfType<ProcedureContainer>().SingleOrDefault(c => c.ProcedureId == id);
+
+				var reloaded = new Patient(2);
+				ProcedureContainer loaded = Find(reloaded);
+				Assert.NotNull(loaded);
+				Assert.Equal(150.00m, loaded.Amount);
+				Assert.Equal("D2391", loaded.AdaCode.Trim());
+
+				DBOpResult edited = ProcedureContainer.UpdateUsingXML(null, patient,
+					"<Procedure><ProcId>" + id + "</ProcId><PatId>2</PatId><Amount>175.50</Amount></Procedure>", "Patient asked for a shade match.");
+				Assert.NotEqual(EDBResult.GenericOperationFailure, edited.Result);
+				reloaded = new Patient(2);
+				loaded = Find(reloaded);
+				Assert.Equal(175.50m, loaded.Amount);
+
+				// With the Totals feature the delete goes through p_sp_deletepatientprocedure.
+				RegFuncs.WriteAppSettings(FeatureFlipperHelper.SECTION, "Totals", true);
+				try
+				{
+					Assert.Equal(EDBResult.Success, loaded.DbDelete(reloaded).Result);
+				}
+				finally
+				{
+					RegFuncs.WriteAppSettings(FeatureFlipperHelper.SECTION, "Totals", false);
+				}
+				Assert.Equal(0, new ProcedureRecord(null, id).ProcedureId);
+				id = 0;
+			}
+			finally
+			{
+				if (id != 0)
+					new ProcedureRecord(null, id).Delete(null);
+			}
+		}
+
+		/// <summary>
+		/// A new case for Maria takes her planned root canal, is rejected (the procedure becomes
+		/// rejected treatment), and is deleted again.
+		/// </summary>
+		[Fact]
+		public void TreatmentCaseTakesProceduresChangesStatusAndIsDeleted()
+		{
+			var patient = new Patient(4);
+			TreatmentCases cases = patient.Progress.TreatmentCases;
+			TxCase txCase = cases.CreateNewCase("Endodontics", DateTime.Today.AddMonths(3), null, null);
+			Assert.NotNull(txCase);
+			Assert.NotEqual(0, txCase.CaseId);
+			try
+			{
+				var rootCanal = patient.Progress.Items.LoadByFilter(EProgressFilterMask.TreatmentPlan)
+					.OfType<ProcedureContainer>().Single(c => c.ProcedureId == 7);
+				Assert.NotEqual(EDBResult.GenericOperationFailure, txCase.ReassignProceduresToCase(new IProgressItemContainer[] { rootCanal }).Result);
+				Assert.Equal(txCase.CaseId, new ProcedureRecord(null, 7).TxCaseId);
+
+				Assert.NotEqual(EDBResult.GenericOperationFailure, txCase.ChangeCaseStatus(ECaseStatus.Rejected, "Patient declined", DateTime.Today).Result);
+				Assert.Equal(ECaseStatus.Rejected, new TxCaseRecord(txCase.CaseId).Status);
+				Assert.Equal(EChartStatus.TxRejected, new ProcedureRecord(null, 7).ChartStatus);
+
+				Assert.NotEqual(EDBResult.GenericOperationFailure, txCase.DbDelete().Result);
+				Assert.Equal(0, new TxCaseRecord(txCase.CaseId).TxCaseId);
+				txCase = null;
+			}
+			finally
+			{
+				var proc = new ProcedureRecord(null, 7);
+				proc.ChartStatus = EChartStatus.TxPlan;
+				proc.TxCaseId = 0;
+				proc.Update(null);
+				if (txCase != null)
+					new TxCaseRecord(txCase.CaseId).Delete(null);
+			}
+		}
+
+		/// <summary>
+		/// A clinical note is written for Tommy, today's note takes appended text, and once signed
+		/// it is locked and cannot be deleted.
+		/// </summary>
+		[Fact]
+		public void ClinicalNoteIsCreatedAppendedAndSigned()
+		{
+			var patient = new Patient(3);
+			var note = new ClinicalNoteContainer(new ClinicalNoteRecord());
+			note.PatientId = 3;
+			note.ProviderId = "DR1 ";  // provider ids are four characters, padded
+			note.Date = DateTime.Today;
+			note.Note = "Sealants placed on 3 and 14.";
+			Assert.Equal(EDBResult.Success, note.DbAdd(patient).Result);
+			var signature = new SignatureRecord { SignerName = "Anne Carter", SignedDate = DateTime.Now, Width = 2, Height = 1, Data = new byte[] { 0, 255 } };
+			try
+			{
+				using (var con = Manager.GetNewConnection())
+					Assert.NotEqual(EDBResult.GenericOperationFailure, patient.Progress.Items.AppendToTodaysClinicalNote(con, "DR1 ", "Post-op instructions given.").Result);
+				var stored = new ClinicalNoteRecord(note.Key);
+				Assert.Contains("Sealants placed on 3 and 14.", stored.Text);
+				Assert.Contains("Post-op instructions given.", stored.Text);
+
+				Assert.True(signature.Insert());
+				note.SignatureId = signature.SignatureId;
+				Assert.Equal(EDBResult.Success, note.DbUpdate(patient).Result);
+				Assert.True(note.NoteIsLocked);
+				Assert.Equal(EDBResult.NotInValidStateForDeletion, note.DbDelete(patient).Result);
+			}
+			finally
+			{
+				new ClinicalNoteRecord(note.Key).Delete(null);
+				if (signature.SignatureId != 0)
+					signature.Delete(null);
+			}
+		}
+
+		/// <summary>
+		/// The cache holds the seeded practice, its providers and its procedure codes.
+		/// </summary>
+		[Fact]
+		public void SysCacheHoldsPracticeUsersAndProcedureCodes()
+		{
+			RallatoSysCache.Refresh();
+			Assert.False(string.IsNullOrEmpty(RallatoSysCache.Practice.Title));
+			Assert.Equal("Carter", RallatoSysCache.Users.FindById("DR1").LastName);
+			Assert.Contains(RallatoSysCache.Users.Staff, p => p.ProviderId.Trim() == "ADM");
+			Assert.Equal("Crown - porcelain/ceramic", RallatoSysCache.ProcedureCodes.LookUpByADACode("D2740").Description);
+			Assert.Equal(8, RallatoSysCache.ProcedureCodes.All.Count);
+		}
+
+		/// <summary>
+		/// Payment agreements: 1,200.00 over 12 payments without a finance charge is 100.00 a
+		/// payment and 100.00 a payment clears it in 12; an 18% charge is 18.00 a month on it.
+		/// </summary>
+		[Fact]
+		public void PaymentAgreementCalculations()
+		{
+			int count = 12;
+			DateTime first = new DateTime(2027, 1, 15);
+			Assert.Equal(100.00m, PaymentAgreementHelper.CalcPmtAmount(1200m, first, EPaymentAgreementInterval.Monthly, 0m, ref count));
+			Assert.Equal(12, PaymentAgreementHelper.CalcPmtCount(1200m, first, EPaymentAgreementInterval.Monthly, 0m, 100m));
+			Assert.Equal(18.00m, PaymentAgreementHelper.CalcInterest(1200m, 0.18m));
+			count = 3;
+			Assert.Equal(33.34m, PaymentAgreementHelper.CalcPmtAmount(100m, first, EPaymentAgreementInterval.Monthly, 0m, ref count));
 		}
 	}
 }

@@ -1,9 +1,13 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.DirectX;
 using Rallato.Chart.Engine2D;
-using Rallato.Chart.Engine3D;
+using Rallato.POAssist;
+using Rallato.POAssist.Progress;
 using Rallato.Shared;
+using Rallato.Shared.Settings.Chart;
+using Rallato.Chart.Engine3D;
 using Xunit;
 
 namespace Rallato.Tests
@@ -83,6 +87,42 @@ namespace Rallato.Tests
 				chart.SelectionEnabled = false;
 				chart.Click(MouseButtons.Left, 72, 60);
 				Assert.Equal(new short[] { 17 }, chart.SelectedToothPositions);
+			}
+		}
+
+		[Fact]
+		public void TwoDChartPaintsThePatientsTreatmentsInTheirStatusColours()
+		{
+			// Seeded patient 1: on the lower arch, a treatment-planned occlusal composite on tooth 30
+			// and a treatment-planned crown on tooth 19.
+			Patient patient = new Patient(1);
+			ProgressFilter filter = new ProgressFilter(patient.Progress.Items);
+			filter.ViewTreatementPlan = true;
+			filter.ViewCompletedWork = true;
+			filter.ViewExistingWork = true;
+			filter.ViewConditions = true;
+			using (Rallato2DTeethControl chart = new Rallato2DTeethControl())
+			using (Bitmap bitmap = new Bitmap(1600, 800))
+			{
+				chart.Mouth = filter.MouthFilter;
+				chart.PaintToBitmap(bitmap);
+
+				// Lower row, 32..17 from the left, 100 pixels a tooth: count each tooth's pixels
+				// in the treatment-plan colour.
+				int planned = ChartAppearance.TreatmentPlanColor.ToArgb();
+				for (int column = 0; column < 16; column++)
+				{
+					int count = 0;
+					for (int x = column * 100 + 10; x < column * 100 + 90; x += 2)
+						for (int y = 410; y < 790; y += 2)
+							if (bitmap.GetPixel(x, y).ToArgb() == planned)
+								count++;
+					int position = 32 - column;
+					if (position == 30 || position == 19)
+						Assert.True(count > 0, "tooth " + position + " is not painted as planned");
+					else
+						Assert.True(count == 0, "tooth " + position + " is painted as planned");
+				}
 			}
 		}
 	}

@@ -123,6 +123,54 @@ namespace Rallato.Tests
 				Assert.Equal("Insurance PPO", dialog.SelectedItem);
 			}
 		}
+
+		[Fact]
+		public void SelectsAProviderFromTheProviderAndStaffList()
+		{
+			// The list opens on the providers the filter names with the given one selected; OK returns its id.
+			AcceptWhenShown<Rallato.Shared.Forms.SelectProvider.SelectProviderStaffForm>();
+			string id = Rallato.Shared.Forms.SelectProvider.SelectProviderStaffForm.Launch(Rallato.Common.Progress.EUserFilter.Provider, false, "HY1");
+			Assert.Equal("HY1", id);
+		}
+
+		[Fact]
+		public void ProcedureCodeTreeFindsACodeUnderItsCategory()
+		{
+			using (RallatoProcCodeTree tree = new RallatoProcCodeTree(RallatoProcCodeTreeType.ProcedureTree))
+			{
+				tree.SelectCode("D2391");
+				Assert.Equal("D2391", tree.ActiveNode.Key);
+				Assert.Equal("Restorative", tree.ActiveNode.Parent.Text);
+			}
+		}
+
+		[Fact]
+		public void ProcedureButtonPaletteRaisesTheCodeOfTheClickedButton()
+		{
+			using (Form host = new Form())
+			using (Rallato.Controls.ProcButtons.ProcButtons palette = new Rallato.Controls.ProcButtons.ProcButtons())
+			{
+				host.Controls.Add(palette);
+				host.Show();
+				palette.LoadDefaultButtons(true);
+				string[] raised = null;
+				palette.ProcessProceduresEvent += (sender, codes) => raised = codes;
+				ToolStripItem button = Descendants(palette).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>())
+					.First(i => !string.IsNullOrEmpty(i.Text));
+				button.PerformClick();
+				Assert.Equal(new[] { button.Text }, raised);
+			}
+		}
+
+		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+		{
+			foreach (Control child in control.Controls)
+			{
+				yield return child;
+				foreach (Control grandChild in Descendants(child))
+					yield return grandChild;
+			}
+		}
 	}
 
 	[CollectionDefinition("Controls", DisableParallelization = true)]

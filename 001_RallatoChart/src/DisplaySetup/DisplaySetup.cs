@@ -18,7 +18,6 @@ using Rallato.Chart;
 using Rallato.Chart.Engine2D;
 using Rallato.Chart.Engine2D.Blocks;
 using Rallato.Chart.Engine3D;
-using EDisplayMode = Rallato.Shared.Settings.Chart.EDisplayMode;
 
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinEditors;

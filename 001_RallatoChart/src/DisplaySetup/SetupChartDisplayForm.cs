@@ -1349,8 +1349,8 @@ namespace Rallato.Chart.DisplaySetup
             //Outline
             //Colored Outline
             this.TeethStyleComboBox.Items.Add( new TeethStyleTuple (EToothSets.Shaded, "Shaded") );
-            this.TeethStyleComboBox.Items.Add( new TeethStyleTuple (EToothSets.LightlyShaded, "Lightly Shaded") );
-            this.TeethStyleComboBox.Items.Add( new TeethStyleTuple (EToothSets.ShadedGray, "Shaded Gray") );
+            this.TeethStyleComboBox.Items.Add( new TeethStyleTuple (EToothSets.LightShaded, "Lightly Shaded") );
+            this.TeethStyleComboBox.Items.Add( new TeethStyleTuple (EToothSets.ShadedGrey, "Shaded Gray") );
             this.TeethStyleComboBox.Items.Add( new TeethStyleTuple (EToothSets.Outline, "Outline") );
             this.TeethStyleComboBox.Items.Add( new TeethStyleTuple (EToothSets.ColoredOutline, "Colored Outline") );
         }

@@ -58,7 +58,7 @@ namespace Rallato.Chart.SelectForms
 			}
 
 			// get procedures
-			ProgressNoteArray pna = patient.Progress.Items.LoadByFilter(
+			ProgressItemContainerArray pna = patient.Progress.Items.LoadByFilter(
 				EProgressFilterMask.Allie_Clinician_Completed);
 
 			foreach(IProgressItemContainer ipic in pna)
@@ -99,7 +99,7 @@ namespace Rallato.Chart.SelectForms
 			}
 
 			// get procedures
-			ProgressNoteArray pna = patient.Progress.Items.LoadByFilter(
+			ProgressItemContainerArray pna = patient.Progress.Items.LoadByFilter(
 				EProgressFilterMask.Allie_Clinician_Completed);
 
 			foreach(IProgressItemContainer ipic in pna)

@@ -316,6 +316,17 @@ namespace Rallato.Chart.SelectForms
 	
 		}
 
+		/// <summary>
+		/// The form opens without the cusp and pit panel on its right; Cusps/Pits widens it to the
+		/// designed size.
+		/// </summary>
+		private void SurfaceSelectForm_Load(object sender, System.EventArgs e)
+		{
+			m_ExpandedSize = this.Size;
+			m_SmallSize = new Size(this.Width - (this.ClientSize.Width - surfacePaintSelectionControl.Left), this.Height);
+			this.Size = m_SmallSize;
+		}
+
 		private void SurfaceSelectForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// Every close except Cancel is validated, both OK and Use For All. An invalid surface

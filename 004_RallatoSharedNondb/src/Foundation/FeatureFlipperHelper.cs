@@ -17,3 +17,23 @@ namespace FeatuerFlipperHelper
 		}
 	}
 }
+
+namespace FeatureFlipper.Controllers
+{
+	/// <summary>
+	/// The feature flags the business objects ask about as database features; they are read from
+	/// the same [FeatureFlags] settings as FeatureFlipperHelper.
+	/// </summary>
+	public class FeatureFlipperController
+	{
+		public static FeatureFlipperController Make()
+		{
+			return new FeatureFlipperController();
+		}
+
+		public bool IsDatabaseFeatureEnabled(string featureName)
+		{
+			return FeatuerFlipperHelper.FeatureFlipperHelper.IsFeatureEnabled(featureName);
+		}
+	}
+}

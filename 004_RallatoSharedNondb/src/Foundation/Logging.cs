@@ -27,6 +27,11 @@ namespace Brivino.Logging
 			return new FileLog(type.FullName);
 		}
 
+		public static ILog MakeLogger<T>()
+		{
+			return MakeLogger(typeof(T));
+		}
+
 		/// <summary>The file the lines go to.</summary>
 		public static string LogFile
 		{

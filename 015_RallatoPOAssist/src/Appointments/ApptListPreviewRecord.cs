@@ -196,7 +196,7 @@ namespace Rallato.POAssist.Appointments
                 if (HasPatientRecord)
                 {
                     Patient pat = new Patient(PatientId);
-                    return (!pat.IsValid || pat.Status == (EPatientStatus)EPatientStatusTypes.Archived);
+                    return (!pat.IsValid || pat.Status == EPatientStatus.Archived);
                 }
                 return true;
             }

@@ -1,4 +1,5 @@
 using Rallato.Common.Documents;
+using Rallato.Common.Helpers;
 using Rallato.Shared.Nondb;
 using SD = System.Diagnostics;
 using SI = System.IO;

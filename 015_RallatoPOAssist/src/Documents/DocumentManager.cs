@@ -985,7 +985,7 @@ namespace Rallato.POAssist.Documents
 
             public void CreateZeniPassword()
             {
-                RallatoLauncherFuncs.LaunchDentrixAppAndWait("Document.Obfuscate.exe", "/INITPASS");
+                RallatoLauncherFuncs.LaunchPelneroAppAndWait("Document.Obfuscate.exe", "/INITPASS");
             }
 
         #endregion

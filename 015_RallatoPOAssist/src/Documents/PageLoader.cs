@@ -43,9 +43,12 @@ namespace Rallato.POAssist.Documents
 
         public bool DoExtraValidation { get; set; }
 
-        public void DeleteFile(int keyId)
+        /// <summary>Deletes the page file of the key; true when no such file is left.</summary>
+        public bool DeleteFile(int keyId)
         {
-            DeleteFile(NameGenerator.GetFileName(keyId));
+            string fileName = NameGenerator.GetFileName(keyId);
+            DeleteFile(fileName);
+            return !File.Exists(fileName);
         }
 
         public void DeleteFile(string fileName)

@@ -395,7 +395,7 @@ namespace Rallato.POAssist.Progress {
         return true;
       }
 
-      foreach (Patients.Provider providers in _restrictProviders) {
+      foreach (Provider providers in _restrictProviders) {
         if (item.ProviderId == providers.ProviderId) {
           return true;
         }

@@ -162,11 +162,18 @@ namespace Rallato.Persist.Core
 			bool stale = stored == null;
 			if (!stale)
 			{
+				object[] snapshot = entity is Persistent ? ((Persistent)entity).StoredValues : null;
+				int i = 0;
 				foreach (MemberInfo m in EntityFactory.GetAllColumns(t))
 				{
-					object a = ((PropertyInfo)m).GetValue(entity, null);
+					object a = snapshot != null ? snapshot[i++] : ((PropertyInfo)m).GetValue(entity, null);
 					object b = ((PropertyInfo)m).GetValue(stored, null);
-					if (a is byte[] && b is byte[] ? !((byte[])a).SequenceEqual((byte[])b) : !Equals(a, b))
+					// The database keeps times to the microsecond (the driver may give milliseconds),
+					// so times within a millisecond of each other are the same value.
+					bool same = a is byte[] && b is byte[] ? ((byte[])a).SequenceEqual((byte[])b)
+						: a is DateTime && b is DateTime ? Math.Abs(((DateTime)a - (DateTime)b).Ticks) < TimeSpan.TicksPerMillisecond
+						: Equals(a, b);
+					if (!same)
 					{
 						stale = true;
 						break;

@@ -219,6 +219,8 @@ namespace Rallato.Persist.Core
 				((Persistent)ret).Dirty = false;
 				((Persistent)ret).KeyValueChanged = false;
 			}
+			if (ret is Persistent)
+				((Persistent)ret).TakeSnapshot();
 
 			return ret;
 		}

@@ -14,7 +14,7 @@ namespace Rallato.PORep.CNSupport
 	{
 		short m_id;
 		short m_imageIndex;
-		short m_position;
+		int m_position;
 		string m_description;
 
 		#region constructors
@@ -58,7 +58,7 @@ namespace Rallato.PORep.CNSupport
 		}	//ImageIndex
 
 		[ColumnMapping("Position")]
-		public short Position
+		public int Position
 		{
 			get{return m_position;}
 			set

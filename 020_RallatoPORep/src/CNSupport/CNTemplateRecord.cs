@@ -36,8 +36,8 @@ namespace Rallato.PORep.CNSupport
 
 		private int			m_key;
 		private short		m_imageIndex;
-		private short		m_categoryId;
-		private short		m_position;
+		private int		m_categoryId;
+		private int		m_position;
 		private string		m_description;
 		private string		m_xMLText;
 
@@ -79,7 +79,7 @@ namespace Rallato.PORep.CNSupport
 		}
 
 		[ColumnMappingAttribute("CategoryId")]
-		public short CategoryId
+		public int CategoryId
 		{
 			get { return m_categoryId; }
 			set {
@@ -92,7 +92,7 @@ namespace Rallato.PORep.CNSupport
 		}
 
 		[ColumnMappingAttribute("Position")]
-		public short Position
+		public int Position
 		{
 			get { return m_position; }
 			set {

@@ -26,6 +26,11 @@ namespace Rallato.PORep.Claims
 		{
 			this.Load(claimInfId);
 		}
+
+		public ClmInfoRecord(int claimInfId, Rallato.Persist.Common.IConnection con)
+		{
+			this.Load<ClmInfoRecord>(claimInfId, con);
+		}
 		#endregion //ClmInfo Record Constructor(s)
 
 		#region Columns
@@ -65,6 +70,13 @@ namespace Rallato.PORep.Claims
 		/// Stored as a short in the column and exposed as EReferralType; the cast in each direction
 		/// keeps the two in step.
 		/// </summary>
+		/// <summary>The kind of the referral id number (the RefIdType column).</summary>
+		public Rallato.Common.Referral.EReferralIdNumberType RefIdNumberType
+		{
+			get { return (Rallato.Common.Referral.EReferralIdNumberType)m_refIdType; }
+			set { RefIdType = (EReferralType)(short)value; }
+		}
+
 		[ColumnMapping("RefIdType")]
 		public EReferralType RefIdType
 		{

@@ -109,6 +109,15 @@ namespace Rallato.PORep.Consents
 			}
 		}
 
+		/// <summary>The consent text leaves out the procedure codes.</summary>
+		[ColumnMapping("ExcludeProcCode")]
+		public bool ExcludeProcCode
+		{
+			get { return m_excludeProcCode; }
+			set { if (m_excludeProcCode != value) { Dirty = true; m_excludeProcCode = value; } }
+		}
+		private bool m_excludeProcCode;
+
 		private string m_text;
 		[ColumnMapping("Text")]
 		public string Text

@@ -9,7 +9,12 @@ namespace Rallato.PORep.Consents
 		/// Zero means no type has been set.
 		/// </summary>
 		Undefined			   = 0,
-		TreatmentCaseConsent   = 1
+		TreatmentCaseConsent   = 1,
+		// A consent signed away from the office (the credit-card consent).
+		Remote				   = 2,
+		// The names the business objects use.
+		None				   = Undefined,
+		TxCaseConsent		   = TreatmentCaseConsent
 	};
 
 }

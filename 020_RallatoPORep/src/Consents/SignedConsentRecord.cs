@@ -175,6 +175,12 @@ namespace Rallato.PORep.Consents
         /// Return a static EntityCollection containing all of the SignedConsentRecords.
         /// </summary>
         /// <returns>An EntityCollection containing all of the SignedConsentRecords</returns>
+        /// <summary>Whether both the patient and the practice have signed.</summary>
+        public bool HasBothSignatures()
+        {
+            return PatientSignatureId != 0 && PraticeSignatureId != 0;
+        }
+
         public static EntityCollection LoadAll()
         {
             // Create a connection and load the SignedConsentRecord's.

@@ -344,12 +344,21 @@ namespace Rallato.PORep.Documents
             return con.GetEntities(typeof(DCDocumentRecord));
         }
 
-        public static EntityCollection LoadAllForCategory(Int32 Key)
+        public static EntityCollection<DCDocumentRecord> LoadAllForCategory(Int32 Key)
         {
             Manager mgr = new Manager();
             Connection con = mgr.CreateConnection();
-            return con.GetEntities(typeof(DCDocumentRecord), LOAD_BY_CATEGORY, Key);
+            return con.GetEntities<DCDocumentRecord>(LOAD_BY_CATEGORY, Key);
         }
+
+        /// <summary>The X12 attachment definition the document is sent as.</summary>
+        [ColumnMapping("X12DefId")]
+        public byte X12DefId
+        {
+            get { return m_x12DefId; }
+            set { if (m_x12DefId != value) { Dirty = true; m_x12DefId = value; } }
+        }
+        private byte m_x12DefId;
 
         /// <summary>
         /// Notes entity.

@@ -38,6 +38,39 @@ namespace Rallato.PORep.Documents
 			set { if(m_name != value) { Dirty = true; m_name = value; } }
 		}
 
+		/// <summary>A category the program keeps for itself; documents are not loaded for it.</summary>
+		[ColumnMapping("IsReserved")]
+		public bool IsReserved
+		{
+			get { return m_isReserved; }
+			set { if (m_isReserved != value) { Dirty = true; m_isReserved = value; } }
+		}
+		private bool m_isReserved;
+
+		/// <summary>The X12 attachment definition the category's documents are sent as.</summary>
+		[ColumnMapping("X12DefId")]
+		public byte X12DefId
+		{
+			get { return m_x12DefId; }
+			set { if (m_x12DefId != value) { Dirty = true; m_x12DefId = value; } }
+		}
+		private byte m_x12DefId;
+
+		/// <summary>The claim attachment the category's documents stand for.</summary>
+		[ColumnMapping("ClaimAttachReq")]
+		public Rallato.Common.Claims.EAttachmentRequirement ClaimAttachmentRequirement
+		{
+			get { return m_claimAttachmentRequirement; }
+			set { if (m_claimAttachmentRequirement != value) { Dirty = true; m_claimAttachmentRequirement = value; } }
+		}
+		private Rallato.Common.Claims.EAttachmentRequirement m_claimAttachmentRequirement;
+
+		/// <summary>Every document category, read on the connection.</summary>
+		public static EntityCollection<DocCategoryRecord> LoadAll(Rallato.Persist.Common.IConnection connection)
+		{
+			return connection.GetEntities<DocCategoryRecord>();
+		}
+
 		/// <summary>
 		/// Loads every document category.
 		/// </summary>

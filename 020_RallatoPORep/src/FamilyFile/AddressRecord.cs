@@ -22,6 +22,20 @@ namespace Rallato.PORep.FamilyFile
         {
             Load(addressId);
         }
+
+        public AddressRecord(int addressId, Rallato.Persist.Common.IConnection con)
+        {
+            Load<AddressRecord>(addressId, con);
+        }
+
+        /// <summary>How many patients share the address (the PtrCount column).</summary>
+        [ColumnMapping("PtrCount")]
+        public int Count
+        {
+            get { return m_count; }
+            set { if (m_count != value) { Dirty = true; m_count = value; } }
+        }
+        private int m_count;
         #endregion AddressRecord Constructors
 
         #region Local Member Data

@@ -35,6 +35,11 @@ namespace Rallato.PORep.FamilyFile
 			Load(patientId);
 		}
 
+		public SmallPatientRecord(int patientId, Rallato.Persist.Common.IConnection con)
+		{
+			Load<SmallPatientRecord>(patientId, con);
+		}
+
 		[ColumnMapping("PatId"), AutoNumber]
 		public int PatientId
 		{

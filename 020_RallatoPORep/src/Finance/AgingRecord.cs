@@ -9,7 +9,7 @@ namespace Rallato.PORep.Finance
     /// </summary>
     [TableMapping("Aging_dat")]
     [DefineFilter("SelectByGuarId", "GuaratorId = ?", "@GuaratorId")]
-    public class AgingRecord : Persistent
+    public partial class AgingRecord : Persistent
     {
 		private int m_guaratorId;
 		/// <summary>
@@ -29,7 +29,7 @@ namespace Rallato.PORep.Finance
 		/// <summary>
 		/// Kept as a raw short. No range check is applied when it is set.
 		/// </summary>
-		private short m_billingType;
+		private byte m_billingType;
 		
         /// <summary>
         /// This is the zero-arg constructor for this class.  It is required to be
@@ -219,7 +219,7 @@ namespace Rallato.PORep.Finance
         /// guarantor's account aging.
         /// </summary>
         [ColumnMapping("BillingType")]
-        public short BillingType
+        public byte BillingType
         {
             get { return this.m_billingType; }
             set

@@ -12,7 +12,7 @@ namespace Rallato.PORep.Finance
 	/// taken together, so each combination has its own row.
 	/// </summary>
 	[TableMapping("Totals_dat")]
-	public class TotalsRecord:Persistent
+	public partial class TotalsRecord:Persistent
 	{
 		/// <summary>
 		/// Leaves every field at its default: zero for amounts and counts, and null for ProviderId.

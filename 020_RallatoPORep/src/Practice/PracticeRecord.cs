@@ -59,6 +59,15 @@ namespace Rallato.PORep.Practice
 			set { if(m_key != value) {KeyValueChanged = true; Dirty = true; m_key = value; } }
 		}
 
+		/// <summary>How much of a patient's SSN the practice shows.</summary>
+		[ColumnMapping("HideSSN")]
+		public Rallato.Common.Patient.EShowSSN HideSSN
+		{
+			get { return m_hideSSN; }
+			set { if (m_hideSSN != value) { Dirty = true; m_hideSSN = value; } }
+		}
+		private Rallato.Common.Patient.EShowSSN m_hideSSN;
+
 		[ColumnMapping("PracTitle")]
 		public string Title
 		{

@@ -6,6 +6,14 @@ using Rallato.Persist.Core;
 
 namespace Rallato.PORep.Practice
 {
+	/// <summary>The kind of a provider resource (RscProv_dat.Type): a doctor (1) or staff (2).</summary>
+	public enum EResourceType : short
+	{
+		Undefined = 0,
+		Doctor = 1,
+		Staff = 2
+	}
+
 	/// <summary>
 	/// This class represents a single provider record.
 	/// </summary>
@@ -16,7 +24,7 @@ namespace Rallato.PORep.Practice
 	public class ProviderRecord : Persistent, IMetaDataCollection
 	{
 		#region member variables
-		private short m_type;
+		private EResourceType m_type;
 		private string m_providerId;
 		private short m_feeSchedule;
 		private string m_last;
@@ -33,7 +41,7 @@ namespace Rallato.PORep.Practice
 		private string m_medicaidId;
 		private string m_drugId;
 		private short m_class;
-		private short m_claimSignature;
+		private byte m_claimSignature;
 		private short m_statementInfo;
 		private string m_state;
 		private string m_zip;
@@ -79,7 +87,7 @@ namespace Rallato.PORep.Practice
 
 		#region properties
 		[ColumnMapping("Type")]
-		public short Type
+		public EResourceType Type
 		{
 			get{return m_type;}
 			set{Dirty = true; m_type = value;}
@@ -202,8 +210,26 @@ namespace Rallato.PORep.Practice
 			set{Dirty = true; m_class = value;}
 		}
 
+		/// <summary>Other identification number of the provider, printed on claims.</summary>
+		[ColumnMapping("OtherId")]
+		public string OtherId
+		{
+			get { return m_otherId; }
+			set { if (m_otherId != value) { Dirty = true; m_otherId = value; } }
+		}
+		private string m_otherId = string.Empty;
+
+		/// <summary>The provider's prescriber number for prescriptions.</summary>
+		[ColumnMapping("RxPrescriberNum")]
+		public string RxPrescriberNum
+		{
+			get { return m_rxPrescriberNum; }
+			set { if (m_rxPrescriberNum != value) { Dirty = true; m_rxPrescriberNum = value; } }
+		}
+		private string m_rxPrescriberNum = string.Empty;
+
 		[ColumnMapping("ClaimSig")]
-		public short ClaimSignature
+		public byte ClaimSignature
 		{
 			get{return m_claimSignature;}
 			set{Dirty = true; m_claimSignature = value;}
@@ -366,7 +392,7 @@ namespace Rallato.PORep.Practice
 				// Class only matters when Type is 1: Class 0 maps to primary and Class 1 to
 				// secondary, and any other Class stays Undefined; Type 2 is staff whatever the
 				// Class, and every other Type is Undefined.
-				if( this.Type == 1)
+				if( this.Type == EResourceType.Doctor)
 				{
 					//valid provier type = 1
 					if( this.Class == 0)
@@ -376,7 +402,7 @@ namespace Rallato.PORep.Practice
 						//secondary provider type = 1;
 						providerType = EProviderType.SecondaryProvider;
 				}
-				else if( this.Type == 2)
+				else if( this.Type == EResourceType.Staff)
 				{
 					//staff provider type = 2;
 					providerType = EProviderType.Staff;

@@ -356,7 +356,7 @@ namespace Rallato.PORep.Progress
 	[TableMapping("PrimPerm_dat"),
 	DefineFilter("LoadForSpecificPatient", "PatId = ? Order BY ToothNumber", "@patientId")]
 
-	public class DentitionRecord : Persistent
+	public class DentitionRecord : Persistent, IComparable<DentitionRecord>
 	{
 		int m_patId;
 		int m_primPermKey;
@@ -452,18 +452,70 @@ namespace Rallato.PORep.Progress
 				}
 			}
 		}
-		public static EntityCollection LoadAllForPatient(int patientId)
+		/// <summary>
+		/// The dentition of the 32 tooth places as of Date: bit (place - 1) is set where the
+		/// primary tooth stands.
+		/// </summary>
+		[ColumnMapping("PrimaryMask")]
+		public int PrimaryMask
+		{
+			get { return m_primaryMask; }
+			set
+			{
+				if (m_primaryMask != value)
+				{
+					Dirty = true;
+					m_primaryMask = value;
+				}
+			}
+		}
+		int m_primaryMask;
+
+		/// <summary>The date the dentition took effect (the Date column).</summary>
+		public DateTime ChangeDate
+		{
+			get { return Date; }
+			set { Date = value; }
+		}
+
+		public Rallato.Common.Mouth.EDentitionState GetDentitionState(Rallato.Common.Mouth.EToothPosition toothPosition)
+		{
+			return (m_primaryMask & (1 << ((int)toothPosition - 1))) != 0
+				? Rallato.Common.Mouth.EDentitionState.Primary : Rallato.Common.Mouth.EDentitionState.Permanent;
+		}
+
+		public void SetDentitionState(Rallato.Common.Mouth.EToothPosition toothPosition, Rallato.Common.Mouth.EDentitionState state)
+		{
+			int bit = 1 << ((int)toothPosition - 1);
+			PrimaryMask = state == Rallato.Common.Mouth.EDentitionState.Primary ? (m_primaryMask | bit) : (m_primaryMask & ~bit);
+		}
+
+		/// <summary>
+		/// A new, unsaved record for the patient with every place permanent, dated now.
+		/// </summary>
+		public static DentitionRecord GetStdDentitionRecord(int patientId)
+		{
+			return new DentitionRecord(patientId, 0);
+		}
+
+		/// <summary>Records sort by the date the dentition took effect.</summary>
+		public int CompareTo(DentitionRecord other)
+		{
+			return other == null ? 1 : ChangeDate.CompareTo(other.ChangeDate);
+		}
+
+		public static EntityCollection<DentitionRecord> LoadAllForPatient(int patientId)
 		{
 			return LoadAllForPatient(null, patientId);
 		}
-		public static EntityCollection LoadAllForPatient(Connection con, int patientId)
+		public static EntityCollection<DentitionRecord> LoadAllForPatient(Connection con, int patientId)
 		{
 			if (con == null)
 			{
 				Manager mgr = new Manager();
 				con = mgr.CreateConnection();
 			}
-			return con.GetEntities(typeof(DentitionRecord), "LoadForSpecificPatient", patientId); 
+			return con.GetEntities<DentitionRecord>("LoadForSpecificPatient", patientId); 
 		}
 	}
 		#endregion

@@ -13,7 +13,7 @@ namespace Rallato.PORep.Progress
     [DefineFilter("LoadAllByStatus", "ChartStatus = ?", "@chartStatus")]
     [DefineFilter("LoadAllByClaimId", "ClaimId = ?", "@claimId")]
     [DefineFilter("LoadAllByPreAuthId", "PreAuthId = ?", "@preAuthId")]
-	public class ProcedureRecord: Persistent , ICloneable
+	public class ProcedureRecord: Persistent , ICloneable, Rallato.Common.Claims.IClaimProcedure
 	{		
 		private int m_patientId;
 		private int m_procedureId;
@@ -34,12 +34,12 @@ namespace Rallato.PORep.Progress
 		private decimal m_prPreAuthAmt;
 		private DateTime m_createDate;
 		private short m_scPreAuthDollars;
-		private short m_paintFlag;
+		private bool m_paintFlag;
 		private short m_scPreAuthCents;
 		private decimal m_materialCost;
 		private decimal m_labExpense;
-		private short m_cDAReason;
-        private short m_cDALabCode;
+		private Rallato.Common.Claims.ECDAReason m_cDAReason;
+        private Rallato.Common.Claims.ECDALabCode m_cDALabCode;
 		private ERallatoToothNumber m_rangeStart;
 		private ERallatoToothNumber m_rangeEnd;
 		private string m_surface;
@@ -281,8 +281,9 @@ namespace Rallato.PORep.Progress
 			set { if ( m_scPreAuthDollars != value ) { Dirty = true;  m_scPreAuthDollars = value; } }
 		}
 
+		/// <summary>Set on a completed history record that has been invalidated.</summary>
 		[ColumnMapping("PaintFlag")]
-		public short PaintFlag
+		public bool PaintFlag
 		{
 			get { return m_paintFlag; }
 			set { if ( m_paintFlag != value ) { Dirty = true;  m_paintFlag = value; } }
@@ -311,18 +312,69 @@ namespace Rallato.PORep.Progress
 		}
 
 		[ColumnMapping("CDAReason")]
-		public short CDAReason
+		public Rallato.Common.Claims.ECDAReason CDAReason
 		{
 			get { return m_cDAReason; }
 			set { if ( m_cDAReason != value ) { Dirty = true;  m_cDAReason = value; } }
 		}
 
         [ColumnMapping("CDALabCode")]
-        public short CDALabCode
+        public Rallato.Common.Claims.ECDALabCode CDALabCode
         {
             get { return m_cDALabCode; }
             set { if (m_cDALabCode != value) { Dirty = true; m_cDALabCode = value; } }
         }
+
+        /// <summary>The second laboratory code and fee a CDA claim line carries.</summary>
+        [ColumnMapping("CDALabCode2")]
+        public Rallato.Common.Claims.ECDALabCode CDALabCode2
+        {
+            get { return m_cDALabCode2; }
+            set { if (m_cDALabCode2 != value) { Dirty = true; m_cDALabCode2 = value; } }
+        }
+        private Rallato.Common.Claims.ECDALabCode m_cDALabCode2;
+
+        [ColumnMapping("LabFee2")]
+        public decimal LabFee2
+        {
+            get { return m_labFee2; }
+            set { if (m_labFee2 != value) { Dirty = true; m_labFee2 = value; } }
+        }
+        private decimal m_labFee2;
+
+        /// <summary>Completing the procedure leaves the patient's last-visit date alone.</summary>
+        [ColumnMapping("DoNotSetLastVisit")]
+        public bool DoNotSetLastVisit
+        {
+            get { return m_doNotSetLastVisit; }
+            set { if (m_doNotSetLastVisit != value) { Dirty = true; m_doNotSetLastVisit = value; } }
+        }
+        private bool m_doNotSetLastVisit;
+
+        /// <summary>1 when the procedure needs the dates its work started and was completed.</summary>
+        [ColumnMapping("WorkDatesRequired")]
+        public byte WorkStartAndCompleteDatesRequired
+        {
+            get { return m_workDatesRequired; }
+            set { if (m_workDatesRequired != value) { Dirty = true; m_workDatesRequired = value; } }
+        }
+        private byte m_workDatesRequired;
+
+        [ColumnMapping("WorkStartedDate")]
+        public DateTime WorkStartedDate
+        {
+            get { return m_workStartedDate; }
+            set { if (m_workStartedDate != value) { Dirty = true; m_workStartedDate = value; } }
+        }
+        private DateTime m_workStartedDate;
+
+        [ColumnMapping("WorkCompletedDate")]
+        public DateTime WorkCompletedDate
+        {
+            get { return m_workCompletedDate; }
+            set { if (m_workCompletedDate != value) { Dirty = true; m_workCompletedDate = value; } }
+        }
+        private DateTime m_workCompletedDate;
 
 		[ColumnMapping("RangeStart")]
 		public ERallatoToothNumber RangeStart
@@ -343,6 +395,22 @@ namespace Rallato.PORep.Progress
 		{
 			get { return m_surface; }
 			set { if ( m_surface != value ) { Dirty = true;  m_surface = value; } }
+		}
+
+		/// <summary>
+		/// The characters of Surface as numbers (a range procedure keeps its tooth pairs there),
+		/// padded with zeros to an even length of at least two, so a reader of pairs meets a zero.
+		/// </summary>
+		public int[] SurfaceArray
+		{
+			get
+			{
+				string s = m_surface ?? string.Empty;
+				int[] values = new int[Math.Max(2, (s.Length + 1) & ~1)];
+				for ( int i = 0; i < s.Length; i++ )
+					values[i] = s[i];
+				return values;
+			}
 		}
 
 		[ColumnMapping("Mesial")]
@@ -571,6 +639,25 @@ namespace Rallato.PORep.Progress
 			return EntityCollection<ProcedureRecord>.LoadByFilter( con, "LoadAllByPreAuthId", preAuthId );
 		}
 
+		/// <summary>Reads the progress note of each procedure that has none loaded yet.</summary>
+		public static bool LoadProgressNotes( Rallato.Persist.Common.IConnection con, EntityCollection<ProcedureRecord> procedureCollection )
+		{
+			foreach ( ProcedureRecord rec in procedureCollection )
+				rec.LoadNote( con );
+			return true;
+		}
+
+		/// <summary>Reads the progress note on the connection unless it is loaded already.</summary>
+		public void LoadNote( Rallato.Persist.Common.IConnection con )
+		{
+			if ( m_procedureNote == null )
+			{
+				ProgressNoteRecord note = new ProgressNoteRecord();
+				note.Load<ProgressNoteRecord>( ProcedureId, con );
+				m_procedureNote = note;
+			}
+		}
+
 		public static bool LoadProgressNotes( Connection con, EntityCollection procedureCollection )
 		{
             foreach ( ProcedureRecord rec in procedureCollection )
@@ -669,6 +756,12 @@ namespace Rallato.PORep.Progress
 			retVal.m_txCaseId = m_txCaseId;
 			retVal.m_txCaseColor = m_txCaseColor;
 			retVal.m_txCasePosition = m_txCasePosition;
+			retVal.m_cDALabCode2 = m_cDALabCode2;
+			retVal.m_labFee2 = m_labFee2;
+			retVal.m_doNotSetLastVisit = m_doNotSetLastVisit;
+			retVal.m_workDatesRequired = m_workDatesRequired;
+			retVal.m_workStartedDate = m_workStartedDate;
+			retVal.m_workCompletedDate = m_workCompletedDate;
 			// A loaded note is cloned rather than shared, so editing the clone's note text leaves
 			// the source untouched.
 			if(m_procedureNote != null)

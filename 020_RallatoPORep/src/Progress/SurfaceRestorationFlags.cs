@@ -59,3 +59,49 @@ namespace Rallato.PORep.Progress
 
     }
 }
+
+namespace Rallato.PORep.Progress
+{
+    /// <summary>
+    /// The short texts of the procedure XML's pit and cusp strings: pits OL, OR, OC, L, B, F and
+    /// cusps M, D, F, L, one to a flag.
+    /// </summary>
+    public static class SurfaceRestorationFlagsExtensions
+    {
+        private static readonly SurfaceRestorationFlags[] Pits =
+        {
+            SurfaceRestorationFlags.PitFissureOcclusalLeft, SurfaceRestorationFlags.PitFissureOcclusalRight,
+            SurfaceRestorationFlags.PitFissureOcclusalCenter, SurfaceRestorationFlags.PitFissureLingual,
+            SurfaceRestorationFlags.PitFissureButtal, SurfaceRestorationFlags.PitFissureFacil
+        };
+        private static readonly string[] PitTexts = { "OL", "OR", "OC", "L", "B", "F" };
+        private static readonly SurfaceRestorationFlags[] Cusps =
+        {
+            SurfaceRestorationFlags.CuspMesial, SurfaceRestorationFlags.CuspDistal,
+            SurfaceRestorationFlags.CuspFacial, SurfaceRestorationFlags.CuspLingual
+        };
+        private static readonly string[] CuspTexts = { "M", "D", "F", "L" };
+
+        /// <summary>The short text of a single pit or cusp flag; empty for any other value.</summary>
+        public static string ShortStringValue(this SurfaceRestorationFlags flag)
+        {
+            int i = Array.IndexOf(Pits, flag);
+            if (i >= 0)
+                return PitTexts[i];
+            i = Array.IndexOf(Cusps, flag);
+            return i >= 0 ? CuspTexts[i] : string.Empty;
+        }
+
+        /// <summary>
+        /// The pit (isPit) or cusp flag the short text names, None for an empty or unknown text.
+        /// </summary>
+        public static SurfaceRestorationFlags ParseShortRestorationFlagString(this string text, bool isPit)
+        {
+            string s = (text ?? string.Empty).Trim().ToUpperInvariant();
+            string[] texts = isPit ? PitTexts : CuspTexts;
+            SurfaceRestorationFlags[] flags = isPit ? Pits : Cusps;
+            int i = Array.IndexOf(texts, s);
+            return i >= 0 ? flags[i] : SurfaceRestorationFlags.None;
+        }
+    }
+}

@@ -202,6 +202,13 @@ namespace Rallato.PORep.Referral
 			}
 		}
 		
+		/// <summary>The referral is an office or other source, not a person (NonPersonFlag 1).</summary>
+		public bool IsNonPerson
+		{
+			get { return NonPersonFlag != 0; }
+			set { NonPersonFlag = (short)(value ? 1 : 0); }
+		}
+
 		[ColumnMapping("NonPersonFlag")]
 		public short NonPersonFlag
 		{

@@ -30,7 +30,7 @@ namespace Rallato.PORep.TreatmentPlan
 		/// Reset sets them to the current time again.
 		/// </summary>
 		private DateTime m_createDate								= DateTime.Now;
-		private short m_financeDescId								= 0;
+		private byte m_financeDescId								= 0;
 		private DateTime m_financeExpDate							= DateTime.Now;
 		private short m_position									= 0;
 		private bool m_isDefault									= false;
@@ -176,7 +176,7 @@ namespace Rallato.PORep.TreatmentPlan
 		}
 
         [ColumnMapping("FinanceDescId")]
-		public short FinanceDescId
+		public byte FinanceDescId
 		{
 			get
 			{

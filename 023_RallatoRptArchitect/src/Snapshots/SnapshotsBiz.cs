@@ -15,6 +15,7 @@ using Rallato.POAssist.Progress.TxCases;
 
 using Rallato.Controls;
 using Rallato.Shared;
+using Rallato.Common;
 using Rallato.Shared.Nondb;
 using Rallato.Shared.Legacy;
 

@@ -373,7 +373,7 @@ namespace Rallato.RptArchitect.TxPlanner
 
 						//fee from the selected fee schedule for this procedure code:
 						decimal feeAmt								= 0;
-						EntityCollection	feesCollection						= FeeschedRecord.LoadByCodeIdAndSchedId(proc.ProcedureCodeId, m_patCaseReportDlg.FeeScheduleNum);
+						EntityCollection	feesCollection						= FeeschedRecord.LoadByCodeIdAndSchedId(proc.ProcedureCodeId, (short)m_patCaseReportDlg.FeeScheduleNum);
 						if (feesCollection!=null && feesCollection.Count>0)
 						{
 							FeeschedRecord	feeRecord							= (FeeschedRecord)feesCollection[0];

@@ -156,7 +156,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			int total = 0;
 			foreach (TreatmentCases txCases in allTreatments)
 			{
-				total += txCases.AllCases.Length;
+				total += txCases.AllCases.Count;
 			}
 			return total;
 		}
@@ -209,7 +209,7 @@ namespace Rallato.RptArchitect.TxPlanner
 					// A patient removed by the billing filter takes their cases out of the "of N"
 					// total, so progress ends at the processed count. Their patient row is still
 					// added below, which counts them in the patient totals.
-					totalCases -= txTreatmentCase.AllCases.Length;
+					totalCases -= txTreatmentCase.AllCases.Count;
 				}
 				else
 				{

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Rallato.Shared.Forms.SelectFeeSchedule;
+using Rallato.Common;
 using Rallato.Shared.Nondb;
 using Rallato.Customizer;
 using Rallato.PORep;

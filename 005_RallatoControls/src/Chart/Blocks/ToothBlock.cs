@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Rallato.Common.Progress;
+using Rallato.PORep;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.Shared;
 using Rallato.Shared.Settings.Chart;

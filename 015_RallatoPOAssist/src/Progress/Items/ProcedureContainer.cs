@@ -12,6 +12,7 @@ using Rallato.POAssist.DTOObjects;
 using System.Reflection;
 using Rallato.Common.Helpers;
 using Rallato.PORep;
+using ESurfaceRestorationFlags = Rallato.PORep.Progress.SurfaceRestorationFlags;
 namespace Rallato.POAssist.Progress.Items
 {
 	public class ProcedureContainer : IProgressItemContainer, IPatientRelatedDBAware, Rallato.PORep.Finance.IFinanceData, Account.ILedgerTransaction, IClaimProcedureContainer
@@ -1919,7 +1920,7 @@ namespace Rallato.POAssist.Progress.Items
 
 			if (feeSched == 0) //if no assigned fee schedule in above two steps fetch fee schedule from provider
 			{
-				Rallato.Common.Provider provider = RallatoSysCache.Users.FindById(this._procedure.ProviderId);
+				Provider provider = RallatoSysCache.Users.FindById(this._procedure.ProviderId);
 				if (provider.ProviderId != string.Empty)
 					feeSched = provider.FeeScheduleId;
 			}
@@ -1963,7 +1964,7 @@ namespace Rallato.POAssist.Progress.Items
 				if (_procedure.ReferralId == 0 || _procedure.ReferralType != EProviderReferralType.Referral)
 				{
 					tempAmount += this.GetFeeScheduleAmount(patient);
-					if (Rallato.Common.RallatoSysCache.Practice.BusinessRegion == EBusinessRuleRegion.CA && ignoreStoredProcedure)
+					if (RallatoSysCache.Practice.BusinessRegion == EBusinessRuleRegion.CA && ignoreStoredProcedure)
 					{
 						// In the CA region, and only when ignoreStoredProcedure is set, the lab
 						// expense is added on top of the fee. This is the same amount that

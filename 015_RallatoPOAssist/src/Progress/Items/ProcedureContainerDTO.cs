@@ -15,6 +15,7 @@ using Rallato.PORep.Progress;
 using System.Collections.Generic;
 using Rallato.PORep.Practice;
 using Rallato.Persist;
+using ESurfaceRestorationFlags = Rallato.PORep.Progress.SurfaceRestorationFlags;
 
 namespace Rallato.POAssist.Progress.Items
 {

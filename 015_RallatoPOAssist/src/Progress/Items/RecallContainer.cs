@@ -25,7 +25,7 @@ namespace Rallato.POAssist.Progress.Items
             // one is inserted below.
             if (rpRecord != null && rpRecord.PatientId != 0)
             {
-                Rallato.PORep.Production.ApptRecord apptRecord = new Rallato.PORep.Production.ApptRecord(rpRecord.AppointmentId, con);
+                Rallato.PORep.ApptRecord apptRecord = new Rallato.PORep.ApptRecord(rpRecord.AppointmentId, con);
                 // No appointment, or one on or before the service date, is treated as used up, so
                 // the recall is rebuilt from defaults. A later appointment keeps the recall's
                 // other fields and only moves its dates.

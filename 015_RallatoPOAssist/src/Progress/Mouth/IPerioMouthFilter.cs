@@ -1,4 +1,4 @@
-namespace Rallato.Common.Mouth {
+namespace Rallato.POAssist.Progress.Mouth {
 	using System;
 
 	/// <summary>
@@ -9,7 +9,7 @@ namespace Rallato.Common.Mouth {
 	/// this environment. Since the perio team is seperate from the Dental team, in order not to write any code
 	/// while working on the dental upgrade project, the classes are mimicked as much as possible.
 	/// </remarks>
-	public interface IPerioMouthFilter {
+	internal interface IPerioMouthFilter {
 		/// <summary>
 		/// Gets a value indicating whether the tooth is extracted or not.
 		/// </summary>

@@ -282,7 +282,7 @@ namespace Rallato.POAssist.Progress.Mouth
 				{
 					continue;
 				}
-				RallatoProcedureCode procedureCode = procedureContainer.GetProcedureCode();
+				ProcedureCodeRecord procedureCode = procedureContainer.GetProcedureCode();
 				if (procedureCode == null)
 				{
 					continue;
@@ -455,12 +455,12 @@ namespace Rallato.POAssist.Progress.Mouth
 						if (item.PaintType == EPaintType.Unerupted)
 						{
 							displayTooth2.AddPaintInfo(paintInformation);
-							if (item.GetProcedureCode().RemoveTooth == ERallatoRemoveTooth.True)
+							if (item.GetProcedureCode().RemoveTooth == (short)ERallatoRemoveTooth.True)
 							{
 								displayTooth2.SetHidden(true);
 							}
 						}
-						else if (item.GetProcedureCode().RemoveTooth == ERallatoRemoveTooth.False || item.IsTreatementPlanned)
+						else if (item.GetProcedureCode().RemoveTooth == (short)ERallatoRemoveTooth.False || item.IsTreatementPlanned)
 						{
 							displayTooth2.AddPaintInfo(paintInformation);
 						}

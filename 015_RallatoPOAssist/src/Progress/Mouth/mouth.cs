@@ -2,6 +2,7 @@ using System;
 using Rallato.Common.Mouth;
 using Rallato.Common.Progress;
 using Rallato.PORep;
+using ESurfaceRestorationFlags = Rallato.PORep.Progress.SurfaceRestorationFlags;
 
 namespace Rallato.POAssist.Progress.Mouth
 {

@@ -16,6 +16,7 @@ using Rallato.PORep.TreatmentPlan;
 using Rallato.XMLEngine;
 using Rallato.Common.Progress;
 using Rallato.PORep;
+using Rallato.Common.Helpers;
 
 namespace Rallato.POAssist.Progress.TxCases
 {

@@ -2,6 +2,7 @@ using System;
 using Rallato.PORep.TreatmentPlan;
 using Rallato.Persist;
 using Rallato.PORep;
+using Rallato.Common.Helpers;
 using Rallato.PORep.DBMaps;
 
 namespace Rallato.POAssist.Progress.TxCases

@@ -17,13 +17,4 @@ namespace Rallato.Common.Claims
         PrimaryAndSecondary = 1,
         CombinementOfPrimaryAndSecondary = 2,
     }
-
-    /// <summary>
-    /// The attachment a claim needs that a document category's documents stand for.
-    /// </summary>
-    public enum EAttachmentRequirement : short
-    {
-        None = 0,
-        LaboratorySlip = 1,
-    }
 }

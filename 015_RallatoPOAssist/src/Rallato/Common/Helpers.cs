@@ -43,6 +43,25 @@ namespace Rallato.Common.Patient
         }
 
         /// <summary>
+        /// The SSN as the practice lets it show: whole, only its last four digits ("***-**-1234"),
+        /// or not at all.
+        /// </summary>
+        public static string MaskSSN(EShowSSN show, string ssn)
+        {
+            ssn = ssn ?? string.Empty;
+            switch (show)
+            {
+                case EShowSSN.ShowAll:
+                    return ssn;
+                case EShowSSN.ShowLastFour:
+                    string digits = ssn.Replace("-", string.Empty).Trim();
+                    return digits.Length <= 4 ? digits : "***-**-" + digits.Substring(digits.Length - 4);
+                default:
+                    return string.Empty;
+            }
+        }
+
+        /// <summary>
         /// The status as the patient screens show it.
         /// </summary>
         public static string StringValue(EPatientStatus status)

@@ -37,6 +37,11 @@ namespace Rallato.PORep.Misc.Guestimate
 		{
 			Load(insuredId);
 		}
+
+		public InsuredRecord(int insuredId, Rallato.Persist.Common.IConnection con)
+		{
+			Load<InsuredRecord>(insuredId, con);
+		}
 		//------------------------------------------------------------
 		// properties
 		//------------------------------------------------------------
@@ -76,6 +81,15 @@ namespace Rallato.PORep.Misc.Guestimate
 				Dirty = true;
 				m_insPlanId = value; 
 			}
+		}
+
+		/// <summary>
+		/// The carrier (insurance plan) of the insured: the business objects' name for InsPlanId.
+		/// </summary>
+		public int CarrierId
+		{
+			get { return InsPlanId; }
+			set { InsPlanId = value; }
 		}
 	
 		/// <summary>

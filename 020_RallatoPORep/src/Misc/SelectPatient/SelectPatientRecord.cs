@@ -351,6 +351,12 @@ namespace Rallato.PORep.Misc.SelectPatient
 		}
 		#region Database Mappings
 
+		/// <summary>The patient's id (Patientid).</summary>
+		public int PatientId
+		{
+			get { return Patientid; }
+		}
+
 		[ColumnMapping("PatId"), AutoNumber]
 		public int Patientid
 		{

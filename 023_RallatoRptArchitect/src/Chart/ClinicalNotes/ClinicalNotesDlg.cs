@@ -6,6 +6,7 @@ using Microsoft.Win32;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Misc;
+using Rallato.Common;
 using Rallato.Shared.Nondb;
 using Rallato.POAssist;
 

@@ -48,3 +48,35 @@ namespace Rallato.Common.Claims
 		Medical = 1
 	}
 }
+
+namespace Rallato.Common.Claims
+{
+	/// <summary>A procedure as a claim line carries it.</summary>
+	public interface IClaimProcedure
+	{
+	}
+
+	/// <summary>The laboratory code a procedure sends on a CDA claim; the number is stored with the procedure.</summary>
+	public enum ECDALabCode : short
+	{
+		None = 0
+	}
+
+	/// <summary>The reason code a procedure sends on a CDA claim; the number is stored with the procedure.</summary>
+	public enum ECDAReason : short
+	{
+		None = 0
+	}
+}
+
+namespace Rallato.Common.Claims
+{
+	/// <summary>
+	/// The attachment a claim needs that a document category's documents stand for.
+	/// </summary>
+	public enum EAttachmentRequirement : short
+	{
+		None = 0,
+		LaboratorySlip = 1,
+	}
+}

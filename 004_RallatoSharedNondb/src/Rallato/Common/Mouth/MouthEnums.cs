@@ -78,4 +78,53 @@ namespace Rallato.Common.Mouth
 		DistalBuccalPit = 0x4000,
 		DistalLingualPit = 0x8000
 	}
+	/// <summary>
+	/// The 32 places of the mouth in universal order, 1 (upper right third molar) to 32 (lower right
+	/// third molar); a place holds a permanent or a primary tooth as the dentition says.
+	/// </summary>
+	public enum EToothPosition : byte
+	{
+		Undefined = 0,
+		UR1 = 1, UR2, UR3, UR4, UR5, UR6, UR7, UR8,
+		UL9, UL10, UL11, UL12, UL13, UL14, UL15, UL16,
+		LL17, LL18, LL19, LL20, LL21, LL22, LL23, LL24,
+		LR25, LR26, LR27, LR28, LR29, LR30, LR31, LR32
+	}
+
+	/// <summary>Whether a tooth place holds the permanent or the primary tooth.</summary>
+	public enum EDentitionState : byte
+	{
+		Permanent = 0,
+		Adult = Permanent,
+		PERMANENT = Permanent,
+		Primary = 1,
+		PRIMARY = Primary
+	}
+
+	/// <summary>Upper (maxilla) or lower (mandible) jaw of a tooth place.</summary>
+	public enum EMouthPosition : byte
+	{
+		Maxilla = 0,
+		Mandible = 1
+	}
+
+	/// <summary>The state of a tooth the perio chart draws, from the chart's latest treatments.</summary>
+	public enum EPerioToothState
+	{
+		None = 0,
+		MissingTooth,
+		ImplantSpinal,
+		PartialCrown,
+		Pontic,
+		Unerupted,
+		Hidden,
+		ImpactedDistal,
+		ImpactedMesial,
+		OnCrown,
+		OnImplant,
+		OnImplantWithCrown,
+		ImplantNoCrown,
+		MesialTilt,
+		DistalTilt
+	}
 }

@@ -31,3 +31,14 @@ namespace Rallato.Common.Patient
 		Undefined = 0
 	}
 }
+
+namespace Rallato.Common.Patient
+{
+	/// <summary>How much of a patient's social security number the practice shows.</summary>
+	public enum EShowSSN : short
+	{
+		ShowAll = 0,
+		ShowLastFour = 1,
+		HideAll = 2
+	}
+}

@@ -43,3 +43,14 @@ namespace Rallato.Common.Referral
 		RefToCompleted = 6
 	}
 }
+
+namespace Rallato.Common.Referral
+{
+	/// <summary>
+	/// The kind of identifier a claim's referring-provider number is (stored with the claim
+	/// information, ClmInfo_dat.RefIdType).
+	/// </summary>
+	public enum EReferralIdNumberType : byte
+	{
+	}
+}

@@ -3,7 +3,7 @@ using System;
 namespace Rallato.Shared.Nondb
 {
 	/// <summary>
-	/// Date text for the Presenter's XML (insurance benefit dates of the show and the case outline).
+	/// Date text of insurance benefit dates (benefit details form, the Presenter's show and case outline XML).
 	/// </summary>
 	public static class DateUtilities
 	{

@@ -1,0 +1,1 @@
+namespace Rallato.POAssist.Progress.Types { class ZZ9 {} }
