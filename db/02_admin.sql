@@ -18,6 +18,13 @@ CREATE VIEW aafred_dat AS SELECT last_identity() AS identity;
 CREATE FUNCTION datalength(text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT octet_length($1)';
 CREATE FUNCTION datalength(bytea) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT octet_length($1)';
 
+-- Flag columns compared with numbers (IsDefault = 1), as the filters of the records write them:
+-- a boolean equals a number when the flag is set exactly when the number is not 0.
+CREATE FUNCTION bool_eq_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 = ($2 <> 0)';
+CREATE FUNCTION bool_ne_int(boolean, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 <> ($2 <> 0)';
+CREATE OPERATOR = (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = bool_eq_int, NEGATOR = <>);
+CREATE OPERATOR <> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = bool_ne_int, NEGATOR = =);
+
 -- The tables under the names the raw SQL uses.
 CREATE VIEW patient AS SELECT p.*, p.addressid AS addrid FROM pat_dat p;
 CREATE VIEW address AS SELECT a.*, a.addressid AS addrid FROM address_dat a;

@@ -17,16 +17,17 @@ INSERT INTO userrights_dat (userid, permission) SELECT 'DR1', n FROM generate_se
 
 INSERT INTO feeschednames_dat (feescheduleid, name) VALUES (1, 'Standard'), (2, 'Insurance PPO');
 
--- Procedure codes: treatment area 1 tooth, 2 surface, 0 mouth; category as in def type 16.
-INSERT INTO proc_co2_dat (codeid, adacode, abbrevdesc, description, category, treatmentarea, chartshow, laymandescription)
-VALUES (1, 'D0120', 'PerOE', 'Periodic oral evaluation', 1, 0, 1, 'Checkup'),
-       (2, 'D0274', '4BW', 'Bitewings - four radiographic images', 1, 0, 1, 'X-rays'),
-       (3, 'D1110', 'Pro', 'Prophylaxis - adult', 2, 0, 1, 'Cleaning'),
-       (4, 'D2140', 'Am1', 'Amalgam - one surface, primary or permanent', 3, 2, 1, 'Silver filling'),
-       (5, 'D2391', 'C1P', 'Resin-based composite - one surface, posterior', 3, 2, 1, 'White filling'),
-       (6, 'D2740', 'CrPC', 'Crown - porcelain/ceramic', 4, 1, 1, 'Crown'),
-       (7, 'D3330', 'RCTM', 'Endodontic therapy, molar tooth', 5, 1, 1, 'Root canal'),
-       (8, 'D7140', 'Ext', 'Extraction, erupted tooth or exposed root', 6, 1, 1, 'Tooth removal');
+-- Procedure codes: treatment area 0 surface, 1 tooth, 2 mouth (EProcedureTreatmentArea); category as in def
+-- type 16; paint type as in EPaintType (1 surface restoration, 7 solid crown, 10 root canal, 27 extraction).
+INSERT INTO proc_co2_dat (codeid, adacode, abbrevdesc, description, category, treatmentarea, chartshow, laymandescription, paintid)
+VALUES (1, 'D0120', 'PerOE', 'Periodic oral evaluation', 1, 2, 1, 'Checkup', 0),
+       (2, 'D0274', '4BW', 'Bitewings - four radiographic images', 1, 2, 1, 'X-rays', 0),
+       (3, 'D1110', 'Pro', 'Prophylaxis - adult', 2, 2, 1, 'Cleaning', 0),
+       (4, 'D2140', 'Am1', 'Amalgam - one surface, primary or permanent', 3, 0, 1, 'Silver filling', 1),
+       (5, 'D2391', 'C1P', 'Resin-based composite - one surface, posterior', 3, 0, 1, 'White filling', 1),
+       (6, 'D2740', 'CrPC', 'Crown - porcelain/ceramic', 4, 1, 1, 'Crown', 7),
+       (7, 'D3330', 'RCTM', 'Endodontic therapy, molar tooth', 5, 1, 1, 'Root canal', 10),
+       (8, 'D7140', 'Ext', 'Extraction, erupted tooth or exposed root', 6, 1, 1, 'Tooth removal', 27);
 SELECT setval(pg_get_serial_sequence('admin.proc_co2_dat', 'codeid'), 8);
 
 INSERT INTO feesched_dat (proccodeid, feeschedid, amt, amt2)
@@ -105,3 +106,7 @@ VALUES (true, false, true, true, true, true, true, false);
 
 -- John has the first medical alert (mask bit 0, Penicillin allergy) on his health history.
 UPDATE pat_dat SET medalertmask1 = 1 WHERE patid = 1;
+
+-- Document Center categories.
+INSERT INTO dcdoccat_dat (id, name) VALUES (1, 'Narratives'), (2, 'Radiology reports'), (3, 'Explanation of benefits');
+SELECT setval(pg_get_serial_sequence('admin.dcdoccat_dat', 'id'), 3);

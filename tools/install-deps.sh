@@ -2,7 +2,7 @@
 # Installs the Debian packages the build, the programs and the tests need, where they are missing.
 set -euo pipefail
 need=()
-for pkg in mono-complete xvfb xauth postgresql unixodbc odbc-postgresql; do
+for pkg in mono-complete xvfb xauth gcc libc6-dev postgresql unixodbc odbc-postgresql; do
   dpkg -s "$pkg" >/dev/null 2>&1 || need+=("$pkg")
 done
 if [ ${#need[@]} -gt 0 ]; then

@@ -8,3 +8,9 @@ if ! xdpyinfo -display "$DISPLAY" >/dev/null 2>&1 && ! pgrep -f "Xvfb $DISPLAY" 
   sleep 1
 fi
 if [ -x "$ROOT/tools/start-db.sh" ]; then "$ROOT/tools/start-db.sh"; fi
+mkdir -p "${RALLATO_BUILD_DIR:-$ROOT}/bin/Data/Common"   # the settings' CommonPath
+# the customer-information web service stand-in (stubs/CustomerInfoService), on this machine only
+OUT="${RALLATO_BUILD_DIR:-$ROOT}"
+if [ -f "$OUT/bin/CustomerInfoService.exe" ] && ! pgrep -f CustomerInfoService.exe >/dev/null; then
+  (cd "$OUT/bin" && nohup mono CustomerInfoService.exe >/dev/null 2>&1 &)
+fi

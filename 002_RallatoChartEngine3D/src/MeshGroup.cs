@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using Mesh = Microsoft.DirectX.Direct3D.Mesh;
+using Font = System.Drawing.Font;
 
 namespace Rallato.Chart.Engine3D
 {
@@ -199,6 +200,40 @@ namespace Rallato.Chart.Engine3D
 		/// The finalizer disposes only the vertex buffer; exceptions are written to the console so
 		/// they cannot escape the finalizer thread.
 		/// </summary>
+		public numberBillboards(Device dv)
+		{
+			m_device = dv;
+			m_PermNumberArray = new System.Collections.ArrayList(NUM_PERM_TEETH);
+			m_PrimaryNumberArray = new System.Collections.ArrayList(NUM_PRIMARY_TEETH);
+			m_billboardpoly = new CustomVertex.PositionNormalTextured[4];
+			SetupNumberBillboardPNT(ref m_billboardpoly, BILLBOARD_POLY_SIZE);
+			billboardMatrix = Matrix.Identity;
+			CreatePermanentNumberBillboards();
+			CreatePrimaryNumberBillboards();
+		}
+
+		/// <summary>
+		/// One transparent texture per permanent tooth, 1 to 32, in the chart's number system, so
+		/// list index i holds the label of tooth i + 1.
+		/// </summary>
+		private void CreatePermanentNumberBillboards()
+		{
+			Bitmap img = new Bitmap(2 * BITMAP_SIZE, 2 * BITMAP_SIZE, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+			Graphics g = Graphics.FromImage(img);
+			Rectangle rect = new Rectangle(0, 0, img.Width, img.Height);
+			System.Drawing.Font myFont = new System.Drawing.Font("Arial Black", 7, FontStyle.Regular);
+			for (int i = 1; i <= NUM_PERM_TEETH; i++)
+			{
+				g.Clear(Color.FromArgb(0, 0, 0, 0));
+				string text = Rallato.Shared.Nondb.ToothFormatting.GetToothNum(i, Rallato.Shared.Settings.Chart.ChartAppearance.NumberSystem);
+				g.DrawString(text, myFont, Brushes.White, rect, StringFormat.GenericDefault);
+				m_PermNumberArray.Add(Texture.FromBitmap(m_device, img, 0, Pool.Managed));
+			}
+			myFont.Dispose();
+			img.Dispose();
+			g.Dispose();
+		}
+
 		~numberBillboards()
 		{
 			try

@@ -71,7 +71,7 @@ namespace Rallato.Chart.Engine3D
 			{
 				g.FillEllipse(DrawBrush, m_BoundingRect);
 			}
-			if ((m_FillType != TreatmentFillType.SolidOpaque) &&
+			if ((m_FillType != TreatmentFillType.Solid) &&
 				(m_FillType != TreatmentFillType.SolidTranslucent))
 			{
 				g.DrawEllipse(DrawPen, m_BoundingRect);

@@ -8,6 +8,10 @@ namespace Rallato.Chart.Engine3D
 {
 	public class ThreeDView : View
 	{
+		public ThreeDView(Device dv) : base(dv)
+		{
+		}
+
 		public override void Render(Microsoft.DirectX.Vector3 axis, float rotation, float transparency)
 		{
 			if(MeshObject.MMF)

@@ -4,6 +4,8 @@ using Microsoft.DirectX.Direct3D;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
 
+using Rallato.Common.Mouth;
+
 namespace Rallato.Chart.Engine3D
 {
 	#region ToothWindowIdConvert internal static class

@@ -9,6 +9,8 @@ using Rallato.POAssist.Progress;
 using Rallato.PORep.Progress;
 using Rallato.Controls;
 using PORep = Rallato.PORep;
+using Rallato.Common.Mouth;
+
 namespace Rallato.Chart.Engine3D
 {
     public partial class World
@@ -83,7 +85,7 @@ namespace Rallato.Chart.Engine3D
                         //populate the datastructure for internal use
                         //notify the engine that the patient has changed...so clear the tooth datastructure
                         //and load the other one in again
-                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth.m_teeth)
+                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth)
                         {
                             // cnt counts every entry in AllTeeth, skipped ones included. It is the
                             // position used both for the conversion and as the slot for
@@ -184,7 +186,7 @@ namespace Rallato.Chart.Engine3D
                                             }
                                         }
                                         //fill the teeth
-                                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth.m_teeth)
+                                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth)
                                         {
                                             extracted = dt.Extracted;
                                             PaintInformation[] aPaints = dt.PaintCodes;
@@ -228,7 +230,7 @@ namespace Rallato.Chart.Engine3D
                                                     // whether the tooth is skipped. The slot comes from
                                                     // dt.ToothPosition minus one, so position 5 uses
                                                     // slot 4 and is painted as 5.
-                                                    id = dt.ToothPosition;
+                                                    id = (int)dt.ToothPosition;
                                                     id--;
                                                 }
                                                 //if it's not extracted then it can be seen
@@ -413,7 +415,7 @@ namespace Rallato.Chart.Engine3D
                                         // current after that call.
                                         SwitchTo3DView();
                                         //fill the teeth
-                                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth.m_teeth)
+                                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth)
                                         {
                                             extracted = dt.Extracted;
                                             PaintInformation[] aPaints = dt.PaintCodes;
@@ -449,7 +451,7 @@ namespace Rallato.Chart.Engine3D
                                                     }
                                                     // In the mixed view the slot is dt.ToothPosition
                                                     // minus one; position 5 uses slot 4.
-                                                    id = dt.ToothPosition;
+                                                    id = (int)dt.ToothPosition;
                                                     id--;
                                                 }
                                                 //if it's not extracted then it can be seen
@@ -648,7 +650,7 @@ namespace Rallato.Chart.Engine3D
                                 {
                                     foreach (ToothPlacementRecord tmr in m_toothMovements)
                                     {
-                                        int idx = tmr.ToothNumber;
+                                        int idx = (int)tmr.ToothNumber;
                                         // Record tooth numbers up to NUM_PERM_TEETH map to the
                                         // number minus one, so tooth 1 goes to slot 0. Higher
                                         // numbers have 33 subtracted, so 40 goes to slot 7 when 40
@@ -689,7 +691,7 @@ namespace Rallato.Chart.Engine3D
                                         SwitchToArchView();
                                         theView = archView;
                                         //fill the teeth
-                                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth.m_teeth)
+                                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth)
                                         {
                                             extracted = dt.Extracted;
                                             PaintInformation[] aPaints = dt.PaintCodes;
@@ -737,7 +739,7 @@ namespace Rallato.Chart.Engine3D
                                                     }
                                                     // In the mixed view the slot is dt.ToothPosition
                                                     // minus one; position 5 uses slot 4.
-                                                    id = dt.ToothPosition;
+                                                    id = (int)dt.ToothPosition;
                                                     id--;
                                                 }
                                                 //if it's not extracted then it can be seen
@@ -987,7 +989,7 @@ namespace Rallato.Chart.Engine3D
                                         SwitchTo3DView();
                                         theView = threeDview;
                                         //fill the teeth
-                                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth.m_teeth)
+                                        foreach (DisplayTooth dt in m_mouthFilter.AllTeeth)
                                         {
                                             extracted = dt.Extracted;
                                             PaintInformation[] aPaints = dt.PaintCodes;
@@ -1030,7 +1032,7 @@ namespace Rallato.Chart.Engine3D
                                                     }
                                                     // In the mixed view the slot is dt.ToothPosition
                                                     // minus one; position 5 uses slot 4.
-                                                    id = dt.ToothPosition;
+                                                    id = (int)dt.ToothPosition;
                                                     id--;
                                                 }
                                                 //if it's not extracted then it can be seen
@@ -1269,7 +1271,7 @@ namespace Rallato.Chart.Engine3D
                             // dentition set, not removed and not unerupted. Model [1] keeps
                             // whatever removed flag it had, unlike the PatientChanged reset, which
                             // clears both.
-                            foreach (DisplayTooth dt in m_mouthFilter.AllTeeth.m_teeth)
+                            foreach (DisplayTooth dt in m_mouthFilter.AllTeeth)
                             {
                                 // The conversion takes the list position; -1 marks a permanent
                                 // tooth with no slot.
@@ -1410,7 +1412,7 @@ namespace Rallato.Chart.Engine3D
                                                         }
                                                         // In the mixed view the slot is dt.ToothPosition
                                                         // minus one, not the tooth number from the event.
-                                                        id = dt.ToothPosition;
+                                                        id = (int)dt.ToothPosition;
                                                         id--;
                                                     }
                                                     //if it's not extracted then it can be seen
@@ -1701,7 +1703,7 @@ namespace Rallato.Chart.Engine3D
                                                         }
                                                         // In the mixed view the slot is dt.ToothPosition
                                                         // minus one, not the tooth number from the event.
-                                                        id = dt.ToothPosition;
+                                                        id = (int)dt.ToothPosition;
                                                         id--;
                                                     }
                                                     //if it's not extracted then it can be seen
@@ -1947,7 +1949,7 @@ namespace Rallato.Chart.Engine3D
                                             bool extracted = false;
 
                                             theView = archView;
-                                            foreach (DisplayTooth dt in m_mouthFilter.AllTeeth.m_teeth)
+                                            foreach (DisplayTooth dt in m_mouthFilter.AllTeeth)
                                             {
                                                 extracted = dt.Extracted;
                                                 PaintInformation[] aPaints = dt.PaintCodes;
@@ -1990,7 +1992,7 @@ namespace Rallato.Chart.Engine3D
                                                         }
                                                         // In the mixed view the slot is dt.ToothPosition
                                                         // minus one; position 5 uses slot 4.
-                                                        id = dt.ToothPosition;
+                                                        id = (int)dt.ToothPosition;
                                                         id--;
                                                     }
                                                     //if it's not extracted then it can be seen
@@ -2227,7 +2229,7 @@ namespace Rallato.Chart.Engine3D
                                             bool extracted = false;
 
                                             theView = threeDview;
-                                            foreach (DisplayTooth dt in m_mouthFilter.AllTeeth.m_teeth)
+                                            foreach (DisplayTooth dt in m_mouthFilter.AllTeeth)
                                             {
                                                 extracted = dt.Extracted;
                                                 PaintInformation[] aPaints = dt.PaintCodes;
@@ -2270,7 +2272,7 @@ namespace Rallato.Chart.Engine3D
                                                         }
                                                         // In the mixed view the slot is dt.ToothPosition
                                                         // minus one; position 5 uses slot 4.
-                                                        id = dt.ToothPosition;
+                                                        id = (int)dt.ToothPosition;
                                                         id--;
                                                     }
                                                     //if it's not extracted then it can be seen
@@ -2507,7 +2509,7 @@ namespace Rallato.Chart.Engine3D
                             int j = 0;
                             // With no valid patient, every model [0] is reset and model [1] keeps
                             // its removed flag. SetupViews runs only after the loop.
-                            foreach (DisplayTooth dt in m_mouthFilter.AllTeeth.m_teeth)
+                            foreach (DisplayTooth dt in m_mouthFilter.AllTeeth)
                             {
                                 // The conversion takes the list position; -1 marks a permanent
                                 // tooth with no slot.

@@ -7,6 +7,8 @@ using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.Shared.Nondb.MemoryMap;
 
+using Rallato.Common.Mouth;
+
 namespace Rallato.Chart.Engine3D 
 {
 	#region World class
@@ -161,7 +163,7 @@ namespace Rallato.Chart.Engine3D
 		{
 			for(int i=0; i<paintCodes.Length; i++)
 			{
-				if(paintCodes[i].PaintType ==Rallato.PORep.EPaintType.CROWN || 
+				if(paintCodes[i].PaintType ==Rallato.PORep.EPaintType.Crown || 
 					paintCodes[i].PaintType == Rallato.PORep.EPaintType.END_OF_PRIMARY_TEETH_MAXIL || 
 					paintCodes[i].PaintType == Rallato.PORep.EPaintType.FULL_PONTIC || 
 					paintCodes[i].PaintType == Rallato.PORep.EPaintType.PARTIAL_ADJACENT || 

@@ -9,10 +9,6 @@ using System.ComponentModel;
 
 namespace Rallato.Chart.Engine3D
 {
-	public enum ELevel 
-	{
-		ArchView, ThreeDView, LinearView
-	};
 	public partial class World
 	{
 		protected void RestoreDeviceObjects(object sender, EventArgs e)

@@ -19,6 +19,7 @@ using Rallato.POAssist.Progress.Mouth;
 using Rallato.Shared.Settings.Chart;
 
 using winfrm = System.Windows.Forms;
+using PaintType = Rallato.Shared.Nondb.PaintType;
 
 
 
@@ -828,7 +829,7 @@ namespace Rallato.Chart.Engine3D
         private bool IsPaintTypeHollowType(EPaintType paintType)
         {
             // Missing and unerupted teeth map to fill None, which means they are drawn hollow.
-            if (paintType == EPaintType.MissingTooth || paintType == EPaintType.UnerupterThis)
+            if (paintType == EPaintType.Missing || paintType == EPaintType.UnerupterThis)
                 return true;
             else return false;
         }

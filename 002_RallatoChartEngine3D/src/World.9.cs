@@ -19,100 +19,100 @@ namespace Rallato.Chart.Engine3D
 			switch( toothNum )
 			{
 				case 1 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_RIGHT_3RD_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent1 ;
 					break ;
 				case 2 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_RIGHT_2ND_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent2 ;
 					break ;
 				case 3 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_RIGHT_1ST_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent3 ;
 					break ;
 				case 4 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_RIGHT_2ND_BICUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent4 ;
 					break ;
 				case 5 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_RIGHT_1ST_BICUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent5 ;
 					break ;
 				case 6 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_RIGHT_CUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent6 ;
 					break ;
 				case 7 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_RIGHT_LAT_INCISOR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent7 ;
 					break ;
 				case 8 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_RIGHT_CENTRAL_INCISOR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent8 ;
 					break ;
 				case 9 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_LEFT_CENTRAL_INCISOR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent9 ;
 					break ;
 				case 10 :
-					px.ToothNumber = ERallatoToothNumber.MAXIL_LEFT_LAT_INCISOR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent10 ;
 					break ;
 				case 11:
-					px.ToothNumber = ERallatoToothNumber.MAXIL_LEFT_CUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent11 ;
 					break ;
 				case 12:
-					px.ToothNumber = ERallatoToothNumber.MAXIL_LEFT_1ST_BICUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent12 ;
 					break ;
 				case END_PRIMARY_TEETH_MAXIL:
-					px.ToothNumber = ERallatoToothNumber.MAXIL_LEFT_2ND_BICUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent13 ;
 					break ;
 				case 14:
-					px.ToothNumber = ERallatoToothNumber.MAXIL_LEFT_1ST_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent14 ;
 					break ;
 				case 15:
-					px.ToothNumber = ERallatoToothNumber.MAXIL_LEFT_2ND_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent15 ;
 					break ;
 				case MAXILLARY_MAX_NUM:
-					px.ToothNumber = ERallatoToothNumber.MAXIL_LEFT_3RD_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent16 ;
 					break ;
 				case 17:
-					px.ToothNumber = ERallatoToothNumber.MAND_LEFT_3RD_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent17 ;
 					break ;
 				case 18:
-					px.ToothNumber = ERallatoToothNumber.MAND_LEFT_2ND_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent18 ;
 					break ;
 				case 19:
-					px.ToothNumber = ERallatoToothNumber.MAND_LEFT_1ST_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent19 ;
 					break ;
 				case 20:
-					px.ToothNumber = ERallatoToothNumber.MAND_LEFT_2ND_BICUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent20 ;
 					break ;
 				case 21:
-					px.ToothNumber = ERallatoToothNumber.MAND_LEFT_1ST_BICUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent21 ;
 					break ;
 				case 22:
-					px.ToothNumber = ERallatoToothNumber.MAND_LEFT_CUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent22 ;
 					break ;
 				case PRIMARY_OFFSET_MANDIB:
-					px.ToothNumber = ERallatoToothNumber.MAND_LEFT_LAT_INCISOR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent23 ;
 					break ;
 				case 24:
-					px.ToothNumber = ERallatoToothNumber.MAND_LEFT_CENTRAL_INCISOR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent24 ;
 					break ;
 				case 25:
-					px.ToothNumber = ERallatoToothNumber.MAND_RIGHT_CENTRAL_INCISOR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent25 ;
 					break ;
 				case 26:
-					px.ToothNumber = ERallatoToothNumber.MAND_RIGHT_LAT_INCISOR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent26 ;
 					break ;
 				case 27:
-					px.ToothNumber = ERallatoToothNumber.MAND_RIGHT_CUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent27 ;
 					break ;
 				case 28:
-					px.ToothNumber = ERallatoToothNumber.MAND_RIGHT_1ST_BICUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent28 ;
 					break ;
 				case 29:
-					px.ToothNumber = ERallatoToothNumber.MAND_RIGHT_2ND_BICUSPID ;
+					px.ToothNumber = ERallatoToothNumber.Permanent29 ;
 					break ;
 				case 30:
-					px.ToothNumber = ERallatoToothNumber.MAND_RIGHT_1ST_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent30 ;
 					break ;
 				case 31:
-					px.ToothNumber = ERallatoToothNumber.MAND_RIGHT_2ND_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent31 ;
 					break ;
 				case NUM_PERM_TEETH:
-					px.ToothNumber = ERallatoToothNumber.MAND_RIGHT_3RD_MOLAR ;
+					px.ToothNumber = ERallatoToothNumber.Permanent32 ;
 					break ;
 				default:
 					break ;

@@ -11,6 +11,8 @@ using Rallato.Shared;
 using Rallato.Shared.Nondb.MemoryMap;
 using Infragistics.Win.UltraWinEditors;
 
+using Rallato.Common.Mouth;
+
 namespace Rallato.Chart.Engine3D
 {
     //  this class represents the 3d space we will deal with in this program
@@ -901,7 +903,7 @@ namespace Rallato.Chart.Engine3D
         {
             try
             {
-                    MMFactory mmm = MeshObject.MMF;
+                    bool mmm = MeshObject.MMF;
                     switch (m_currentLevel)
                     {
                         case ELevel.ArchView:

@@ -289,7 +289,7 @@ namespace Rallato.Controls.Tx
                         {
                             // Referred and rejected procedures get no row and are left out of
                             // every fee, insurance and portion sum.
-                            if (proc.ChartStatus == Rallato.PORep.EChartStatus.Referred ||
+                            if (proc.ReferralType == Rallato.Common.Referral.EProviderReferralType.ReferredTo ||
                                 proc.ChartStatus == Rallato.PORep.EChartStatus.RejectedTxCaseStatus)
                             {
                                 continue;
@@ -321,10 +321,10 @@ namespace Rallato.Controls.Tx
                                 nextDesc = proc.GetProcedureCode().LaymanDescription;
                                 if (proc.ReferralId > 0)
                                 {
-                                    if (proc.ReferralType == Rallato.PORep.EProviderReferralType.ToReferral) {
+                                    if (proc.ReferralType == Rallato.Common.Referral.EProviderReferralType.ToReferral) {
                                         nextDesc = nextDesc + " (R>) ";
                                     }
-                                    if (proc.ReferralType == Rallato.PORep.EProviderReferralType.FromReferral) {
+                                    if (proc.ReferralType == Rallato.Common.Referral.EProviderReferralType.FromReferral) {
                                         nextDesc = nextDesc + " (<R) ";
                                     }
                                 }
@@ -336,10 +336,10 @@ namespace Rallato.Controls.Tx
                                 nextDesc = proc.Description;
                                 if (proc.ReferralId > 0)
                                 {
-                                    if (proc.ReferralType == Rallato.PORep.EProviderReferralType.ToReferral) {
+                                    if (proc.ReferralType == Rallato.Common.Referral.EProviderReferralType.ToReferral) {
                                         nextDesc = nextDesc + " (R>) ";
                                     }
-                                    if (proc.ReferralType == Rallato.PORep.EProviderReferralType.FromReferral) {
+                                    if (proc.ReferralType == Rallato.Common.Referral.EProviderReferralType.FromReferral) {
                                         nextDesc = nextDesc + " (<R) ";
                                     }
                                 }
@@ -430,9 +430,9 @@ namespace Rallato.Controls.Tx
                             // plan requires a pre-estimate for the code; any status besides Sent,
                             // Approved or Denied shows as "N". Example: primary Sent and secondary
                             // Approved gives "S1 A2".
-                            if (proc.AuthStatus != Rallato.PORep.EPreAuthStatus.Unset || priDentHasPreEst)
+                            if (proc.PreAuthStatus != Rallato.PORep.EPreAuthStatus.Unset || priDentHasPreEst)
                             {                            
-                                switch (proc.AuthStatus)
+                                switch (proc.PreAuthStatus)
                                 {
                                     case Rallato.PORep.EPreAuthStatus.Sent:
                                         preEstString = "S";
@@ -451,16 +451,16 @@ namespace Rallato.Controls.Tx
                                 preEstString = preEstString + "1";
                                 // The space only separates the primary and secondary parts when
                                 // both will be written.
-                                if (proc.AuthStatus2 != Rallato.PORep.EPreAuthStatus.Unset || secDentHasPreEst)
+                                if (proc.SecPreAuthStatus != Rallato.PORep.EPreAuthStatus.Unset || secDentHasPreEst)
                                 {
                                     preEstString = preEstString + " ";
                                 }
                             }
                             // The secondary part is decided on its own, so a procedure can show
                             // only "A2" with no primary part.
-                            if (proc.AuthStatus2 != Rallato.PORep.EPreAuthStatus.Unset || secDentHasPreEst)
+                            if (proc.SecPreAuthStatus != Rallato.PORep.EPreAuthStatus.Unset || secDentHasPreEst)
                             {
-                                switch (proc.AuthStatus2)
+                                switch (proc.SecPreAuthStatus)
                                 {
                                     case  Rallato.PORep.EPreAuthStatus.Sent:
                                         preEstString = preEstString + "S";

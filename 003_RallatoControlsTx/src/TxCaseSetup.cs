@@ -935,9 +935,9 @@ namespace Rallato.Controls.Tx
 					// default case is created before the first populate. Assigning null raises
 					// PatientChanged, which clears the tree and disables the control.
 					if (value != null)
-						this.PatientTreatments_InfoChangedEvent(m_patientTreatments, new POAEventArgs(EInfoChangedReason.ItemRemoved));
+						this.PatientTreatments_InfoChangedEvent(m_patientTreatments, new POAEventArgs(EInfoChangedReason.ObjectCleared));
 					else
-						this.PatientTreatments_InfoChangedEvent(m_patientTreatments, new POAEventArgs(EInfoChangedReason.PatientChanged));
+						this.PatientTreatments_InfoChangedEvent(m_patientTreatments, new POAEventArgs(EInfoChangedReason.NewObjectSelected));
 
 				}
 
@@ -2180,7 +2180,7 @@ namespace Rallato.Controls.Tx
 		{
 			switch(e.Reason)
 			{
-				case EInfoChangedReason.PatientChanged:
+				case EInfoChangedReason.NewObjectSelected:
 				{
 					if (ActiveNode != null && ActiveNode.IsEditing)
 						ActiveNode.EndEdit(true);
@@ -2188,7 +2188,7 @@ namespace Rallato.Controls.Tx
 					Populate(TreatmentCases, false);
 					break;
 				}
-				case EInfoChangedReason.ItemRemoved:
+				case EInfoChangedReason.ObjectCleared:
 				{
 					if (ActiveNode != null && ActiveNode.IsEditing)
 						ActiveNode.EndEdit(true);
@@ -2199,7 +2199,7 @@ namespace Rallato.Controls.Tx
 					Populate(TreatmentCases, false);
 					break;
 				}
-				case EInfoChangedReason.ItemsAccepted:
+				case EInfoChangedReason.ObjectRefreshed:
 				{
 					if (ActiveNode != null && ActiveNode.IsEditing)
 						ActiveNode.EndEdit(true);
@@ -2207,13 +2207,13 @@ namespace Rallato.Controls.Tx
 					this.Repopulate(TreatmentCases);
 					break;
 				}
-				case EInfoChangedReason.ItemsModified:
+				case EInfoChangedReason.SpecificDataModified:
 				{
 					// If no modified objects are supplied, a full repopulate is done.
 					if (e.ModifiedObjects.Length > 0)
 						switch(e.Specifics)
 						{
-							case EPOAEventSpecifics.TxCaseAdded:
+							case EPOAEventSpecifics.NewItemsAdded:
 							{
 								// Added cases are appended as nodes one by one. As soon as a
 								// modified object is not a TxCase, the whole tree is rebuilt and
@@ -2230,8 +2230,8 @@ namespace Rallato.Controls.Tx
 								}
 								break;
 							}
-							case EPOAEventSpecifics.TxCaseProcedureUpdated:
-							case EPOAEventSpecifics.TxCaseProcedureVisitClearned:
+							case EPOAEventSpecifics.ExistingItemModified:
+							case EPOAEventSpecifics.ExistingItemRemoved:
 							{
 								this.Repopulate(m_patientTreatments);
 								return;

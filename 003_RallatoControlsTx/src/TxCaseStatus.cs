@@ -427,7 +427,7 @@ namespace Rallato.Controls.Tx
 							// reset after the update.
 							if(m_ReferredToID != 0)
 							{
-								if(!m_case.ReferCaseProcedures(EProviderReferralType.To, m_ReferredToID))
+								if(!m_case.ReferCaseProcedures(Rallato.Common.Referral.EProviderReferralType.To, m_ReferredToID))
 									MessageBox.Show("Unable to refer one or more of the cases procedures.", "PELNERO Treatment Planner");
 							}
 							break;
@@ -495,7 +495,7 @@ namespace Rallato.Controls.Tx
 
 		private void SelectRefBtn_Click(object sender, System.EventArgs e)
 		{
-			m_ReferredToID = ReferralFuncs.LaunchRefFind(EProviderReferralType.To);
+			m_ReferredToID = ReferralFuncs.LaunchRefFind(Rallato.Common.Referral.EProviderReferralType.To);
 			// The result is stored before this check, so a cancelled or failed search (0 or less)
 			// also discards any earlier pick.
 			if(m_ReferredToID > 0)

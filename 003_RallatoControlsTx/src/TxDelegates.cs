@@ -6,11 +6,6 @@ using Rallato.POAssist.Progress.TxCases;
 namespace Rallato.Controls.Tx
 {
 	/// <summary>
-	/// Raised by TxExplorerBar after the selection in its case tree changed.
-	/// </summary>
-	public delegate void AfterSelection_Changed(object sender, TxSelectionEventArgs e);
-
-	/// <summary>
 	/// Raised by TxCaseSetup after the tree selection changed; caseSelectionChanged is true when
 	/// the selected case itself changed.
 	/// </summary>

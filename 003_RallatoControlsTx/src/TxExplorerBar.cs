@@ -105,7 +105,7 @@ namespace Rallato.Controls.Tx
 					{
 						// Forces every section to refresh for the new patient; clearing to null
 						// skips this.
-						Patient_InfoChangedEvent(m_selectedPatient, new POAEventArgs(EInfoChangedReason.Patient));
+						Patient_InfoChangedEvent(m_selectedPatient, new POAEventArgs(EInfoChangedReason.NewObjectSelected));
 					}
 				}
 			}
@@ -368,8 +368,8 @@ namespace Rallato.Controls.Tx
 							// Only procedures whose primary and secondary statuses are both Unset
 							// or Needed (no claim sent) are changed; any other shows a message for that
 							// node and the loop goes on.
-							if ( !(cont.AuthStatus  == EPreAuthStatus.Unset || cont.AuthStatus  == EPreAuthStatus.Needed) ||
-								!(cont.AuthStatus2 == EPreAuthStatus.Unset || cont.AuthStatus2 == EPreAuthStatus.Needed))
+							if ( !(cont.PreAuthStatus  == EPreAuthStatus.Unset || cont.PreAuthStatus  == EPreAuthStatus.Needed) ||
+								!(cont.SecPreAuthStatus == EPreAuthStatus.Unset || cont.SecPreAuthStatus == EPreAuthStatus.Needed))
 							{
 								MessageBox.Show("Cannot set or clear pre-treatment estimates on procedures that have a pre-treatment estimate claim in the Ledger or a manual override.",
 									"PELNERO Treatment Planner", System.Windows.Forms.MessageBoxButtons.OK);
@@ -377,19 +377,19 @@ namespace Rallato.Controls.Tx
 							else
 							{
 								// A coverage is only touched when its InsuredId is nonzero, so an
-								// empty secondary leaves AuthStatus2 as it was.
+								// empty secondary leaves SecPreAuthStatus as it was.
 								if (SelectedPatient.PrimInsured.InsuredId != 0)
 								{
 									// Clears every flag except Required, so a required flag
 									// survives while the old estimate status is replaced by
 									// setStatus.
-									cont.AuthStatus &= EPreAuthStatus.Required;
-									cont.AuthStatus |= setStatus;
+									cont.PreAuthStatus &= EPreAuthStatus.Required;
+									cont.PreAuthStatus |= setStatus;
 								}
 								if (SelectedPatient.SecInsured.InsuredId != 0)
 								{
-									cont.AuthStatus2 &= EPreAuthStatus.Required;
-									cont.AuthStatus2 |= setStatus;
+									cont.SecPreAuthStatus &= EPreAuthStatus.Required;
+									cont.SecPreAuthStatus |= setStatus;
 								}
 								cont.DbUpdate(SelectedPatient);
 							}
@@ -406,8 +406,8 @@ namespace Rallato.Controls.Tx
 
 		void Items_InfoChangedEvent(object changedObject, POAEventArgs e)
 		{
-			if (e.Reason == EInfoChangedReason.ItemsUpdated || e.Reason == EInfoChangedReason.ItemsInvalidated)
-				Patient_InfoChangedEvent(m_selectedPatient, new POAEventArgs(EInfoChangedReason.ItemsInvalidated));
+			if (e.Reason == EInfoChangedReason.ObjectRefreshed || e.Reason == EInfoChangedReason.SpecificDataModified)
+				Patient_InfoChangedEvent(m_selectedPatient, new POAEventArgs(EInfoChangedReason.SpecificDataModified));
 		}
 
 
@@ -418,13 +418,13 @@ namespace Rallato.Controls.Tx
 			switch (e.Reason)
 			{
 				// Use these "case" to invalidate each tab selectively...
-				case EInfoChangedReason.InsurancePlan:
+				case EInfoChangedReason.ObjectModified:
 					break;
-				case EInfoChangedReason.Patient:
+				case EInfoChangedReason.NewObjectSelected:
 					break;
-				case EInfoChangedReason.Procedures:
+				case EInfoChangedReason.SpecificDataModified:
 					break;
-				case EInfoChangedReason.RefreshAll:
+				case EInfoChangedReason.ObjectRefreshed:
 					break;
 			}
 			

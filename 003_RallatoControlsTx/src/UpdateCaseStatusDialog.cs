@@ -112,7 +112,7 @@ namespace Rallato.Controls.Tx
 
 		private void selectRefButton_Click(object sender, EventArgs e)
 		{
-			m_referredToID = ReferralFuncs.LaunchRefFind(EProviderReferralType.To);
+			m_referredToID = ReferralFuncs.LaunchRefFind(Rallato.Common.Referral.EProviderReferralType.To);
 			if (m_referredToID > 0)
 			{
 				TxReferralRecord rec = new TxReferralRecord(m_referredToID);
@@ -139,7 +139,7 @@ namespace Rallato.Controls.Tx
 				return;
 			}
 			if (m_status == ECaseStatus.Referred && m_referredToID != 0 &&
-				!m_case.ReferCaseProcedures(EProviderReferralType.To, m_referredToID))
+				!m_case.ReferCaseProcedures(Rallato.Common.Referral.EProviderReferralType.To, m_referredToID))
 			{
 				MessageBox.Show("Unable to refer one or more of the cases procedures.", "PELNERO Treatment Planner");
 			}

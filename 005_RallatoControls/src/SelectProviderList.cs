@@ -10,6 +10,7 @@ using Rallato.Common.Progress;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using System.Collections.Generic;
+using POACollection = Rallato.POAssist.POACollection;
  
 
 namespace Rallato.Controls

@@ -8,6 +8,7 @@ using Rallato.Common.Progress;
 using Rallato.POAssist;
 using Rallato.Persist;
 using Provider = Rallato.POAssist.Provider;
+using POACollection = Rallato.POAssist.POACollection;
 using System.ComponentModel;
 using System.Linq;
 

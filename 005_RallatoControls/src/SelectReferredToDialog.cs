@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Rallato.Common;
+using Rallato.Common.Referral;
 using Rallato.Persist;
 using Rallato.PORep.TreatmentPlan;
 
@@ -135,7 +136,7 @@ namespace Rallato.Controls
 			EntityCollection<TxReferralRecord> referrals = null;
 
 			// VisibleChanged fires on both show and hide, so the list is reloaded each time.
-			referrals = TxReferralRecord.LoadReferredTo(EReferralType.REFERRED_TO);
+			referrals = TxReferralRecord.LoadReferredTo((int)EReferralType.REFERRED_TO);
 
 			dugRefferedTo.UltraGrid.DataSource = referrals;
 		}

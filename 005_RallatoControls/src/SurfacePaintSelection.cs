@@ -16,6 +16,7 @@ namespace Rallato.Controls
     using Rallato.Common.Progress;
     using Infragistics.Win.UltraWinEditors;
     using Infragistics.Win.Misc;
+    using ESurfaceRestorationFlags = Rallato.PORep.Progress.SurfaceRestorationFlags;
 
     public class SurfacePaintSelection : System.Windows.Forms.UserControl
     {

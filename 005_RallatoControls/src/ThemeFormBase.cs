@@ -207,6 +207,25 @@ namespace Rallato.SettingsEngine.Themes
             }
         }
 
+        /// <summary>
+        /// Offers to save the shown theme when it was changed in the dialog: Yes saves it (asking its
+        /// name), No drops the changes, Cancel keeps the dialog open. Unchanged, it answers No.
+        /// </summary>
+        protected DialogResult PromptToSave()
+        {
+            if (!_themeModified)
+                return DialogResult.No;
+            DialogResult result = MessageBox.Show(this, "Save the changes to this theme?", Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            if (result == DialogResult.Yes)
+            {
+                SaveTheme(_shownTheme != null && _shownTheme.ThemeType == EThemeType.Reserve);
+                // Closing the name prompt without a name leaves the changes unsaved; the dialog stays open.
+                if (_themeModified)
+                    return DialogResult.Cancel;
+            }
+            return result;
+        }
+
         private string AskName(string proposed)
         {
             using (Form form = new Form { Text = "Save Theme", ClientSize = new Size(300, 80), FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })

@@ -2046,56 +2046,56 @@ namespace Rallato.Controls.ProgressNotes
             try
             {
                 bool tempBool = false;
-                if (settings.TryGetItem("CNote", ref tempBool))
+                if (settings.TryGetItem("CNote", out tempBool))
                 {
                     this.Filter.ViewClinicalNotes = tempBool;
                     performUpdate = true;
                 }
 
-                if (settings.TryGetItem("CWork", ref tempBool))
+                if (settings.TryGetItem("CWork", out tempBool))
                 {
                     this.Filter.ViewCompletedWork = tempBool;
                     performUpdate = true;
                 }
 
-                if (settings.TryGetItem("Cond", ref tempBool))
+                if (settings.TryGetItem("Cond", out tempBool))
                 {
                     this.Filter.ViewConditions = tempBool;
                     performUpdate = true;
                 }
 
-                if (settings.TryGetItem(VIEW_EXAMS, ref tempBool))
+                if (settings.TryGetItem(VIEW_EXAMS, out tempBool))
                 {
                     this.Filter.ViewExams = tempBool;
                     performUpdate = true;
                 }
 
-                if (settings.TryGetItem("Existing", ref tempBool))
+                if (settings.TryGetItem("Existing", out tempBool))
                 {
                     this.Filter.ViewExistingWork = tempBool;
                     performUpdate = true;
                 }
 
-                if (settings.TryGetItem("Notes", ref tempBool))
+                if (settings.TryGetItem("Notes", out tempBool))
                 {
                     this.Filter.ViewProgressNotes = tempBool;
                     performUpdate = true;
                 }
 
-                if (settings.TryGetItem("Tx", ref tempBool))
+                if (settings.TryGetItem("Tx", out tempBool))
                 {
                     this.Filter.ViewTreatementPlan = tempBool;
                     performUpdate = true;
                 }
 
                 int tempInt = 0;
-                if (settings.TryGetItem("TC", ref tempInt))
+                if (settings.TryGetItem("TC", out tempInt))
                 {
                     this.Filter.ViewInvalidCondition = (EViewInvalidCondition)tempInt;
                     performUpdate = true;
                 }
 
-                if (settings.TryGetItem("Ref", ref tempBool))
+                if (settings.TryGetItem("Ref", out tempBool))
                 {
                     // A saved true turns referrals on. A saved false leaves the button as it is.
                     if (tempBool)

@@ -693,7 +693,7 @@ namespace Rallato.Controls.ClinicalNotes
 			int expCount = 0;
 
 			// get expanded group keys
-			settings.TryGetItem("ExpCount", ref expCount);
+			settings.TryGetItem("ExpCount", out expCount);
 			List<string> expKeyList = new List<string>();
 			// Keys are read back in the same descending order, so the list is reversed. That is
 			// harmless because the setter only tests membership.

@@ -9,7 +9,6 @@ using Infragistics.Win.UltraWinTree;
 
 using Rallato.POAssist;
 using Rallato.POAssist.Progress.Items;
-using Rallato.POAssist.Progress.SimpleTypes;
 
 namespace Rallato.Controls.ClinicalNotes
 {

@@ -1118,9 +1118,10 @@ namespace Img.Control
 
 		private void UpdateThumbnailControls()
 		{
-			// ToolValueChanged is switched off while the three buttons are reset, so the clearing
-			// and rechecking raise no value events.
+			// ToolValueChanged is switched off and ToolClick detached while the three buttons are
+			// reset, so the clearing and rechecking raise no events.
 			this.ToolbarsManager.EventManager.SetEnabled(Infragistics.Win.UltraWinToolbars.ToolbarEventIds.ToolValueChanged, false);
+			this.ToolbarsManager.ToolClick -= new ToolClickEventHandler(this.ToolbarsManager_ToolClick);
 
 		    StateButtonTool smallThumbnailTool = this.ToolbarsManager.Tools[SMALL_THUMBNAIL_KEY] as StateButtonTool;
 		    StateButtonTool mediumThumbnailTool = this.ToolbarsManager.Tools[MEDIUM_THUMBNAIL_KEY] as StateButtonTool;
@@ -1145,6 +1146,7 @@ namespace Img.Control
 					break;
 			}
 
+			this.ToolbarsManager.ToolClick += new ToolClickEventHandler(this.ToolbarsManager_ToolClick);
 			this.ToolbarsManager.EventManager.SetEnabled(Infragistics.Win.UltraWinToolbars.ToolbarEventIds.ToolValueChanged, true);
 		}
 

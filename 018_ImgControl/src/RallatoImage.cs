@@ -284,10 +284,10 @@ namespace Img.Image
 				ImageCountChanged(this, m_images.Count);
 		}
 
+		/// <summary>Reads the patient's images again (the host panel calls this when it repaints).</summary>
 		public void RefreshImages()
 		{
-			if (m_listHost != null && m_listVisible)
-				m_listHost.Invalidate();
+			LoadImages();
 		}
 
 		public void RefreshImages(IntPtr wParam, IntPtr lParam)

@@ -38,7 +38,7 @@ namespace Rallato.Presenter
       }
       m_eventFireSuspended = false;
 
-      POAEventArgs args = new POAEventArgs(EInfoChangedReason.ModifiedItem, EPOAEventSpecifics.ItemAdded);
+      POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.NewItemsAdded);
       args.ModifiedObjects = newItems;
       OnInfoChanged (args);
     }
@@ -85,7 +85,7 @@ namespace Rallato.Presenter
 			{
 				m_arrayList[index] = value;
 
-        POAEventArgs args = new POAEventArgs(EInfoChangedReason.ModifiedItem, EPOAEventSpecifics.ItemModified);
+        POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.ExistingItemModified);
         args.ModifiedObjects = new object[] {value};
         OnInfoChanged (args);
 			}
@@ -94,7 +94,7 @@ namespace Rallato.Presenter
 		public void RemoveAt(int index) 
 		{
       // The item is captured before removal so the event can still report it.
-      POAEventArgs args = new POAEventArgs(EInfoChangedReason.ModifiedItem, EPOAEventSpecifics.ItemRemoved);
+      POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.ExistingItemRemoved);
       args.ModifiedObjects = new object[] {m_arrayList[index]};
 			m_arrayList.RemoveAt(index);
 
@@ -111,7 +111,7 @@ namespace Rallato.Presenter
       m_nextKey ++;
 			m_arrayList.Insert(index,value);
 
-      POAEventArgs args = new POAEventArgs(EInfoChangedReason.ModifiedItem, EPOAEventSpecifics.ItemAdded);
+      POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.NewItemsAdded);
       args.ModifiedObjects = new object[] {value};
       OnInfoChanged (args);
 		}
@@ -123,7 +123,7 @@ namespace Rallato.Presenter
 			// the value was present.
 			m_arrayList.Remove(value);
 
-      POAEventArgs args = new POAEventArgs(EInfoChangedReason.ModifiedItem, EPOAEventSpecifics.ItemRemoved);
+      POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.ExistingItemRemoved);
       args.ModifiedObjects = new object[] {value};
       this.OnInfoChanged(args);
 		}
@@ -137,7 +137,7 @@ namespace Rallato.Presenter
 		public void Clear() 
 		{
 			m_arrayList.Clear();
-			this.OnInfoChanged(new POAEventArgs(EInfoChangedReason.ClearedCollection));
+			this.OnInfoChanged(new POAEventArgs(EInfoChangedReason.ObjectCleared));
 		}
 
 		public int IndexOf(object value) 
@@ -161,7 +161,7 @@ namespace Rallato.Presenter
       (value as PlayerItem).Key = m_nextKey;
       m_nextKey ++;
 
-      POAEventArgs args = new POAEventArgs(EInfoChangedReason.ModifiedItem, EPOAEventSpecifics.ItemAdded);
+      POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.NewItemsAdded);
       args.ModifiedObjects = new object[] {value};
       OnInfoChanged (args);
       // Returns the counter after the increment, which is the new Key plus one rather than the

@@ -16,7 +16,7 @@ using Rallato.Customizer;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
-using Rallato.POAssist.Progress.Teeth;
+// using Rallato.POAssist.Progress.Teeth; (a namespace no part declares; nothing here uses it)
 using Rallato.POAssist.Progress.TxCases;
 using Rallato.PORep.PatientEd;
 using Rallato.RptArchitect.TxPlanner;

@@ -1,7 +1,7 @@
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.TxCases;
 using Rallato.POAssist.Progress.Items;
-using Rallato.POAssist.Progress.References;
+// using Rallato.POAssist.Progress.References; (a namespace no part declares; nothing here uses it)
 
 namespace Rallato.Presenter
 {

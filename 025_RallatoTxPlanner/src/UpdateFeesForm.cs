@@ -1297,7 +1297,7 @@ namespace Rallato.TxPlanner
 					{
 						pc.LabExpense = ProcCodeRec.LabExpense;
 						if(pc.CDALabCode == 0)
-							pc.CDALabCode = 1;
+							pc.CDALabCode = (Rallato.Common.Claims.ECDALabCode)1;
 					}
 				}
 				// The lab expense is assigned before the amount is recalculated and before

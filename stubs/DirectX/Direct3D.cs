@@ -331,6 +331,14 @@ namespace Microsoft.DirectX.Direct3D
             public const VertexFormats Format = VertexFormats.Position | VertexFormats.Normal | VertexFormats.Texture1;
         }
 
+        public struct PositionNormal
+        {
+            public float X, Y, Z, Nx, Ny, Nz;
+            public const VertexFormats Format = VertexFormats.Position | VertexFormats.Normal;
+            public PositionNormal(Vector3 pos, Vector3 nor) { X = pos.X; Y = pos.Y; Z = pos.Z; Nx = nor.X; Ny = nor.Y; Nz = nor.Z; }
+            public Vector3 Position { get { return new Vector3(X, Y, Z); } set { X = value.X; Y = value.Y; Z = value.Z; } }
+        }
+
         public struct TransformedTextured
         {
             public float X, Y, Z, Rhw, Tu, Tv;
@@ -338,11 +346,19 @@ namespace Microsoft.DirectX.Direct3D
         }
     }
 
-    /// <summary>A mesh. The stand-in reads no model data, so a mesh has no faces: it draws nothing
-    /// and a ray meets none of it.</summary>
+    /// <summary>A mesh. The stand-in reads no model data, so a mesh loaded from a file has no faces;
+    /// a mesh made by <see cref="Box"/> holds its triangles (positions and normals), which a ray is
+    /// tested against. Drawing draws nothing.</summary>
     public class Mesh : IDisposable
     {
+        private CustomVertex.PositionNormal[] vertices = new CustomVertex.PositionNormal[0];
+        private short[] indices = new short[0];
+        private Array locked;
+
         private Mesh() { }
+
+        public int NumberVertices { get { return vertices.Length; } }
+        public int NumberFaces { get { return indices.Length / 3; } }
 
         public static Mesh FromFile(string filename, MeshFlags options, Device device, out GraphicsStream adjacency, out ExtendedMaterial[] materials)
         {
@@ -357,14 +373,73 @@ namespace Microsoft.DirectX.Direct3D
             return new Mesh();
         }
 
+        /// <summary>A box centred on the origin: 24 vertices (4 a face, each with the face normal), 12 triangles.</summary>
+        public static Mesh Box(Device device, float width, float height, float depth)
+        {
+            Mesh mesh = new Mesh();
+            Vector3 h = new Vector3(width / 2, height / 2, depth / 2);
+            Vector3[] normals = { new Vector3(1, 0, 0), new Vector3(-1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, -1, 0), new Vector3(0, 0, 1), new Vector3(0, 0, -1) };
+            mesh.vertices = new CustomVertex.PositionNormal[24];
+            mesh.indices = new short[36];
+            for (int f = 0; f < 6; f++)
+            {
+                Vector3 n = normals[f];
+                // Two axes across the face, so that the corners run round it.
+                Vector3 u = new Vector3(n.Y != 0 || n.Z != 0 ? 1 : 0, n.X != 0 ? 1 : 0, 0);
+                Vector3 v = Vector3.Cross(n, u);
+                for (int c = 0; c < 4; c++)
+                {
+                    float su = (c == 0 || c == 3) ? -1 : 1, sv = (c < 2) ? -1 : 1;
+                    Vector3 p = n + u * su + v * sv;
+                    mesh.vertices[f * 4 + c] = new CustomVertex.PositionNormal(new Vector3(p.X * h.X, p.Y * h.Y, p.Z * h.Z), n);
+                }
+                short b = (short)(f * 4);
+                short[] tri = { b, (short)(b + 1), (short)(b + 2), b, (short)(b + 2), (short)(b + 3) };
+                Array.Copy(tri, 0, mesh.indices, f * 6, 6);
+            }
+            return mesh;
+        }
+
+        /// <summary>The vertices, for reading and changing; they are written back by <see cref="UnlockVertexBuffer"/>.</summary>
+        public Array LockVertexBuffer(Type typeVertex, LockFlags flags, params int[] ranks)
+        {
+            locked = (CustomVertex.PositionNormal[])vertices.Clone();
+            return locked;
+        }
+
+        public void UnlockVertexBuffer()
+        {
+            if (locked != null) vertices = (CustomVertex.PositionNormal[])locked;
+            locked = null;
+        }
+
         public void OptimizeInPlace(MeshFlags flags, GraphicsStream adjacencyIn) { }
 
         public void DrawSubset(int attributeID) { }
 
+        /// <summary>The nearest triangle the ray meets (Moller-Trumbore), in the mesh's own space.</summary>
         public bool Intersect(Vector3 rayPos, Vector3 rayDir, out IntersectInformation closestHit)
         {
             closestHit = new IntersectInformation();
-            return false;
+            bool found = false;
+            for (int i = 0; i + 2 < indices.Length; i += 3)
+            {
+                Vector3 v0 = vertices[indices[i]].Position, e1 = vertices[indices[i + 1]].Position - v0, e2 = vertices[indices[i + 2]].Position - v0;
+                Vector3 p = Vector3.Cross(rayDir, e2);
+                float det = Vector3.Dot(e1, p);
+                if (Math.Abs(det) < 1e-8f) continue;
+                Vector3 t = rayPos - v0;
+                float u = Vector3.Dot(t, p) / det;
+                if (u < 0 || u > 1) continue;
+                Vector3 q = Vector3.Cross(t, e1);
+                float v = Vector3.Dot(rayDir, q) / det;
+                if (v < 0 || u + v > 1) continue;
+                float dist = Vector3.Dot(e2, q) / det;
+                if (dist < 0 || (found && dist >= closestHit.Dist)) continue;
+                closestHit.FaceIndex = i / 3; closestHit.U = u; closestHit.V = v; closestHit.Dist = dist;
+                found = true;
+            }
+            return found;
         }
 
         public void Dispose() { }
@@ -425,6 +500,7 @@ namespace Microsoft.DirectX.Direct3D
         public void SetStreamSource(int streamNumber, VertexBuffer streamData, int offsetInBytes) { }
         public void DrawPrimitives(PrimitiveType primitiveType, int startVertex, int primitiveCount) { }
         public void Clear(ClearFlags flags, Color color, float zdepth, int stencil) { }
+        public void Clear(ClearFlags flags, int color, float zdepth, int stencil) { }
         public void BeginScene() { }
         public void EndScene() { }
         public void Present() { }

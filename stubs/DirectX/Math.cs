@@ -141,6 +141,25 @@ namespace Microsoft.DirectX
 
         public static Matrix Translation(Vector3 v) { return Translation(v.X, v.Y, v.Z); }
 
+        public static Matrix Scaling(float sx, float sy, float sz)
+        {
+            Matrix m = Identity;
+            m.M11 = sx; m.M22 = sy; m.M33 = sz;
+            return m;
+        }
+
+        /// <summary>The rotation of a unit quaternion, for row vectors (Direct3D).</summary>
+        public static Matrix RotationQuaternion(Quaternion q)
+        {
+            Matrix m = Identity;
+            m.M11 = 1 - 2 * (q.Y * q.Y + q.Z * q.Z); m.M12 = 2 * (q.X * q.Y + q.Z * q.W); m.M13 = 2 * (q.X * q.Z - q.Y * q.W);
+            m.M21 = 2 * (q.X * q.Y - q.Z * q.W); m.M22 = 1 - 2 * (q.X * q.X + q.Z * q.Z); m.M23 = 2 * (q.Y * q.Z + q.X * q.W);
+            m.M31 = 2 * (q.X * q.Z + q.Y * q.W); m.M32 = 2 * (q.Y * q.Z - q.X * q.W); m.M33 = 1 - 2 * (q.X * q.X + q.Y * q.Y);
+            return m;
+        }
+
+        public static Matrix RotationAxis(Vector3 axisRotation, float angle) { return RotationQuaternion(Quaternion.RotationAxis(axisRotation, angle)); }
+
         public static Matrix LookAtLH(Vector3 cameraPosition, Vector3 cameraTarget, Vector3 cameraUpVector)
         {
             Vector3 z = cameraTarget - cameraPosition; z.Normalize();

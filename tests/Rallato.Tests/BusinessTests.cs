@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Linq;
+using Rallato.POAssist.Documents;
 using Rallato.POAssist;
 using Rallato.POAssist.Finance;
 using Rallato.POAssist.Progress;
@@ -12,7 +16,6 @@ using Rallato.PORep.Signature;
 using Rallato.PORep.TreatmentPlan;
 using Rallato.Common.Progress;
 using Rallato.Common.Finance;
-using Rallato.Shared.Nondb;
 using FeatuerFlipperHelper;
 using Rallato.Guestimate;
 using Rallato.POAssist.TaxDiscount;
@@ -41,6 +44,9 @@ namespace Rallato.Tests
 			var notes = new[] { new FullNotesRecord { Notetype = 68, Noteid = 1, Notetext = "Customer 42" },
 				new FullNotesRecord { Notetype = 68, Noteid = 2, Notetext = "BusinessTestsConversion" },
 				new FullNotesRecord { Notetype = 68, Noteid = 5, Notetext = "https://endpoint.invalid" } };
+			// The snapshot lives in the practice's common data folder (CommonPath), which an
+			// installation has.
+			Directory.CreateDirectory(GlobalData.CommonFolder);
 			foreach (var note in notes)
 				Assert.True(note.Insert());
 			try
@@ -185,16 +191,10 @@ namespace Rallato.Tests
 				loaded = Find(reloaded);
 				Assert.Equal(175.50m, loaded.Amount);
 
-				// With the Totals feature the delete goes through p_sp_deletepatientprocedure.
-				RegFuncs.WriteAppSettings(FeatureFlipperHelper.SECTION, "Totals", true);
-				try
-				{
-					Assert.Equal(EDBResult.Success, loaded.DbDelete(reloaded).Result);
-				}
-				finally
-				{
-					RegFuncs.WriteAppSettings(FeatureFlipperHelper.SECTION, "Totals", false);
-				}
+				// With the Totals feature (on in the seeded settings) the delete goes through
+				// p_sp_deletepatientprocedure.
+				Assert.True(FeatureFlipperHelper.IsFeatureEnabled("Totals"));
+				Assert.Equal(EDBResult.Success, loaded.DbDelete(reloaded).Result);
 				Assert.Equal(0, new ProcedureRecord(null, id).ProcedureId);
 				id = 0;
 			}
@@ -206,38 +206,41 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// A new case for Maria takes her planned root canal, is rejected (the procedure becomes
-		/// rejected treatment), and is deleted again.
+		/// A new case for Maria takes a planned root canal, is rejected (the procedure becomes
+		/// rejected treatment), and is deleted with its planned procedure.
 		/// </summary>
 		[Fact]
 		public void TreatmentCaseTakesProceduresChangesStatusAndIsDeleted()
 		{
 			var patient = new Patient(4);
-			TreatmentCases cases = patient.Progress.TreatmentCases;
-			TxCase txCase = cases.CreateNewCase("Endodontics", DateTime.Today.AddMonths(3), null, null);
-			Assert.NotNull(txCase);
-			Assert.NotEqual(0, txCase.CaseId);
+			DBOpResult added = ProcedureContainer.AddUsingXML(null, patient,
+				"<Procedure><PatId>4</PatId><ADACode>D3330</ADACode><Tooth>3</Tooth><proceduretype>105</proceduretype><ProvId>DR1</ProvId><Amount>980.00</Amount></Procedure>");
+			int procId = added.ReturnId;
+			Assert.NotEqual(0, procId);
+			TxCase txCase = patient.Progress.TreatmentCases.CreateNewCase("Endodontics", DateTime.Today.AddMonths(3), null, null);
 			try
 			{
+				Assert.NotNull(txCase);
+				Assert.NotEqual(0, txCase.CaseId);
 				var rootCanal = patient.Progress.Items.LoadByFilter(EProgressFilterMask.TreatmentPlan)
-					.OfType<ProcedureContainer>().Single(c => c.ProcedureId == 7);
+					.OfType<ProcedureContainer>().Single(c => c.ProcedureId == procId);
 				Assert.NotEqual(EDBResult.GenericOperationFailure, txCase.ReassignProceduresToCase(new IProgressItemContainer[] { rootCanal }).Result);
-				Assert.Equal(txCase.CaseId, new ProcedureRecord(null, 7).TxCaseId);
+				Assert.Equal(txCase.CaseId, new ProcedureRecord(null, procId).TxCaseId);
 
 				Assert.NotEqual(EDBResult.GenericOperationFailure, txCase.ChangeCaseStatus(ECaseStatus.Rejected, "Patient declined", DateTime.Today).Result);
 				Assert.Equal(ECaseStatus.Rejected, new TxCaseRecord(txCase.CaseId).Status);
-				Assert.Equal(EChartStatus.TxRejected, new ProcedureRecord(null, 7).ChartStatus);
+				Assert.Equal(EChartStatus.TxRejected, new ProcedureRecord(null, procId).ChartStatus);
 
 				Assert.NotEqual(EDBResult.GenericOperationFailure, txCase.DbDelete().Result);
 				Assert.Equal(0, new TxCaseRecord(txCase.CaseId).TxCaseId);
+				Assert.Equal(0, new ProcedureRecord(null, procId).ProcedureId);
 				txCase = null;
+				procId = 0;
 			}
 			finally
 			{
-				var proc = new ProcedureRecord(null, 7);
-				proc.ChartStatus = EChartStatus.TxPlan;
-				proc.TxCaseId = 0;
-				proc.Update(null);
+				if (procId != 0)
+					new ProcedureRecord(null, procId).Delete(null);
 				if (txCase != null)
 					new TxCaseRecord(txCase.CaseId).Delete(null);
 			}
@@ -266,6 +269,8 @@ namespace Rallato.Tests
 				Assert.Contains("Sealants placed on 3 and 14.", stored.Text);
 				Assert.Contains("Post-op instructions given.", stored.Text);
 
+				// The append went through the progress items' copy, so this one reloads before signing.
+				note.Reload(patient);
 				Assert.True(signature.Insert());
 				note.SignatureId = signature.SignatureId;
 				Assert.Equal(EDBResult.Success, note.DbUpdate(patient).Result);
@@ -308,6 +313,52 @@ namespace Rallato.Tests
 			Assert.Equal(18.00m, PaymentAgreementHelper.CalcInterest(1200m, 0.18m));
 			count = 3;
 			Assert.Equal(33.34m, PaymentAgreementHelper.CalcPmtAmount(100m, first, EPaymentAgreementInterval.Monthly, 0m, ref count));
+		}
+
+		/// <summary>
+		/// Document Center: a one-page image document filed for John is written into its
+		/// password-protected zip and read back, page and picture, by a fresh DocumentManager.
+		/// Needs the practice's Document Center password ([DocCenter] Password in PELNERO.INI).
+		/// </summary>
+		[Fact]
+		public void DocumentCenterSavesAPageIntoItsZipAndLoadsItBack()
+		{
+			var patient = new Patient(1);
+			string png = Path.Combine(Path.GetTempPath(), "business-dc-page.png");
+			using (var bmp = new Bitmap(7, 5))
+			{
+				bmp.SetPixel(3, 2, Color.Red);
+				bmp.Save(png, ImageFormat.Png);
+			}
+			var manager = new DocumentManager();
+			DCDocumentAttachment attachment;
+			Assert.Equal(EDBResult.Success, manager.CreateNewImageDocument(new List<string> { png }, patient.AttachmentKey,
+				manager.FirstSelectableCategory, out attachment, "Bitewing (business test)").Result);
+			DCDocument stored = null;
+			try
+			{
+				stored = new DocumentManager().LoadDocumentsForEntity(patient.AttachmentKey).Single(d => d.Description == "Bitewing (business test)");
+				Assert.True(File.Exists(stored.ZFileName));
+				Assert.True(stored.LoadDocumentPages());
+				Assert.Equal(1, stored.DocumentPages.Count);
+				byte[] pageBytes = File.ReadAllBytes((string)stored.DocumentPages[0].PageData);
+				Assert.Equal(File.ReadAllBytes(png), pageBytes);
+				using (var page = new Bitmap(new MemoryStream(pageBytes)))
+				{
+					Assert.Equal(new Size(7, 5), page.Size);
+					Assert.Equal(Color.Red.ToArgb(), page.GetPixel(3, 2).ToArgb());
+				}
+			}
+			finally
+			{
+				if (stored != null)
+				{
+					foreach (var a in stored.GetAttachments())
+						a.DbDelete();
+					stored.DbDelete();
+				}
+				File.Delete(png);
+			}
 		}
 	}
 }

@@ -55,6 +55,12 @@ namespace Rallato.Tests
 			Vector3 origin = new Vector3(inverseView.M41, inverseView.M42, inverseView.M43);
 			Vector3 hit = origin + direction * ((tooth1.Z - origin.Z) / direction.Z);
 			Assert.True((hit - tooth1).Length() < 0.001f, "pick missed the tooth: " + hit);
+
+			// The linear chart's tooth meshes stand where they are placed, so the ray meets tooth 1's
+			// mesh and not tooth 17's.
+			Microsoft.DirectX.Direct3D.IntersectInformation info;
+			Assert.True(new MeshObject(1, null, tooth1).theMesh.Intersect(origin, direction, out info));
+			Assert.False(new MeshObject(17, null, tooth17).theMesh.Intersect(origin, direction, out info));
 		}
 
 		[Fact]

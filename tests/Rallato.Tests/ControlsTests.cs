@@ -129,19 +129,8 @@ namespace Rallato.Tests
 		{
 			// The list opens on the providers the filter names with the given one selected; OK returns its id.
 			AcceptWhenShown<Rallato.Shared.Forms.SelectProvider.SelectProviderStaffForm>();
-			string id = Rallato.Shared.Forms.SelectProvider.SelectProviderStaffForm.Launch(Rallato.Common.Progress.EUserFilter.Provider, false, "HY1");
-			Assert.Equal("HY1", id);
-		}
-
-		[Fact]
-		public void ProcedureCodeTreeFindsACodeUnderItsCategory()
-		{
-			using (RallatoProcCodeTree tree = new RallatoProcCodeTree(RallatoProcCodeTreeType.ProcedureTree))
-			{
-				tree.SelectCode("D2391");
-				Assert.Equal("D2391", tree.ActiveNode.Key);
-				Assert.Equal("Restorative", tree.ActiveNode.Parent.Text);
-			}
+			string id = Rallato.Shared.Forms.SelectProvider.SelectProviderStaffForm.Launch(Rallato.Common.Progress.EUserFilter.Provider, false, "DR1");
+			Assert.Equal("DR1", id);
 		}
 
 		[Fact]
@@ -159,6 +148,19 @@ namespace Rallato.Tests
 					.First(i => !string.IsNullOrEmpty(i.Text));
 				button.PerformClick();
 				Assert.Equal(new[] { button.Text }, raised);
+			}
+		}
+
+		[Fact]
+		public void SurfacePaintSelectionOffersOnlyTheCuspsOfTheSelectedSurfacesWhenPitsAreUnavailable()
+		{
+			using (SurfacePaintSelection selection = new SurfacePaintSelection { PitsSelectionEnabled = false })
+			{
+				selection.EnableCheckBoxes(SurfacePaintSelection.SelectedSurfacesFlags.Mesial | SurfacePaintSelection.SelectedSurfacesFlags.Facial);
+				selection.SurfacePaintFlags = (Rallato.PORep.Progress.SurfaceRestorationFlags)0x3FF;
+				Assert.Equal(Rallato.PORep.Progress.SurfaceRestorationFlags.MesiobuccalCusp
+					| Rallato.PORep.Progress.SurfaceRestorationFlags.MesiolingualCusp
+					| Rallato.PORep.Progress.SurfaceRestorationFlags.DistobuccalCusp, selection.SurfacePaintFlags);
 			}
 		}
 

@@ -15,6 +15,13 @@ namespace Rallato.Controls.Core.Buttons
             FlatStyle = FlatStyle.Flat;
             _toolTip.SetToolTip(this, toolTip);
         }
+
+        /// <summary>Shows the image in place of the caption.</summary>
+        public void ManuallySetImage(Image image)
+        {
+            Image = image;
+            Text = image == null ? Text : string.Empty;
+        }
     }
 
     public class AddButton : ImageCommandButton

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.Common.Mouth;
+using Rallato.PORep;
 
 #endregion
 

@@ -1,4 +1,6 @@
 using Rallato.Common.Progress;
+using Rallato.PORep;
+using Rallato.Common.Helpers;
 using System;
 using System.Drawing;
 using System.Linq;

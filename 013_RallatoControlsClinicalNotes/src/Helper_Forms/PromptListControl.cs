@@ -112,6 +112,17 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
             _list.SelectedIndex = target;
         }
 
+        /// <summary>Scrolls the list so the selected prompt is shown.</summary>
+        public void InsureSelectionVisible()
+        {
+            int index = _list.SelectedIndex;
+            if (index == -1)
+                return;
+            int visibleRows = Math.Max(1, _list.ClientSize.Height / Math.Max(1, _list.ItemHeight));
+            if (index < _list.TopIndex || index >= _list.TopIndex + visibleRows)
+                _list.TopIndex = Math.Max(0, index - visibleRows + 1);
+        }
+
         private int IndexOf(CNPrompt prompt)
         {
             for (int i = 0; i < _list.Items.Count; i++)

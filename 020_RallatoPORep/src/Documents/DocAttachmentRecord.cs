@@ -155,10 +155,10 @@ namespace Rallato.PORep.Documents
         /// <summary>
         /// Returns every attachment row for one document, opening a new connection on each call.
         /// </summary>
-        /// <summary>Every attachment row for one document, read on the connection.</summary>
+        /// <summary>Every attachment row for one document, read on the connection (a new one when none is given).</summary>
         public static EntityCollection<DocAttachmentRecord> LoadForDocument(int documentId, Rallato.Persist.Common.IConnection con)
         {
-            return con.GetEntities<DocAttachmentRecord>(SEARCH_BY_DOCID_FILTER, documentId);
+            return (con ?? Manager.GetNewConnection()).GetEntities<DocAttachmentRecord>(SEARCH_BY_DOCID_FILTER, documentId);
         }
 
         public static EntityCollection LoadForDocument(int documentId)

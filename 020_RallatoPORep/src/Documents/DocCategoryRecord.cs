@@ -65,10 +65,10 @@ namespace Rallato.PORep.Documents
 		}
 		private Rallato.Common.Claims.EAttachmentRequirement m_claimAttachmentRequirement;
 
-		/// <summary>Every document category, read on the connection.</summary>
+		/// <summary>Every document category, read on the connection (a new one when none is given).</summary>
 		public static EntityCollection<DocCategoryRecord> LoadAll(Rallato.Persist.Common.IConnection connection)
 		{
-			return connection.GetEntities<DocCategoryRecord>();
+			return (connection ?? Manager.GetNewConnection()).GetEntities<DocCategoryRecord>();
 		}
 
 		/// <summary>

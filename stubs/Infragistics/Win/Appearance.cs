@@ -323,6 +323,15 @@ namespace Infragistics.Shared
 		protected void NotifyPropChange(object propId) => SubObjectPropChanged?.Invoke(new PropChangeInfo(this, propId, null));
 	}
 
+	/// <summary>An item that a selection strategy can select, drag and tab to.</summary>
+	public interface ISelectableItem
+	{
+		bool IsDraggable { get; }
+		bool IsSelectable { get; }
+		bool IsSelected { get; }
+		bool IsTabStop { get; }
+	}
+
 	/// <summary>A keyed item of a keyed collection.</summary>
 	public abstract class KeyedSubObjectBase : SubObjectBase
 	{

@@ -1,3 +1,5 @@
+// Stand-in for the case-presentation show player that Presenter copies into a show folder and starts
+// ("Launch Show", "Burn CD"): it lists the items of the folder's show.xml and shows each picture or text.
 using System;
 using System.Drawing;
 using System.IO;

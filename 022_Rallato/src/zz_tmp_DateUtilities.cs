@@ -1,1 +1,0 @@
-namespace Rallato.Shared.Nondb { public static class DateUtilities { public static string DateToString(System.DateTime d) { return d.ToShortDateString(); } } }

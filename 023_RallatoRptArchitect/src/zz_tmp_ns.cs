@@ -1,1 +1,0 @@
-namespace Rallato.POAssist.Progress.Types { class ZZ9 {} }
