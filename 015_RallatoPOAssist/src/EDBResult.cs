@@ -55,7 +55,24 @@ namespace Rallato.POAssist
         Ok = Success,
         Okay = Success,
         NotFound = UpdateFailedBecauseRecordWasDeleted,
-        Exception = NotInValidStateForDeletion
+        Exception = NotInValidStateForDeletion,
+
+        // The names the clinical-notes and fee forms use: a nothing-to-save outcome of its own,
+        // and the names for the results above.
+        NoChange = 0x13,
+        DataCollision = RecordWasInUse,
+        NoSuchRecord = UpdateFailedBecauseRecordWasDeleted,
+        ForcedSuccess = SuccessWithInfo,
+        Failed = GenericOperationFailure,
+        GeneralError = GenericOperationFailure,
+        OverLimit = DataLenghtExceededAllowed,
+        INPUT_TOO_LONG = DataLenghtExceededAllowed,
+        MAX_RECORDS = NoAdditionalRecordsMayBeAdded,
+        DBR_OK = Success,
+        SUCCESS_UPDATED_RECORDS = SuccessWithInfo,
+        Succeeded = Success,
+        Updated = Success,
+        Inserted = Success
     }
 
     /// <summary>
@@ -84,6 +101,8 @@ namespace Rallato.POAssist
         // The name the procedure-completion logic uses.
         SHOWRECAPREPORT = ShouldQueryReferralRecapReport,
         // The name the progress notes use for the autopayment-provider case.
-        PreAllocAutoPaymentPrv = AutopaymentProviderDiffers
+        PreAllocAutoPaymentPrv = AutopaymentProviderDiffers,
+        // A clinical note saved while another session holds it locked.
+        SessionClinicalNoteIsLocked = 0x0C
     }
 }

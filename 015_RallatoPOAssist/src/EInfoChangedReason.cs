@@ -19,7 +19,42 @@ namespace Rallato.POAssist
         Cleared = ObjectCleared,
         Loaded = NewObjectSelected,
         Updated = ObjectRefreshed,
-        DaoUpdated = SpecificDataModified
+        DaoUpdated = SpecificDataModified,
+
+        // Reasons with no counterpart above.
+        Filter = 9,
+        SuspendViews = 10,
+        DatabaseEvent = 11,
+        TeethSpacesTransparencyChanged = 12,
+
+        // The names the clinical-notes, progress, presenter, planner and chart parts use.
+        infoInitialized = NewObjectSelected,
+        infoObjectModified = ObjectModified,
+        infoUpdated = ObjectRefreshed,
+        SaveToDb = ObjectModified,
+        Saved = ObjectModified,
+        Patient = NewObjectSelected,
+        AddItem = ObjectAdded,
+        DataModification = SpecificDataModified,
+        FilterChanged = Filter,
+        ObjectRemoved = ObjectDeleted,
+        NewObject = ObjectAdded,
+        CurrentObjectChanged = NewObjectSelected,
+        CompositeListChanged = SpecificDataModified,
+        InfoDeleted = ObjectDeleted,
+        InfoLoaded = NewObjectSelected,
+        InfoRefreshed = ObjectRefreshed,
+        EVENT_PATIENT_SELECTED = NewObjectSelected,
+        EVENT_PATIENT_DESELECTED = ObjectCleared,
+        PatientChanged = NewObjectSelected,
+        FullUpdate = ObjectRefreshed,
+        DataUpdate = ObjectModified,
+        PartialUpdate = SpecificDataModified,
+        MouthReseted = ObjectCleared,
+        Modified = ObjectModified,
+        PatientCleared = ObjectCleared,
+        PatientModified = ObjectModified,
+        NewPatientSelected = NewObjectSelected
     }
 
     /// <summary>
@@ -41,6 +76,24 @@ namespace Rallato.POAssist
 
         // The names the clinical-notes controls use for the same specifics.
         ItemsInserted = NewItemsAdded,
-        ItemsDeleted = ExistingItemRemoved
+        ItemsDeleted = ExistingItemRemoved,
+
+        // The change concerns a clinical note.
+        ClinicalNoteContainer = 10,
+        // The change concerns a procedure item of the progress notes.
+        PNProcItem = 11,
+
+        // The names the clinical-notes, progress, presenter and chart parts use.
+        objectAdded = NewItemsAdded,
+        objectRemoved = ExistingItemRemoved,
+        objectModified = ExistingItemModified,
+        Insert = NewItemsAdded,
+        Delete = ExistingItemRemoved,
+        Added = NewItemsAdded,
+        Removed = ExistingItemRemoved,
+        ON_UPDATE = ExistingItemModified,
+        ON_DELETE = ExistingItemRemoved,
+        UpdateSpecific = ExistingItemModified,
+        TeethModified = ToothInMouthChanged
     }
 }

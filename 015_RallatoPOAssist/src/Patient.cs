@@ -799,6 +799,21 @@ namespace Rallato.POAssist
             get { return Rallato.Shared.Legacy.LegacyFuncs.DoesPatientHaveQuestionaire(_patient.PatientId); }
         }
 
+        /// <summary>The name the chart and planner forms use for HasQuestionnaire.</summary>
+        public bool HasQuestionaire
+        {
+            get { return HasQuestionnaire; }
+        }
+
+        /// <summary>
+        /// Whether the medical alert icon shows: a medical alert is set in the mask or a health
+        /// history item (or note) is recorded.
+        /// </summary>
+        public bool HasMedicalAlerts
+        {
+            get { return MedicalAlertMask != 0 || HasHealthHistoryItems; }
+        }
+
         public bool HasPerio
         {
             get { return Rallato.Shared.Legacy.LegacyFuncs.DoesPatientHavePerio(_patient.PatientId); }
@@ -1234,6 +1249,15 @@ namespace Rallato.POAssist
         public void Kludge_RefreshPatientReferral()
         {
             OnInfoChanged(new POAEventArgs(EInfoChangedReason.SpecificDataModified));
+        }
+
+        /// <summary>
+        /// Reloads the patient alert flag after the alert was edited, and raises InfoChanged if it
+        /// has changed.
+        /// </summary>
+        public void Klugde_RefreshPatientAlerts()
+        {
+            RefreshPatientAlertFlag(true);
         }
 
         // Kludged method to refresh alert flag if it is needed.

@@ -22,5 +22,16 @@ namespace BRIVINO.Interfaces.Voice
         /*============================*/  bool VoiceIsInitialized();
         /*============================*/  void CloseVoice();
         /*============================*/  bool ActivateWindow(IntPtr HWnd);
+
+        /// <summary>
+        /// The SendCmd codes a window sends to register its commands (it is in front) or drop
+        /// them (it went to the back); the provider calls back with ACTIVATE_CMND to have them
+        /// registered again.
+        /// </summary>
+        enum ACTIVATE : long
+        {
+            ACTIVATE_CMND = (long)GData.vRC.GetCurOpts,
+            DEACTIVATE_CMND = (long)GData.vRC.UserAppInactive
+        }
     }
 }

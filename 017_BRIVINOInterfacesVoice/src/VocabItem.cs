@@ -35,6 +35,10 @@ namespace BRIVINO.Interfaces.Voice
 	/*-----------------------------*/		: this(RetCode, "", DisplayTxt, new string[]{RecognizeTxt})
 	/*-----------------------------*/	{
 	/*-----------------------------*/	}
+	/*-----------------------------*/	public VocabItem(long RetCode, string DisplayTxt, string RecognizeTxt1, string RecognizeTxt2, string RecognizeTxt3, string RecognizeTxt4) 
+	/*-----------------------------*/		: this(RetCode, "", DisplayTxt, new string[]{RecognizeTxt1, RecognizeTxt2, RecognizeTxt3, RecognizeTxt4})
+	/*-----------------------------*/	{
+	/*-----------------------------*/	}
 	/*-----------------------------*/	public VocabItem(long RetCode, string DisplayTxt) 
 	/*-----------------------------*/		: this(RetCode, "", DisplayTxt, new string[]{DisplayTxt})
 	/*-----------------------------*/	{

@@ -27,8 +27,15 @@ namespace Rallato.PORep
 			Width		= 8,
 			OrgX		= 16,
 			OrgY		= 32,
-			Alignment	= 64
-		
+			Alignment	= 64,
+			// The name the progress notes use for a change of shown/hidden state.
+			VisibilityChanged = State
+		}
+
+		/// <summary>The column states under the names the grids use, as EDefaultColumnState values.</summary>
+		public static class EColumnStates
+		{
+			public const EDefaultColumnState Hidden = EDefaultColumnState.Hide;
 		}
 		/// <summary>How a column's values compare when the grid sorts on it.</summary>
 		public enum ESortCompareColumnOverride

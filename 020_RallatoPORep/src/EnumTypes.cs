@@ -18,7 +18,10 @@ namespace Rallato.PORep
         ShotCodeRangeStartEnd = MouthRangeSelected,
         Bitewings = 5,
         SmallPitNotExtensive = 6,
-        SmallPitInvasive = 7
+        SmallPitInvasive = 7,
+        // The names the procedure adder uses for the tooth and mouth ranges.
+        ToothRange = MouthRangeTeeth,
+        FullMouthAreaRange = MouthRangeSelected
     }
 
     public enum EArch : byte
@@ -157,7 +160,53 @@ namespace Rallato.PORep
         ClinicalNote = 0x82,
         // A diagnostic entry (stored status 111) and a condition of the older chart.
         ChartStatusDiagCase = 0x6f,
-        ChartStatusLegacyCondition = 0x83
+        ChartStatusLegacyCondition = 0x83,
+
+        // The names the chart, progress, coverage, presenter and report parts use for the
+        // statuses above. The four treatment-plan statuses keep their order: planned, scheduled
+        // (presented), completed, and the fourth (112).
+        Null = Undefined,
+        Treatment = TreatmentPlanA,
+        Treatment_outstanding = TreatmentPlanB,
+        Treatment_referral = RejectedTxCaseStatus,
+        TreatmentPln = TreatmentPlanA,
+        TreatmentPlnSched = TreatmentPlanB,
+        TreatmentPlnCmp = TreatmentPlanC,
+        TreatmentPlnRef = RejectedTxCaseStatus,
+        ctsTPlanned = TreatmentPlanA,
+        ctsTPresented = TreatmentPlanB,
+        CompleteProc = Completed,
+        ExistOther = ExistingOther,
+        ExistingPrev = ExistingOther,
+        ExistingCurr = Existing,
+        ReferredOut = Referral,
+        Existo = ExistingOther,
+        Treatment_Plan = TreatmentPlanA,
+        Treatment_Plan_Added = TreatmentPlanB,
+        Treatment_Plan_Saved = TreatmentPlanC,
+        Treatment_Plan_Delete = RejectedTxCaseStatus,
+
+        // Further statuses of the newer status model, which the stored chart status never holds.
+        ReferredIn = 0x84,
+        Appointment = 0x85,
+        Cannonical = 0x86,
+        Empty = 0x87,
+        Normal = 0x88,
+        Taken = 0x89,
+        ECTStatus_Deleted = 0x8a,
+        AlreadyRecorded = 0x8b,
+        StartedAndCompleted = 0x8c,
+        Eligible = 0x8d,
+        Excluded = 0x8e,
+        PlannedCase = 0x8f,
+        ActiveCase = 0x90,
+        PendingApproval = 0x91,
+        Accepted = 0x92,
+        Extracted = 0x93,
+        MissingToothNumber = 0x94,
+        Unerupted = 0x95,
+        CompletedOther = 0x96,
+        CompletedInOffice = 0x97
     }
 
     public static class ChartStatusExtensions
@@ -322,7 +371,28 @@ namespace Rallato.PORep
         SuperNumeraryQ = 109,
         SuperNumeraryR = 110,
         SuperNumeraryS = 111,
-        SuperNumeraryT = 112
+        SuperNumeraryT = 112,
+
+        // The names the tooth-selection box uses: the first and last permanent teeth, the first
+        // supernumerary of each run, the FDI central incisors of each quadrant (permanent "Third",
+        // primary "First"), and the FDI supernumerary codes (x9 per quadrant, 99 unspecified).
+        Atom = Permanent1,
+        ThirdMolar = Permanent32,
+        Sup51 = SuperNumerary1,
+        SupAs = SuperNumeraryA,
+        UpperRightThird = Permanent8,
+        UpperLeftThird = Permanent9,
+        LowerLeftThird = Permanent24,
+        LowerRightThird = Permanent25,
+        UpperRightFirst = PrimaryE,
+        UpperLeftFirst = PrimaryF,
+        LowerRightFirst = PrimaryO,
+        LowerLeftFirst = PrimaryP,
+        UpperRightLast = SuperNumeraryInternationalQ1,
+        UpperLeftLast = SuperNumeraryInternationalQ2,
+        LowerLeftLast = SuperNumeraryInternationalQ3,
+        LowerRightLast = SuperNumeraryInternationalQ4,
+        NineX = SuperNumeraryInternational
     }
 
     public enum EFamilyPosition : short
@@ -363,7 +433,13 @@ namespace Rallato.PORep
         Undefined = 0,
         RallatoUtlraGrid = 1,
         DataServiceController = 2,
-        DefaultData = 3
+        DefaultData = 3,
+        // The column lists of the visit, case and appointment grids.
+        eVisitList = 4,
+        Alloy = 5,
+        Compact = 6,
+        // The name the progress-notes options use.
+        DefaultColumnList = DefaultData
     }
 
     public enum ENodeTypes : short
@@ -461,7 +537,12 @@ namespace Rallato.PORep
         ReplacingRetainer = 71,
         AddingRetainer = 72,
         ReplacingImplant = 73,
-        OtherProblem = 74
+        OtherProblem = 74,
+        // The names the procedure selection uses for the restorations and the root canal.
+        Restoration = SurfaceRestoration,
+        PMR_RotAmalgam = SurfaceRest_Solid,
+        PMR_ExtGold = SurfaceRest_Hatched,
+        PMR_RootCanal = RootCanal
     }
 
     /// <summary>Whether a procedure code removes the tooth (ProcedureCodeRecord.RemoveTooth).</summary>
@@ -499,7 +580,11 @@ namespace Rallato.PORep
         Accepted = 2,
         Rejected = 3,
         Needed = 4,
-        Required = 8
+        Required = 8,
+        // Sent and awaiting the answer.
+        InProcess = Sent,
+        // The name the treatment planner uses for no status.
+        None = Unset
     }
 
     public enum EPrintStatus : short
@@ -582,7 +667,12 @@ namespace Rallato.PORep
         ArchUpper = 8,
         ArchLower = 9,
         Radiology = 10,
-        Smile = 11
+        Smile = 11,
+        // Areas the procedure adder names: a tooth-based area of its own, a range of teeth, and
+        // the medical history.
+        EPSTXR = 12,
+        MedicalHistory = 13,
+        RangeOfTeeth = Range
     }
 
     /// <summary>

@@ -152,6 +152,27 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void ProcedureCodeListToolbarClickReachesItsHandler()
+		{
+			using (Form host = new Form())
+			using (Rallato.Controls.ProcCodeList.ProcCodeList list = new Rallato.Controls.ProcCodeList.ProcCodeList())
+			{
+				host.Controls.Add(list);
+				host.Show();
+				list.ReLoadProcCodeList();
+				var explorerBar = Descendants(list).OfType<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>().Single();
+				Assert.NotEmpty(explorerBar.Groups);
+				ToolStripItem Tool(string key) => Descendants(host).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>())
+					.First(i => (i.Tag as Infragistics.Win.UltraWinToolbars.ToolBase)?.Key == key);
+
+				Tool("CollapseAllButton").PerformClick();
+				Assert.All(explorerBar.Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>(), g => Assert.False(g.Expanded));
+				Tool("ExpandAllButton").PerformClick();
+				Assert.All(explorerBar.Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>(), g => Assert.True(g.Expanded));
+			}
+		}
+
+		[Fact]
 		public void SurfacePaintSelectionOffersOnlyTheCuspsOfTheSelectedSurfacesWhenPitsAreUnavailable()
 		{
 			using (SurfacePaintSelection selection = new SurfacePaintSelection { PitsSelectionEnabled = false })

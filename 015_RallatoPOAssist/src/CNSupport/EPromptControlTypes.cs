@@ -17,6 +17,37 @@ namespace Rallato.POAssist.CNSupport
         SelectThooth			= 0x0009,  // allows user to select tooth
         SelectSextant			= 0x000B,  // allows user to select sextant
         SelectSurfaces			= 0x000D,  // allows user to select mutiple teeth in uper and/or lower arch
-        SelectArch				= 0x000E  // allows user to select mutiple teeth in uper and/or lower arch
+        SelectArch				= 0x000E,  // allows user to select mutiple teeth in uper and/or lower arch
+        GroupBox				= 0x0010,  // a frame holding other prompts, with no answer of its own
+
+        // The names the prompt setup controls use.
+        UNDEF					= Undefined,
+        CONFIRM_ONLY			= Confirmation,
+        ONE_FROM_LIST			= SingleSelection,
+        CHECK_BOX				= MultiSelection,
+        DATE					= Date,
+        NUMBER					= NumberAmount,
+        TEXT					= Text,
+        SELECT_QUAD				= SelectQuadrant,
+        SELECT_TOOTH			= SelectThooth,
+        SELECT_SEXTANT			= SelectSextant,
+        SELECT_SURFACE			= SelectSurfaces,
+        SELECT_ARCHES			= SelectArch,
+        ComboBox				= SingleSelection,
+        ListBox					= MultiSelection,
+
+        // The names the prompt form uses for the control each type shows.
+        PromptTextButton			= Confirmation,
+        PromptListControl			= SingleSelection,
+        PromptCheckBoxList			= MultiSelection,
+        PromptDateTime				= Date,
+        PromptDollarAmount			= NumberAmount,
+        PromptMultiLine				= Text,
+        PromptQuadrantSelection		= SelectQuadrant,
+        PromptToothNumberSelection	= SelectThooth,
+        PromptSextantSelection		= SelectSextant,
+        PromptSurfaceSelection		= SelectSurfaces,
+        PromptArchSelection			= SelectArch,
+        PromptGroupBox				= GroupBox
     }
 }

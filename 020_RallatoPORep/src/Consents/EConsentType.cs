@@ -14,7 +14,9 @@ namespace Rallato.PORep.Consents
 		Remote				   = 2,
 		// The names the business objects use.
 		None				   = Undefined,
-		TxCaseConsent		   = TreatmentCaseConsent
+		TxCaseConsent		   = TreatmentCaseConsent,
+		// The name the case report uses for the consents signed for a case.
+		SignedConsent		   = TreatmentCaseConsent
 	};
 
 }

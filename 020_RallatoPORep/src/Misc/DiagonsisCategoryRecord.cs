@@ -9,7 +9,7 @@ namespace Rallato.PORep.Misc
 	/// Represents a diagnosis category.
 	/// </summary>
 	[TableMapping("DefDiagonsis_dat")]
-	public class DiagonsisCategoryRecord : Persistent
+	public class DiagonsisCategoryRecord : Persistent, System.IComparable
 	{
 		#region Constructor
 
@@ -71,6 +71,12 @@ namespace Rallato.PORep.Misc
 	}
 
 		#endregion
+
+		/// <summary>The default order is by DefId, as DefaultDiagCategoryRecSorter orders.</summary>
+		public int CompareTo(object obj)
+		{
+			return new DefaultDiagCategoryRecSorter().Compare(this, obj);
+		}
 	}
 
 	/// <summary>

@@ -6,7 +6,7 @@ namespace Rallato.PORep.Misc
 	/// A procedure code category (definition type 16); ProcedureCodeRecord.Category holds its DefId.
 	/// </summary>
 	[TableMapping("DefProcCodeCat_dat")]
-	public class ProcCodeCatRecord : Persistent
+	public class ProcCodeCatRecord : Persistent, System.IComparable
 	{
 		private short m_defId;
 		private string m_description;
@@ -27,6 +27,12 @@ namespace Rallato.PORep.Misc
 		{
 			get { return m_description; }
 			set { if (m_description != value) { Dirty = true; m_description = value; } }
+		}
+
+		/// <summary>The default order is by DefId (CodeCategories looks categories up by it).</summary>
+		public int CompareTo(object obj)
+		{
+			return DefId.CompareTo(((ProcCodeCatRecord)obj).DefId);
 		}
 	}
 }

@@ -13,9 +13,9 @@ namespace Rallato.PORep.ViewModels
 	public interface IFeeScheduleListViewModel
 	{
 		/// <summary>
-		/// The schedule to preselect, 0 for none.
+		/// The schedule to preselect, 0 for none; the picker sets it to the one chosen.
 		/// </summary>
-		int FeeScheduleId { get; }
+		int FeeScheduleId { get; set; }
 		DataTable FilteredSchdTable { get; }
 		void LoadData();
 		void LoadData(bool includeBlankSchedules);
@@ -39,7 +39,7 @@ namespace Rallato.PORep.ViewModels
 			FeeScheduleId = feeScheduleId;
 		}
 
-		public int FeeScheduleId { get; private set; }
+		public int FeeScheduleId { get; set; }
 
 		public DataTable FilteredSchdTable { get; private set; }
 

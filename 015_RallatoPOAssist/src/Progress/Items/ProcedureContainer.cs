@@ -60,7 +60,14 @@ namespace Rallato.POAssist.Progress.Items
 			NotACondition,
 			InvalidDate,
 			AlreadyInvalidated,
-			OperationCanceled
+			OperationCanceled,
+			// The change-history procedure could not be written.
+			ChangeHistoryProcFail,
+
+			// The names the progress notes use.
+			Success = Sucess,
+			Unknown = UndefinedError,
+			DateBeforeCondDate = InvalidDate
 		}
 
 		/// <summary>
@@ -1457,7 +1464,7 @@ namespace Rallato.POAssist.Progress.Items
 				return retVal;
 			}
 		}
-		private Rallato.PORep.ProcedureCodeRecord ProcedureCode
+		public Rallato.PORep.ProcedureCodeRecord ProcedureCode
 		{
 			get
 			{

@@ -10,7 +10,7 @@ using EToothPosition = Rallato.Common.Mouth.EToothPosition;
 
 namespace Rallato.POAssist.Progress.Mouth
 {
-	public class MouthFilter : IPOAssist, IPOAssistInfoChanged, IPOAssistInfoChanging, IPerioMouthFilter, IChartMouthFilter
+	public class MouthFilter : IPOAssist, IPOAssistInfoChanged, IPOAssistInfoChanging, IPerioMouthFilter, Rallato.Common.Mouth.IPerioMouthFilter, IChartMouthFilter
 	{
 		/// <summary>
 		/// Orders procedures for painting. Treated root, lesion and impaction types go after other

@@ -52,6 +52,16 @@ namespace Rallato.Imaging
 
     public static class ImageImporter
     {
+        /// <summary>
+        /// The factor that scales an image of the given size so its longer side is maxSize; 1 for
+        /// an empty image.
+        /// </summary>
+        public static double CalculateResizeRatio(int width, int height, int maxSize)
+        {
+            int longer = Math.Max(width, height);
+            return longer <= 0 ? 1.0 : (double)maxSize / longer;
+        }
+
         public static bool IsTIFFile(string fileName)
         {
             string ext = Path.GetExtension(fileName ?? string.Empty).ToUpperInvariant();
