@@ -984,7 +984,7 @@ namespace Rallato.Controls.ProgressNotes
             if (((StateButtonTool)this.ProgressNotesToolbarsManager.Tools[VIEW_REFERRALS]).Checked)
             {
                 this._referrals = ReferralActsRecord.LoadAllReferralForPatientByType(
-                    (IConnection)null,
+                    (Rallato.Persist.Core.Connection)null,
                     this._selectedPatient.PatientId,
                     EProviderReferralType.Referral);
             }

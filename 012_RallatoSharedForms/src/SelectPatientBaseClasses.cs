@@ -122,7 +122,7 @@ namespace Rallato.Shared.Forms
             }
         }
 
-        public int PatientID => Record.PatientId;
+        public int PatientID => Record.PatientID;
         public bool IsExistingPatient => Record.IsExistingPatient;
         public string LastName => Record.LastName;
         public string FirstName => Record.FirstName;
@@ -386,9 +386,9 @@ namespace Rallato.Shared.Forms
                         // if we are in Add -> Family mode, and the first name is filled in
                         // then do a better location for the search position
                         if (GuarantorsOnly == true)
-                            patientsUpper = SelectPatientRecord.LoadByGuarantorName(searchStr2, searchStr);
+                            patientsUpper = (EntityCollection<SelectPatientRecord>)SelectPatientRecord.LoadByGuarantorName(searchStr2, searchStr);
                         else
-                            patientsUpper = SelectPatientRecord.LoadByName(searchStr2, searchStr);
+                            patientsUpper = (EntityCollection<SelectPatientRecord>)SelectPatientRecord.LoadByName(searchStr2, searchStr);
                     }
                     else
                     {
@@ -458,9 +458,9 @@ namespace Rallato.Shared.Forms
                         // if we are in Add -> Family mode, and the last name is filled in
                         // then do a better location for the search position
                         if (GuarantorsOnly == true)
-                            patientsUpper = SelectPatientRecord.LoadByGuarantorName(searchStr, searchStr2);
+                            patientsUpper = (EntityCollection<SelectPatientRecord>)SelectPatientRecord.LoadByGuarantorName(searchStr, searchStr2);
                         else
-                            patientsUpper = SelectPatientRecord.LoadByName(searchStr, searchStr2);
+                            patientsUpper = (EntityCollection<SelectPatientRecord>)SelectPatientRecord.LoadByName(searchStr, searchStr2);
                     }
                     else
                     {
@@ -533,7 +533,7 @@ namespace Rallato.Shared.Forms
                     // of the LIKE query.
                     if (searchStr[0] == '_')
                     {
-                        patientsUpper = SelectPatientRecord.LoadByPhoneNumber(searchStr);
+                        patientsUpper = (EntityCollection<SelectPatientRecord>)SelectPatientRecord.LoadByPhoneNumber(searchStr);
                     }
                     else
                     {

@@ -190,7 +190,7 @@ namespace Rallato.Controls.ClinicalNotes
 						// && binds tighter than ||, so the fallback applies to an unknown, invalid
 						// or non-person user, or to anyone who is neither dentist nor dental
 						// assistant.
-						if (provider == null || !provider.IsValid || provider.IsNonPerson || provider.Type != EProviderType.Dentist && provider.Type != EProviderType.DentalAssistant)
+						if (provider == null || !provider.IsValid || provider.IsNonPerson || provider.Type != Rallato.PORep.EProviderType.PrimaryProvider && provider.Type != Rallato.PORep.EProviderType.Staff)
 							providerId = UseProvider.ProviderId;
 					}
 					else

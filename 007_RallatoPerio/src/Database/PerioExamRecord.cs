@@ -1,6 +1,7 @@
 using System;
 using Rallato.Perio.Common;
 using Rallato.Persist;
+using Rallato.PORep;
 using Rallato.PORep.Misc;
 using Rallato.Common.Patient;
 using Rallato.Perio.Common.Enums;

@@ -2,6 +2,7 @@ using Rallato.Common;
 using Rallato.Common.Patient;
 using Rallato.Perio.Common;
 using Rallato.Perio.Common.Enums;
+using Rallato.PORep;
 using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Progress;
 using Rallato.Persist.Common;

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using Pelnero.Common.Helpers;
 using Pelnero.SingleInstance;
+using Pelnero.Tracing.EventTracking;
 using Pelnero.Tracing.EventTracking.Pendo;
 using Pelnero.Tracing.EventTracking.Pendo.Enums;
 
@@ -43,7 +44,7 @@ using HealthHistoryAlerts;
 using Rallato.Perio.PerioClasses;
 using Rallato.Shared.Forms;
 using CertValidator;
-using Rallato.Shared.StartupInfo;
+using Rallato.Shared;
 
 namespace Rallato.Perio.Main
 {

@@ -1,5 +1,6 @@
 using System.Drawing.Drawing2D;
 
+using Pelnero.Tracing.EventTracking;
 using Pelnero.Tracing.EventTracking.Pendo;
 
 using Rallato.Perio.Common.Enums;

@@ -813,7 +813,7 @@ public class PromptForm : Form
                 if (rallato2dControl.Mouth != null)
                 {
                     var state = ((MouthFilter)rallato2dControl.Mouth).DentitionState((EToothPosition)eToothPosition2);
-                    var num2 = ((EToothPosition)eToothPosition2).RallatoToothNumber(state);
+                    var num2 = MouthEnumExtensionHelper.RallatoToothNumber((EToothPosition)eToothPosition2, state);
                     text += MouthFilter.GetToothString(num2);
                 }
                 else

@@ -480,7 +480,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
             // 105 gives 106/3 = 35, 35 % 32 = 3, then +1 = 4, which is also where "A" lands in
             // Alphabet.
             Value = Value / 3 % 32 + 1;
-            List<EToothPosition> aryPositions = new List<EToothPosition>(((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions);
+            List<EToothPosition> aryPositions = new List<EToothPosition>(Array.ConvertAll(((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions, p => (EToothPosition)p));
             String teeth = "Tooth " + sIntl + " ";
             bool Found = false;
             // Removing inside the foreach is only allowed because the loop breaks right after,
@@ -501,7 +501,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
                 aryPositions.Add((EToothPosition)Value);
                 teeth += "Selected";
             }
-            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = aryPositions.ToArray();
+            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = aryPositions.ConvertAll(p => (short)p).ToArray();
             _voiceSender.Voice.Speak(teeth.ToLower()); 
             return false;
         }
@@ -532,14 +532,14 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
             {
                 int value = Value1; Value1 = Value3; Value3 = value;
             }
-            List<EToothPosition> aryPositions = new List<EToothPosition>(((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions);
+            List<EToothPosition> aryPositions = new List<EToothPosition>(Array.ConvertAll(((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions, p => (EToothPosition)p));
             // When the flag is true, positions marked '-' in Alphabet are skipped, so a letter
             // range only adds positions that have a letter. Teeth already selected are added
             // again, not toggled.
             for (Int16 i = (Int16)Value1; i <= (Int16)Value3; i++)
                 if ((!bLowerArch) || ('-' != Alphabet[i - 1]))
                     aryPositions.Add((EToothPosition)i);
-            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = aryPositions.ToArray();
+            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = aryPositions.ConvertAll(p => (short)p).ToArray();
             _voiceSender.Voice.Speak(RecogTxt.ToLower()); 
             return false;
         }
@@ -559,7 +559,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
             string sAlpha = RecogTxt.Substring("Select ".Length);
             Int16 Value = (Int16)(Alphabet.IndexOf(sAlpha[0]) + 1);
             if (Value == 0) Value = Convert.ToInt16(RecogTxt.Substring("Select ".Length));
-            List<EToothPosition> aryPositions = new List<EToothPosition>(((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions);
+            List<EToothPosition> aryPositions = new List<EToothPosition>(Array.ConvertAll(((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions, p => (EToothPosition)p));
             String teeth = "Tooth " + sAlpha + " "; 
             bool Found = false;
             foreach(EToothPosition etp in aryPositions)
@@ -576,7 +576,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
                 aryPositions.Add((EToothPosition)Value);
                 teeth += "Selected"; 
             }
-            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = aryPositions.ToArray();
+            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = aryPositions.ConvertAll(p => (short)p).ToArray();
             _voiceSender.Voice.Speak(teeth); 
             return false;
         }
@@ -599,11 +599,11 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
             {
                 Int16 value = Value1; Value1 = Value2; Value2 = value; 
             }
-            List<EToothPosition> aryPositions = new List<EToothPosition>(((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions);
+            List<EToothPosition> aryPositions = new List<EToothPosition>(Array.ConvertAll(((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions, p => (EToothPosition)p));
             for (Int16 i =Value1; i <= Value2; i++)
                 if ((!bLowerArch) || ('-' != Alphabet[i - 1]))
                     aryPositions.Add((EToothPosition)i);
-            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = aryPositions.ToArray();
+            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = aryPositions.ConvertAll(p => (short)p).ToArray();
             _voiceSender.Voice.Speak(RecogTxt); 
             return false;
         }
@@ -613,7 +613,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
         /// </summary>
         public bool Voice_UnselectAllTeeth(Command vri, String Context, string RecogTxt)
         {
-            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = new EToothPosition[0];
+            ((Rallato2DTeethControl)_ViewForm._runTimeControl).SelectedToothPositions = new short[0];
             return true;
         }
 

@@ -35,6 +35,44 @@ namespace InsEstimator
         public int ProcedureId { get; private set; }
         public decimal Amount { get; private set; }
 
+        /// <summary>
+        /// Also holds the estimates figured without the plan maximums and the deductibles
+        /// applied to each insurance.
+        /// </summary>
+        public ProcedureEstData(int procedureId, decimal amount, decimal primary, decimal secondary,
+            decimal primaryWOutMax, decimal secondaryWOutMax, decimal primaryDed, decimal secondaryDed)
+            : this(procedureId, amount, primary, secondary)
+        {
+            _primaryWOutMax = primaryWOutMax;
+            _secondaryWOutMax = secondaryWOutMax;
+            _primaryDed = primaryDed;
+            _secondaryDed = secondaryDed;
+        }
+
+        private readonly decimal _primaryWOutMax;
+        private readonly decimal _secondaryWOutMax;
+        private readonly decimal _primaryDed;
+        private readonly decimal _secondaryDed;
+
+        public decimal GetInsuranceEstimateWOutMax(EInsurancePosition position)
+        {
+            return position == EInsurancePosition.Primary ? _primaryWOutMax : _secondaryWOutMax;
+        }
+
+        public decimal GetDedAmount(EInsurancePosition position)
+        {
+            return position == EInsurancePosition.Primary ? _primaryDed : _secondaryDed;
+        }
+
+        /// <summary>
+        /// The fee less both estimates figured without the plan maximums, never below zero.
+        /// </summary>
+        public decimal PatPortionWout
+        {
+            get { return Math.Max(0m, Amount - _primaryWOutMax - _secondaryWOutMax); }
+        }
+
+
         public decimal GetInsuranceEstimate(EInsurancePosition position)
         {
             return position == EInsurancePosition.Primary ? _primary : _secondary;
@@ -78,6 +116,7 @@ namespace InsEstimator
         private int _caseId;
         private GuesEnums.GuestimateOptions _option;
         private InsuranceEstimator _estimator;
+        private InsuranceEstimator _estimatorWOutMax;
 
         public EstimateHelper(int patId, int caseId, GuesEnums.GuestimateOptions option)
         {
@@ -94,6 +133,7 @@ namespace InsEstimator
             _caseId = caseId;
             _option = option;
             _estimator.RecalculateEstimates(caseId, option);
+            _estimatorWOutMax = null;
         }
 
         /// <summary>
@@ -108,6 +148,7 @@ namespace InsEstimator
                 _caseId = caseId;
                 _option = option;
                 _estimator = new InsuranceEstimator(null, patId, caseId, option);
+                _estimatorWOutMax = null;
             }
             else
                 RecalculateEstimates(caseId, option);
@@ -127,8 +168,27 @@ namespace InsEstimator
                 if (found)
                     amount = data.ProcedureAmount;
             }
+            InsuranceEstimator wOutMax = EstimatorWOutMax;
             return new ProcedureEstData(procedureId, amount,
-                _estimator.GetPrimaryInsEstimate(procedureId), _estimator.GetSecondaryInsEstimate(procedureId));
+                _estimator.GetPrimaryInsEstimate(procedureId), _estimator.GetSecondaryInsEstimate(procedureId),
+                wOutMax.GetPrimaryInsEstimate(procedureId), wOutMax.GetSecondaryInsEstimate(procedureId),
+                _estimator.GetPrimaryDeductible(procedureId), _estimator.GetSecondaryDeductible(procedureId));
+        }
+
+        /// <summary>
+        /// The estimator of the same patient, case and option with the plan maximums left out:
+        /// the main one when it was built so, otherwise one built for it on first use.
+        /// </summary>
+        private InsuranceEstimator EstimatorWOutMax
+        {
+            get
+            {
+                if (_option == GuesEnums.GuestimateOptions.DontUseDentalPlanMaximums)
+                    return _estimator;
+                if (_estimatorWOutMax == null || _estimatorWOutMax.PatientId != _patId || _estimatorWOutMax.CaseId != _caseId)
+                    _estimatorWOutMax = new InsuranceEstimator(null, _patId, _caseId, GuesEnums.GuestimateOptions.DontUseDentalPlanMaximums);
+                return _estimatorWOutMax;
+            }
         }
 
         public bool HasPrimaryInsurance()

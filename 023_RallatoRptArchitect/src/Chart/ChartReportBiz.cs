@@ -24,7 +24,7 @@ using Rallato.crPrint;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.POAssist.Progress.Items;
-using Rallato.POAssist.Progress.Types;
+// using Rallato.POAssist.Progress.Types; -- no type of that namespace is used here, and the tree has none
 
 namespace Rallato.RptArchitect.Chart
 {

@@ -177,8 +177,8 @@ namespace Rallato.RptArchitect.Snapshots
 			DataRow drow;
 			drow = m_CaseDataTable.NewRow();
 			drow["CaseName"]	= caseRecord.Description;
-			// NotSet prints a single space instead of the enum name.
-			if ( caseRecord.Priority == ECasePriority.NotSet)
+			// None prints a single space instead of the enum name.
+			if ( caseRecord.Priority == ECasePriority.None)
 			{
 				drow["Priority"]	= " ";
 			}

@@ -279,7 +279,7 @@ namespace Rallato.RptArchitect.TxPlanner
                         selected = listBoxCasePriority.GetSelected(2);
                         break;
 
-                    case ECasePriority.Unassigned:
+                    case ECasePriority.None:
                         selected = listBoxCasePriority.GetSelected(3);
                         break;
                 }

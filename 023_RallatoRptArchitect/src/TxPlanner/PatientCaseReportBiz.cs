@@ -365,11 +365,11 @@ namespace Rallato.RptArchitect.TxPlanner
 						// Patient portion is the fee less both insurance estimates. For example, a
 						// fee of 100 with 60 primary and 20 secondary gives 20.
 						procRow["PatPortion"]		= proc.Amount - 
-							ins.GetInsEstimator.GetPrimaryInsEstimate(proc.ProcedureId) -
-							ins.GetInsEstimator.GetSecondaryInsEstimate(proc.ProcedureId);
+							procGrp.GetInsEstimator.GetPrimaryInsEstimate(proc.ProcedureId) -
+							procGrp.GetInsEstimator.GetSecondaryInsEstimate(proc.ProcedureId);
 
-						procRow["PrimIns"]       = ins.GetInsEstimator.GetPrimaryInsEstimate(proc.ProcedureId);
-						procRow["SecIns"]        = ins.GetInsEstimator.GetSecondaryInsEstimate(proc.ProcedureId);
+						procRow["PrimIns"]       = procGrp.GetInsEstimator.GetPrimaryInsEstimate(proc.ProcedureId);
+						procRow["SecIns"]        = procGrp.GetInsEstimator.GetSecondaryInsEstimate(proc.ProcedureId);
 
 						//fee from the selected fee schedule for this procedure code:
 						decimal feeAmt								= 0;
@@ -427,7 +427,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			DataRow totalsRow				= m_TotalsDataTable.NewRow();
 			// Without primary insurance, the whole fee total is shown as both the plan total and
 			// the patient's estimated payment.
-			if (ins.GetInsEstimator.HasPrimaryInsurance())
+			if (procGrp.GetInsEstimator.HasPrimaryInsurance())
 			{
 				totalsRow["TreatmentPlan"]	= procGrp.TotalProcedureAmount();
 				totalsRow["EstPatPay"]		= procGrp.PatientPortion();

@@ -766,17 +766,17 @@ namespace Rallato.RptArchitect.TxPlanner
 		{
 			switch (caseRecord.Status)
 			{
-				case ECaseStatus.PreAuth_ApproveNone:
-				case ECaseStatus.PreAuth_ApproveSome:
+				case ECaseStatus.PreAuthPrim:
+				case ECaseStatus.PreAuthSec:
 					this.m_preAuthorizedCases++;
 					break;
-				case ECaseStatus.Presented:
+				case ECaseStatus.Proposed:
 					this.m_referredCases++;
 					break;
 				case ECaseStatus.Accepted:
 					this.m_acceptedCases++;
 					break;
-				case ECaseStatus.CompleteTreatment:
+				case ECaseStatus.Completed:
 					this.m_completedCases++;
 					break;
 			}

@@ -143,7 +143,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			checkBoxSnapshots.Visible = m_showSnapshots;
 
             m_appearanceOptions = new TxCaseAppearanceOptions();
-            m_teethStyle = EToothSets.eUSA;
+            m_teethStyle = EToothSets.Shaded;
             m_topMargin = 0;
             m_bottomMargin = 0;
             m_useTopBanner = false;

@@ -145,7 +145,7 @@ namespace Rallato.RptArchitect.TxPlanner
     /// </summary>
     private static void CreatePrintedStatus(TxCase txcase)
     {
-      if (RegFuncs.GetInfString("TxPlanner", "Printed", "0") == "1" && txcase.Status != ECaseStatus.Presented)
+      if (RegFuncs.GetInfString("TxPlanner", "Printed", "0") == "1" && txcase.Status != ECaseStatus.Proposed)
       {
         // Users without TxPlanner write rights leave the status unchanged, and no message is
         // shown.
@@ -155,7 +155,7 @@ namespace Rallato.RptArchitect.TxPlanner
         }
 
         // The reason text and the current time go into the status change record.
-        txcase.ChangeCaseStatus(ECaseStatus.Presented, "Case Proposal printed.", DateTime.Now);
+        txcase.ChangeCaseStatus(ECaseStatus.Proposed, "Case Proposal printed.", DateTime.Now);
 
       }
     

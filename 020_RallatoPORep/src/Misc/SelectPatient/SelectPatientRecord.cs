@@ -20,6 +20,7 @@ namespace Rallato.PORep.Misc.SelectPatient
 		DefineFilter("SearchPatientsFirstName", "FirstName LIKE ?", "@firstName"),
 		DefineFilter("SearchPatientsLastName", "LastName LIKE ?", "@lastName"),
 		DefineFilter("SearchPatientsName", "FirstName LIKE ? AND LastName LIKE ?", new string[] {"@fnameFilter","@lnameFilter"}),
+		DefineFilter("SearchGuarantorsName", "FirstName LIKE ? AND LastName LIKE ? AND PatID = GuarID", new string[] {"@fnameFilter","@lnameFilter"}),
 		DefineFilter("SearchPatientsPrefName", "PrefName LIKE ?", "@prefName"),
 		DefineFilter("SearchPatientsSSN", "ssn LIKE ?", "@SSNFilter"),
 		DefineFilter("SearchPatientsFamilyMembers", "GuarID =  ?", "@guarID"),
@@ -253,6 +254,18 @@ namespace Rallato.PORep.Misc.SelectPatient
 
 
 		/// <summary>
+		/// Loads a list of guarantors (patients who are their own guarantor) by first and last names.
+		/// </summary>
+		public static EntityCollection LoadByGuarantorName(string firstName, string lastName)
+		{
+			Rallato.Persist.Core.Manager man = new Rallato.Persist.Core.Manager();
+			Rallato.Persist.Core.Connection conn = man.CreateConnection();
+
+			string[] filters = {firstName + "%", lastName + "%"};
+			return conn.GetEntities(typeof(SelectPatientRecord), "SearchGuarantorsName", filters);
+		}
+
+		/// <summary>
 		/// Loads a list of patient info by last name.
 		/// </summary>
 		/// <param name="lastName"></param>
@@ -422,6 +435,12 @@ namespace Rallato.PORep.Misc.SelectPatient
 		{
 			get{return m_guarId;}
 			set{m_guarId=value;}
+		}
+
+		/// <summary>The patient's guarantor id (the GuarID column).</summary>
+		public int GuarantorId
+		{
+			get { return m_guarId; }
 		}
 
 		// The phone is pulled from ADDRESS_DAT through AddressId rather than from PAT_DAT. Dirty
