@@ -7,6 +7,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
+using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinToolbars;
 using Rallato.Shared.Nondb;
 using Rallato.XMLEngine;
@@ -87,6 +88,54 @@ namespace Rallato.Customizer
 				return type == null ? null : new XLMGenerator().ToClass(type, xml.Xml);
 			}
 			return m_items[key];
+		}
+
+		/// <summary>
+		/// Keeps the state of a dialog control: whether a check box is checked, the choice of an
+		/// option set, the selected rows of a list box, the text of an edit box.
+		/// </summary>
+		public void AddControl(string key, Control c)
+		{
+			switch (c)
+			{
+				case UltraCheckEditor check: m_items[key] = check.Checked; break;
+				case CheckBox box: m_items[key] = box.Checked; break;
+				case UltraOptionSet options: m_items[key] = options.CheckedIndex; break;
+				case ListBox list:
+					int[] selected = new int[list.SelectedIndices.Count];
+					list.SelectedIndices.CopyTo(selected, 0);
+					m_items[key] = selected;
+					break;
+				case null: break;
+				default: m_items[key] = c.Text; break;
+			}
+		}
+
+		/// <summary>Gives the control the state AddControl kept under key; a key not kept leaves it as it is.</summary>
+		public void ApplyControl(string key, Control c)
+		{
+			object value = m_items[key];
+			if (value == null || c == null)
+				return;
+			switch (c)
+			{
+				case UltraCheckEditor check: if (value is bool) check.Checked = (bool)value; break;
+				case CheckBox box: if (value is bool) box.Checked = (bool)value; break;
+				case UltraOptionSet options:
+					if (value is int && (int)value < options.Items.Count)
+						options.CheckedIndex = (int)value;
+					break;
+				case ListBox list:
+					int[] selected = value as int[];
+					if (selected == null)
+						break;
+					list.ClearSelected();
+					foreach (int index in selected)
+						if (index < list.Items.Count)
+							list.SetSelected(index, true);
+					break;
+				default: if (value is string) c.Text = (string)value; break;
+			}
 		}
 
 		public void AddFormPosAndSize(string key, Form form)

@@ -23,6 +23,7 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum ViewStyle { SingleBand, MultiBand }
 	public enum ViewStyleBand { Vertical, Horizontal, OutlookGroupBy }
 	public enum ScrollBounds { Default, ScrollToLastItem, ScrollToFill }
+	public enum RefreshRow { FireInitializeRow, ReloadData, RefreshDisplay }
 	public enum ColumnStyle { Default, Edit, CheckBox, DropDown, DropDownList, Date, Button }
 	public enum UltraGridAction { FirstRowInGrid, LastRowInGrid, NextRow, PrevRow, PageDownRow, PageUpRow, PageDownRowEx, PageUpRowEx, PageDownCell, PageUpCell, ActivateCell, EnterEditMode, ExitEditMode, ToggleRowSel, NextCell, PrevCell, AboveRow, BelowRow }
 
@@ -134,7 +135,9 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridRow FirstVisibleCardRow => grid.Wrap(Data.FirstOrDefault(r => r.Visible));
 		public UltraGridRow[] All => Data.Select(grid.Wrap).ToArray();
 		public int IndexOf(UltraGridRow row) => row?.Index ?? -1;
-		public void Refresh(object action) => grid.Invalidate();
+		/// <summary>ReloadData: the rows are read again from the data source (a list that tells no changes); else they are redrawn.</summary>
+		public void Refresh(RefreshRow action) { if (action == RefreshRow.ReloadData) grid.ReloadData(); grid.Invalidate(); }
+		public void Refresh(RefreshRow action, bool fireInitializeRow, bool recursive) => Refresh(action);
 		public IEnumerator<UltraGridRow> GetEnumerator() => Data.Select(grid.Wrap).GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 	}
@@ -226,6 +229,8 @@ namespace Infragistics.Win.UltraWinGrid
 		public string Key => Grid?.DataMember ?? "";
 		public bool Hidden { get; set; }
 		public AutoFitStyle AutoFitStyle { get; set; }
+		/// <summary>How far child rows stand in from their parent (one band here: kept, not drawn).</summary>
+		public int Indentation { get; set; } = -1;
 	}
 	public class BandsCollection : List<UltraGridBand> { }
 
@@ -299,6 +304,8 @@ namespace Infragistics.Win.UltraWinGrid
 		public AutoFitStyle AutoFitStyle { get => grid.AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill ? AutoFitStyle.ResizeAllColumns : AutoFitStyle.None; set => grid.AutoSizeColumnsMode = value == AutoFitStyle.ResizeAllColumns ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None; }
 		public ScrollBounds ScrollBounds { get; set; }
 		public string Key { get; set; }
+		/// <summary>How many levels of bands the grid shows (the DataGridView shows the first band only).</summary>
+		public int MaxBandDepth { get; set; } = 100;
 	}
 
 	public class SelectedRowsCollection : IEnumerable<UltraGridRow>, IEnumerable
@@ -374,6 +381,12 @@ namespace Infragistics.Win.UltraWinGrid
 			base.DataMember = member ?? "";
 			base.DataSource = source;
 			SyncColumns();
+		}
+		/// <summary>Reads the rows again from the bound list.</summary>
+		internal void ReloadData()
+		{
+			if (base.DataSource == null || BindingContext == null) return;
+			if (BindingContext[base.DataSource, base.DataMember] is CurrencyManager cm) { wrappers.Clear(); cm.Refresh(); }
 		}
 		void SyncColumns()
 		{
