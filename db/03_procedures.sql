@@ -6,6 +6,19 @@ CREATE FUNCTION xml_text(doc xml, name text) RETURNS text LANGUAGE sql IMMUTABLE
   SELECT NULLIF((xpath('/Procedure/' || name || '/text()', doc))[1]::text, '')
 $$;
 
+-- The surface restoration flags (procedure_dat.sr: bits 0-7, sr_flagex: the higher bits) the XML's
+-- <pitstring> and <cuspstring> name: pits OL, OR, OC, L, B, F and cusps M, D, F, L, comma separated;
+-- NULL when the XML holds neither.
+CREATE FUNCTION restoration_flags(pits text, cusps text) RETURNS integer LANGUAGE sql IMMUTABLE AS $$
+  SELECT CASE WHEN pits IS NULL AND cusps IS NULL THEN NULL ELSE
+    COALESCE((SELECT sum(DISTINCT CASE trim(s) WHEN 'OL' THEN 1 WHEN 'OR' THEN 2 WHEN 'OC' THEN 64
+                WHEN 'L' THEN 128 WHEN 'B' THEN 256 WHEN 'F' THEN 512 ELSE 0 END)
+              FROM regexp_split_to_table(upper(COALESCE(pits, '')), '[, ]') s), 0)::integer |
+    COALESCE((SELECT sum(DISTINCT CASE trim(s) WHEN 'M' THEN 4 WHEN 'D' THEN 8 WHEN 'F' THEN 16
+                WHEN 'L' THEN 32 ELSE 0 END)
+              FROM regexp_split_to_table(upper(COALESCE(cusps, '')), '[, ]') s), 0)::integer END
+$$;
+
 -- Adds a procedure from the XML of a ProcedureContainerDTO (<Procedure><PatId>, <ADACode>, <Tooth>,
 -- <Surface>, <proceduretype>, <ProvId>, <Amount>, <ProcDate>, ...), with its progress note; returns the
 -- new procedure id (0 when the patient or the code is unknown).
@@ -16,6 +29,7 @@ DECLARE
   pat pat_dat%ROWTYPE;
   code proc_co2_dat%ROWTYPE;
   tooth text := xml_text(doc, 'Tooth');
+  srflags integer := COALESCE(restoration_flags(xml_text(doc, 'pitstring'), xml_text(doc, 'cuspstring')), 0);
 BEGIN
   procid := 0;
   SELECT * INTO pat FROM pat_dat WHERE patid = xml_text(doc, 'PatId')::integer;
@@ -25,7 +39,7 @@ BEGIN
   END IF;
   INSERT INTO procedure_dat (patid, guarid, chartstatus, date, createdate, proccodeid, providerid, amount,
                              rangestart, rangeend, surface, claimid, txcaseid, txcaseposition, txcasevistnumber,
-                             history, donotbillins)
+                             history, donotbillins, sr, sr_flagex, authstatus, authstatus2)
   VALUES (pat.patid, pat.guarid,
           COALESCE(xml_text(doc, 'proceduretype')::smallint, 0),
           COALESCE(xml_text(doc, 'ProcDate')::timestamp, LOCALTIMESTAMP::date),
@@ -41,7 +55,10 @@ BEGIN
           COALESCE(xml_text(doc, 'TxCaseIndex')::smallint, 0),
           COALESCE(xml_text(doc, 'TxVisit')::smallint, 0),
           COALESCE(xml_text(doc, 'InHistory')::boolean, false),
-          COALESCE(xml_text(doc, 'DoNotBillInsurance')::boolean, false))
+          COALESCE(xml_text(doc, 'DoNotBillInsurance')::boolean, false),
+          srflags & 255, srflags & 768,
+          COALESCE(xml_text(doc, 'PrimAuthStatus')::smallint, 0),
+          COALESCE(xml_text(doc, 'SecAuthStatus')::smallint, 0))
   RETURNING procedureid INTO procid;
   IF COALESCE(note, '') <> '' THEN
     INSERT INTO notesprocprog_dat (type, noteid, text) VALUES (1, procid, note);
@@ -56,6 +73,7 @@ DECLARE
   doc xml := procxml::xml;
   id integer := xml_text(doc, 'ProcId')::integer;
   tooth text := xml_text(doc, 'Tooth');
+  srflags integer := restoration_flags(xml_text(doc, 'pitstring'), xml_text(doc, 'cuspstring'));
 BEGIN
   UPDATE procedure_dat p SET
     chartstatus = COALESCE(xml_text(doc, 'proceduretype')::smallint, p.chartstatus),
@@ -71,7 +89,11 @@ BEGIN
     txcaseposition = COALESCE(xml_text(doc, 'TxCaseIndex')::smallint, p.txcaseposition),
     txcasevistnumber = COALESCE(xml_text(doc, 'TxVisit')::smallint, p.txcasevistnumber),
     history = COALESCE(xml_text(doc, 'InHistory')::boolean, p.history),
-    donotbillins = COALESCE(xml_text(doc, 'DoNotBillInsurance')::boolean, p.donotbillins)
+    donotbillins = COALESCE(xml_text(doc, 'DoNotBillInsurance')::boolean, p.donotbillins),
+    sr = COALESCE(srflags & 255, p.sr),
+    sr_flagex = COALESCE((p.sr_flagex & ~1023) | (srflags & 768), p.sr_flagex),
+    authstatus = COALESCE(xml_text(doc, 'PrimAuthStatus')::smallint, p.authstatus),
+    authstatus2 = COALESCE(xml_text(doc, 'SecAuthStatus')::smallint, p.authstatus2)
   WHERE p.procedureid = id;
   IF COALESCE(note, '') <> '' THEN
     INSERT INTO notesprocprog_dat (type, noteid, text) VALUES (1, id, note)

@@ -110,3 +110,19 @@ UPDATE pat_dat SET medalertmask1 = 1 WHERE patid = 1;
 -- Document Center categories.
 INSERT INTO dcdoccat_dat (id, name) VALUES (1, 'Narratives'), (2, 'Radiology reports'), (3, 'Explanation of benefits');
 SELECT setval(pg_get_serial_sequence('admin.dcdoccat_dat', 'id'), 3);
+
+-- John's treatment case (Presenter opens it with /ID1 /CASEID1): the composite on #30 in visit 1 and the
+-- crown on #19 in visit 2, created (status 1).
+INSERT INTO txcase_dat (txcaseid, patientid, priority, status, description, createdate, position, isdefault)
+VALUES (1, 1, 0, 1, 'Treatment Plan', '2026-01-15', 0, false);
+SELECT setval(pg_get_serial_sequence('admin.txcase_dat', 'txcaseid'), 1);
+INSERT INTO txcasestatus_dat (modifieddate, status, comment, caseid) VALUES ('2026-01-15', 1, '', 1);
+UPDATE procedure_dat SET txcaseid = 1, txcaseposition = procedureid - 3, txcasevistnumber = procedureid - 2 WHERE procedureid IN (3, 4);
+
+-- Patient-education categories and topics (files in the data folder's pated\), linked to the codes
+-- they explain (PELinkRecord.ProcId is the procedure code id).
+INSERT INTO defpatedcat_dat (defid, description) VALUES (1, 'Preventive'), (2, 'Restorative');
+INSERT INTO petopic_dat (topicid, categoryid, title, multimediafilename, topictype)
+VALUES (1, 1, 'Brushing and flossing', 'Brushing.jpg', 2), (2, 2, 'Crowns', 'Crowns.jpg', 2);
+SELECT setval(pg_get_serial_sequence('admin.petopic_dat', 'topicid'), 2);
+INSERT INTO pelink_dat (procid, topicid) VALUES (3, 1), (6, 2);

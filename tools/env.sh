@@ -5,7 +5,7 @@ export MONO_IOMAP=all
 export DISPLAY="${DISPLAY:-:99}"
 # Mono keeps the registry in files: a working copy of the seeded settings in registry/, with the
 # output folder written into the paths.
-export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-/tmp/rallato-registry}"
+export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-/tmp/rallato-registry${RALLATO_BUILD_DIR:+-$(basename "$RALLATO_BUILD_DIR")}}"
 mkdir -p "$MONO_REGISTRY_PATH"
 if [ -d "$ROOT/registry" ] && { [ ! -e "$MONO_REGISTRY_PATH/.seeded" ] || [ -n "$(find "$ROOT/registry" -newer "$MONO_REGISTRY_PATH/.seeded" -print -quit)" ]; }; then
   cp -r "$ROOT/registry/." "$MONO_REGISTRY_PATH/"

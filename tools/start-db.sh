@@ -28,7 +28,7 @@ host  all all 127.0.0.1/32 scram-sha-256
 CONF
 fi
 if ! as_pg "$PGBIN/pg_ctl" -D "$PGDATA" status >/dev/null 2>&1; then
-  as_pg "$PGBIN/pg_ctl" -D "$PGDATA" -l "$PGDATA/server.log" -w start >/dev/null
+  as_pg "$PGBIN/pg_ctl" -D "$PGDATA" -l "$PGDATA/server.log" -w start >/dev/null 9>&-   # the server must not hold the lock
 fi
 PSQL=(as_pg env PGOPTIONS=--client-min-messages=warning "$PGBIN/psql" -h "$PGDATA" -p "$PGPORT" -U postgres -v ON_ERROR_STOP=1 -q -X)
 

@@ -133,7 +133,7 @@ namespace Rallato.Chart
                                 {
                                     MessageBox.Show("Unable to switch to 3D mode");
                                     m_teeth3dControl = null;
-                                    System.Console.WriteLine("Error creating 3D engine: ", ex.Message);
+                                    System.Console.WriteLine("Error creating 3D engine: {0}", ex.Message);
                                 }
                             }
 
@@ -180,7 +180,7 @@ namespace Rallato.Chart
                                 {
                                     MessageBox.Show("Unable to switch to 3D mode");
                                     m_teeth3dControl = null;
-                                    System.Console.WriteLine("Error creating 3D engine: ", ex.Message);
+                                    System.Console.WriteLine("Error creating 3D engine: {0}", ex.Message);
                                 }
                             }
 
@@ -271,7 +271,7 @@ namespace Rallato.Chart
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine("Error switching engines", ex.Message);
+                System.Console.WriteLine("Error switching engines: {0}", ex.Message);
                 bRetVal = false;
             }
 

@@ -294,8 +294,10 @@ namespace Rallato.Chart
         {
 
             // Runs on both the Dispose and the finalizer paths, before the base class disposes the
-            // form.
-            WinHelp(Handle, "WINHELP.HLP", 2, 0);
+            // form; a window that is gone (a second Dispose, as Application.Exit gives a closed form
+            // under Mono) has no help to close, and asking for its Handle would throw.
+            if (IsHandleCreated)
+                WinHelp(Handle, "WINHELP.HLP", 2, 0);
 
             if (disposing)
             {

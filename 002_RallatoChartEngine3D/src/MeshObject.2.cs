@@ -163,9 +163,11 @@ namespace Rallato.Chart.Engine3D
 			m_dentition = dentition;
 		}
 
+		/// <summary>Drops the treatments and the fill they gave the tooth.</summary>
 		public void ClearToothTreatments()
 		{
 			m_treatments.Clear();
+			FillType = TreatmentFillType.None;
 		}
 
 		public void AddToothTreatment(Rallato.Shared.Nondb.PaintType.Paint3dRecord treatment)
@@ -241,7 +243,8 @@ namespace Rallato.Chart.Engine3D
 			device.RenderState.AlphaBlendEnable = false;
 		}
 
-		private Matrix WorldMatrix
+		/// <summary>Scale, then turn, then the place: from the mesh's own space to the world.</summary>
+		internal Matrix WorldMatrix
 		{
 			get { return Matrix.Scaling(m_scale.X, m_scale.Y, m_scale.Z) * Matrix.RotationQuaternion(m_rotation) * Matrix.Translation(m_location); }
 		}

@@ -7,6 +7,9 @@ using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.Shared;
 
+// The tests read the teeth of the view shown (Teeth).
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Rallato.Tests")]
+
 namespace Rallato.Chart.Engine3D
 {
 	/// <summary>
@@ -72,16 +75,10 @@ namespace Rallato.Chart.Engine3D
 			}
 			set
 			{
-				m_world.ClearSelectedTeeth();
+				// In the arch and the 3D view alike, exactly the positions given end up selected.
 				toothGroup teeth = Teeth;
-				if (value != null && teeth != null)
-				{
-					foreach (short position in value)
-					{
-						if (position >= 1 && position <= teeth.m_tgroup.Count)
-							teeth[position - 1][0].Selected = true;
-					}
-				}
+				for (int i = 0; teeth != null && i < teeth.m_tgroup.Count; i++)
+					teeth[i][0].Selected = value != null && Array.IndexOf(value, (short)(i + 1)) >= 0;
 				Invalidate();
 			}
 		}
@@ -133,7 +130,9 @@ namespace Rallato.Chart.Engine3D
 				if (m_mouth != null)
 				{
 					m_mouth.InfoChangedEvent += m_world.MouthUpdater;
-					m_world.MouthUpdater(m_mouth, new POAEventArgs(EInfoChangedReason.NewObjectSelected));
+					// A new patient for the World, then the full update that places and paints the teeth.
+					m_world.MouthUpdater(m_mouth, new POAEventArgs(EInfoChangedReason.PatientChanged));
+					m_world.MouthUpdater(m_mouth, new POAEventArgs(EInfoChangedReason.FullUpdate));
 				}
 				Invalidate();
 			}
@@ -149,7 +148,8 @@ namespace Rallato.Chart.Engine3D
 			DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
 		}
 
-		private toothGroup Teeth
+		/// <summary>The teeth of the view shown: slot i holds position i + 1, its crown first.</summary>
+		internal toothGroup Teeth
 		{
 			get
 			{
@@ -166,32 +166,60 @@ namespace Rallato.Chart.Engine3D
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
-			short[] before = SelectedToothPositions;
 			if (e.Button == MouseButtons.Left && m_selectionEnabled)
 			{
-				Ray ray = new Ray();
-				ray.Create(m_world, e.X, e.Y, Width, Height);
-				m_world.TheView.Select(ray);
-				UpdateToothForm();
+				int hit = PickTooth(e.X, e.Y);
+				if (hit >= 0)
+				{
+					// A click on a selected tooth drops it, as in the 2D chart.
+					Teeth[hit][0].Selected = !Teeth[hit][0].Selected;
+					UpdateToothForm();
+				}
 			}
 			else if (e.Button == MouseButtons.Right && m_rightClickEnabled && ToothRightClicked != null)
 			{
-				// The pick marks the tooth under the mouse; the mark is taken back and the tooth
-				// reported.
-				Ray ray = new Ray();
-				ray.Create(m_world, e.X, e.Y, Width, Height);
-				m_world.TheView.Select(ray);
-				short[] after = SelectedToothPositions;
-				SelectedToothPositions = before;
-				foreach (short position in after)
+				int hit = PickTooth(e.X, e.Y);
+				if (hit >= 0)
+					ToothRightClicked(new ToothRightClickedEventArg((short)(hit + 1), e.Location));
+			}
+		}
+
+		/// <summary>
+		/// The slot (position - 1) of the nearest shown tooth part under the point, or -1: the ray
+		/// of the point (Ray, from the World's camera) is taken into each mesh's own space and met
+		/// with its triangles.
+		/// </summary>
+		private int PickTooth(int x, int y)
+		{
+			toothGroup teeth = Teeth;
+			if (teeth == null)
+				return -1;
+			Ray ray = new Ray();
+			ray.Create(m_world, x, y, Width, Height);
+			int hit = -1;
+			float nearest = float.MaxValue;
+			for (int i = 0; i < teeth.m_tgroup.Count; i++)
+			{
+				foreach (MeshObject part in teeth[i])
 				{
-					if (Array.IndexOf(before, position) < 0)
+					if (part.theMesh == null || part.Hide || part.ToothRemoved)
+						continue;
+					Microsoft.DirectX.Matrix toMesh = part.WorldMatrix;
+					toMesh.Invert();
+					Microsoft.DirectX.Vector3 origin = Microsoft.DirectX.Vector3.TransformCoordinate(ray.Origin, toMesh);
+					Microsoft.DirectX.Vector3 direction = Microsoft.DirectX.Vector3.TransformNormal(ray.Dir, toMesh);
+					Microsoft.DirectX.Direct3D.IntersectInformation info;
+					// The distance along the ray is the same in both spaces, the direction being
+					// taken along with the point.
+					if (part.theMesh.Intersect(origin, direction, out info) && info.Dist < nearest)
 					{
-						ToothRightClicked(new ToothRightClickedEventArg(position, e.Location));
-						break;
+						nearest = info.Dist;
+						part.Distance = info.Dist;
+						hit = i;
 					}
 				}
 			}
+			return hit;
 		}
 
 		protected override void Dispose(bool disposing)

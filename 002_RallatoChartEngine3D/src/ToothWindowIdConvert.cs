@@ -39,11 +39,12 @@ namespace Rallato.Chart.Engine3D
 		}
 
 		/// <summary>
-		/// Permanent window numbers are already chart numbers.
+		/// The windows of the permanent teeth follow the 32 places: window 0 is 33, window 31 is 64.
+		/// The World takes the tooth's slot back as the number minus one minus 32.
 		/// </summary>
 		public static int ToPermanent(short ToothWinNumber)
 		{
-			return ToothWinNumber;
+			return ToothWinNumber + 33;
 		}
 
 		public static int ToPrimary (short ToothWinNumber)

@@ -9,7 +9,7 @@ namespace Rallato.Chart.Engine3D
 	/// tongue mesh. Each arch is a half ellipse: in the arch view it lies in the screen plane (the
 	/// upper arch above with its incisors at the top, the lower arch below with its incisors at the
 	/// bottom); in the 3D view it lies flat, the incisors towards the camera, the upper teeth above
-	/// the lower. As in the linear chart, tooth 1 (upper right) is on the +X side.
+	/// the lower. As in the 2D chart, tooth 1 (the patient's upper right) is on the viewer's left (-X).
 	/// </summary>
 	public partial class World
 	{
@@ -68,7 +68,7 @@ namespace Rallato.Chart.Engine3D
 
 		/// <summary>
 		/// The places of 2 * perArch teeth in chart order: the upper arch from the patient's right
-		/// (+X) to left, then the lower arch from left (-X) to right.
+		/// (-X) to left, then the lower arch from left (+X) to right.
 		/// </summary>
 		private static Vector3[] PlaceTeeth(int perArch, float scale, bool threeD)
 		{
@@ -77,7 +77,7 @@ namespace Rallato.Chart.Engine3D
 			for (int i = 0; i < perArch; i++)
 			{
 				float angle = ARCH_END_ANGLE + i * step;
-				float x = ARCH_HALF_WIDTH * scale * (float)Math.Cos(angle);
+				float x = -ARCH_HALF_WIDTH * scale * (float)Math.Cos(angle);
 				float forward = ARCH_DEPTH * scale * (float)Math.Sin(angle);
 				if (threeD)
 				{

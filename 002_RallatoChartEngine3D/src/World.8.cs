@@ -383,9 +383,9 @@ namespace Rallato.Chart.Engine3D
                 // ind runs alongside the foreach so the crown mesh at index 0 of each group can be
                 // reached through the indexer. aG itself is not used.
                 int ind = 0;
-                foreach (MeshGroup aG in threeDview.m_sceneGraph[0] as toothGroup)
+                foreach (MeshGroup aG in archView.m_sceneGraph[0] as toothGroup)
                 {
-                    MeshObject oMeshObj = (threeDview.m_sceneGraph[0] as toothGroup)[ind][0];
+                    MeshObject oMeshObj = (archView.m_sceneGraph[0] as toothGroup)[ind][0];
                     // Only the crown mesh carries the selection flag here. Root and adornment
                     // meshes are left as they are.
                     if (oMeshObj.Selected)

@@ -767,7 +767,10 @@ namespace Rallato.Controls.Tx
 			// On a repopulate, the caller restores the previous selection itself, so the first
 			// node is only auto-selected on a fresh populate.
 			if (!Repopulating && ultraTree1.Nodes.Count > 0)
+			{
+				ultraTree1.ActiveNode = ultraTree1.Nodes[0];    // the selected case is the current one
 				ultraTree1.Nodes[0].Selected = true;
+			}
 		}
 
 		private void Repopulate(POA.Progress.TxCases.TreatmentCases treatments)
@@ -820,10 +823,10 @@ namespace Rallato.Controls.Tx
 					ultraTree1.ActiveNode = newNode;
 					newNode.Selected = true;
 				}
-				else
+				else if (ultraTree1.Nodes.Count > 0)
 				{
 					// If a previously selected item no longer exists, selection falls back to the
-					// first case node. This assumes the tree is not empty after repopulating.
+					// first case node (a patient with no cases has none).
 					ultraTree1.ActiveNode = ultraTree1.Nodes[0];
 					ultraTree1.Nodes[0].Selected = true;
 				}

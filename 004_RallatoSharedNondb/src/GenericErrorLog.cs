@@ -39,9 +39,16 @@ namespace Rallato.Shared.Nondb
 			}
 		}
 
-		public GenericErrorLog(string moduleName)
+		public GenericErrorLog(string moduleName) : this(moduleName, false)
 		{
-			if (RegFuncs.GetAppSettingsBool("General", "ShowErrorLog", false))
+		}
+
+		/// <summary>
+		/// With <paramref name="alwaysLog"/> the log is written even when the ShowErrorLog setting is off.
+		/// </summary>
+		public GenericErrorLog(string moduleName, bool alwaysLog)
+		{
+			if (alwaysLog || RegFuncs.GetAppSettingsBool("General", "ShowErrorLog", false))
 			{
 				_module = moduleName;
 

@@ -1577,7 +1577,7 @@ namespace Rallato.Shared.Forms
 			{
                 // With the unlisted-phone flag, non-empty numbers are masked and every phone link
                 // is disabled; empty numbers stay empty instead of showing "[PRIVATE]".
-                bool privacyFlag = (selectedPatRecord.PrivacyFlags & (int)EPrivacyFlags.UnlistedPhone) == (int)EPrivacyFlags.UnlistedPhone;
+                bool privacyFlag = (selectedPatRecord.PrivacyFlags & EPrivacyFlag.UnlistedPhone) == EPrivacyFlag.UnlistedPhone;
 				string privateText = "[PRIVATE]";
 
 				HomePhoneValue.Text = (privacyFlag && (0 < selectedPatRecord.HomePhone.Length)) ? privateText : selectedPatRecord.HomePhone;
@@ -1795,7 +1795,7 @@ namespace Rallato.Shared.Forms
 			// Billing type 0 has no description; only positive types are looked up.
 			if(0 < billingType)
 			{
-				DefBillingTypeRecord rec = new DefBillingTypeRecord((int)billingType);
+				DefBillingTypeRecord rec = new DefBillingTypeRecord((short)billingType);
 				desc = rec.Description;
 			}
 			return desc;

@@ -45,7 +45,7 @@ namespace Rallato.Shared.Forms
         private const int PreviousPatientsTab = 2;
 
         /// <summary>The previously selected patients of each user, newest first.</summary>
-        private static readonly Dictionary<int, PreviousPatients> _previousPatientsByUser = new Dictionary<int, PreviousPatients>();
+        private static readonly Dictionary<string, PreviousPatients> _previousPatientsByUser = new Dictionary<string, PreviousPatients>();
         private static bool _alwaysStartWithToday = true;
         private static DateTime _lastApptDate = DateTime.Today;
 
@@ -75,13 +75,14 @@ namespace Rallato.Shared.Forms
         /// <summary>The patient id chosen with OK; 0 while none.</summary>
         public int SelectedPatientId { get; private set; }
 
-        public SelectPatientForm() : this(0, SelectPatientFormFlavor.Normal)
+        public SelectPatientForm() : this(string.Empty, SelectPatientFormFlavor.Normal)
         {
         }
 
-        public SelectPatientForm(int userId, SelectPatientFormFlavor flavor)
+        public SelectPatientForm(string userId, SelectPatientFormFlavor flavor)
         {
             _flavor = flavor;
+            userId = userId ?? string.Empty;
             if (!_previousPatientsByUser.TryGetValue(userId, out _previousPatients))
             {
                 _previousPatients = new PreviousPatients();
@@ -112,22 +113,22 @@ namespace Rallato.Shared.Forms
         /// Shows the picker. On OK <paramref name="patient"/> becomes the chosen patient and
         /// <paramref name="changed"/> tells whether it differs from the one passed in.
         /// </summary>
-        public static void Launch(IWin32Window owner, ref Patient patient, ref bool changed, int userId, Rallato.Common.EPelneroModule module)
+        public static void Launch(IWin32Window owner, ref Patient patient, ref bool changed, string userId, Rallato.Common.EPelneroModule module)
         {
             ShowPicker(owner, ref patient, ref changed, userId, SelectPatientFormFlavor.Normal, string.Empty);
         }
 
         public static ReturnValueEnum Launch(ref Patient patient, ref bool changed, int userId, Rallato.Common.EPelneroModule module)
         {
-            return ShowPicker(null, ref patient, ref changed, userId, SelectPatientFormFlavor.Normal, string.Empty);
+            return ShowPicker(null, ref patient, ref changed, userId.ToString(), SelectPatientFormFlavor.Normal, string.Empty);
         }
 
         public static ReturnValueEnum Launch(ref Patient patient, ref bool changed, string searchText, SelectPatientFormFlavor flavor)
         {
-            return ShowPicker(null, ref patient, ref changed, 0, flavor, searchText);
+            return ShowPicker(null, ref patient, ref changed, string.Empty, flavor, searchText);
         }
 
-        private static ReturnValueEnum ShowPicker(IWin32Window owner, ref Patient patient, ref bool changed, int userId, SelectPatientFormFlavor flavor, string searchText)
+        private static ReturnValueEnum ShowPicker(IWin32Window owner, ref Patient patient, ref bool changed, string userId, SelectPatientFormFlavor flavor, string searchText)
         {
             changed = false;
             using (SelectPatientForm form = new SelectPatientForm(userId, flavor))
@@ -136,7 +137,7 @@ namespace Rallato.Shared.Forms
                 form._searchTextBox.Text = searchText ?? string.Empty;
                 if (form.ShowDialog(owner) != DialogResult.OK || form.SelectedPatientId == 0)
                     return ReturnValueEnum.Canceled;
-                patient = new Patient(form.SelectedPatientId);
+                if (patient == null) patient = new Patient(form.SelectedPatientId); else patient.Select(form.SelectedPatientId);
                 changed = previousId != form.SelectedPatientId;
                 return ReturnValueEnum.Successful;
             }

@@ -17,6 +17,7 @@ using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.RecurringTasks;
 using Rallato.POAssist.TaxDiscount;
 using Rallato.PORep;
+using InsCarrierRec = Rallato.PORep.InsCarrierRecord;
 
 namespace Rallato.POAssist
 {
@@ -697,7 +698,7 @@ namespace Rallato.POAssist
         private List<InsTab2Record> GetInsRecords()
         {
             var records = new List<InsTab2Record>();
-            foreach (var ins in InsTab2Record.LoadInsTab2ByInsTabId(null, InsID))
+            foreach (InsTab2Record ins in InsTab2Record.LoadInsTab2ByInsTabId(null, InsID))
             {
                 records.Add(ins);
             }

@@ -404,7 +404,9 @@ namespace Rallato.POAssist
             IsDeleted = 1,
             HasDifferentGuarantor = 2,
             // The name the procedure logic compares with.
-            IsStillValidPatient = IsValid
+            IsStillValidPatient = IsValid,
+            // The name perio compares with: the patient was deleted meanwhile.
+            NOT_VALID = IsDeleted
         }
 
         public EPatientValidStatus IsStillValidPatient

@@ -352,8 +352,11 @@ namespace Img.Image
 		{
 			try
 			{
-				using (System.Drawing.Image image = System.Drawing.Image.FromFile(sourceFilePath))
-					image.Save(destinationFilePath, ImageFormat.Jpeg);
+				// Through streams: the program's backslash paths are mapped for files, not for Image.Save.
+				using (System.IO.Stream source = System.IO.File.OpenRead(sourceFilePath))
+				using (System.Drawing.Image image = System.Drawing.Image.FromStream(source))
+				using (System.IO.Stream destination = System.IO.File.Create(destinationFilePath))
+					image.Save(destination, ImageFormat.Jpeg);
 				return true;
 			}
 			catch (Exception)

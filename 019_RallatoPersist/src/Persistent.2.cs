@@ -25,6 +25,7 @@ namespace Rallato.Persist
 		internal object[] StoredValues
 		{
 			get { return m_storedValues; }
+			set { m_storedValues = value; }
 		}
 
 		internal void TakeSnapshot()

@@ -542,7 +542,54 @@ namespace Rallato.PORep
         Restoration = SurfaceRestoration,
         PMR_RotAmalgam = SurfaceRest_Solid,
         PMR_ExtGold = SurfaceRest_Hatched,
-        PMR_RootCanal = RootCanal
+        PMR_RootCanal = RootCanal,
+        // The paint types of the 3D chart (002): names for the ones above, then the types only
+        // the 3D chart draws. An implant is the screw, the planned implant the blade.
+        UnerupterThis = Unerupted,
+        ImplantPlanned = Implant_Blade,
+        FULL_PONTIC = Pontic,
+        VENEER = 75,
+        Facing = VENEER,
+        CompleteCrown_ToothDesign = 76,
+        CompleteCrown_AlloyDesign = 77,
+        CompleteCrown_CeramicAlloy = 78,
+        Bridge = 79,
+        ExistingBridge = 80,
+        PreexistPontic = 81,
+        PreexistPontic0 = 82,
+        RetainerAbutPreexist = 83,
+        RetainerAbutPreexistPlanned = 84,
+        CustomTooth = 85,
+        ExistingCustomTooth = 86,
+        Clasp = 87,
+        ExistingClasp = 88,
+        PartialDenture = 89,
+        Contact = 90,
+        MissingOutline0 = 91,
+        DecayMesial = 92,
+        DecayCrown = 93,
+        DecayClassFive = 94,
+        PARTIAL_ADJACENT = 95,
+        PARTIAL_OPPOSING = 96,
+        END_OF_PRIMARY_TEETH_MAXIL = 97,
+        ROOT_COUNTERSINK = 98,
+        CROWN_COUNTERSINK = 99,
+        PRIMARY_ROOT_COUNTERSINK = 100,
+        // The drawing styles of the perio chart's 2D teeth (Rallato.Perio.Engine2D): the bridge
+        // parts under their chart types, the other styles under numbers of their own.
+        BridgePontic = Bridge_Solid,
+        BridgePonticRetained = Bridge_Hatched,
+        BridgeShow = Bridge_Outline,
+        BridgeRetainer = BridgeRetainer_Solid,
+        ManualBridge = BridgeRetainer_Hatched,
+        BridgeRetainerShow = BridgeRetainer_Outline,
+        Treatment = 101, TreatmentSurface = 102, TreatmentOcclusal = 103, ArtificialCrown = 104,
+        ArtificialCrownRetained = 105, ArtificialCrownImplant = 106, BridgeOnImplant = 107,
+        ExistingShow = 108, ExistingRetained = 109, ExistingTranslucent = 110, ConditionShow = 111,
+        ConditionRetained = 112, ConditionTranslucent = 113, Translucent = 114, ImplantObscuring = 115,
+        // The stored paint categories the perio chart looks its PaintX_dat rows up by.
+        Show = 116,
+        NotPainted = Undefined
     }
 
     /// <summary>Whether a procedure code removes the tooth (ProcedureCodeRecord.RemoveTooth).</summary>
@@ -623,7 +670,9 @@ namespace Rallato.PORep
         NoPhoneCalls = 1,
         NoCorrespondence = 2,
         DisclosureRestrictions = 4,
-        None = NoPrivacyRequest
+        None = NoPrivacyRequest,
+        // The phone numbers are not to be given out or shown (MoreInformationForm masks them)
+        UnlistedPhone = NoPhoneCalls
     }
 
     public enum EProcedureQuadrant : byte
@@ -690,7 +739,11 @@ namespace Rallato.PORep
         // The names the business objects use.
         None = Undefined,
         Primary = PrimaryProvider,
-        Secondary = SecondaryProvider
+        Secondary = SecondaryProvider,
+        // The names perio gives them: the doctor, the hygienist, the outside specialist.
+        Doctor = PrimaryProvider,
+        Hygienist = SecondaryProvider,
+        Specialist = Referring
     }
 
     public enum EToothPosition : byte

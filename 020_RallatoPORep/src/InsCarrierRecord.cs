@@ -96,6 +96,14 @@ namespace Rallato.PORep
 		}
 
 		/// <summary>
+		/// Loads the carrier row whose key is insId through connection.
+		/// </summary>
+		public InsCarrierRecord(int insId, Rallato.Persist.Common.IConnection connection)
+		{
+			Load<InsCarrierRecord>(insId, connection);
+		}
+
+		/// <summary>
 		/// Changing the key sets KeyValueChanged as well as Dirty, so the persistence layer can
 		/// tell a key change from an ordinary edit. Assigning the same value leaves both flags
 		/// untouched.

@@ -603,6 +603,15 @@ namespace Rallato.PORep
 			set{Dirty = true; m_laymanDescription = value;}
 		}
 
+		/// <summary>The code that replaces this one when the code set retires it; empty while the code is current.</summary>
+		[ColumnMapping("ReplacementCode")]
+		public string ReplacementCode
+		{
+			get { return m_replacementCode; }
+			set { if (m_replacementCode != value) { Dirty = true; m_replacementCode = value; } }
+		}
+		private string m_replacementCode;
+
 		/// <summary>
 		/// Everything before the first dot of ADACode, for example "D1110.1" gives "D1110"; a code
 		/// without a dot comes back whole.

@@ -11,7 +11,7 @@ using System.Xml;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinExplorerBar;
 using Img.Image;
-using Img.Image.RallatoImage;
+using static Img.Image.RallatoImage;
 using Rallato.Chart.Engine2D;
 using Rallato.Controls;
 using Rallato.Controls.TxPresenter.Helper_Forms;
@@ -27,6 +27,7 @@ using Rallato.PORep;
 using Rallato.PORep.PatientEd;
 using Rallato.PORep.Practice;
 using Rallato.PORep.Misc;
+using Rallato.PORep.FamilyFile;
 using XPBurn;
 using Rallato.Shared;
 using Rallato.Shared.Nondb;
@@ -936,9 +937,9 @@ namespace Rallato.Presenter
 												{
 													switch (ii.Type)
 													{
-														case ImageType.BitmapFile:
-														case ImageType.MultimediaFile:
-														case ImageType.JpegFile:
+														case ImageType.MergeImage:
+														case ImageType.DirectCaptureImage:
+														case ImageType.ScannedImage:
 															string destinationDirectory = WorkingFolder + @"Images";
 															// If the images folder cannot be made, the image is
 															// skipped and the others are still tried.
@@ -970,7 +971,7 @@ namespace Rallato.Presenter
 																PlayerItems.Add(pi);
 															}															
 															break;
-														case ImageType.MultimediaMPEGFile:															
+														case ImageType.DirectCaptureMovie:															
 															string destinationDirectoryMovie = WorkingFolder + @"Movies";
 															MakeFolder(destinationDirectoryMovie);
 															break;
@@ -984,7 +985,7 @@ namespace Rallato.Presenter
 											if (RallatoImage.Service.CanDoGetImagesForTeethInfo)
 											{
 												string[] teethList = GetTeethForProceduresInCase();
-												ArrayList teethImages = RallatoImage.Service.GetImagesForTeethInfoList(teethList);												
+												ArrayList teethImages = RallatoImage.Service.GetImagesForTeethInfoList(new ArrayList(teethList));												
 												((PresenterMainForm)ParentForm).AddToCasePresentationOutline(this,teethImages, true);
 											}
 											break;
@@ -2091,8 +2092,8 @@ namespace Rallato.Presenter
 				}
 				chart.Mouth = ppf.MouthFilter;			
 				ppf.SetToDefaultChartingState();			
-				chart.ToBitmap(bitmap);
-				bitmap.Save(jPegFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+				chart.PaintToBitmap(bitmap);
+				using (FileStream jPegStream = File.Create(jPegFile)) bitmap.Save(jPegStream, System.Drawing.Imaging.ImageFormat.Jpeg);
 			}			
 			catch(Exception e)
 			{				

@@ -495,7 +495,7 @@ namespace Rallato.Presenter
 				chart.Mouth = (IChartMouthFilter)filter.MouthFilter;
 				filter.SetToDefaultChartingState();
 				// Save chart.JPG to the data folder
-				chart.ToBitmap(bitmap);
+				chart.PaintToBitmap(bitmap);
 				// The file name is the folder plus the patient id plus "Chart.JPG", so patient 42
 				// writes "42Chart.JPG". Any exception here is shown to the user as a warning box
 				// rather than thrown.

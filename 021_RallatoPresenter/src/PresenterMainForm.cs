@@ -2809,7 +2809,7 @@ namespace Rallato.Presenter
 			SnapShotDisplay.Show();
 			SnapShotDisplay.Dock = DockStyle.Fill;
 			// Throws if the file is missing; nothing here catches it.
-			SnapShotPicture.Picture = Image.FromFile(info.URL);
+			SnapShotPicture.Picture = Image.FromStream(new MemoryStream(File.ReadAllBytes(info.URL)));
 
 			SnapshotsPanel.Select();
 		}
@@ -2835,7 +2835,7 @@ namespace Rallato.Presenter
 			SnapShotDisplay.Parent = this;
 			SnapShotDisplay.Show();
 			SnapShotDisplay.Dock = DockStyle.Fill;
-			SnapShotPicture.Picture = Image.FromFile(info.URL);
+			SnapShotPicture.Picture = Image.FromStream(new MemoryStream(File.ReadAllBytes(info.URL)));
 
 			SnapshotsPanel.Select();
 		}
@@ -2904,9 +2904,9 @@ namespace Rallato.Presenter
 					SnapShotDisplay.Parent = this;
 					SnapShotDisplay.Show();
 					SnapShotDisplay.Dock = DockStyle.Fill;
-					// Image.FromFile keeps the file open until the Image is disposed. Setting
+					// The file is read whole, so it is not held open. Setting
 					// Picture to null first leaves the view blank if loading throws.
-					SnapShotPicture.Picture = Image.FromFile(info.URL);
+					SnapShotPicture.Picture = Image.FromStream(new MemoryStream(File.ReadAllBytes(info.URL)));
 
 					// remember which window we're doing...
 					activeWindow = (int) CurrentWindow.SnapShot;  

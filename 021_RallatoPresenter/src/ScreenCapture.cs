@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
 
 namespace Rallato.Presenter
@@ -36,8 +37,10 @@ namespace Rallato.Presenter
 
 		public void CaptureWindowToFile(IntPtr handle, string filename, ImageFormat format)
 		{
+			// through a managed stream, so the program's backslash paths resolve as its other file calls do
 			using (Image image = CaptureWindow(handle))
-				image.Save(filename, format);
+			using (FileStream file = File.Create(filename))
+				image.Save(file, format);
 		}
 	}
 }

@@ -61,7 +61,7 @@ namespace Rallato.Presenter
       {
         if ( thumbnail == null )
         {
-          Bitmap temp = new Bitmap(Path);
+          Bitmap temp = new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(Path)));  // read as a file: the backslash path is mapped for files only
           // Scaled to 100 px wide, keeping the aspect ratio with the height truncated. A 640x480
           // file gives 100x75. Built once, then cached.
           thumbnail = new Bitmap(temp, 100, (int)(100.0 * temp.Height / temp.Width));
@@ -147,7 +147,7 @@ namespace Rallato.Presenter
       this.fullPath = fullPath;
       // The file is read here, so a missing or unreadable path makes the constructor throw. The
       // shown image uses the same 100 px scaling as Thumbnail.
-      Bitmap temp = new Bitmap(Path);
+      Bitmap temp = new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(Path)));  // read as a file: the backslash path is mapped for files only
       base.Image = new Bitmap(temp, 100, (int)(100.0 * temp.Height / temp.Width));
     }
 
@@ -228,7 +228,7 @@ namespace Rallato.Presenter
     protected override void OnDoubleClick(EventArgs e)
     {
       ViewSnapshot vs = new ViewSnapshot(this);
-      Bitmap temp = new Bitmap(Path);
+      Bitmap temp = new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(Path)));  // read as a file: the backslash path is mapped for files only
       Image imag = new Bitmap(temp);
       this.AutoSize = true;
       vs.ShowDialog();

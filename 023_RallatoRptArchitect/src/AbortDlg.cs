@@ -362,6 +362,7 @@ namespace Rallato.RptArchitect
 	public class AbortDialog : IAbortDlg
 	{
 		private AbortDlg m_abortDlg;
+		private System.Threading.Thread m_dialogThread;
 
 		public AbortDialog( ) { }
 
@@ -374,6 +375,7 @@ namespace Rallato.RptArchitect
 			myThread.IsBackground = true;
 			myThread.ApartmentState = System.Threading.ApartmentState.STA;
 			myThread.Start( );
+			m_dialogThread = myThread;
 		}
 
 		// IAbortDlg methods
@@ -386,6 +388,11 @@ namespace Rallato.RptArchitect
 		public void CloseDialog( )
 		{
 			m_abortDlg.CloseDialog( );
+			// Wait until the dialog has faded out and its message loop has ended, so the caller's
+			// next window is not opened while a second thread still reads the window system's
+			// events (under Mono both threads share one X connection and the caller can hang).
+			if( m_dialogThread != null )
+				m_dialogThread.Join( );
 		}
 
 		public bool UserAborted( )

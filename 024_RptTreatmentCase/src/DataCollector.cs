@@ -317,6 +317,8 @@ namespace RptTreatmentCase
                 Bitmap bitmap = new Bitmap(imageWidth, imageHeight);
                 float dpiX = bitmap.HorizontalResolution;
 				float dpiY = bitmap.VerticalResolution;
+				// Mono gives a new bitmap no resolution (0); the screen's 96 dpi is meant.
+				if (dpiX <= 0 || dpiY <= 0) dpiX = dpiY = 96f;
                 bitmap.SetResolution(dpiX * 1.5f, dpiY * 1.5f);
 
                 ReportProgressFilter filter = new ReportProgressFilter(m_patient.Progress.Items);
@@ -1155,7 +1157,9 @@ namespace RptTreatmentCase
 			string uniqueFileName = Utilities.GetUniqueFileName(m_imageFileCount, "png");
 			thePath = thePath + @"\" + uniqueFileName;
 
-			imageToCopy.Save(@thePath);
+			// Written through a file stream, which takes the backslash path as the file system does.
+			using (System.IO.Stream file = System.IO.File.Create(thePath))
+				imageToCopy.Save(file, System.Drawing.Imaging.ImageFormat.Png);
 			// The path is rebuilt the same way as the one saved to, so the returned path names the
 			// written file.
 			thePath = Utilities.GetTmpPath() + @"\" + uniqueFileName;

@@ -678,17 +678,17 @@ namespace RptTreatmentCase
         {
             // This is a cache. It is rebuilt only while the dirty flag is set, which happens in
             // the constructor, after the column dialog returns OK, and when applied options carry
-            // column metadata. Only DefaultAndSelected counts as shown; every other state hides
-            // the column. A column missing from the metadata keeps its previous value, which
-            // starts as false.
+            // column metadata. Only eVisible, the state the column dialog sets on a checked
+            // column, counts as shown; every other state hides the column. A column missing from
+            // the metadata keeps its previous value, which starts as false.
             if (this.m_showColumnDirty)
             {
                 foreach (DUGMetaDataElement de in this.m_columnMetaData)
                 {
-                    // Each element starts hidden and is turned on only for DefaultAndSelected.
+                    // Each element starts hidden and is turned on only for eVisible.
                     bool toggle = false;
 
-                    if (de.ColumnState == EDefaultColumnState.DefaultAndSelected)
+                    if (de.ColumnState == EDefaultColumnState.eVisible)
                     {
                         toggle = true;
                     }

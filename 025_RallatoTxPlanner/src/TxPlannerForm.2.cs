@@ -161,18 +161,18 @@ namespace Rallato.TxPlanner
             {
                 case "SelectPatient" : 
                 {
-                    bool	bCanceled = false;
+                    bool	bChanged = false;
 
 				    // The patient is passed by ref, so the dialog can replace the form's patient.
-				    // bCanceled reports whether the user backed out.
+				    // bChanged reports whether another patient was chosen.
 				    SelectPatientForm.Launch(
 					    this, 
 					    ref m_selectedPatient, 
-					    ref bCanceled, 
+					    ref bChanged, 
 					    Rallato.Shared.Legacy.Password.GetLoggedUserId(), 
 					    EPelneroModule.TreatmentPlanner);
 
-				    if(bCanceled == false)
+				    if(bChanged)
                         UpdatePatientPicture();		// patient may have changed
 
                     break;

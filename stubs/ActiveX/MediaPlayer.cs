@@ -140,8 +140,10 @@ namespace AxWMPLib
             }
         }
 
+        /// <summary>The player raises PlayStateChange only when the state changes.</summary>
         internal void SetPlayState(WMPPlayState state)
         {
+            if (state == playState) return;
             playState = state;
             if (PlayStateChange != null) PlayStateChange(this, new _WMPOCXEvents_PlayStateChangeEvent((int)state));
             if (StatusChange != null) StatusChange(this, EventArgs.Empty);

@@ -346,9 +346,10 @@ namespace Microsoft.DirectX.Direct3D
         }
     }
 
-    /// <summary>A mesh. The stand-in reads no model data, so a mesh loaded from a file has no faces;
-    /// a mesh made by <see cref="Box"/> holds its triangles (positions and normals), which a ray is
-    /// tested against. Drawing draws nothing.</summary>
+    /// <summary>A mesh: its triangles (positions and normals), which a ray is tested against. A file
+    /// is read in the text form of the .x format (the positions and faces of its first Mesh; a face of
+    /// more than three corners is cut into a fan); a mesh made by <see cref="Box"/> is a box. Drawing
+    /// draws nothing.</summary>
     public class Mesh : IDisposable
     {
         private CustomVertex.PositionNormal[] vertices = new CustomVertex.PositionNormal[0];
@@ -370,7 +371,45 @@ namespace Microsoft.DirectX.Direct3D
         {
             if (!File.Exists(filename)) throw new FileNotFoundException("The mesh file was not found.", filename);
             materials = new ExtendedMaterial[0];
-            return new Mesh();
+            string text = File.ReadAllText(filename);
+            if (!text.StartsWith("xof ") || text.Length < 12 || text.Substring(8, 3) != "txt")
+                throw new GraphicsException("Only the text form of the .x format is read: " + filename);
+            return ReadTextMesh(text);
+        }
+
+        /// <summary>The first "Mesh" object of a text .x file (templates skipped): the vertex count,
+        /// the positions, the face count, then each face as its corner count and corners.</summary>
+        private static Mesh ReadTextMesh(string text)
+        {
+            string[] tokens = text.Split(new[] { ' ', '\t', '\r', '\n', ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            int i = 0;
+            while (i < tokens.Length && !(tokens[i] == "Mesh" && (i == 0 || tokens[i - 1] != "template")))
+                i++;
+            while (i < tokens.Length && tokens[i] != "{" && !tokens[i].EndsWith("{"))
+                i++;
+            i++;
+            Func<string> next = () => tokens[i++].Trim('{', '}');
+            System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+            Mesh mesh = new Mesh();
+            if (i >= tokens.Length)
+                return mesh;
+            int count = int.Parse(next(), inv);
+            mesh.vertices = new CustomVertex.PositionNormal[count];
+            for (int v = 0; v < count; v++)
+                mesh.vertices[v].Position = new Vector3(float.Parse(next(), inv), float.Parse(next(), inv), float.Parse(next(), inv));
+            int faces = int.Parse(next(), inv);
+            System.Collections.Generic.List<short> indices = new System.Collections.Generic.List<short>();
+            for (int f = 0; f < faces; f++)
+            {
+                int corners = int.Parse(next(), inv);
+                short[] face = new short[corners];
+                for (int c = 0; c < corners; c++)
+                    face[c] = short.Parse(next(), inv);
+                for (int c = 1; c + 1 < corners; c++)
+                    indices.AddRange(new[] { face[0], face[c], face[c + 1] });
+            }
+            mesh.indices = indices.ToArray();
+            return mesh;
         }
 
         /// <summary>A box centred on the origin: 24 vertices (4 a face, each with the face normal), 12 triangles.</summary>

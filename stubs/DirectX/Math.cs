@@ -42,6 +42,15 @@ namespace Microsoft.DirectX
             return new Vector3(x, y, z);
         }
 
+        /// <summary>Transforms the direction (w = 0): the translation of the matrix does not apply.</summary>
+        public static Vector3 TransformNormal(Vector3 source, Matrix sourceMatrix)
+        {
+            Matrix m = sourceMatrix;
+            return new Vector3(source.X * m.M11 + source.Y * m.M21 + source.Z * m.M31,
+                               source.X * m.M12 + source.Y * m.M22 + source.Z * m.M32,
+                               source.X * m.M13 + source.Y * m.M23 + source.Z * m.M33);
+        }
+
         public static Vector3 operator +(Vector3 left, Vector3 right) { return new Vector3(left.X + right.X, left.Y + right.Y, left.Z + right.Z); }
         public static Vector3 operator -(Vector3 left, Vector3 right) { return new Vector3(left.X - right.X, left.Y - right.Y, left.Z - right.Z); }
         public static Vector3 operator -(Vector3 vec) { return new Vector3(-vec.X, -vec.Y, -vec.Z); }

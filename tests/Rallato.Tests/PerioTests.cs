@@ -1,5 +1,11 @@
-using System.Collections.Generic;
-using Rallato.UndoRedo;
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Rallato.Perio.Business;
+using Rallato.Perio.Common;
+using Rallato.Perio.Database;
 using Xunit;
 
 namespace Rallato.Tests
@@ -10,72 +16,403 @@ namespace Rallato.Tests
 	public class PerioTests
 	{
 		/// <summary>
-		/// A change to a list of entries, undone by removing the entry it added (and redone by
-		/// putting it back), the way the grid's undo pool is changed.
+		/// The patient and exam list as MainBusiness.CreateInitialPatient joins them to the database.
 		/// </summary>
-		private class AddEntry : IMemento<List<int>>
+		private static IPatient LoadPatient(DatabaseFacade db, int patientId, out SelectInitialPatientReturn result, Rallato.Perio.Facades.GridData grid = null)
 		{
-			private readonly int _value;
-
-			public AddEntry(int value)
-			{
-				_value = value;
-			}
-
-			public IMemento<List<int>> Restore(List<int> target)
-			{
-				target.RemoveAt(target.LastIndexOf(_value));
-				return new RemoveEntry(_value);
-			}
+			PerioPatient patient = new PerioPatient();
+			IExams exams = new Exams();
+			exams.InjectDatabase(db);
+			patient.InjectExams(exams);
+			if (grid != null)
+				grid.InjectCurrentExamProvider(exams);
+			result = db.SelectInitialPatient(patientId, patient);
+			return patient;
 		}
 
-		private class RemoveEntry : IMemento<List<int>>
+		/// <summary>
+		/// Job 1: the patient of /id is loaded with today's exam for the default provider; an id no
+		/// patient has is refused.
+		/// </summary>
+		[Fact]
+		public void OpenPatientByIdAndRefuseUnknownId()
 		{
-			private readonly int _value;
+			SelectInitialPatientReturn result;
+			IPatient patient = LoadPatient(new DatabaseFacade(), 1, out result);
+			Assert.Equal(SelectInitialPatientReturn.Success, result);
+			Assert.Equal(1, patient.PatientId);
+			Assert.Equal(DateTime.Today, patient.Exams.CurrentExam.DateOfExam);
+			Assert.NotNull(patient.DefaultDentalProviderID.Id);
 
-			public RemoveEntry(int value)
+			LoadPatient(new DatabaseFacade(), 987654, out result);
+			Assert.Equal(SelectInitialPatientReturn.PatientNotFound, result);
+		}
+
+		/// <summary>
+		/// Job 4: an exam is saved, read back the same, moved to another date and deleted.
+		/// </summary>
+		[Fact]
+		public void SaveReadBackChangeDateAndDeleteExam()
+		{
+			DateTime date = new DateTime(1980, 1, 1).AddDays(new Random().Next(5000));
+			DateTime newDate = date.AddDays(-1);
+			SelectInitialPatientReturn result;
+			DatabaseFacade db = new DatabaseFacade();
+			IPatient patient = LoadPatient(db, 2, out result);
+			patient.Exams.SelectExam(date, patient.DefaultDentalProviderID);
+			IPerioExam exam = patient.Exams.CurrentExam;
+			exam[3].GetSite(ToothSide.Facial, Laterality.Distal).PocketDepth = 5;
+			exam[3].GetSite(ToothSide.Facial, Laterality.Distal).Bleeding = true;
+			exam[14].GetSite(ToothSide.Lingual, Laterality.Center).GingivalMargin = -2;
+			exam[30].Mobility = 2;
+			Assert.True(db.WriteExamToDatabase(exam));
+
+			db = new DatabaseFacade();
+			patient = LoadPatient(db, 2, out result);
+			Assert.True(patient.Exams.HasExamOn(date));
+			IPerioExam read = patient.Exams[date];
+			Assert.Equal(5, read[3].GetSite(ToothSide.Facial, Laterality.Distal).PocketDepth);
+			Assert.True(read[3].GetSite(ToothSide.Facial, Laterality.Distal).Bleeding);
+			Assert.Equal(-2, read[14].GetSite(ToothSide.Lingual, Laterality.Center).GingivalMargin);
+			Assert.Equal(2, read[30].Mobility);
+
+			patient.Exams.ChangeExamDate(date, newDate);
+			patient = LoadPatient(new DatabaseFacade(), 2, out result);
+			Assert.False(patient.Exams.HasExamOn(date));
+			Assert.Equal(5, patient.Exams[newDate][3].GetSite(ToothSide.Facial, Laterality.Distal).PocketDepth);
+
+			patient.Exams.DeleteExam(newDate);
+			patient = LoadPatient(new DatabaseFacade(), 2, out result);
+			Assert.False(patient.Exams.HasExamOn(newDate));
+		}
+
+		/// <summary>
+		/// Job 5: the exam summary averages and reports the deepest pocket of a sextant.
+		/// </summary>
+		[Fact]
+		public void ExamSummaryOfASextant()
+		{
+			SelectInitialPatientReturn result;
+			IPatient patient = LoadPatient(new DatabaseFacade(), 1, out result);
+			IPerioExam exam = patient.Exams.CurrentExam;
+			exam[3].GetSite(ToothSide.Facial, Laterality.Distal).PocketDepth = 4;
+			exam[3].GetSite(ToothSide.Lingual, Laterality.Center).PocketDepth = 7;
+			Rallato.Perio.Facades.PerioExamSummary summary = new Rallato.Perio.Facades.PerioExamSummary(patient.Exams);
+			Assert.Equal(6, summary.AverageValue(exam[3].Sextant, false));
+			Assert.Equal(7, summary.LowValue(exam[3].Sextant));
+		}
+
+		/// <summary>
+		/// Job 8: switching patient reloads the perio patient with the other patient's exams.
+		/// </summary>
+		[Fact]
+		public void SwitchPatient()
+		{
+			SelectInitialPatientReturn result;
+			DatabaseFacade db = new DatabaseFacade();
+			IPatient patient = LoadPatient(db, 1, out result);
+			Assert.True(db.SelectPatient(4, patient));
+			Assert.Equal(4, patient.PatientId);
+			Assert.Equal(4, ((Rallato.POAssist.Patient)db.ChartPatient).PatientId);
+			Assert.Equal(DateTime.Today, patient.Exams.CurrentExam.DateOfExam);
+		}
+
+		/// <summary>
+		/// Job 2: pocket depth, bleeding and mobility entered into today's exam through the grid
+		/// data (as the pad, the keyboard and the grid enter them), undone and redone.
+		/// </summary>
+		[Fact]
+		public void EnterMeasurementsUndoAndRedo()
+		{
+			SelectInitialPatientReturn result;
+			Rallato.Perio.Facades.GridData grid = new Rallato.Perio.Facades.GridData();
+			IPatient patient = LoadPatient(new DatabaseFacade(), 1, out result, grid);
+			CursorPosition pd = new CursorPosition(3, ToothSide.Facial, Laterality.Distal, Measure.PocketDepth, false, 0, 0);
+
+			grid.SetValue(pd, Measure.PocketDepth, 3, Laterality.Distal, ToothSide.Facial, 6);
+			grid.SetBooleanValue(pd, Measure.Bleeding, 3, Laterality.Distal, ToothSide.Facial, true);
+			grid.SetMobility(pd, 2);
+			Assert.Equal(6, grid.GetValue(Measure.PocketDepth, 3, Laterality.Distal, ToothSide.Facial, false));
+			Assert.True(grid.GetBooleanValue(Measure.Bleeding, 3, Laterality.Distal, ToothSide.Facial, false));
+			Assert.Equal(2, patient.Exams.CurrentExam[3].Mobility);
+
+			grid.Undo();
+			grid.Undo();
+			Assert.False(grid.GetBooleanValue(Measure.Bleeding, 3, Laterality.Distal, ToothSide.Facial, false));
+			Assert.Equal(6, grid.GetValue(Measure.PocketDepth, 3, Laterality.Distal, ToothSide.Facial, false));
+			grid.Undo();
+			Assert.True(grid.IsValueBlank(Measure.PocketDepth, 3, Laterality.Distal, ToothSide.Facial, false));
+			grid.Redo();
+			Assert.Equal(6, grid.GetValue(Measure.PocketDepth, 3, Laterality.Distal, ToothSide.Facial, false));
+		}
+
+		/// <summary>
+		/// Job 3: the default probing script starts on the first tooth's pocket depth and each
+		/// entry advances along it; moving back returns to the start.
+		/// </summary>
+		[Fact]
+		public void FollowTheDefaultProbingScript()
+		{
+			SelectInitialPatientReturn result;
+			DatabaseFacade db = new DatabaseFacade();
+			LoadPatient(db, 1, out result);
+			Rallato.Perio.Trails.Trail trail = new Rallato.Perio.Trails.Trail();
+			trail.InjectPreferencesProvider(new Rallato.Perio.Preferences.PathScriptPreferences());
+			trail.InjectSkip(new Skip(db.GetToothCodeStates(DateTime.Today)));
+			trail.ChooseScript(Rallato.Perio.Trails.StandardScript.DefaultScriptName);
+
+			CursorPosition first = trail.ComputeFirstPosition();
+			Assert.Equal(Measure.PocketDepth, first.Measurement);
+			Assert.Equal(1, first.ToothPosition);
+			Assert.Equal(ToothSide.Facial, first.Side);
+			CursorPosition second = trail.Next(first);
+			Assert.Equal(1, second.ToothPosition);
+			Assert.NotEqual(first.Laterality, second.Laterality);
+			Assert.Equal(1, trail.IndexOf(second) - trail.IndexOf(first));
+			Assert.Equal(trail.IndexOf(first), trail.IndexOf(trail.Prev(second)));
+		}
+
+		/// <summary>
+		/// Job 7: the print options chosen in the options dialog are kept for the next print.
+		/// </summary>
+		[Fact]
+		public void PrintOptionsAreKept()
+		{
+			string email = "perio" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+			Rallato.Perio.Facades.PrintOptionsData options = new Rallato.Perio.Facades.PrintOptionsData(new Rallato.Perio.Preferences.PreferencesFacade());
+			string oldEmail = options.Email;
+			bool hideSsn = !options.HideSSN;
+			try
 			{
-				_value = value;
+				options.Email = email;
+				options.HideSSN = hideSsn;
+				options.SaveOptionsAndPrint();
+
+				Rallato.Perio.Facades.PrintOptionsData read = new Rallato.Perio.Facades.PrintOptionsData(new Rallato.Perio.Preferences.PreferencesFacade());
+				Assert.Equal(email, read.Email);
+				Assert.Equal(hideSsn, read.HideSSN);
 			}
-
-			public IMemento<List<int>> Restore(List<int> target)
+			finally
 			{
-				target.Add(_value);
-				return new AddEntry(_value);
+				options.Email = oldEmail;
+				options.HideSSN = !hideSsn;
+				options.SaveOptionsAndPrint();
 			}
 		}
 
 		/// <summary>
-		/// Job 5: undo takes back the last entry (a compound entry as one step), redo puts it back,
-		/// and a new entry drops what could be redone.
+		/// The patient as the main business hands it to the comparison, chart and print facades.
+		/// </summary>
+		private class PatientProvider : IPatientProvider
+		{
+			public IPatient Patient { get; set; }
+			public event PatientChangedEventHandler CurrentPatientChanged { add { } remove { } }
+		}
+
+		/// <summary>
+		/// Saves two exams of patient 1 through the program's save path (lingual depths on tooth 3,
+		/// the later one 2 mm deeper), runs check on the reloaded patient, then deletes both exams.
+		/// </summary>
+		private static void WithTwoSavedExams(Action<IPatient, DateTime, DateTime> check)
+		{
+			DateTime older = new DateTime(1960, 1, 1).AddDays(new Random().Next(7000));
+			DateTime newer = older.AddDays(90);
+			SelectInitialPatientReturn result;
+			DatabaseFacade db = new DatabaseFacade();
+			IPatient patient = LoadPatient(db, 1, out result);
+			foreach (DateTime date in new[] { older, newer })
+			{
+				patient.Exams.SelectExam(date, patient.DefaultDentalProviderID);
+				IPerioExam exam = patient.Exams.CurrentExam;
+				byte depth = (byte)(date == older ? 3 : 5);
+				foreach (Laterality site in new[] { Laterality.Distal, Laterality.Center, Laterality.Mesial })
+					exam[3].GetSite(ToothSide.Lingual, site).PocketDepth = depth;
+				exam[3].GetSite(ToothSide.Facial, Laterality.Center).GingivalMargin = -1;
+				Assert.True(db.WriteExamToDatabase(exam));
+			}
+			patient = LoadPatient(new DatabaseFacade(), 1, out result);
+			try
+			{
+				patient.Exams.SelectExam(newer, patient.DefaultDentalProviderID);
+				check(patient, older, newer);
+			}
+			finally
+			{
+				patient.Exams.DeleteExam(older);
+				patient.Exams.DeleteExam(newer);
+			}
+		}
+
+		/// <summary>
+		/// Job 6: the exam comparison lists the chosen exams newest first and computes the change of
+		/// a site between them; the graphic chart draws pocket-depth bars from the exam's (lingual)
+		/// depths and none for an exam without depths.
 		/// </summary>
 		[Fact]
-		public void UndoAndRedoOfDataEntry()
+		public void CompareTwoExamsAndDrawTheGraphicChart()
 		{
-			List<int> entries = new List<int>();
-			UndoRedoHistory<List<int>> history = new UndoRedoHistory<List<int>>(entries);
+			WithTwoSavedExams((patient, older, newer) =>
+			{
+				PatientProvider provider = new PatientProvider { Patient = patient };
+				Rallato.Perio.Preferences.PreferencesFacade preferences = new Rallato.Perio.Preferences.PreferencesFacade();
+				// The comparison dialog's sort order (an internal class of the program).
+				ICompareExamsSortOrderData sort = (ICompareExamsSortOrderData)Activator.CreateInstance(
+					typeof(Rallato.Perio.Facades.ExamComparisonData).Assembly.GetType("Rallato.Perio.Facades.SortOrderData"), true);
+				sort.SortOrder = CompareExamsSortOrderEnum.NewestFirst;
+				Rallato.Perio.Facades.ExamComparisonData comparison = new Rallato.Perio.Facades.ExamComparisonData(provider,
+					preferences.ECDisplayOption, new ArrayList { older, newer }, preferences.ToothNumberingSystem, sort);
+				Assert.Equal(new[] { newer.ToShortDateString(), older.ToShortDateString() }, comparison.ExamDates.Cast<string>());
+				Assert.Equal(2, comparison.GetComparison(older, newer, Measure.PocketDepth, 3, MouthQuadrant.UpperRight, ToothSide.Lingual, Laterality.Mesial, true));
+				Assert.Equal(-2, comparison.GetComparison(older, newer, Measure.PocketDepth, 3, MouthQuadrant.UpperRight, ToothSide.Lingual, Laterality.Mesial, false));
+				Assert.True(comparison.SiteIsBlank(older, Measure.PocketDepth, 4, MouthQuadrant.UpperRight, ToothSide.Facial, Laterality.Center));
 
-			entries.Add(5);
-			history.Do(new AddEntry(5));
-			history.BeginCompoundDo();
-			entries.Add(3);
-			history.Do(new AddEntry(3));
-			entries.Add(4);
-			history.Do(new AddEntry(4));
-			history.EndCompoundDo();
+				Rallato.Perio.Facades.GraphicalPerioData chart = new Rallato.Perio.Facades.GraphicalPerioData(preferences.VisualPreferencesProvider,
+					provider, preferences.GCDisplayOption, preferences.ToothNumberingSystem);
+				Color depthColor = preferences.VisualPreferencesProvider.VisualPreferences.GraphicalChartPrefs.GC_PDColor;
+				Func<int> depthPixels = () =>
+				{
+					using (Rallato.Perio.PrintExam.PrintExamView view = new Rallato.Perio.PrintExam.PrintExamView())
+					{
+						view.InjectImages(new Rallato.Perio.PerioClasses.PerioToothImages(preferences.VisualPreferencesProvider.VisualPreferences.ToothStyle));
+						preferences.GCDisplayOption.SetDisplayOption(DisplayOptions.PD, true);
+						using (Bitmap drawn = view.CreateGraphicFromBitmap(false, chart, preferences.GCDisplayOption))
+						{
+							int count = 0;
+							for (int x = 0; x < drawn.Width; x += 2)
+								for (int y = 0; y < drawn.Height; y += 2)
+									if (drawn.GetPixel(x, y).ToArgb() == depthColor.ToArgb())
+										count++;
+							return count;
+						}
+					}
+				};
+				Assert.Equal(5, chart.GetPocketDepth(3, SiteLocationDentistPOV.LingualCenter));
+				Assert.True(depthPixels() > 0);
+				patient.Exams.SelectExam(DateTime.Today, patient.DefaultDentalProviderID);
+				for (int tooth = 1; tooth <= 32; tooth++)
+					foreach (ToothSide side in new[] { ToothSide.Facial, ToothSide.Lingual })
+						foreach (Laterality site in new[] { Laterality.Distal, Laterality.Center, Laterality.Mesial })
+							patient.Exams.CurrentExam[tooth].GetSite(side, site).PocketDepthBlank = true;
+				Assert.Equal(0, depthPixels());
+			});
+		}
 
-			history.Undo();
-			Assert.Equal(new[] { 5 }, entries);
-			history.Redo();
-			Assert.Equal(new[] { 5, 3, 4 }, entries);
-			history.Undo();
-			history.Undo();
-			Assert.Empty(entries);
-			Assert.False(history.CanUndo);
+		/// <summary>
+		/// Job 7: the charts and letters checked in the print dialog reach the report engine: the
+		/// exam report previews one page per chart, and the letters data holds the checked letter.
+		/// </summary>
+		[Fact]
+		public void PrintTheExamAndALetter()
+		{
+			WithTwoSavedExams((patient, older, newer) =>
+			{
+				PatientProvider provider = new PatientProvider { Patient = patient };
+				Rallato.Perio.Preferences.PreferencesFacade preferences = new Rallato.Perio.Preferences.PreferencesFacade();
+				Rallato.Perio.Facades.PrintFacade printData = new Rallato.Perio.Facades.PrintFacade();
+				printData.DentalProvider = new DentalProvider();
+				new DatabaseFacade().LoadDentalProvider(patient.CurrentExam.DentalProviderId.Id, printData.DentalProvider);
+				printData.GraphicalPerioData = new Rallato.Perio.Facades.GraphicalPerioData(preferences.VisualPreferencesProvider,
+					provider, preferences.GCDisplayOption, preferences.ToothNumberingSystem);
+				printData.Patient = patient;
+				printData.Preferences = preferences;
+				printData.PrintOptionData = new Rallato.Perio.Facades.PrintOptionsData(preferences);
+				printData.PrintOptionData.PrintPreview = true;
+				printData.NumberingSystem = preferences.ToothNumberingSystem;
+				Rallato.Perio.PrintExam.PrintExamDialog print = new Rallato.Perio.PrintExam.PrintExamDialog(null,
+					new Rallato.Perio.Facades.PrintExamData(null), null, printData, null,
+					new Rallato.Perio.PerioClasses.PerioToothImages(preferences.VisualPreferencesProvider.VisualPreferences.ToothStyle));
+				// The print dialog keeps the checked items in its settings file; they are put back after.
+				string settingsFile = Rallato.SettingsEngine.SettingsEngine.GetSettingFileName("PerioPrintExam", Rallato.SettingsEngine.ESettingFileType.FileInTempAndCurrentUser, "");
+				string[] files = { settingsFile, System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileName(settingsFile)) };
+				byte[][] kept = files.Select(f => System.IO.File.Exists(f) ? System.IO.File.ReadAllBytes(f) : null).ToArray();
+				int pages = -1;
+				string document = null;
+				Timer timer = new Timer { Interval = 200 };
+				timer.Tick += delegate
+				{
+					PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
+					if (preview == null)
+						return;
+					timer.Stop();
+					// The pages the report draws, counted onto a bitmap (no printer is installed here).
+					System.Drawing.Printing.PrintDocument doc = preview.Document;
+					document = doc.DocumentName;
+					System.Reflection.MethodInfo printPage = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnPrintPage",
+						System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+					using (Bitmap sheet = new Bitmap(850, 1100))
+					using (Graphics g = Graphics.FromImage(sheet))
+					{
+						System.Drawing.Printing.PrintPageEventArgs page;
+						pages = 0;
+						do
+						{
+							page = new System.Drawing.Printing.PrintPageEventArgs(g, new Rectangle(50, 50, 750, 1000), new Rectangle(0, 0, 850, 1100), null);
+							printPage.Invoke(doc, new object[] { page });
+							pages++;
+						}
+						while (page.HasMorePages && pages < 10);
+					}
+					preview.Close();
+				};
+				try
+				{
+					print.view.Show();
+					Application.DoEvents();
+					print.view.ChartsCLB.SetItemChecked(print.view.ChartsCLB.Items.IndexOf("Data Chart"), true);
+					print.view.ChartsCLB.SetItemChecked(print.view.ChartsCLB.Items.IndexOf("Graphic Chart"), true);
+					print.view.LettersCLB.SetItemChecked(print.view.LettersCLB.Items.IndexOf("Patient File"), true);
+					timer.Start();
+					print.view.PrintButton_Click(null, EventArgs.Empty);
+				}
+				finally
+				{
+					timer.Dispose();
+					print.view.Close();
+					for (int i = 0; i < files.Length; i++)
+					{
+						if (kept[i] == null)
+							System.IO.File.Delete(files[i]);
+						else
+							System.IO.File.WriteAllBytes(files[i], kept[i]);
+					}
+				}
+				Assert.Equal("Perio Exam", document);
+				Assert.Equal(2, pages);
+				Assert.True(print.PerioLettersData.IsReportSelected("Patient File"));
+				Assert.False(print.PerioLettersData.IsReportSelected("Patient Initial"));
+				Assert.Equal(newer, print.PerioLettersData.ExamDate);
+			});
+		}
 
-			entries.Add(7);
-			history.Do(new AddEntry(7));
-			Assert.False(history.CanRedo);
+		/// <summary>
+		/// Job 3 setup: the skip conditions chosen in the entry settings are kept for the next
+		/// session, and a script copied there is listed until it is purged.
+		/// </summary>
+		[Fact]
+		public void EntrySettingsKeepSkipConditionsAndScripts()
+		{
+			Rallato.Perio.Preferences.SkipTeethWithSelectedConditionsPreferences skipPreferences = new Rallato.Perio.Preferences.SkipTeethWithSelectedConditionsPreferences();
+			Rallato.Perio.Facades.EntrySettingsData settings = new Rallato.Perio.Facades.EntrySettingsData(skipPreferences);
+			bool implant = settings.Implant;
+			ScriptName copy = new ScriptName("Perio test " + Guid.NewGuid().ToString("N").Substring(0, 8));
+			try
+			{
+				settings.Implant = !implant;
+				settings.Save();
+				Assert.Equal(!implant, new Rallato.Perio.Facades.EntrySettingsData(skipPreferences).Implant);
+
+				settings.ScriptData = new Rallato.Perio.Facades.ScriptSetupData(Rallato.Perio.Trails.PathManager.GetPathManager(), Rallato.Perio.Trails.ScriptManager.GetScriptManager());
+				settings.CopyScript(Rallato.Perio.Trails.StandardScript.DefaultScriptName, copy);
+				Assert.Contains(copy.Value, settings.Scripts().Cast<object>().Select(o => o.ToString()));
+				Assert.Equal(settings.GetScriptTextFromName(Rallato.Perio.Trails.StandardScript.DefaultScriptName), settings.GetScriptTextFromName(copy));
+			}
+			finally
+			{
+				settings.Implant = implant;
+				settings.Save();
+				settings.Purge(copy);
+			}
+			Assert.DoesNotContain(copy.Value, settings.Scripts().Cast<object>().Select(o => o.ToString()));
 		}
 	}
 }

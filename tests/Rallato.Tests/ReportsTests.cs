@@ -144,5 +144,110 @@ namespace Rallato.Tests
 				Assert.Equal(new Size(265, 90), blank.Size);
 			Assert.False((bool)printed["BlankSignature"]);
 		}
+		/// <summary>
+		/// Clinical notes for patient 1 limited to provider DR1: the DR1 note goes to the report
+		/// with the patient and the provider range; the HY1 note does not.
+		/// </summary>
+		[Fact]
+		public void ClinicalNotesReportHandsThePatientsNotesOfTheProviderRangeToItsEngine()
+		{
+			string stamp = DateTime.Now.Ticks.ToString();
+			Rallato.POAssist.Patient patient = new Rallato.POAssist.Patient(1);
+			var dr1 = new Rallato.POAssist.Progress.Items.ClinicalNoteContainer(new Rallato.PORep.Progress.ClinicalNoteRecord { PatientId = 1, ProviderId = "DR1", EntryDate = DateTime.Now, Text = "DR1 note " + stamp });
+			var hy1 = new Rallato.POAssist.Progress.Items.ClinicalNoteContainer(new Rallato.PORep.Progress.ClinicalNoteRecord { PatientId = 1, ProviderId = "HY1", EntryDate = DateTime.Now, Text = "HY1 note " + stamp });
+			dr1.DbAdd(patient);
+			hy1.DbAdd(patient);
+			try
+			{
+				var biz = new Rallato.RptArchitect.Chart.ClinicalNotes.ClinicalNotesBiz();
+				WhenShown<Rallato.RptArchitect.Chart.ClinicalNotes.ClinicalNotesDlg>(f =>
+				{
+					Find(f, "EditBoxProviderFrom").Text = "DR1";
+					Find(f, "EditBoxProviderTo").Text = "DR1";
+					((Button)Find(f, "OkButton")).PerformClick();
+				});
+				biz.RunReport(new Rallato.POAssist.Patient(1));
+				DataSet handed = (DataSet)biz.GetType().GetField("m_clinicalNotesDataset", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(biz);
+
+				DataRow header = handed.Tables["HeaderData"].Rows[0];
+				Assert.Equal("Providers DR1 - DR1", header["ProviderRange"]);
+				Assert.Equal("Patient: " + patient.Name_FML, header["PatientRange"]);
+				var notes = new System.Collections.Generic.List<string>();
+				foreach (DataRow row in handed.Tables["Notes"].Rows)
+					notes.Add((string)row["Note"]);
+				Assert.Contains("DR1 note " + stamp, notes);
+				Assert.DoesNotContain("HY1 note " + stamp, notes);
+			}
+			finally
+			{
+				new Rallato.PORep.Progress.ClinicalNoteRecord(dr1.Key).Delete(null);
+				new Rallato.PORep.Progress.ClinicalNoteRecord(hy1.Key).Delete(null);
+			}
+		}
+		/// <summary>
+		/// The patient treatment-case report, previewed: the patient goes to the report with the
+		/// case tables, and the report says it was previewed.
+		/// </summary>
+		[Fact]
+		public void PatientCaseReportHandsThePatientToItsEngineAndReportsThePreview()
+		{
+			Rallato.POAssist.Patient patient = new Rallato.POAssist.Patient(1);
+			WhenShown<Rallato.RptArchitect.TxPlanner.PatientCaseReport>(f =>
+			{
+				((CheckBox)Find(f, "CheckBoxPrintPreview")).Checked = true;
+				((Button)Find(f, "ButtonOK")).PerformClick();
+			});
+			// The report's data is read while the preview shows it (the report clears it after).
+			DataSet handed = null;
+			WhenShown<Rallato.crPrint.PrintPreviewDlg>(f =>
+			{
+				handed = ((DataSet)f.InternalReport.DataSource).Copy();
+				f.Close();
+			});
+			Assert.Equal(EPrintStatus.PrintPreview, new Rallato.RptArchitect.TxPlanner.PatientCaseReportBiz().RunReport(patient));
+
+			Assert.Equal(patient.Name_LFM, handed.Tables["PatientData"].Rows[0]["PatName"]);
+			Assert.Equal(1, handed.Tables["TotalsData"].Rows.Count);
+		}
+
+		/// <summary>
+		/// The practice treatment-case report over all patients, previewed: the seeded case 1 of
+		/// patient 1 goes to the report. The data is filled while a progress dialog runs its own
+		/// message loop on a second thread, so the run has a time limit and a hang fails the test.
+		/// </summary>
+		[Fact]
+		public void PracticeCaseReportHandsTheSeededCaseToItsEngine()
+		{
+			DataSet handed = null;
+			EPrintStatus status = EPrintStatus.NoPrint;
+			Exception error = null;
+			System.Threading.Thread run = new System.Threading.Thread(() =>
+			{
+				try
+				{
+					WhenShown<Rallato.RptArchitect.TxPlanner.PracticeCaseReport>(f =>
+					{
+						((CheckBox)Find(f, "CheckBoxPrintPreview")).Checked = true;
+						((Button)Find(f, "ButtonOK")).PerformClick();
+					});
+					WhenShown<Rallato.crPrint.PrintPreviewDlg>(f =>
+					{
+						handed = ((DataSet)f.InternalReport.DataSource).Copy();
+						f.Close();
+					});
+					status = new Rallato.RptArchitect.TxPlanner.PracticeCaseReportBiz().RunReport();
+				}
+				catch (Exception e) { error = e; }
+			});
+			run.IsBackground = true;
+			run.SetApartmentState(System.Threading.ApartmentState.STA);
+			run.Start();
+			Assert.True(run.Join(TimeSpan.FromSeconds(60)), "the practice report hung");
+
+			Assert.Null(error);
+			Assert.Equal(EPrintStatus.Preview, status);
+			Assert.Single(handed.Tables["RxCasesData"].Select("CaseId = 1 AND PatId = 1"));
+			Assert.Single(handed.Tables["PatientData"].Select("PatId = 1"));
+		}
 }
 }

@@ -131,7 +131,7 @@ namespace Rallato.Chart.SelectForms
 						// A bridge posts sub-code 1 on both anchor teeth and sub-code 0 on each
 						// tooth between them. Anchors 3 and 6 give 6 - 3 - 1 = 2 in-between teeth,
 						// 4 and 5.
-						if(mcr.Type == (int)MultiCodeRecord.MultiCodeType.calcbridge)
+						if(mcr.Type == (int)MultiCodeType.Bridge)
 						{
 							short teethRangeInBetween = 0;
 							if(selectedToothNumbers.Length == 1)  // anchor teeth
@@ -247,10 +247,10 @@ namespace Rallato.Chart.SelectForms
 									}
 									else
 									{
-										// Surfaces are passed only for tooth-area codes. A fixed
-										// tooth number on the sub-code replaces the selected teeth
-										// for any other area.
-										if((pr.TreatmentArea == EProcedureTreatmentArea.Tooth) &&
+										// Surfaces are passed only for tooth-with-surfaces codes. A
+										// fixed tooth number on the sub-code replaces the selected
+										// teeth for any other area.
+										if((pr.TreatmentArea == EProcedureTreatmentArea.ToothBased) &&
 											(mcr.SubCodes[tiLoop].SurfaceSelected()))
 										{
 											pinfo = new ProcedureAdderAdditionalInfo();
@@ -284,6 +284,7 @@ namespace Rallato.Chart.SelectForms
 				// fill in the procedure record
 				switch(pr.TreatmentArea)
 				{
+					case EProcedureTreatmentArea.ToothBased:
 					case EProcedureTreatmentArea.Tooth:
 					case EProcedureTreatmentArea.EPSTXR:
 					case EProcedureTreatmentArea.RangeOfTeeth:
@@ -329,7 +330,8 @@ namespace Rallato.Chart.SelectForms
 							proc = ProcedureContainer.SetupCreateContainer(patient, 
 								pr.CodeId, esubmitStatus, etoothnum, etoothnum);
 
-							if(pr.TreatmentArea == EProcedureTreatmentArea.Tooth)
+							// Surfaces are asked for the tooth-with-surfaces codes (area 0).
+							if(pr.TreatmentArea == EProcedureTreatmentArea.ToothBased)
 							{
 								if((Info != null) && (Info.IsAtLeastOneSurfaceSelected()))
 								{

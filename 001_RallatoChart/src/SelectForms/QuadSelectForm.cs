@@ -55,11 +55,11 @@ namespace Rallato.Chart.SelectForms
 				if(!al.Contains(quad))
 					al.Add(quad);
 			}
-			frm.quadrantSelectionControl1.SelectedQuadrants = (EProcedureQuadrant[])al.ToArray(typeof(EProcedureQuadrant));
+			frm.quadrantSelectionControl1.SelectedQuadrants = Array.ConvertAll((EProcedureQuadrant[])al.ToArray(typeof(EProcedureQuadrant)), q => (Rallato.Common.Mouth.EMouthQuadrant)q);
 			// Any result other than Cancel counts as accepted. The OK handler only sets OK once a
 			// quadrant is chosen.
 			if(frm.ShowDialog()!= DialogResult.Cancel)
-				return frm.quadrantSelectionControl1.SelectedQuadrants;
+				return Array.ConvertAll(frm.quadrantSelectionControl1.SelectedQuadrants, q => (EProcedureQuadrant)q);
 			else
 				return new EProcedureQuadrant[]{};
 			
@@ -106,7 +106,7 @@ namespace Rallato.Chart.SelectForms
 			this.quadrantSelectionControl1.Anchor = System.Windows.Forms.AnchorStyles.Top;
 			this.quadrantSelectionControl1.Location = new System.Drawing.Point(8, 0);
 			this.quadrantSelectionControl1.Name = "quadrantSelectionControl1";
-			this.quadrantSelectionControl1.SelectedQuadrants = new Rallato.PORep.EProcedureQuadrant[0];
+			this.quadrantSelectionControl1.SelectedQuadrants = new Rallato.Common.Mouth.EMouthQuadrant[0];
 			this.quadrantSelectionControl1.Size = new System.Drawing.Size(160, 128);
 			this.quadrantSelectionControl1.TabIndex = 2;
 			// 

@@ -55,11 +55,11 @@ namespace Rallato.Chart.SelectForms
 				if(!al.Contains(sextant))
 					al.Add(sextant);
 			}
-			frm.sextantSelectionControl1.SelectedSextants = (EProcedureSextant[])al.ToArray(typeof(EProcedureSextant));
+			frm.sextantSelectionControl1.SelectedSextants = Array.ConvertAll((EProcedureSextant[])al.ToArray(typeof(EProcedureSextant)), q => (Rallato.Common.Mouth.EMouthSextant)q);
 			// Any result other than Cancel counts as accepted. The OK handler only sets OK once a
 			// sextant is chosen.
 			if(frm.ShowDialog()!= DialogResult.Cancel)
-				return frm.sextantSelectionControl1.SelectedSextants;
+				return Array.ConvertAll(frm.sextantSelectionControl1.SelectedSextants, q => (EProcedureSextant)q);
 			else
 				return new EProcedureSextant[]{};
 			
@@ -105,7 +105,7 @@ namespace Rallato.Chart.SelectForms
 			this.sextantSelectionControl1.AllowMultipleSelection = true;
 			this.sextantSelectionControl1.Location = new System.Drawing.Point(0, 0);
 			this.sextantSelectionControl1.Name = "sextantSelectionControl1";
-			this.sextantSelectionControl1.SelectedSextants = new Rallato.PORep.EProcedureSextant[0];
+			this.sextantSelectionControl1.SelectedSextants = new Rallato.Common.Mouth.EMouthSextant[0];
 			this.sextantSelectionControl1.Size = new System.Drawing.Size(168, 112);
 			this.sextantSelectionControl1.TabIndex = 15;
 			// 

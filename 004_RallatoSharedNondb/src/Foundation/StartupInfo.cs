@@ -57,7 +57,7 @@ namespace Rallato.Shared
 		/// give, a number in the registered-message range (0xC000-0xFFFF) made from the name, so
 		/// the programs still agree on it.
 		/// </summary>
-		private static uint GetRegisteredMessage(string name)
+		internal static uint GetRegisteredMessage(string name)
 		{
 			try
 			{

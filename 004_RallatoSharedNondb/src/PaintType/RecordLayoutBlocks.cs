@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 
 namespace Rallato.Shared.Nondb.PaintType
 {
@@ -65,7 +66,6 @@ namespace Rallato.Shared.Nondb.PaintType
 
 	internal class RecordLayout_1K : RecordLayoutBlock<RecordLayout_1K> { public RecordLayout_1K() : base(1000) {} }
 	internal class RecordLayout_3K : RecordLayoutBlock<RecordLayout_3K> { public RecordLayout_3K() : base(3000) {} }
-	internal class RecordLayout_4K : RecordLayoutBlock<RecordLayout_4K> { public RecordLayout_4K() : base(4000) {} }
 	internal class RecordLayout_15K : RecordLayoutBlock<RecordLayout_15K> { public RecordLayout_15K() : base(15000) {} }
 	internal class RecordLayout_17K : RecordLayoutBlock<RecordLayout_17K> { public RecordLayout_17K() : base(17000) {} }
 	internal class RecordLayout_18K : RecordLayoutBlock<RecordLayout_18K> { public RecordLayout_18K() : base(18000) {} }
@@ -77,4 +77,60 @@ namespace Rallato.Shared.Nondb.PaintType
 	internal class RecordLayout_27K : RecordLayoutBlock<RecordLayout_27K> { public RecordLayout_27K() : base(27000) {} }
 	internal class RecordLayout_35K : RecordLayoutBlock<RecordLayout_35K> { public RecordLayout_35K() : base(35000) {} }
 	internal class RecordLayout_37K : RecordLayoutBlock<RecordLayout_37K> { public RecordLayout_37K() : base(37000) {} }
+
+	/// <summary>
+	/// The 4K record. RecordLayoutStructReader.Read measures every record it reads with
+	/// Marshal.SizeOf(typeof(RecordLayout_4K)), so this one keeps the marshalled layout
+	/// (index, length, 4000-byte payload, link: 4012 bytes) the other layouts describe.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	internal class RecordLayout_4K
+	{
+		private const int RL_DATASEGMENTSIZE = 4000;
+
+		[MarshalAs(UnmanagedType.U4)]
+		private uint indexField;
+
+		[MarshalAs(UnmanagedType.U4)]
+		private uint lengthField;
+
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = RL_DATASEGMENTSIZE)]
+		private byte[] byteArrayField = new byte[RL_DATASEGMENTSIZE];
+
+		[MarshalAs(UnmanagedType.U4)]
+		private uint recToNextPtrField;
+
+		public uint Index { get { return indexField; } set { indexField = value; } }
+		public uint Length { get { return lengthField; } set { lengthField = value; } }
+		public uint RecToNextPtr { get { return recToNextPtrField; } set { recToNextPtrField = value; } }
+		public byte[] Data { get { return byteArrayField; } }
+		public int ObjectSize { get { return Marshal.SizeOf(typeof(RecordLayout_4K)); } }
+
+		public static RecordLayout_4K FromBinaryReaderField(BinaryReader br)
+		{
+			RecordLayout_4K rl = new RecordLayout_4K();
+			rl.indexField = br.ReadUInt32();
+			rl.lengthField = br.ReadUInt32();
+			rl.byteArrayField = br.ReadBytes(RL_DATASEGMENTSIZE);
+			rl.recToNextPtrField = br.ReadUInt32();
+			return rl;
+		}
+
+		public void CopyBytes(ref byte[] bufferBig)
+		{
+			byteArrayField = new byte[RL_DATASEGMENTSIZE];
+			Array.Copy(bufferBig, byteArrayField, bufferBig.Length);
+		}
+
+		public void Write(FileStream _fs, int offset)
+		{
+			if (_fs == null)
+				throw new Exception("Cannot call write on closed CTestStructWriter");
+			byte[] buffer = new byte[ObjectSize];
+			GCHandle handle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+			Marshal.StructureToPtr(this, handle.AddrOfPinnedObject(), false);
+			handle.Free();
+			_fs.Write(buffer, 0, buffer.Length);
+		}
+	}
 }

@@ -155,6 +155,11 @@ namespace Rallato.Customizer
 				bounds.Location = area.Location;
 			form.StartPosition = FormStartPosition.Manual;
 			form.Bounds = bounds;
+			// A form not shown yet scales itself when it loads; the saved bounds are taken again after.
+			EventHandler again = null;
+			again = (s, e) => { form.Load -= again; form.Bounds = bounds; };
+			if (!form.Visible)
+				form.Load += again;
 		}
 
 		public void AddFormState(string key, Form form)

@@ -96,7 +96,9 @@ namespace Rallato.Controls.RallatoUltraGrid
                 IMetaDataCollection metaDataSource = value as IMetaDataCollection;
                 if (metaDataSource != null)
                 {
-                    DUGMetaData metaData = metaDataSource.QueryMetaData(EMetaDataType.RallatoUtlraGrid) as DUGMetaData;
+                    // Items that keep one column list for every view answer it as their default data.
+                    DUGMetaData metaData = (metaDataSource.QueryMetaData(EMetaDataType.RallatoUtlraGrid)
+                        ?? metaDataSource.QueryMetaData(EMetaDataType.DefaultData)) as DUGMetaData;
                     if (metaData != null)
                         _columnMetaData = metaData;
                 }

@@ -339,9 +339,9 @@ namespace Rallato.Perio.AttachmentProvider
                     IPerioExams data = new perioExamData();
                     data.InjectPrintFacade(Printer);
                     if (ezKey.InfoOnly == false)
-                        data.AddReport("Data Chart", null, false);
+                        data.AddReport("Data Chart", null, false, EPerioViewFlavor.PeriodontalExamination);
                     else
-                        data.AddReport("Exam Information", null, false);
+                        data.AddReport("Exam Information", null, false, EPerioViewFlavor.DataChart);
                     PerioExamFormatter formatter = new PerioExamFormatter(data);
                     if (formatter.CreateXMLDocument())
                         retVal = GenerateHtmlPreviewBitmap(GetHtmlForDataReport(formatter));

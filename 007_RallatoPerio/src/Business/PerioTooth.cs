@@ -90,11 +90,11 @@ namespace Rallato.Perio.Business
             bool leftSide = DentistPOVSide == DentistPOV.Left;
             switch (laterality)
             {
-                case DentalLaterality.Distal:
+                case DentalLaterality.LATERAL_DISTAL:
                     return GetSite(SiteIndex(side, leftSide ? 0 : 2));
-                case DentalLaterality.Central:
+                case DentalLaterality.LATERAL_CENTER:
                     return GetSite(SiteIndex(side, 1));
-                case DentalLaterality.Mesial:
+                case DentalLaterality.LATERAL_MESIAL:
                     return GetSite(SiteIndex(side, leftSide ? 2 : 0));
                 default:
                     throw new System.ArgumentOutOfRangeException("laterality", laterality, "Not a site of a tooth");

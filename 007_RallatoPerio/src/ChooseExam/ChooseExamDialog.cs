@@ -8,7 +8,6 @@ using Rallato.Perio.Common;
 using Rallato.PerioResources;
 
 using Rallato.POAssist;
-using Rallato.POAssist.ActionPlan;
 
 namespace Rallato.Perio.ChooseExam
 {

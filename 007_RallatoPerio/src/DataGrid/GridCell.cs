@@ -240,7 +240,6 @@ namespace Rallato.Perio.DataGrid
             {
                 case GridCellLayout.Image:
                 case GridCellLayout.ImageStretch:
-                case GridCellLayout.ToothState:
                     if (_image != null)
                     {
                         g.DrawImage(_image, _boundsF);
@@ -249,8 +248,6 @@ namespace Rallato.Perio.DataGrid
                     {
                         PaintText(g);
                     }
-                    break;
-                case GridCellLayout.Background:
                     break;
                 default:
                     PaintText(g);

@@ -182,16 +182,16 @@ namespace Rallato.Perio.Database
         public bool SelectAndLoadPatient(Common.IPatient patient)
         {
             bool removePrivPat = true;
-            int userId = Shared.Legacy.Password.GetLoggedUserId();
+            int userId = Rallato.Common.Progress.ProviderEnumsExtensionHelper.ConvertProviderIdToInt(Shared.Legacy.Password.GetLoggedUserId());
             if (Shared.Forms.SelectPatientForm.Launch(ref _chartPatient, ref removePrivPat, userId,
                 Rallato.Common.EPelneroModule.Perio) == Shared.Forms.SelectPatientForm.ReturnValueEnum.Successful)
             {
                 // Non-patient and inactive statuses only warn; loading continues either way.
-                if (_chartPatient.PatientStatus == Rallato.Common.Patient.EPatientStatus.NonPatient)
+                if (_chartPatient.PatientStatus == Rallato.PORep.EPatientStatus.NonPatient)
                 {
                     Controls.RallatoMessageBox.Show("Selected Patient has a Non-Patient Status", "Warning");
                 }
-                else if (_chartPatient.PatientStatus == Rallato.Common.Patient.EPatientStatus.Inactive)
+                else if (_chartPatient.PatientStatus == Rallato.PORep.EPatientStatus.Inactive)
                 {
                     Controls.RallatoMessageBox.Show("Selected Patient has an Inactive Status", "Warning");
                 }
@@ -218,7 +218,7 @@ namespace Rallato.Perio.Database
             patient.Patient = new POAssist.Patient(_chartPatient.PatientId);
 
             //if theres a privacy request disallow modification to this patient
-             patient.HasPrivacyRequests = (_chartPatient.PrivacyFlags != Rallato.Common.Patient.EPrivacyFlag.None);
+             patient.HasPrivacyRequests = (_chartPatient.PrivacyFlags != Rallato.PORep.EPrivacyFlag.None);
         }
 
         private void InitProvider(Common.IDentalProvider pProvider, POAssist.Provider cProvider)
@@ -237,13 +237,13 @@ namespace Rallato.Perio.Database
             // Provider types not listed leave the previous Type value unchanged.
             switch (cProvider.Type)
             {
-                case Rallato.Common.Progress.EProviderType.Doctor:
+                case Rallato.PORep.EProviderType.Doctor:
                     pProvider.Type = Common.ProviderType.DentalProvider;
                     break;
-                case Rallato.Common.Progress.EProviderType.Hygienist:
+                case Rallato.PORep.EProviderType.Hygienist:
                     pProvider.Type = Common.ProviderType.Hygeinist;
                     break;
-                case Rallato.Common.Progress.EProviderType.Specialist:
+                case Rallato.PORep.EProviderType.Specialist:
                     pProvider.Type = Common.ProviderType.Specialist;
                     break;
 

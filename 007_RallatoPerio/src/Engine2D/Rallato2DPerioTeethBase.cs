@@ -15,6 +15,10 @@ using Rallato.Common.Progress;
 using Rallato.Perio.Specialized;
 using Rallato.PerioResources;
 using Rallato.POAssist;
+using EPaintType = Rallato.PORep.EPaintType;
+using EChartStatus = Rallato.PORep.EChartStatus;
+using EPaintType_DB = Rallato.PORep.EPaintType;
+using IPerioMouthFilter = Rallato.Common.Mouth.IPerioMouthFilter;
 
 namespace Rallato.Perio.Engine2D
 {

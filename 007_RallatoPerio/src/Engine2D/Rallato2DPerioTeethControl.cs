@@ -2461,8 +2461,9 @@ namespace Rallato.Perio.Engine2D
 		{
 			//some devices print in 8 inch by 8 inch space, the stuff is tiny even at highest resolution
 			//Let's bloat it up 25% because printers are good at console printing
-			float newHoriz = bmp.HorizontalResolution * 1.25f;
-			float newVert = bmp.VerticalResolution * 1.25f;
+			// A new bitmap under Mono reports a resolution of 0; it is taken as the screen's 96 dpi.
+			float newHoriz = (bmp.HorizontalResolution > 0 ? bmp.HorizontalResolution : 96f) * 1.25f;
+			float newVert = (bmp.VerticalResolution > 0 ? bmp.VerticalResolution : 96f) * 1.25f;
 
 			//This force the image to shrink a bit to fit its original area.
 			bmp.SetResolution(newHoriz, newVert);

@@ -5,6 +5,7 @@ using Rallato.Common.Reports.Perio;
 using Rallato.Perio.Common;
 using Rallato.POAssist;
 using Rallato.Perio.Business;
+using Address = Rallato.Perio.Business.Address;
 
 namespace Rallato.Perio.Facades
 {

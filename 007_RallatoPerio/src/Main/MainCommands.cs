@@ -671,7 +671,7 @@ namespace Rallato.Perio.Main
                                 oParams[2] = new SPParamTuple("_contactType", 23);
                                 oParams[3] = new SPParamTuple("_provid", _mainObjects.Business.Patient.DefaultDentalProviderID.Id);
                                 oParams[4] = new SPParamTuple("_contactDate", now);
-                                oParams[5] = new SPParamTuple("_contactTime", milliSeconds);
+                                oParams[5] = new SPParamTuple("_contactTime", (int)milliSeconds);
                                 oParams[6] = new SPParamTuple("_description", "Perio Letter");
                                 oParams[7] = new SPParamTuple("_noteText", noteText);
 

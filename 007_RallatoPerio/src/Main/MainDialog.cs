@@ -9,7 +9,7 @@ using Rallato.Perio.Common;
 using Rallato.Perio.Database;
 using Rallato.Perio.DataNavigator;
 using Rallato.Perio.Facades;
-using Persist.Common;
+using Rallato.Persist.Common;
 using Controls = Rallato.Controls;
 using Rallato.Perio.Preferences;
 using Rallato.Perio.Trails;

@@ -45,6 +45,7 @@ using Rallato.Perio.PerioClasses;
 using Rallato.Shared.Forms;
 using CertValidator;
 using Rallato.Shared;
+using ToolStripPendoHelper = Pelnero.Common.Helpers.ToolStripPendoHelper;
 
 namespace Rallato.Perio.Main
 {
@@ -143,7 +144,7 @@ namespace Rallato.Perio.Main
 
             // These registered message ids are compared in ConsumeRegisteredRALLATOMessages.
             _patientPictureMsg = RegisteredMessageConstants.GetPatientPictMessage();
-            _patAlertMessage = RegisteredMessageConstants.GetPatientPictMessage();
+            _patAlertMessage = RegisteredMessageConstants.GetPatientAlertMessage();
             dataPaneView1.SetToolTips();
             ResourceManager rm = new ResourceManager("Rallato.Perio.ToggleImagesSmall", System.Reflection.Assembly.GetExecutingAssembly());
             _imagesSmall.Load(rm, Color.Silver);

@@ -16,7 +16,7 @@ namespace Rallato.Perio.Preferences
 		public Color EC_CellBackgroundEndColor { get; set; } = Color.Gray;
 		public Color EC_GingivaLinesColor { get; set; } = Color.Pink;
 		public Color EC_DataLabelsColor { get; set; } = Color.FromArgb( 74, 176, 238 );
-		public Color EC_DataColor { get; set; } = Color.White;
+		public Color EC_DataColor { get; set; } = Color.Black;
 		public Color EC_RedFlagColor { get; set; } = Color.Red;
 		public Color EC_MGJColor { get; set; } = Color.Orange;
 		public Color EC_FirstColor { get; set; } = Color.FromArgb( 128, 128, 0 );

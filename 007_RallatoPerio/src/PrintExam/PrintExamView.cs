@@ -414,7 +414,7 @@ namespace Rallato.Perio.PrintExam
                 teethControl.GraphicalPerioData = a_GraphicalPerioData;
                 // The mouth state is read back through GraphicalPerioData, so this must follow the
                 // assignment above.
-                teethControl.Mouth = teethControl.GraphicalPerioData.Exam.MouthState;
+                teethControl.Mouth = teethControl.GraphicalPerioData.Exam.MouthState as Rallato.POAssist.Progress.Mouth.IChartMouthFilter;
 
                 teethControl.ShowBleeding = visualOptions.GetDisplayOption(DisplayOptions.Bleeding);
                 teethControl.ShowSuppuration = visualOptions.GetDisplayOption(DisplayOptions.Pus);

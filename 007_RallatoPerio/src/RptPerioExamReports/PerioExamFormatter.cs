@@ -54,7 +54,7 @@ namespace RptPerioExamReports
 				foreach (ToothSide side in new[] { ToothSide.Facial, ToothSide.Lingual })
 				{
 					XmlElement sideNode = doc.CreateElement(side == ToothSide.Facial ? "Facial" : "Lingual");
-					DentalLaterality[] lateralities = { DentalLaterality.Mesial, DentalLaterality.Central, DentalLaterality.Distal };
+					DentalLaterality[] lateralities = { DentalLaterality.LATERAL_MESIAL, DentalLaterality.LATERAL_CENTER, DentalLaterality.LATERAL_DISTAL };
 					string[] siteNames = { "Mesial", "Central", "Distal" };
 					for (int i = 0; i < lateralities.Length; i++)
 					{

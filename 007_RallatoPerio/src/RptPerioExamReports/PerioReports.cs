@@ -110,6 +110,11 @@ namespace RptPerioExamReports
 	/// </summary>
 	public class PerioExamReports : IReportRunner
 	{
+		private static readonly Dictionary<string, string> DataCharts = new Dictionary<string, string>
+		{
+			{ "DataChartReport", "Data Chart" }, { "PocketDepthsOnlyReport", "Pocket Depths Only" }, { "ExamInformationReport", "Exam Information" }
+		};
+
 		public string Name
 		{
 			get { return "PerioExamReports"; }
@@ -120,10 +125,18 @@ namespace RptPerioExamReports
 			IPerioExams exams = (IPerioExams)data;
 			List<ReportPage> pages = new List<ReportPage>();
 			ReportPrinter.AddPages(pages, exams.GraphicChartReport);
-			ReportPrinter.AddPages(pages, exams.DataChartReport);
+			// A data report hands out no details (Report.GetReportDetails), so its pages are the
+			// data charts the exam data says were chosen.
+			foreach (KeyValuePair<string, string> chart in DataCharts)
+			{
+				if (exams.IsReportSelected(chart.Key))
+				{
+					pages.Add(new ReportPage { Title = chart.Value });
+				}
+			}
 			foreach (ReportPage page in pages)
 			{
-				if (page.Graphic == null && exams.Exam != null)
+				if (page.Graphic == null && page.Title != "Exam Information" && exams.Exam != null)
 				{
 					AddPocketDepths(page.Lines, exams.Exam);
 				}

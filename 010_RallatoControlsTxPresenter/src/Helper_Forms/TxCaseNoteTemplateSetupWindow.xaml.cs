@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms.Integration;
 using Rallato.Common.Forms;
+using Rallato.Common.MVPCore;
 using Rallato.Controls.Core.Text;
 using Rallato.Controls.TxPresenter.ViewModels;
 

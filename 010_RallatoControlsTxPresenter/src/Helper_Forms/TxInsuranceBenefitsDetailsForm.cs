@@ -19,6 +19,7 @@ using InsEstimator;
 using Rallato.PORep;
 using Rallato.Persist;
 using static Rallato.Guestimate.GuesEnums;
+using EDeductibleType = Rallato.Guestimate.EDeductibleType;
 
 
 

@@ -164,14 +164,12 @@ namespace Rallato.Perio.Common {
    /// </summary>
    public class ProviderID {
       /// <summary>
-      /// The ID is trimmed and then cut to 4 characters. Substring throws
-      /// ArgumentOutOfRangeException when fewer than 4 characters are left, so the length check in
-      /// IsLegal fails only on input that never gets that far. A null ID is allowed and counts as
-      /// legal.
+      /// The ID is trimmed and then cut to 4 characters; a shorter ID (stored padded to 4) is kept
+      /// as it is. A null ID is allowed and counts as legal.
       /// </summary>
       public ProviderID(string chartProviderID) {
          if(null==chartProviderID) _providerID=null;
-         else  _providerID=chartProviderID.Trim().Substring(0, 4) ;
+         else  _providerID=chartProviderID.Trim().Substring(0, Math.Min(4, chartProviderID.Trim().Length)) ;
          if (!IsLegal) {
             throw new IllegalPatientID();
          }
@@ -188,7 +186,7 @@ namespace Rallato.Perio.Common {
          get {
             bool isLegal = true;
             if (_providerID != null) {
-               if (_providerID.Length != 4) {
+               if (_providerID.Length == 0 || _providerID.Length > 4) {
                   isLegal = false;
                }
             }

@@ -102,7 +102,8 @@ public enum SiteLocationDentistPOV
   DistoBuccal = FacialLeft, Buccal = FacialCenter, MesioBuccal = FacialRight, DistoLingual = LingualLeft, MesioLingual = LingualRight,
   DistalAboral = FacialLeft, BuccalAboral = FacialCenter, MesialAboral = FacialRight,
   DistalOral = LingualLeft, BuccalOral = LingualCenter, MesialOral = LingualRight,
-  SiteLocationLeft = FacialLeft, SiteLocationTop = FacialCenter, SiteLocationRight = FacialRight,
+  // The sites of the lingual line as DrawLingualLine walks it, left to right.
+  SiteLocationLeft = LingualLeft, SiteLocationTop = LingualCenter, SiteLocationRight = LingualRight,
   None = Illegal
 }
 

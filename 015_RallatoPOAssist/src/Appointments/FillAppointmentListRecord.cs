@@ -179,7 +179,7 @@ namespace Rallato.POAssist.Appointments
                 {
                     if (record.RecallId > keyCount)
                     {
-                        recallNameDictionary.Add(record.RecallId, record.Name);
+                        recallNameDictionary.Add((short)record.RecallId, record.Name);
                         keyCount = record.RecallId;
                     }
                 }

@@ -104,6 +104,13 @@ namespace InsEstimator
         decimal GetSecondaryInsEstimate(int procedureId);
         decimal GetPrimaryDeductible(int procedureId);
         decimal GetSecondaryDeductible(int procedureId);
+        bool PreEstRequired(bool primary, int procedureCodeId);
+        decimal GetTotalPatSingleInsEst(bool primary, int patId, int visitNumber, bool byVisit, bool excludeCompleted);
+        decimal GetTotalTxCaseInsEst(int visitNumber, int patId, bool byVisit, bool excludeCompleted);
+        decimal GetTotalTxProcEstDeductible(int visitNumber, bool byVisit, bool excludeCompleted);
+        decimal GetTotalTxPlanPatPortion(int visitNumber, bool byVisit, bool excludeCompleted);
+        decimal GetTotalPaidClaimsYearToDate(int patId, bool primary, bool family);
+        IInsuranceBenefits GetInsuranceBenefits(int patId, EInsurancePosition position, bool family);
     }
 
     /// <summary>
@@ -229,6 +236,101 @@ namespace InsEstimator
         public decimal GetSecondaryDeductible(int procedureId)
         {
             return _estimator.GetSecondaryDeductible(procedureId);
+        }
+
+        /// <summary>
+        /// Whether the coverage table of the primary (or secondary) plan asks a pre-estimate for
+        /// the procedure code; false without that insurance.
+        /// </summary>
+        public bool PreEstRequired(bool primary, int procedureCodeId)
+        {
+            SingleInsuranceEstimator single = primary ? _estimator.PrimaryInsEstimator : _estimator.SecondaryInsEstimator;
+            Rallato.PORep.ProcedureCodeRecord code = Rallato.POAssist.RallatoSysCache.ProcedureCodes.LookUpById(procedureCodeId);
+            return single != null && code != null && single.PreEstRequired(code.ADACode);
+        }
+
+        /// <summary>
+        /// The case's treatment procedures the estimator holds (none without primary insurance),
+        /// those of one visit when byVisit, less the completed ones when excludeCompleted.
+        /// </summary>
+        private System.Collections.Generic.List<Rallato.PORep.Misc.Guestimate.GuesProcedureRecord> CaseProcedures(int visitNumber, bool byVisit, bool excludeCompleted)
+        {
+            var list = new System.Collections.Generic.List<Rallato.PORep.Misc.Guestimate.GuesProcedureRecord>();
+            System.Collections.ArrayList procs = _estimator.GetCaseProcedures(_caseId);
+            if (procs == null)
+                return list;
+            foreach (Rallato.PORep.Misc.Guestimate.GuesProcedureRecord proc in procs)
+            {
+                if (byVisit && proc.TxCaseVistNumber != visitNumber)
+                    continue;
+                if (excludeCompleted && proc.ChartStatus == (short)Rallato.PORep.EChartStatus.Completed)
+                    continue;
+                list.Add(proc);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The primary (or secondary) estimates of the patient's procedures in the case.
+        /// </summary>
+        public decimal GetTotalPatSingleInsEst(bool primary, int patId, int visitNumber, bool byVisit, bool excludeCompleted)
+        {
+            decimal total = 0m;
+            foreach (var proc in CaseProcedures(visitNumber, byVisit, excludeCompleted))
+                if (proc.PatId == patId)
+                    total += primary ? _estimator.GetPrimaryInsEstimate(proc.ProcedureId) : _estimator.GetSecondaryInsEstimate(proc.ProcedureId);
+            return total;
+        }
+
+        /// <summary>
+        /// Both insurances' estimates of the patient's procedures in the case.
+        /// </summary>
+        public decimal GetTotalTxCaseInsEst(int visitNumber, int patId, bool byVisit, bool excludeCompleted)
+        {
+            return GetTotalPatSingleInsEst(true, patId, visitNumber, byVisit, excludeCompleted)
+                + GetTotalPatSingleInsEst(false, patId, visitNumber, byVisit, excludeCompleted);
+        }
+
+        /// <summary>
+        /// The deductibles both insurances apply to the case's procedures.
+        /// </summary>
+        public decimal GetTotalTxProcEstDeductible(int visitNumber, bool byVisit, bool excludeCompleted)
+        {
+            decimal total = 0m;
+            foreach (var proc in CaseProcedures(visitNumber, byVisit, excludeCompleted))
+                total += _estimator.GetPrimaryDeductible(proc.ProcedureId) + _estimator.GetSecondaryDeductible(proc.ProcedureId);
+            return total;
+        }
+
+        /// <summary>
+        /// What the patient pays of the case's procedures: each fee less both estimates, never
+        /// below zero.
+        /// </summary>
+        public decimal GetTotalTxPlanPatPortion(int visitNumber, bool byVisit, bool excludeCompleted)
+        {
+            decimal total = 0m;
+            foreach (var proc in CaseProcedures(visitNumber, byVisit, excludeCompleted))
+                total += Math.Max(0m, proc.Amount - _estimator.GetPrimaryInsEstimate(proc.ProcedureId) - _estimator.GetSecondaryInsEstimate(proc.ProcedureId));
+            return total;
+        }
+
+        /// <summary>
+        /// The benefits the primary (or secondary) plan paid this year, for the patient or the family.
+        /// </summary>
+        public decimal GetTotalPaidClaimsYearToDate(int patId, bool primary, bool family)
+        {
+            return GetInsuranceBenefits(patId, primary ? EInsurancePosition.Primary : EInsurancePosition.Secondary, family).PaidBenefitsYTD;
+        }
+
+        /// <summary>
+        /// The benefits of one plan for the patient (or the family); empty without that insurance.
+        /// </summary>
+        public IInsuranceBenefits GetInsuranceBenefits(int patId, EInsurancePosition position, bool family)
+        {
+            SingleInsuranceEstimator single = position == EInsurancePosition.Primary ? _estimator.PrimaryInsEstimator : _estimator.SecondaryInsEstimator;
+            if (single == null)
+                return new InsuranceBenefitsInfo(new InsuranceBenefits(), null);
+            return new InsuranceBenefitsInfo(new InsuranceBenefits(single, family, patId), single.deductibleEstimator);
         }
     }
 }

@@ -47,6 +47,8 @@ namespace Rallato.POAssist.Progress
 		/// Every filter except the note and perio ones; 0x0080 is not assigned.
 		/// </summary>
 		AllProcedureBased    = (Conditions|Completed|Existing|ExistingOther|PreAuth|TreatmentPlan),
+		// The chart's name for the procedures of every status (surface-restoration editing).
+		Allie_Clinician_Completed = AllProcedureBased,
     }
 
     public delegate void FilterModified(ProgressFilter filter, POAEventArgs e);

@@ -230,6 +230,17 @@ namespace Rallato.POAssist.Progress
             return GetCurrentDentitionRecord().GetDentitionState(toothPosition);
         }
 
+        // The chart engines give tooth places as numbers 1-32.
+        public EDentitionState GetDentitionState(short toothPosition, DateTime asOfDate)
+        {
+            return GetDentitionState((EToothPosition)toothPosition, asOfDate);
+        }
+
+        public bool SetDentition(short toothPosition, EDentitionChangeRequest eRequest)
+        {
+            return SetDentition((EToothPosition)toothPosition, eRequest);
+        }
+
         public bool HasPrimaryTeeth()
         {
             DentitionRecord rec = GetCurrentDentitionRecord();
@@ -302,7 +313,11 @@ namespace Rallato.POAssist.Progress
             _dentitionRecords = DentitionRecord.LoadAllForPatient(patientId);
             if (_dentitionRecords.Count == 0)
             {
-                _dentitionRecords.Add(DentitionRecord.GetStdDentitionRecord(_linkedPatient.PatientId));
+                // The standard record is not saved: dated before any change, so the first change
+                // inserts a record of its own instead of updating a row that is not there.
+                DentitionRecord std = DentitionRecord.GetStdDentitionRecord(_linkedPatient.PatientId);
+                std.ChangeDate = DateTime.MinValue;
+                _dentitionRecords.Add(std);
                 return;
             }
             _dentitionRecords.Sort();

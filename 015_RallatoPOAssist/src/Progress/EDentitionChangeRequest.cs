@@ -42,7 +42,9 @@ namespace Rallato.POAssist.Progress
         Primary = SetToPrimary,
         ToPermanent = SetToPermanent,
         Permanet = SetToPermanent,
-        ToMix = Toggle
+        ToMix = Toggle,
+        // A dentition-change code (RemoveTooth 2): the primary tooth is gone, the place holds the permanent one.
+        Removed = SetToPermanent
     }
 
     public delegate void DentitionForAllTeeth(EDentitionChangeRequest eRequest);

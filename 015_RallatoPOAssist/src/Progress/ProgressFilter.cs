@@ -432,6 +432,13 @@ namespace Rallato.POAssist.Progress {
           case EChartStatus.Cancelled:
           case EChartStatus.NotAccepted:
           case EChartStatus.ExistingOther:
+          // The stored statuses of completed work, conditions, pre-authorizations and the other
+          // treatment-plan states follow their masks the same way.
+          case EChartStatus.Completed:
+          case EChartStatus.Condition:
+          case EChartStatus.PreAuth:
+          case EChartStatus.TxPresented:
+          case EChartStatus.TxCompleted:
             {
               if (IsMaskSet(ProgressItems.ConvertToFilterMask(eStatus))) {
                 isValid = true;

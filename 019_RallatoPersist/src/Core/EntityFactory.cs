@@ -158,6 +158,8 @@ namespace Rallato.Persist.Core
 
 			((Persistent)destination).Dirty = ((Persistent)source).Dirty;
 			((Persistent)destination).KeyValueChanged = ((Persistent)source).KeyValueChanged;
+			// The copy compares with the database as the source does (staleness check).
+			((Persistent)destination).StoredValues = ((Persistent)source).StoredValues;
 
 			return true;
 		}

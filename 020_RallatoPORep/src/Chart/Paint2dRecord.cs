@@ -91,6 +91,14 @@ namespace Rallato.PORep.Chart
 			}
 		}
 
+		/// <summary>
+		/// The paint category of the row found (the PaintId column); 0 when no row matched.
+		/// </summary>
+		public short PaintCategoryId
+		{
+			get { return m_paintId; }
+		}
+
 		[ColumnMappingAttribute("CmdCount")]
 		public short CmdCount
 		{

@@ -49,6 +49,8 @@ namespace Rallato.Common.Progress
     {
         ChargeClassNotSpecified = 0,
         InsPayment = 1,
+        InsurancePayment = InsPayment,
+        Adjustment = 2,
         InsWriteOff = 3,
         FinanceCharge = 4,
         LateCharge = 8,

@@ -11,6 +11,7 @@ namespace Rallato.PORep.Finance
 	/// </summary>
 	[TableMapping("InsPayment_dat")]
     [DefineFilter("SelectByPatId", "PatId = ?", "@PatId")]
+    [DefineFilter("SelectByClaimId", "ClaimId = ?", "@ClaimId")]
 	public class InsPaymentRecord : Persistent
 	{
 		#region InsPaymentRecord Constructors
@@ -35,6 +36,9 @@ namespace Rallato.PORep.Finance
 		private DateTime m_date;
 		private int m_familyLink;
 		private Decimal m_amount;
+		private int m_claimId;
+		private string m_checkNumber;
+		private string m_bankNum;
 
 		#endregion Local Member Data
 
@@ -120,6 +124,43 @@ namespace Rallato.PORep.Finance
 			      }
 		}
 
+		/// <summary>The claim this payment was posted to.</summary>
+		[ColumnMapping("ClaimId")]
+		public int ClaimId
+		{
+			get { return m_claimId; }
+			set { 
+					Dirty = true;
+					m_claimId = value;
+			      }
+		}
+
+		[ColumnMapping("CheckNumber")]
+		public string CheckNumber
+		{
+			get { return m_checkNumber; }
+			set { 
+					Dirty = true;
+					m_checkNumber = value;
+			      }
+		}
+
+		/// <summary>Bank (branch) number of the check, as on the EOB batch.</summary>
+		[ColumnMapping("BankNum")]
+		public string BankNum
+		{
+			get { return m_bankNum; }
+			set { 
+					Dirty = true;
+					m_bankNum = value;
+			      }
+		}
+
+		public string BankNumber()
+		{
+			return m_bankNum;
+		}
+
 		#endregion Local Properties
 
         #region Local 'Static' Methods
@@ -151,6 +192,21 @@ namespace Rallato.PORep.Finance
             }
 
             return con.GetEntities(typeof(InsPaymentRecord), "SelectByPatId", patId);
+        }
+
+        /// <summary>
+        /// Every payment posted to the claim; when con is null, a connection is created for this
+        /// call only.
+        /// </summary>
+        public static EntityCollection<InsPaymentRecord> LoadByClaimId(Connection con, int claimId)
+        {
+            if (con == null)
+            {
+                Manager man = new Manager();
+                con = man.CreateConnection();
+            }
+
+            return con.GetEntities(typeof(InsPaymentRecord), "SelectByClaimId", claimId);
         }
 
         #endregion Local 'Static' Methods

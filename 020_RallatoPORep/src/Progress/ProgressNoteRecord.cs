@@ -217,6 +217,16 @@ namespace Rallato.PORep.Progress
 			set { if ( m_amount != value ) { Dirty = true; m_amount = value; } }
 		}
 
+		/// <summary>
+		/// Whether the entry pays down a payment agreement. Only a guarantor's payment does
+		/// (TotalsRecord.ShouldAmountApplyToPayAgreement); no procedure-log row (procedure,
+		/// insurance payment or write-off) is one, and the table has no column for it.
+		/// </summary>
+		public bool ApplyToPaymentAgreement
+		{
+			get { return false; }
+		}
+
 
 		[ColumnMapping("PrInsPaidAmt")]
 		public decimal PrInsPaidAmt

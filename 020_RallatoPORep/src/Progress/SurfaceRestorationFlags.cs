@@ -55,7 +55,21 @@ namespace Rallato.PORep.Progress
         HasMesial = MesialSurfaceReplacementPits,
         HasDistal = DistalSurfaceReplacementPits,
         HasBuccal = BuccalSurfaceReplacementPits,
-        HasLingual = LingualSurfaceReplacementPits
+        HasLingual = LingualSurfaceReplacementPits,
+        // The names the 3D chart gives the restored crown surfaces (the replacement pits of a
+        // side), then the root surfaces, which only the 3D chart paints.
+        VERTEX_MESIAL_SURFACE = MesialSurfaceReplacementPits,
+        VERTEX_DISTAL_SURFACE = DistalSurfaceReplacementPits,
+        VERTEX_FACIAL_SURFACE = BuccalSurfaceReplacementPits,
+        VERTEX_LINGUAL_SURFACE = LingualSurfaceReplacementPits,
+        VERTEX_OCCLUSAL_SURFACE = OcclusalSurfaceReplacementPits,
+        VERTEX_ROOT_SURFACE = 0x0400,
+        VERTEX_ROOT_MESIAL_SURFACE = 0x0800,
+        VERTEX_ROOT_DISTAL_SURFACE = 0x1000,
+        VERTEX_ROOT_FACIAL_SURFACE = 0x2000,
+        ROOT_COUNTERSINK = 0x4000,
+        StandAloneRootMesial = VERTEX_ROOT_MESIAL_SURFACE,
+        StandAloneRootDistal = VERTEX_ROOT_DISTAL_SURFACE
 
     }
 }

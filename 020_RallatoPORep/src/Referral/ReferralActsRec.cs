@@ -12,6 +12,7 @@ namespace Rallato.PORep.Referral
 	[TableMapping("RefActs_dat")]
 	[DefineFilter("ForPatientByType", "PatId = ? AND Type = ?", "@PatId", "@Type")]
 	[DefineFilter("ForPatientByRefType", "PatId = ? AND Type = ? AND RefByType = ?", "@PatId", "@Type", "@RefByType")]
+	[DefineFilter("ByReferralId", "ReferralId = ?", "@ReferralId")]
 	public class ReferralActsRec : Persistent
 	{
 		private int m_refActsId;
@@ -86,6 +87,15 @@ namespace Rallato.PORep.Referral
 		public static EntityCollection LoadAllForPatientByRefType(int patId, EProviderReferralType type, EReferralType refByType)
 		{
 			return Manager.GetNewConnection().GetEntities(typeof(ReferralActsRec), "ForPatientByRefType", patId, type, refByType);
+		}
+
+		/// <summary>
+		/// The first referral act of the referral, or null when it has none.
+		/// </summary>
+		public static ReferralActsRec LoadByReferralId(int referralId)
+		{
+			EntityCollection found = Manager.GetNewConnection().GetEntities(typeof(ReferralActsRec), "ByReferralId", referralId);
+			return found.Count > 0 ? (ReferralActsRec)found[0] : null;
 		}
 	}
 }

@@ -208,7 +208,9 @@ namespace Rallato.RptArchitect.TxPlanner
 			{
 				// Every field is reset here, even after a failure. The status returned is the one
 				// set before the reset.
+				EPrintStatus printStatus = m_printStatus;
 				ClearMemory();
+				m_printStatus = printStatus;
 			}
 			return m_printStatus;
 		}

@@ -379,9 +379,13 @@ namespace Infragistics.Win.UltraWinGrid
 			// bind now, as the callers read bands, columns and rows right after setting the source
 			if (BindingContext == null) BindingContext = new BindingContext();
 			base.DataMember = member ?? "";
-			base.DataSource = source;
+			// binding selects no row and raises no selection change (the DataGridView selects the first row)
+			binding = true;
+			try { base.DataSource = source; ClearSelection(); }
+			finally { binding = false; }
 			SyncColumns();
 		}
+		bool binding;
 		/// <summary>Reads the rows again from the bound list.</summary>
 		internal void ReloadData()
 		{
@@ -485,7 +489,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (Math.Abs(e.X - dragStart.X) < SystemInformation.DragSize.Width && Math.Abs(e.Y - dragStart.Y) < SystemInformation.DragSize.Height) return;
 			dragStart = Point.Empty; SelectionDrag?.Invoke(this, new CancelEventArgs());
 		}
-		protected override void OnSelectionChanged(EventArgs e) { base.OnSelectionChanged(e); AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow))); }
+		protected override void OnSelectionChanged(EventArgs e) { base.OnSelectionChanged(e); if (!binding) AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow))); }
 		protected override void OnCurrentCellChanged(EventArgs e) { base.OnCurrentCellChanged(e); AfterRowActivate?.Invoke(this, e); }
 		protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
 		{

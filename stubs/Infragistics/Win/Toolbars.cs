@@ -161,6 +161,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		/// <summary>Raised (on the tool that holds the shared state) when a property or the value changes.</summary>
 		public event Infragistics.Shared.SubObjectPropChangeEventHandler SubObjectPropChanged;
+		// The tool-level events below are raised with the tool as sender (the manager raises its own).
 		public event ToolEventHandler ToolValueChanged;
 		public event ToolKeyPressEventHandler ToolKeyPress;
 		public event ToolDropdownEventHandler AfterToolCloseup;
@@ -680,6 +681,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			set { position = value; Dock = value == DockedPosition.Top ? DockStyle.Top : value == DockedPosition.Bottom ? DockStyle.Bottom : value == DockedPosition.Left ? DockStyle.Left : value == DockedPosition.Right ? DockStyle.Right : DockStyle.None; }
 		}
 		public UltraToolbarsManager ToolbarsManager { get => manager; set { manager = value; value?.RegisterDockArea(this); } }
+		/// <summary>Strips built while the form was hidden count as hidden; they are measured again when it shows.</summary>
+		protected override void OnParentVisibleChanged(EventArgs e) { base.OnParentVisibleChanged(e); if (Visible) FitToStrips(); }
 		/// <summary>Sizes the area to the strips it holds.</summary>
 		internal void FitToStrips()
 		{
@@ -764,13 +767,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		public event ToolbarModifiedEventHandler ToolbarModified;
 
 		internal void RaiseToolClick(ToolBase tool, ListToolItem item) { if (EventManager.IsEnabled(ToolbarEventIds.ToolClick)) ToolClick?.Invoke(this, new ToolClickEventArgs(tool, item)); }
-		internal void RaiseToolValueChanged(ToolBase tool) { if (!EventManager.IsEnabled(ToolbarEventIds.ToolValueChanged)) return; var e = new ToolEventArgs(tool); tool.OnToolValueChanged(this, e); ToolValueChanged?.Invoke(this, e); }
+		internal void RaiseToolValueChanged(ToolBase tool) { if (!EventManager.IsEnabled(ToolbarEventIds.ToolValueChanged)) return; var e = new ToolEventArgs(tool); tool.OnToolValueChanged(tool, e); ToolValueChanged?.Invoke(this, e); }
 		internal void RaiseAfterToolDropdown(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.AfterToolDropdown)) AfterToolDropdown?.Invoke(this, new ToolDropdownEventArgs(tool)); }
-		internal void RaiseAfterToolCloseup(ToolBase tool) { if (!EventManager.IsEnabled(ToolbarEventIds.AfterToolCloseup)) return; var a = new ToolDropdownEventArgs(tool); tool.OnAfterToolCloseup(this, a); AfterToolCloseup?.Invoke(this, a); }
-		internal void RaiseToolKeyPress(ToolBase tool, KeyPressEventArgs e) { if (!EventManager.IsEnabled(ToolbarEventIds.ToolKeyPress)) return; var a = new ToolKeyPressEventArgs(tool, e); tool.OnToolKeyPress(this, a); ToolKeyPress?.Invoke(this, a); }
+		internal void RaiseAfterToolCloseup(ToolBase tool) { if (!EventManager.IsEnabled(ToolbarEventIds.AfterToolCloseup)) return; var a = new ToolDropdownEventArgs(tool); tool.OnAfterToolCloseup(tool, a); AfterToolCloseup?.Invoke(this, a); }
+		internal void RaiseToolKeyPress(ToolBase tool, KeyPressEventArgs e) { if (!EventManager.IsEnabled(ToolbarEventIds.ToolKeyPress)) return; var a = new ToolKeyPressEventArgs(tool, e); tool.OnToolKeyPress(tool, a); ToolKeyPress?.Invoke(this, a); }
 		internal void RaiseToolKeyUp(ToolBase tool, KeyEventArgs e) { if (EventManager.IsEnabled(ToolbarEventIds.ToolKeyUp)) ToolKeyUp?.Invoke(this, new ToolKeyEventArgs(tool, e)); }
 		internal void RaiseToolKeyDown(ToolBase tool, KeyEventArgs e) { if (EventManager.IsEnabled(ToolbarEventIds.ToolKeyDown)) ToolKeyDown?.Invoke(this, new ToolKeyEventArgs(tool, e)); }
-		internal void RaiseAfterToolExitEditMode(ToolBase tool) { if (!EventManager.IsEnabled(ToolbarEventIds.AfterToolExitEditMode)) return; var a = new AfterToolExitEditModeEventArgs(tool, false); tool.OnAfterToolExitEditMode(this, a); AfterToolExitEditMode?.Invoke(this, a); }
+		internal void RaiseAfterToolExitEditMode(ToolBase tool) { if (!EventManager.IsEnabled(ToolbarEventIds.AfterToolExitEditMode)) return; var a = new AfterToolExitEditModeEventArgs(tool, false); tool.OnAfterToolExitEditMode(tool, a); AfterToolExitEditMode?.Invoke(this, a); }
 		internal void OnToolbarModified(UltraToolbar toolbar, ToolbarChangeType type) => ToolbarModified?.Invoke(this, new ToolbarModifiedEventArgs(toolbar, type));
 		#endregion
 

@@ -9,11 +9,15 @@ using Rallato.Shared.Nondb;
 // a pad's own assembly implements IESignatureDevice and is loaded by SignatureDevice below.
 namespace PMTS.PMTSTo3rdParty.Interfaces.Signature
 {
-    /// <summary>What a signature device returns: an image of the signature, or ink strokes (ISF bytes).</summary>
+    /// <summary>
+    /// What a signature device returns: ink strokes (ISF bytes) or an image of the signature. Ink
+    /// comes first: it is what ESignControl hands out until a device returns something else, the
+    /// strokes signed on screen when no device is set up.
+    /// </summary>
     public enum ESignReturnObjectType
     {
-        SIGNATURE_IMAGE,
-        INK_DATA
+        INK_DATA,
+        SIGNATURE_IMAGE
     }
 
     /// <summary>A signature captured by a device.</summary>

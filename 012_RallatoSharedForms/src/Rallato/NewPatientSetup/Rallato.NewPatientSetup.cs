@@ -5,6 +5,7 @@ using Rallato.Common;
 using Rallato.Common.Patient;
 using Rallato.Common.Progress;
 using Rallato.POAssist;
+using Rallato.PORep;
 using Rallato.Persist;
 using Rallato.Shared.Forms;
 using Rallato.POAssist.Exceptions;
@@ -155,7 +156,7 @@ namespace Rallato.NewPatientSetup
                 {
                     foreach (DefBillingTypeRecord rec in (List<DefBillingTypeRecord>)EntityCollection<DefBillingTypeRecord>.LoadAll())
                     {
-                        defBillingTypeId = rec.DefId;
+                        defBillingTypeId = (byte)rec.DefId;
                         break;
                     }
                 }

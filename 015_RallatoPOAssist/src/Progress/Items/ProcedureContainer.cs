@@ -815,6 +815,12 @@ namespace Rallato.POAssist.Progress.Items
 			return DbAdd(null, patient, patient.PrimaryProviderId);
 		}
 
+		/// <summary>Adds the procedure under the given provider (the chart's treating provider).</summary>
+		public DBOpResult DbAdd(Patient patient, string providerId)
+		{
+			return DbAdd(null, patient, providerId);
+		}
+
 		public DBOpResult DbAdd(Persist.Common.IConnection con, Patient patient, string providerId, bool updateAmount = true)
 		{
 			DBOpResult returnValue = Validate(EValidationOperation.AddRecord, patient);

@@ -673,6 +673,55 @@ namespace Rallato.POAssist.Progress.Mouth
 			return eToothNumber.StringValue(RallatoSysCache.Practice.ToothNumberingSystem);
 		}
 
+		/// <summary>The place (1-32) of the tooth in the mouth; 0 for no tooth.</summary>
+		public static short GetToothPosition(ERallatoToothNumber eToothNumber)
+		{
+			return (short)eToothNumber.ToothPosition();
+		}
+
+		/// <summary>The tooth standing in the place (1-32) for the dentition.</summary>
+		public static ERallatoToothNumber RallatoToothNumber(short toothPosition, EDentitionState state)
+		{
+			return MouthEnumExtensionHelper.RallatoToothNumber((EToothPosition)toothPosition, state);
+		}
+
+		public static bool IsIncisor(ERallatoToothNumber eToothNumber)
+		{
+			return MouthEnumExtensionHelper.IsIncisor(eToothNumber);
+		}
+
+		/// <summary>The quadrant of the place (1-32) by the QUADnBOUND limits; NoQuadrant outside them.</summary>
+		public static EProcedureQuadrant Quadrant(short toothPosition)
+		{
+			if (toothPosition < 1 || toothPosition > (short)QUAD4BOUND)
+				return EProcedureQuadrant.NoQuadrant;
+			if (toothPosition <= (short)QUAD1BOUND)
+				return EProcedureQuadrant.UpperRight;
+			if (toothPosition <= (short)QUAD2BOUND)
+				return EProcedureQuadrant.UpperLeft;
+			if (toothPosition <= (short)QUAD3BOUND)
+				return EProcedureQuadrant.LowerLeft;
+			return EProcedureQuadrant.LowerRight;
+		}
+
+		/// <summary>The sextant of the place (1-32) by the SEXTANTnBOUND limits; NoSextant outside them.</summary>
+		public static EProcedureSextant Sextant(short toothPosition)
+		{
+			if (toothPosition < 1 || toothPosition > (short)SEXTANT6BOUND)
+				return EProcedureSextant.NoSextant;
+			if (toothPosition <= (short)SEXTANT1BOUND)
+				return EProcedureSextant.One;
+			if (toothPosition <= (short)SEXTANT2BOUND)
+				return EProcedureSextant.Two;
+			if (toothPosition <= (short)SEXTANT3BOUND)
+				return EProcedureSextant.Three;
+			if (toothPosition <= (short)SEXTANT4BOUND)
+				return EProcedureSextant.Four;
+			if (toothPosition <= (short)SEXTANT5BOUND)
+				return EProcedureSextant.Five;
+			return EProcedureSextant.Six;
+		}
+
 		public void OnInfoChanged(POAEventArgs e)
 		{
 			if (this.InfoChangedEvent != null)

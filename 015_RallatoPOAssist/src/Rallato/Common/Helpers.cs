@@ -27,6 +27,17 @@ namespace Rallato.Common.Patient
             return ToRadix(unchecked((uint)value), radix);
         }
 
+        /// <summary>
+        /// A ten-digit phone number as "(555) 123-4567"; any other string is returned as given.
+        /// </summary>
+        public static string FormatPhone(this string number)
+        {
+            long digits;
+            if (number != null && number.Length == 10 && long.TryParse(number, out digits))
+                return string.Format("{0:(###) ###-####}", digits);
+            return number;
+        }
+
         private static string ToRadix(ulong value, int radix)
         {
             if (radix < 2 || radix > Digits.Length)

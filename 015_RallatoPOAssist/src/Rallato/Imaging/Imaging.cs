@@ -48,6 +48,27 @@ namespace Rallato.Imaging
             }
             return result;
         }
+
+        /// <summary>
+        /// The text drawn in the font and colour on the back colour, wrapped to width pixels; the
+        /// image is at least minHeight pixels high.
+        /// </summary>
+        public static Image CreateImageFromText(string text, Font font, Color textColor, Color backColor, int minHeight, int width)
+        {
+            text = text ?? string.Empty;
+            SizeF size;
+            using (Bitmap measure = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(measure))
+                size = g.MeasureString(text, font, width);
+            Bitmap result = new Bitmap(width, Math.Max(minHeight, (int)Math.Ceiling(size.Height)));
+            using (Graphics g = Graphics.FromImage(result))
+            using (Brush brush = new SolidBrush(textColor))
+            {
+                g.Clear(backColor);
+                g.DrawString(text, font, brush, new RectangleF(0, 0, width, result.Height));
+            }
+            return result;
+        }
     }
 
     public static class ImageImporter

@@ -232,10 +232,15 @@ namespace Rallato.Common.MVPCore.Commands
 	public class CommandManager
 	{
 		/// <summary>Runs the command when it can run.</summary>
-		public void Invoke(ICommand command)
+		public static void Invoke(ICommand command)
 		{
-			if (command != null && command.CanExecute(null))
-				command.Execute(null);
+			Invoke(command, null);
+		}
+
+		private static void Invoke(ICommand command, object parameter)
+		{
+			if (command != null && command.CanExecute(parameter))
+				command.Execute(parameter);
 		}
 
 		/// <summary>
@@ -244,11 +249,18 @@ namespace Rallato.Common.MVPCore.Commands
 		/// </summary>
 		public void CreateCommandBinding(Control control, ICommand command)
 		{
+			CreateCommandBinding(control, command, null);
+		}
+
+		/// <summary>The same, with the parameter the command gets read when it runs.</summary>
+		public void CreateCommandBinding(Control control, ICommand command, Func<object> parameter)
+		{
 			if (command == null)
 				return;
-			control.Click += (sender, e) => Invoke(command);
-			control.Enabled = command.CanExecute(null);
-			command.CanExecuteChanged += (sender, e) => control.Enabled = command.CanExecute(null);
+			Func<object> read = parameter ?? (() => null);
+			control.Click += (sender, e) => Invoke(command, read());
+			control.Enabled = command.CanExecute(read());
+			command.CanExecuteChanged += (sender, e) => control.Enabled = command.CanExecute(read());
 		}
 	}
 }

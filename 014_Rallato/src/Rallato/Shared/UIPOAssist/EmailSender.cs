@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Rallato.Common;
 using Rallato.Common.Documents;
+using Rallato.Common.Helpers;
 using Rallato.PORep;
 using Rallato.PORep.Referral;
 using Rallato.Shared.Legacy;

@@ -103,7 +103,7 @@ namespace Rallato.Shared.UIPOAssist
 
         public DateTime GetAppointmentDateFor(int appointmentId, IConnection connection)
         {
-            return new AppointmentRecord(appointmentId, connection).ApptDate;
+            return new ApptRecord(appointmentId, connection).ApptDate;
         }
 
         public IConnection GetNewConnection()
@@ -126,13 +126,13 @@ namespace Rallato.Shared.UIPOAssist
             var procedureRecord = new ProcedureRecord(connection, procedureId);
             if (procedureRecord.ChartStatus == EChartStatus.InsuranceProcessCompleteNotPosted)
             {
-                if (procedureRecord.ProcedureClass == (byte)EProcedureClass.InsurancePayment)
+                if (procedureRecord.ProcedureClass == (byte)EProcLogClass.InsurancePayment)
                 {
                     return new InsurancePaymentContainer(procedureRecord);
 
                 }
 
-                if (procedureRecord.ProcedureClass == (byte)EProcedureClass.Adjustment)
+                if (procedureRecord.ProcedureClass == (byte)EProcLogClass.Adjustment)
                 {
                     return new AdjustmentContainer(procedureRecord);
 
@@ -172,7 +172,7 @@ namespace Rallato.Shared.UIPOAssist
 
         public Patient SelectPatientFromAppointmentId(int appointmentId, IConnection connection)
         {
-            var appRecord = new AppointmentRecord(appointmentId, connection);
+            var appRecord = new ApptRecord(appointmentId, connection);
 
             return SelectPatient(appRecord.PatientId);
         }

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AttachmentAPI;
+using Rallato.AttachmentAPI.Business;
+using Rallato.Common.Broker;
+using Rallato.Common.Claims;
+using Rallato.Common.Helpers;
+using Rallato.Common.PartnerComponents;
+using Rallato.Perio.AttachmentProvider;
+using Rallato.Perio.Business;
+using Rallato.Perio.Common;
+using Rallato.Perio.Database;
+using Rallato.POAssist;
+using Rallato.POAssist.DTOObjects;
+using Rallato.PORep.Claims;
+using Rallato.PORep.Finance;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	/// <summary>
+	/// Claims (015 Claim) and the attachment providers a claim loads (007 perio).
+	/// </summary>
+	public class ClaimsTests
+	{
+		/// <summary>
+		/// The insurance payments of a claim are summed for an EOB batch: only those of the batch
+		/// date, check number and bank.
+		/// </summary>
+		[Fact]
+		public void ClaimSumsPaymentsOfOneBatch()
+		{
+			var record = new ClaimRecord { PatientId = 1, InsID = 1 };
+			Assert.True(record.Save());
+			DateTime day = new DateTime(2001, 1, 1).AddDays(new Random().Next(5000));
+			foreach (var p in new[] { Tuple.Create(day, "CHK7", "B1", 40m), Tuple.Create(day, "CHK7", "B1", 60m),
+				Tuple.Create(day, "CHK8", "B1", 5m), Tuple.Create(day, "CHK7", "B2", 6m), Tuple.Create(day.AddDays(1), "CHK7", "B1", 7m) })
+				Assert.True(new InsPaymentRecord { PatId = 1, ClaimId = record.ClaimId, Date = p.Item1.AddHours(10), CheckNumber = p.Item2, BankNum = p.Item3, Amount = p.Item4 }.Save());
+
+			int count;
+			Assert.Equal(100m, new Claim(record.ClaimId).GetPaymentSumForBatchFilter(day, "CHK7", "B1", out count));
+			Assert.Equal(2, count);
+		}
+
+		/// <summary>The claim side of the attachment API, as a host would answer the provider.</summary>
+		private class ClaimBroker : IStandardBroker
+		{
+			public AttachmentTargetDataDTO Target;
+			public int PatientId;
+			public readonly List<string[]> Added = new List<string[]>();
+
+			private class Result : IBrokerRequestResult
+			{
+				public bool Success { get; set; }
+				public List<BrokerResult> Results { get; } = new List<BrokerResult>();
+			}
+
+			public IBrokerRequestResult MakeRequest(IBasicPartnerId requester, string key, string method, object data)
+			{
+				var result = new Result { Success = true };
+				if (key == "TargetData")
+					result.Results.Add(new BrokerResult { Data = Target.ToXML() });
+				else if (key == "Patient")
+					result.Results.Add(new BrokerResult { Data = new PatientDTO(new Patient(PatientId)).ToXML() });
+				else if (key == "Attachment" && method == "Add")
+					Added.Add((string[])data);
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// A claim that asks for a laboratory slip gets the patient's recent perio exam attached
+		/// automatically (exam chart and exam information).
+		/// </summary>
+		[Fact]
+		public void PerioProviderAutoAttachesRecentExam()
+		{
+			var db = new DatabaseFacade();
+			var patient = new PerioPatient();
+			IExams exams = new Exams();
+			exams.InjectDatabase(db);
+			patient.InjectExams(exams);
+			db.SelectInitialPatient(4, patient);
+			patient.Exams.SelectExam(DateTime.Today, patient.DefaultDentalProviderID);
+			patient.Exams.CurrentExam[30].Mobility = 1;
+			Assert.True(db.WriteExamToDatabase(patient.Exams.CurrentExam));
+			try
+			{
+				var target = new AttachmentTargetDataDTO();
+				target.EntityIndentifiers.Add(new AttachmentEntityIdentifier { EntityType = "PATIENT", EntityId = "4" });
+				target.EntityIndentifiers.Add(new AttachmentEntityIdentifier { EntityType = "REQUIREMENT", EntityId = "D4341",
+					EnityInfo = EnumHelper.StringValue(EAttachmentRequirement.LaboratorySlip) });
+				var broker = new ClaimBroker { Target = target, PatientId = 4 };
+				var provider = new PerioAttachmentProvider();
+				provider.SetBroker(broker);
+
+				provider.ProcessAutoAttachmentRequest();
+
+				var added = broker.Added.Single().Select(x => XMLisfier.FromXML<EAttachmentData>(x)).ToList();
+				Assert.Equal(2, added.Count);
+				Assert.All(added, a => Assert.Equal(DateTime.Today, a.AttachmentAcquireDate));
+				Assert.All(added, a => Assert.Equal(provider.GUID, a.AttachmentSource));
+				Assert.Equal("Perio Exam Information", added[1].Description);
+			}
+			finally
+			{
+				patient.Exams.DeleteExam(DateTime.Today);
+			}
+		}
+	}
+}

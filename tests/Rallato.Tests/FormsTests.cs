@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.Misc;
+using Rallato.POAssist;
+using Rallato.Shared.Forms;
+using Rallato.Shared.Legacy;
+using Rallato.Shared.Nondb;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	/// <summary>
+	/// The shared dialogs of 012 (patient and provider selection, More Information),
+	/// driven through their own methods on the seeded database under Xvfb.
+	/// </summary>
+	[Collection("Controls")]
+	public class FormsTests
+	{
+		/// <summary>Runs the action on the first visible form of type T once the modal loop shows it.</summary>
+		private static void WhenShown<T>(Action<T> action) where T : Form
+		{
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+				if (form == null || !form.Visible)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				try
+				{
+					action(form);
+				}
+				catch
+				{
+					// a dialog the test cannot drive is closed, so the test fails instead of waiting
+					form.Close();
+				}
+			};
+			timer.Start();
+		}
+
+		private static IEnumerable<Control> Descendants(Control control)
+		{
+			foreach (Control child in control.Controls)
+			{
+				yield return child;
+				foreach (Control grandChild in Descendants(child))
+					yield return grandChild;
+			}
+		}
+
+		/// <summary>The picker of this user, shown (not modal) as its callers show it.</summary>
+		private static SelectPatientForm Picker()
+		{
+			SelectPatientForm form = new SelectPatientForm("FORMSTEST", SelectPatientForm.SelectPatientFormFlavor.Normal);
+			form.Show();
+			return form;
+		}
+
+		private static int Pick(SelectPatientForm form, SelectPatientForm.SearchByEnum searchBy, string text)
+		{
+			form.SearchByOptionSet(searchBy);
+			form.SendVoiceKey(text);
+			Assert.True(form.ActivateTopListControl() > 0, searchBy + " " + text + " found nobody");
+			form.okButton_Click(null, EventArgs.Empty);
+			return form.SelectedPatientId;
+		}
+
+		[Fact]
+		public void SelectPatientFindsTheSeededPatientByEachSearchModeAndInThePreviousList()
+		{
+			using (SelectPatientForm form = Picker())
+				Assert.Equal(1, Pick(form, SelectPatientForm.SearchByEnum.ChartNumber, "SMI001"));
+			using (SelectPatientForm form = Picker())
+			{
+				Patient byName = new Patient(Pick(form, SelectPatientForm.SearchByEnum.LastName, "Smith, Mary"));
+				Assert.Equal("Smith", byName.LastName);
+				Assert.Equal("Mary", byName.FirstName);
+			}
+			using (SelectPatientForm form = Picker())
+				Assert.Equal("Tommy", new Patient(Pick(form, SelectPatientForm.SearchByEnum.FirstName, "Tommy")).FirstName);
+			using (SelectPatientForm form = Picker())
+				Assert.Equal("Jack", new Patient(Pick(form, SelectPatientForm.SearchByEnum.PreferredName, "Jack")).PreferredName);
+
+			// The patient chosen last heads the previously selected list of the same user.
+			using (SelectPatientForm form = Picker())
+				Assert.Equal(3, Pick(form, SelectPatientForm.SearchByEnum.ChartNumber, "SMI003"));
+			using (SelectPatientForm form = Picker())
+			{
+				Assert.True(form.ActivatePreviouslySelectedPatients() >= 3);
+				form.okButton_Click(null, EventArgs.Empty);
+				Assert.Equal(3, form.SelectedPatientId);
+			}
+		}
+
+		[Fact]
+		public void SelectProviderReturnsTheProviderChosenInTheList()
+		{
+			Provider provider = null;
+			WhenShown<SelectProviderForm>(form =>
+			{
+				form.SelectedProvider = RallatoSysCache.Users.FindById("HY1");
+				form.DialogResult = DialogResult.OK;
+			});
+			Assert.Equal(SelectProviderForm.EProvSelectResult.ValidProviderSelected, SelectProviderForm.Launch(ref provider));
+			Assert.Equal("HY1", provider.ProviderId);
+		}
+
+		[Fact]
+		public void MoreInformationShowsThePatientAndSelectsTheFamilyMemberChosenThere()
+		{
+			string chart = null;
+			int familyRows = 0;
+			WhenShown<MoreInformationForm>(form =>
+			{
+				chart = Descendants(form).First(c => c.Name == "ChartValue").Text;
+				var family = Descendants(form).OfType<Rallato.Controls.RallatoUltraGrid.RallatoUltraGrid>().First(g => g.Name == "rallatoFamilyGrid1");
+				familyRows = family.UltraGrid.Rows.Count;
+				for (int row = 0; row < familyRows; row++)
+				{
+					family.SelectItem(row);
+					if (((Patient)family.SelectedItem).PatientId == 2)
+						break;
+				}
+				Descendants(form).OfType<UltraButton>().First(b => b.Name == "SelectButton1").PerformClick();
+			});
+			int chosen;
+			// The dialog is behind the More Information right of the logged-on user.
+			string before = RegFuncs.GetAppSettingsString("General", OpenDummySession.LOGON_USER_KEY, "");
+			RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, "ADM");
+			try
+			{
+				using (new OpenDummySession())
+					chosen = MoreInformationForm.Launch(null, 1, true, false);
+			}
+			finally
+			{
+				RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, before);
+			}
+			Assert.Equal("SMI001", chart);
+			Assert.True(familyRows >= 3);
+			Assert.Equal(2, chosen);
+		}
+
+		[Fact]
+		public void SelectProcedureCodeHidesReplacedCodesUnlessAskedAndReturnsTheChosenOne()
+		{
+			var retired = new Rallato.PORep.ProcedureCodeRecord { ADACode = "D0998", Description = "Retired by the forms test", Category = 1, ReplacementCode = "D0120" };
+			Assert.True(retired.Save());
+			try
+			{
+				List<string> shown = null;
+				WhenShown<Rallato.Shared.Forms.SelectProcedureCode.SelectProcedureCodeView>(view =>
+				{
+					shown = view.Codes.Select(c => c.ADACode).ToList();
+					view.Close();
+				});
+				Assert.Null(SelectProcedureCodeDialog.Show(null));
+				Assert.Contains("D0120", shown);
+				Assert.DoesNotContain("D0998", shown);
+
+				WhenShown<Rallato.Shared.Forms.SelectProcedureCode.SelectProcedureCodeView>(view =>
+				{
+					Descendants(view).OfType<Rallato.Controls.Dave.DaveControl>().First().Items.Cast<ListViewItem>().First(i => i.Text == "D0998").Selected = true;
+					view.OkCommand.Execute(null);
+				});
+				Assert.Equal(retired.CodeId, SelectProcedureCodeDialog.Show(null, true).CodeId);
+			}
+			finally
+			{
+				retired.Delete();
+			}
+		}
+	}
+}

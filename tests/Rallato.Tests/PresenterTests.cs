@@ -1,0 +1,250 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Rallato.POAssist;
+using Rallato.POAssist.Progress.TxCases;
+using Rallato.Presenter;
+using Rallato.Shared.Legacy;
+using Rallato.Shared.Nondb;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	/// <summary>
+	/// The Presenter's jobs, through PresenterMainForm as its Main builds it (the session and the
+	/// ClinicalCaseStudyAndPatientEducation right of the gate, /ID and /CASEID of the command line),
+	/// driven under Xvfb against the seeded database (John Smith, patient 1, with case 1 and the
+	/// patient-education topics "Brushing and flossing" and "Crowns").
+	/// </summary>
+	[Collection("Controls")]
+	public class PresenterTests
+	{
+		/// <summary>
+		/// Runs the body with Presenter as Main opens it for the command line (the gate, the
+		/// command line, the splash launch, the panels, the patient and case), then closes it. The
+		/// case counts as printed, so the close asks no print question.
+		/// </summary>
+		private static void WithPresenter(string[] args, Action<PresenterMainForm> body)
+		{
+			string before = RegFuncs.GetAppSettingsString("General", OpenDummySession.LOGON_USER_KEY, "");
+			RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, "ADM");
+			try
+			{
+				using (OpenDummySession session = new OpenDummySession())
+				{
+					Assert.True(session.IsViable && Password.CheckRights(Password.EPermission.ClinicalCaseStudyAndPatientEducation));
+					MethodInfo commandLine = typeof(PresenterMainForm).GetMethod("ProcessCommandLine", BindingFlags.NonPublic | BindingFlags.Static);
+					int patientId = (int)commandLine.Invoke(null, new object[] { args, true });
+					int caseId = (int)commandLine.Invoke(null, new object[] { args, false });
+					PresenterMainForm form = (PresenterMainForm)Rallato.Splash.SplashForm.LaunchForm(Rallato.Splash.SplashForm.ESplashFormFlavor.Presenter, typeof(PresenterMainForm), patientId, caseId);
+					CasePresentationControl presentation = Field<presentcontrol>(form, "presentcontrol1").CasePresentationControl;
+					try
+					{
+						if (patientId != 0)
+							Call(form, "SetPatientIdAndCaseIdInAllPanels", patientId, caseId);
+						form.InitializeOtherControls();
+						if (patientId != 0)
+							form.Patient.Select(patientId);
+						if (caseId > 0 && (form.CurrentCase = form.Patient.Progress.TreatmentCases.FindCaseById(caseId)) != null)
+							presentation.CurrentCase = form.CurrentCase;
+						presentation.AddItemsToCaseDetailSelectionBox();
+						form.Text = form.GetTitleString();
+						form.Show();
+						Application.DoEvents();
+						body(form);
+					}
+					finally
+					{
+						if (presentation.CaseOutlineControl.CurrentCase != null)
+							presentation.CaseOutlineControl.PrintedCaseId = presentation.CaseOutlineControl.CurrentCase.CaseId;
+						form.Close();
+					}
+				}
+			}
+			finally
+			{
+				RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, before);
+			}
+		}
+
+		private static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+		}
+
+		private static object Call(object owner, string name, params object[] args)
+		{
+			return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+		}
+
+		private static IEnumerable<Control> Descendants(Control control)
+		{
+			foreach (Control child in control.Controls)
+			{
+				yield return child;
+				foreach (Control grandChild in Descendants(child))
+					yield return grandChild;
+			}
+		}
+
+		/// <summary>Clicks the tool of the key on the control's toolbars, as the user would.</summary>
+		private static void Click(Control root, string key)
+		{
+			foreach (ToolStrip strip in Descendants(root).OfType<ToolStrip>())
+				foreach (ToolStripItem item in Items(strip.Items))
+					if (item.Tag is Infragistics.Win.UltraWinToolbars.ToolBase tool && tool.Key == key)
+					{
+						item.PerformClick();
+						Application.DoEvents();
+						return;
+					}
+			throw new InvalidOperationException("no tool " + key);
+		}
+
+		private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+		{
+			foreach (ToolStripItem item in items.Cast<ToolStripItem>().ToList())
+			{
+				yield return item;
+				if (item is ToolStripDropDownItem menu)
+				{
+					menu.ShowDropDown();
+					foreach (ToolStripItem child in Items(menu.DropDownItems))
+						yield return child;
+					menu.HideDropDown();
+				}
+			}
+		}
+
+		private static CaseOutlineControl Outline(PresenterMainForm form)
+		{
+			return Field<presentcontrol>(form, "presentcontrol1").CasePresentationControl.CaseOutlineControl;
+		}
+
+		/// <summary>Clicks the outline group of the caption, as the user does.</summary>
+		private static void ClickOutline(PresenterMainForm form, string caption)
+		{
+			CaseOutlineControl outline = Outline(form);
+			outline.CaseOutLineGroupClick(outline.CaseOutlineExplorerBar, new Infragistics.Win.UltraWinExplorerBar.GroupEventArgs(outline.CaseOutlineExplorerBar.Groups[caption]));
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void OpensThePatientAndCaseOfTheCommandLine()
+		{
+			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+			{
+				Assert.Equal(1, form.Patient.PatientId);
+				Assert.Equal(1, form.CurrentCase.CaseId);
+				Assert.Contains("Smith", form.Text);
+				CasePresentationControl presentation = Field<presentcontrol>(form, "presentcontrol1").CasePresentationControl;
+				Assert.Equal(1, presentation.CaseOutlineControl.CurrentCase.CaseId);
+			});
+		}
+
+		[Fact]
+		public void PresentsTheChartAndTheCaseDetailOfTheOutline()
+		{
+			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+			{
+				ClickOutline(form, "Patient Chart (Charting View)");
+				Rallato.Shared.IChartEngine chart = Field<Rallato.Shared.IChartEngine>(form, "m_chartingControl");
+				Assert.True(((Control)chart).Visible);
+
+				ClickOutline(form, "Case Detail");
+				Rallato.Controls.Tx.PanelBControl detail = Field<Rallato.Controls.Tx.PanelBControl>(form, "axWebBrowser1");
+				Assert.True(detail.Visible);
+				Assert.Contains("_txcd", detail.LocationURL);
+				Assert.Contains("Crown", File.ReadAllText(detail.LocationURL));
+			});
+		}
+
+		[Fact]
+		public void PlaysAPatientEducationTopic()
+		{
+			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+			{
+				patientedu topics = Field<patientedu>(form, "patientedu3");
+				var bar = Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(topics, "patEduExplore");
+				var crowns = bar.Groups.SelectMany(g => g.Items).First(i => i.Text == "Crowns");
+				Call(topics, "patEduExplore_ItemDoubleClick", bar, new Infragistics.Win.UltraWinExplorerBar.ItemEventArgs(crowns));
+				Assert.True(Field<Panel>(form, "SnapShotDisplay").Visible);
+				Assert.NotNull(Field<SnapshotPictureBox>(form, "SnapShotPicture").Picture);
+			});
+		}
+
+		[Fact]
+		public void TakesASnapshotAndAddsItToTheOutlineThenDeletesIt()
+		{
+			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+			{
+				ClickOutline(form, "Patient Chart (Charting View)");
+				Field<Button>(form, "snapshotButton").PerformClick();
+				Snapshots snapshots = Field<Snapshots>(form, "SnapshotsPanel");
+				Snapshot shot = form.SnapshotList.Cast<Snapshot>().Single();
+				Assert.True(File.Exists(shot.Path));
+
+				shot.Select();
+				Click(snapshots, "Add To Presentation");
+				Assert.True(Outline(form).CaseOutlineExplorerBar.Groups.Exists(shot.Name));
+				Click(snapshots, "Delete");
+				Assert.Empty(form.SnapshotList);
+			});
+		}
+
+		[Fact]
+		public void AnnotatesTheChartView()
+		{
+			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+			{
+				ClickOutline(form, "Patient Chart (Charting View)");
+				Field<Button>(form, "annotateButton").PerformClick();
+				Assert.NotNull(Field<Rallato.Controls.Notation.Notation>(form, "m_presenterNotation"));
+			});
+		}
+
+		[Fact]
+		public void AddsAnImageOfTheImageModuleToTheOutline()
+		{
+			string source = Path.Combine(Path.GetTempPath(), "presenter-image.jpg");
+			using (Bitmap bitmap = new Bitmap(40, 30))
+				bitmap.Save(source, System.Drawing.Imaging.ImageFormat.Jpeg);
+			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+			{
+				ArrayList images = new ArrayList { new Img.Image.RallatoImage.ImageInfo(Img.Image.RallatoImage.ImageType.DirectCaptureImage, new DateTime(2026, 1, 15, 9, 30, 0), source, 19) };
+				int before = Outline(form).PlayerItems.Count;
+				form.AddToCasePresentationOutline(form, images, false);
+				Assert.Equal(before + 1, Outline(form).PlayerItems.Count);
+				PlayerItem added = Outline(form).PlayerItems.Cast<PlayerItem>().Single(i => i.PlayerItemType == EPlayerItemType.Image);
+				Assert.True(File.Exists(Path.Combine(added.Folder, added.File)));
+			});
+		}
+
+		[Fact]
+		public void LaunchesTheShowOfTheCase()
+		{
+			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+			{
+				CaseOutlineControl outline = Outline(form);
+				Click(outline, "Launch Show");
+				Assert.True(File.Exists(outline.PatientEdTempFolder + "show.exe"));
+				Assert.Contains("Crowns", File.ReadAllText(outline.PatientEdTempFolder + "show.xml"));
+				foreach (string dir in Directory.GetDirectories("/proc"))
+				{
+					try
+					{
+						if (File.ReadAllText(dir + "/cmdline").Contains("show.exe") && int.TryParse(Path.GetFileName(dir), out int pid))
+							System.Diagnostics.Process.GetProcessById(pid).Kill();
+					}
+					catch (IOException) { }
+					catch (UnauthorizedAccessException) { }
+				}
+			});
+		}
+	}
+}

@@ -1,0 +1,666 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinToolbars;
+using Rallato.Controls.Tx;
+using Rallato.POAssist;
+using Rallato.POAssist.Progress.Items;
+using Rallato.POAssist.Progress.TxCases;
+using Rallato.PORep;
+using Rallato.Shared.Legacy;
+using Rallato.Shared.Nondb;
+using Rallato.TxPlanner;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	/// <summary>
+	/// The Treatment Planner's jobs, through TxPlannerForm as its Main builds it (the session and
+	/// TreatmentPlannerOpen right of the start-up gate, the /ID of the command line), driven by its
+	/// own tools under Xvfb against the seeded database (John Smith, patient 1, insured on plan 1,
+	/// with case 1).
+	/// </summary>
+	[Collection("Controls")]
+	public class TxPlannerTests
+	{
+		/// <summary>
+		/// Runs the body with the planner as Main opens it for the command line. The test host is
+		/// one process, so the instance slot Main also claims is left out.
+		/// </summary>
+		private static void WithPlanner(string[] args, Action<TxPlannerForm> body, bool keepLayout = false)
+		{
+			string before = RegFuncs.GetAppSettingsString("General", OpenDummySession.LOGON_USER_KEY, "");
+			RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, "ADM");
+			// a planner closed by an earlier test marked the process closing (one planner a process)
+			Rallato.Controls.TxPresenter.TxCaseHelper.IsTxPlannerClosing = false;
+			// the layout the program comes with (a layout saved under Mono grows by the form's
+			// autoscale each time it is restored)
+			if (!keepLayout)
+				File.Delete(Rallato.Customizer.Customization.GetCustomFileName("ADM", null, typeof(TxPlannerForm).FullName));
+			try
+			{
+				TxPlannerForm form = (TxPlannerForm)Rallato.Splash.Startup.LaunchObjectConstruction(Rallato.Common.EPelneroModule.TreatmentPlanner,
+					(Rallato.Common.Security.EPermission)Password.EPermission.TreatmentPlannerOpen, typeof(TxPlannerForm), args, false);
+				Assert.NotNull(form);
+				try
+				{
+					int id = (int)typeof(TxPlannerForm).GetMethod("ProcessCommandLine", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+					if (id != 0)
+						Field<Patient>(form, "m_selectedPatient").Select(id);
+					form.Show();
+					Application.DoEvents();
+					body(form);
+				}
+				finally
+				{
+					form.Close(true);
+				}
+			}
+			finally
+			{
+				RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, before);
+			}
+		}
+
+		private static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+		}
+
+		private static IEnumerable<Control> Descendants(Control control)
+		{
+			foreach (Control child in control.Controls)
+			{
+				yield return child;
+				foreach (Control grandChild in Descendants(child))
+					yield return grandChild;
+			}
+		}
+
+		private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+		{
+			foreach (ToolStripItem item in items.Cast<ToolStripItem>().ToList())
+			{
+				yield return item;
+				if (item is ToolStripDropDownItem menu)
+				{
+					menu.ShowDropDown();    // the toolbars manager fills a menu when it opens
+					foreach (ToolStripItem child in Items(menu.DropDownItems))
+						yield return child;
+					menu.HideDropDown();
+				}
+			}
+		}
+
+		/// <summary>Runs the action on the first open form of type T once the modal loop shows it.</summary>
+		private static void WhenShown<T>(Action<T> action) where T : Form
+		{
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+				if (form == null || !form.Visible)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				action(form);
+			};
+			timer.Start();
+		}
+
+		/// <summary>Clicks the planner's tool of the key as the user would.</summary>
+		private static void Click(Control root, string key)
+		{
+			ToolStripItem item = Descendants(root).OfType<ToolStrip>().SelectMany(s => Items(s.Items))
+				.First(i => i.Tag is ToolBase tool && tool.Key == key);
+			item.PerformClick();
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Raises the click of the tool of the key from the planner's toolbars manager without
+		/// opening the menus on the way (opening them refreshes the case tree and its selection).
+		/// </summary>
+		private static void ClickTool(Control owner, string key)
+		{
+			UltraToolbarsManager manager = Field<UltraToolbarsManager>(owner, "ultraToolbarsManager1");
+			Assert.True(manager.Tools[key].SharedProps.Enabled);
+			typeof(UltraToolbarsManager).GetMethod("RaiseToolClick", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(manager, new object[] { manager.Tools[key], null });
+			Application.DoEvents();
+		}
+
+		/// <summary>Selects the case's node in the case tree, as a click on it does.</summary>
+		private static void SelectCase(TxPlannerForm form, int caseId)
+		{
+			TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
+			TxCaseSetup setup = Field<TxCaseSetup>(bar, "txCaseSetup1");
+			setup.ActiveCase = Field<Patient>(form, "m_selectedPatient").Progress.TreatmentCases.AllCases.Cast<TxCase>().Single(c => c.CaseId == caseId);
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void OpensThePatientOfTheCommandLineWithItsCasesAndSelectsAnother()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				Patient patient = Field<Patient>(form, "m_selectedPatient");
+				Assert.Equal(1, patient.PatientId);
+				Assert.Contains("Smith", form.Text);
+				TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
+				Assert.Contains(Field<TxCaseSetup>(bar, "txCaseSetup1").TreatmentCases.AllCases.Cast<TxCase>(), c => c.CaseId == 1);
+
+				// Select Patient: the last name typed in the dialog picks Maria Lopez
+				WhenShown<Rallato.Shared.Forms.SelectPatientForm>(dialog =>
+				{
+					Field<TextBox>(dialog, "_searchTextBox").Text = "Lopez";
+					Field<ListView>(dialog, "_patientList").Items.Cast<ListViewItem>().Single(i => ((Rallato.PORep.Misc.SelectPatient.SelectPatientRecord)i.Tag).PatientId == 4).Selected = true;
+					Field<Button>(dialog, "_okButton").PerformClick();
+				});
+				Click(form, "SelectPatient");
+				Assert.Equal(4, Field<Patient>(form, "m_selectedPatient").PatientId);
+				Assert.Equal(4, bar.SelectedPatient.PatientId);
+				Assert.Contains("Lopez", form.Text);
+			});
+		}
+
+		[Fact]
+		public void CreatesACaseFromTheCaseTreeAndSetsItsPriority()
+		{
+			WithPlanner(new[] { "/ID4" }, form =>
+			{
+				TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
+				Func<TxCase[]> stored = () => new Patient(4).Progress.TreatmentCases.AllCases.Cast<TxCase>().ToArray();
+				int[] before = stored().Select(c => c.CaseId).ToArray();
+				ClickTool(setup, "New Case");
+				TxCase created = stored().Single(c => !before.Contains(c.CaseId));
+				try
+				{
+					Assert.Equal(created.CaseId, setup.ActiveCase.CaseId);
+					ClickTool(setup, "Immediate");
+					Assert.Equal(ECasePriority.Immediate, stored().Single(c => c.CaseId == created.CaseId).Priority);
+				}
+				finally
+				{
+					created.DbDelete();
+				}
+			});
+		}
+
+		[Fact]
+		public void SwitchesTheLayoutsBetweenProgressNotesCaseDetailAndChart()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				Click(form, "View_Layout_View Progress Notes Only");
+				Assert.False(Field<Panel>(form, "panelB").Visible);
+				Rallato.Controls.ProgressNotes.ProgressNotes notes = Field<Rallato.Controls.ProgressNotes.ProgressNotes>(form, "progressNotes1");
+				Assert.True(notes.Visible);
+				// John's planned crown on #19 in his progress notes
+				Assert.Contains("D2740", notes.GetTabDelimitedTextVersion());
+
+				Click(form, "View_Layout_View Case Detail with Patient Chart");
+				Assert.True(Field<Panel>(form, "panelB").Visible);
+				Assert.True(Field<Control>(form, "rallato2DTeethControl1").Visible);
+				Assert.False(notes.Visible);
+				Assert.True(Field<UltraToolbarsManager>(form, "ultraToolbarsManager1").Tools["View_Layout_Patient Chart _Charting View"].SharedProps.Enabled);
+			});
+		}
+
+		[Fact]
+		public void UpdatesTheCurrentPatientsPlannedFeesFromTheFeeScheduleAndNotesItOnTheCase()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				// the case of John's planned crown (its fee differs from the fee schedule's)
+				ProcedureContainer crown = Field<Patient>(form, "m_selectedPatient").Progress.Items.TreatmentPlan
+					.OfType<ProcedureContainer>().First(p => p.AdaCode.StartsWith("D2740") && p.TxCaseId != 0);
+				int caseId = crown.TxCaseId;
+				WhenShown<UpdateFeesForm>(dialog =>
+				{
+					Assert.Equal("Current Patient", Field<ComboBox>(dialog, "SelComboBox").Text);
+					Field<UltraButton>(dialog, "UpdateButton").PerformClick();
+				});
+				Click(form, "Edit_Update Treatment Plan Fees. . .");
+
+				TxCase stored = new Patient(1).Progress.TreatmentCases.FindCaseById(caseId);
+				Assert.Equal(DateTime.Today, stored.MostRecentStatusHistoryRecord.ModifiedDate.Date);
+				Assert.StartsWith("Fees updated on " + DateTime.Today.ToShortDateString(), stored.MostRecentStatusHistoryRecord.Comment);
+			});
+		}
+
+		[Fact]
+		public void AddsACaseFinancingStatusFromTheSettings()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				string status = "Financed " + Guid.NewGuid().ToString("N").Substring(0, 8);
+				Func<Rallato.PORep.TreatmentPlan.TxFinanceDescriptionRecord> stored = () => Rallato.PORep.TreatmentPlan.TxFinanceDescriptionRecord.LoadAll()
+					.Cast<Rallato.PORep.TreatmentPlan.TxFinanceDescriptionRecord>().SingleOrDefault(r => r.Description == status);
+				WhenShown<TxCaseFinancingSetupForm>(dialog =>
+				{
+					Field<TextBox>(dialog, "StatusTextBox").Text = "  " + status + " ";
+					Field<UltraButton>(dialog, "AddButton").PerformClick();
+					Field<UltraButton>(dialog, "OKButton").PerformClick();
+				});
+				// the Settings group of the explorer bar opened, and its financing button clicked
+				TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
+				Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(bar, "ultraExplorerBar1").Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>()
+					.Single(g => g.Text == "Settings").Selected = true;
+				Application.DoEvents();
+				UltraButton financing = Field<UltraButton>(Field<TxSettings>(bar, "txSettings1"), "CaseFinancingStatusSetupButton");
+				Assert.True(financing.CanSelect);
+				financing.PerformClick();
+				Application.DoEvents();
+
+				Rallato.PORep.TreatmentPlan.TxFinanceDescriptionRecord added = stored();
+				Assert.NotNull(added);
+				added.Delete();
+			});
+		}
+
+		[Fact]
+		public void TheCaseDetailPaneShowsTheSelectedCasesProceduresWithTheirInsuranceEstimates()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				string folder = RegFuncs.GetPelneroExePath();
+				string pattern = System.Diagnostics.Process.GetCurrentProcess().Id + "_txcd*.txp";
+
+				SelectCase(form, 1);
+
+				// the pane's last page (the case may already be the one selected on opening)
+				FileInfo shown = new DirectoryInfo(folder).GetFiles(pattern).OrderBy(f => f.LastWriteTime).LastOrDefault();
+				Assert.NotNull(shown);
+				string html = File.ReadAllText(shown.FullName);
+				TxCase shownCase = Field<TxExplorerBar>(form, "txExplorerBar1").CurrentCase;
+				Assert.Equal(1, shownCase.CaseId);
+				foreach (ProcedureContainer procedure in shownCase.AllProcedures.OfType<ProcedureContainer>())
+				{
+					Assert.Contains(procedure.AdaCode.Split('.')[0], html);
+					// the patient's portion: the fee less the plan's estimate (plan 1 covers every code of the seed)
+					InsEstimator.ProcedureEstData estimate = new InsEstimator.EstimateHelper(1, 1, Rallato.Guestimate.GuesEnums.GuestimateOptions.Default).GetProcedureEstData(procedure.ProcedureId);
+					Assert.True(estimate.PatPortion < procedure.Amount);
+					Assert.Contains(estimate.PatPortion.ToString("C", new System.Globalization.CultureInfo("en-US")), html);
+				}
+			});
+		}
+
+		[Fact]
+		public void MarksTheSelectedProcedurePreTreatmentEstimateNeededAndClearsIt()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
+				SelectCase(form, 1);
+				// selects the case's first procedure in the case tree (the tree is rebuilt after each change)
+				Func<int, int> selectProcedure = id =>
+				{
+					RallatoProcNode node = Field<Infragistics.Win.UltraWinTree.UltraTree>(setup, "ultraTree1")
+						.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>().SelectMany(n => n.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>())
+						.OfType<RallatoProcNode>().First(n => id == 0 || n.Procedure.ProcedureId == id);
+					node.Selected = true;
+					Application.DoEvents();
+					return node.Procedure.ProcedureId;
+				};
+				int procId = selectProcedure(0);
+				Func<EPreAuthStatus> stored = () => new Patient(1).Progress.Items.All.OfType<ProcedureContainer>().Single(p => p.ProcedureId == procId).PreAuthStatus;
+
+				ClickTool(form, "Needed");
+				Assert.Equal(EPreAuthStatus.Needed, stored() & EPreAuthStatus.Needed);
+				selectProcedure(procId);
+				ClickTool(form, "Clear");
+				Assert.Equal((EPreAuthStatus)0, stored() & EPreAuthStatus.Needed);
+			});
+		}
+
+		[Fact]
+		public void ShowsThePatientsInsuranceBenefitsFromThePlan()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				Click(form, "View_Insurance Benefits");
+				Form benefits = Application.OpenForms.Cast<Form>().Single(f => f is Rallato.Controls.TxPresenter.Helper_Forms.TxInsuranceBenefitsDetailsForm);
+				try
+				{
+					Func<string, string> label = name => Descendants(benefits).Single(c => c.Name == name).Text;
+					// plan 1: $1500 a year per person, $50 standard deductible per person, $150 a family
+					Assert.Equal("1500", label("PatPriAnnualBenL").Split('.')[0]);
+					Assert.Equal("50", label("PatPriStandardTotal").Split('.')[0]);
+					Assert.Equal("150", label("FamPriStandardTotal").Split('.')[0]);
+				}
+				finally
+				{
+					benefits.Close();
+				}
+			});
+		}
+
+		/// <summary>Answers the next message box shown (Mono's own form) with the button of the text.</summary>
+		private static void AnswerMessageBox(string button)
+		{
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+				if (box == null)
+					return;
+				timer.Stop();
+				timer.Dispose();
+				Descendants(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+			};
+			timer.Start();
+		}
+
+		[Fact]
+		public void PrintsTheSelectedCaseFromThePrintMenuToThePreview()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				// no case clicked: the case the tree selects on opening is the one printed
+				TxCase selected = Field<TxExplorerBar>(form, "txExplorerBar1").CurrentCase;
+				Assert.NotNull(selected);
+				WhenShown<RptTreatmentCase.TreatmentCaseDlg>(dialog =>
+				{
+					((Infragistics.Win.UltraWinEditors.UltraCheckEditor)Descendants(dialog).Single(c => c.Name == "checkBoxPrintPreview")).Checked = true;
+					((Button)Descendants(dialog).Single(c => c.Name == "OKButton")).PerformClick();
+				});
+				string report = null;
+				WhenShown<RallatoPrint.PrintPreviewDlg>(preview =>
+				{
+					report = string.Join("", Descendants(preview).OfType<FlashViewer.FlashViewControl>().Single().Data);
+					preview.Close();
+				});
+				ClickTool(form, "CurrentCase");
+
+				Assert.Contains(selected.Description, report);
+				foreach (ProcedureContainer procedure in selected.FilteredProcedures.OfType<ProcedureContainer>())
+					Assert.Contains(procedure.AdaCode.Split('.')[0], report);
+			});
+		}
+
+		[Fact]
+		public void PresentsTheCaseAsProposedAndStartsPresenterWithIt()
+		{
+			string before = RegFuncs.GetInfString("TxPlanner", "Proposed", "0");
+			RegFuncs.WriteInfString("TxPlanner", "Proposed", "1");
+			try
+			{
+				WithPlanner(new[] { "/ID4" }, form =>
+				{
+					TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
+					int[] existing = new Patient(4).Progress.TreatmentCases.AllCases.Cast<TxCase>().Select(c => c.CaseId).ToArray();
+					ClickTool(setup, "New Case");
+					TxCase created = new Patient(4).Progress.TreatmentCases.AllCases.Cast<TxCase>().Single(c => !existing.Contains(c.CaseId));
+					try
+					{
+						SelectCase(form, created.CaseId);
+						Click(form, "SwitchToPresenterMenuItem");
+						Assert.Equal(ECaseStatus.Proposed, new Patient(4).Progress.TreatmentCases.FindCaseById(created.CaseId).Status);
+
+						string line = "Presenter.exe /ID4 /CHND" + form.Handle + "/DATE0 /CASEID" + created.CaseId;
+						System.Diagnostics.Process presenter = null;
+						for (int wait = 0; presenter == null && wait < 100; wait++)
+						{
+							System.Threading.Thread.Sleep(50);
+							presenter = System.Diagnostics.Process.GetProcesses().FirstOrDefault(p =>
+							{
+								try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Replace('\0', ' ').Contains(line); }
+								catch (Exception) { return false; }
+							});
+						}
+						Assert.NotNull(presenter);
+						presenter.Kill();
+					}
+					finally
+					{
+						created.DbDelete();
+					}
+				});
+			}
+			finally
+			{
+				RegFuncs.WriteInfString("TxPlanner", "Proposed", before);
+			}
+		}
+
+		[Fact]
+		public void ShowsThePatientsMoreInformationAndSavesTheLayoutOnExit()
+		{
+			const string key = "View_Toolbars_Patient Information";
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				// the More Information shortcut shows John's chart number
+				string chart = null;
+				WhenShown<Rallato.Shared.Forms.MoreInformationForm>(dialog =>
+				{
+					chart = Field<Label>(dialog, "ChartValue").Text;
+					dialog.Close();
+				});
+				Click(form, "SwitchToMoreInformation");
+				Assert.Equal("SMI001", chart);
+
+				Click(form, key);    // hides the patient information toolbar
+				Assert.False(Field<UltraToolbarsManager>(form, "ultraToolbarsManager1").Toolbars["TxPatientInfoToolbar"].Visible);
+				Click(form, "Exit");
+				Assert.False(form.Visible);
+			});
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				UltraToolbarsManager manager = Field<UltraToolbarsManager>(form, "ultraToolbarsManager1");
+				Assert.False(((StateButtonTool)manager.Tools[key]).Checked);
+				Assert.False(manager.Toolbars["TxPatientInfoToolbar"].Visible);
+			}, true);
+		}
+
+		[Fact]
+		public void EditsCasesFromTheCaseTree()
+		{
+			WithPlanner(new[] { "/ID3" }, form =>
+			{
+				TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
+				Infragistics.Win.UltraWinTree.UltraTree tree = Field<Infragistics.Win.UltraWinTree.UltraTree>(setup, "ultraTree1");
+				Func<TreatmentCases> stored = () => new Patient(3).Progress.TreatmentCases;
+				Func<int, TxCase> storedCase = id => stored().FindCaseById(id);
+				Action<string> menu = name => { Field<MenuItem>(setup, name).PerformClick(); Application.DoEvents(); };
+				int[] before = stored().AllCases.Cast<TxCase>().Select(c => c.CaseId).ToArray();
+				TxCase oldDefault = stored().DefaultCase;
+				string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+				ClickTool(setup, "New Case");
+				TxCase created = stored().AllCases.Cast<TxCase>().Single(c => !before.Contains(c.CaseId));
+				try
+				{
+					// Rename: the name typed in the label edit the new case opens
+					typeof(TreeView).GetMethod("OnAfterLabelEdit", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(tree, new object[] { new NodeLabelEditEventArgs(tree.ActiveNode, " Crowns " + tag + " ") });
+					Assert.Equal("Crowns " + tag, storedCase(created.CaseId).Description);
+
+					// Set as the patient's default treatment plan
+					menu("setasDefaultCasePopupMenuItem");
+					Assert.Equal(created.CaseId, stored().DefaultCase.CaseId);
+
+					// An alternate of the case, linked with it
+					WhenShown<Rallato.Controls.Tx.Helper_Forms.TxCreateAlternateCaseForm>(dialog =>
+					{
+						Field<Infragistics.Win.UltraWinEditors.UltraTextEditor>(dialog, "AlternateCaseNameTextEditor").Text = "Bridge " + tag;
+						Field<UltraButton>(dialog, "OKButton").PerformClick();
+					});
+					menu("createAlternateCasePopupMenuItem");
+					TxCase alternate = stored().AllCases.Cast<TxCase>().Single(c => c.Description == "Bridge " + tag);
+					Assert.Contains(alternate.AlternateCaseSet.Cases, c => c.CaseId == created.CaseId);
+
+					// Accepting the alternate rejects the case linked to it
+					SelectCase(form, alternate.CaseId);
+					AnswerMessageBox("OK");
+					ClickTool(setup, "Accepted");
+					Assert.Equal(ECaseStatus.Accepted, storedCase(alternate.CaseId).Status);
+					Assert.Equal(ECaseStatus.Rejected, storedCase(created.CaseId).Status);
+
+					// Unlinked, then deleted
+					SelectCase(form, alternate.CaseId);
+					menu("unlinkCasePopupMenuItem");
+					Assert.Null(storedCase(alternate.CaseId).AlternateCaseSet);
+					SelectCase(form, alternate.CaseId);
+					AnswerMessageBox("OK");
+					ClickTool(setup, "Delete Case");
+					Assert.Null(storedCase(alternate.CaseId));
+				}
+				finally
+				{
+					TreatmentCases cases = stored();
+					if (oldDefault != null)
+						cases.SetDefaultCase(cases.FindCaseById(oldDefault.CaseId));
+					foreach (TxCase c in stored().AllCases.Cast<TxCase>().Where(c => !before.Contains(c.CaseId)))
+					{
+						c.TxCaseRecord.IsDefault = false;    // a default case is kept from deletion
+						c.TxCaseRecord.Update();
+						c.DbDelete();
+					}
+				}
+			});
+		}
+
+		/// <summary>Opens the Settings group of the explorer bar and clicks its button of the name.</summary>
+		private static void ClickSetting(TxPlannerForm form, string button)
+		{
+			TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
+			Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(bar, "ultraExplorerBar1").Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>()
+				.Single(g => g.Text == "Settings").Selected = true;
+			Application.DoEvents();
+			Field<UltraButton>(Field<TxSettings>(bar, "txSettings1"), button).PerformClick();
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void SetsUpACaseNoteTemplateAndAPatientFriendlyDescription()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+				WhenShown<TxCaseNoteTemplateSetupForm>(dialog =>
+				{
+					Field<TextBox>(dialog, "TemplateNameTextBox").Text = "Implant " + tag;
+					Field<TextBox>(dialog, "TemplateTextBox").Text = "Implant consult " + tag;
+					Field<UltraButton>(dialog, "AddButton").PerformClick();
+					Field<UltraButton>(dialog, "OKButton").PerformClick();
+				});
+				ClickSetting(form, "CaseNoteTemplateSetupButton");
+				Rallato.PORep.TreatmentPlan.TxTemplateNameRecord template = Rallato.PORep.TreatmentPlan.TxTemplateNameRecord.LoadAll()
+					.Cast<Rallato.PORep.TreatmentPlan.TxTemplateNameRecord>().Single(r => r.Description == "Implant " + tag);
+				Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord note = new Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord((int)template.NoteTemplateId);
+				try
+				{
+					Assert.Equal("Implant consult " + tag, note.Text);
+					// the new template is offered as the default case note
+					Assert.Contains("Implant " + tag, Field<ComboBox>(Field<TxSettings>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txSettings1"), "CaseNoteTemplateComboBox").Items.Cast<object>().Select(i => i.ToString()));
+				}
+				finally
+				{
+					note.Delete();
+					template.Delete();
+				}
+
+				// the root canal's patient-friendly description, edited in its row and saved
+				WhenShown<Rallato.Controls.Tx.Helper_Forms.TxProcPatFriendlyDescForm>(dialog =>
+				{
+					DataGridViewRow row = Field<DataGridView>(dialog, "grid").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "D3330");
+					row.Cells[3].Value = "Root canal " + tag;
+					Field<Button>(dialog, "saveButton").PerformClick();
+				});
+				ClickSetting(form, "PatFriendlyDescButton");
+				Rallato.PORep.Misc.ProcPatientFriendlyRecord rootCanal = new Rallato.PORep.Misc.ProcPatientFriendlyRecord(7);
+				try
+				{
+					Assert.Equal("Root canal " + tag, rootCanal.LaymanDescription);
+				}
+				finally
+				{
+					rootCanal.LaymanDescription = "Root canal";
+					rootCanal.Update();
+				}
+			});
+		}
+
+		[Fact]
+		public void ShowsTheCaseDetailWithAnotherFeeSchedule()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				UltraToolbarsManager manager = Field<UltraToolbarsManager>(form, "ultraToolbarsManager1");
+				Rallato.Controls.TxPresenter.PaneBSettingOptions options = Rallato.Controls.TxPresenter.TxCaseHelper.PaneBSettingOptions;
+				bool shownBefore = options.View_ProcedureInformation_OtherFee;
+				SelectCase(form, 1);
+				// the Other Fee column chosen in the procedure information columns
+				WhenShown<ProcedureInfoDialog>(dialog =>
+				{
+					Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(dialog, "OtherFeeChk").Checked = true;
+					Field<UltraButton>(dialog, "OKBtn").PerformClick();
+				});
+				Click(form, "View_Procedure Information");
+				WhenShown<Rallato.Shared.Forms.SelectFeeSchedule.SelectFeeScheduleForm>(dialog =>
+				{
+					ListBox list = Field<ListBox>(dialog, "_list");
+					list.SelectedIndex = list.Items.Cast<object>().Select(i => list.GetItemText(i)).ToList().FindIndex(t => t.Contains("Insurance PPO"));
+					Field<Button>(dialog, "_okButton").PerformClick();
+				});
+				Click(form, "View_Procedure Information_Select Other Fee. . .");
+				try
+				{
+					Assert.Equal("&Other Fee (Insurance PPO)", manager.Tools["View_Procedure Information_Other Fee"].SharedProps.Caption);
+					FileInfo shown = new DirectoryInfo(RegFuncs.GetPelneroExePath()).GetFiles(System.Diagnostics.Process.GetCurrentProcess().Id + "_txcd*.txp")
+						.OrderBy(f => f.LastWriteTime).Last();
+					string html = File.ReadAllText(shown.FullName);
+					// the PPO fees of John's composite and crown: 80 percent of the standard fee
+					Assert.Contains("$132.00", html);
+					Assert.Contains("$920.00", html);
+				}
+				finally
+				{
+					// the pane's settings are saved on closing: the column and schedule as they were
+					options.FeeScheduleId = 0;
+					options.View_ProcedureInformation_OtherFee = shownBefore;
+				}
+			});
+		}
+
+		[Fact]
+		public void UpdatesThePlannedFeesOfAllPatientsForACodeRange()
+		{
+			// John's planned crown at a fee off the fee schedule, while Maria is open in the planner
+			Func<ProcedureContainer> crown = () => new Patient(1).Progress.Items.TreatmentPlan.OfType<ProcedureContainer>().First(p => p.AdaCode.StartsWith("D2740") && p.TxCaseId != 0);
+			ProcedureContainer offFee = crown();
+			decimal fee = offFee.Amount;
+			offFee.Amount = 1.00m;
+			offFee.DbUpdate(new Patient(1));
+			try
+			{
+				WithPlanner(new[] { "/ID4" }, form =>
+				{
+					WhenShown<UpdateFeesForm>(dialog =>
+					{
+						Field<ComboBox>(dialog, "SelComboBox").SelectedItem = "All Patients";
+						Field<Infragistics.Win.UltraWinEditors.UltraTextEditor>(dialog, "ProcCodeFromTextEditor").Text = "D2740";
+						Field<Infragistics.Win.UltraWinEditors.UltraTextEditor>(dialog, "ProcCodeToTextEditor").Text = "D2740";
+						Field<UltraButton>(dialog, "UpdateButton").PerformClick();
+					});
+					Click(form, "Edit_Update Treatment Plan Fees. . .");
+				});
+				ProcedureContainer updated = crown();
+				// the fee of John's plan's fee schedule (the PPO's: 80 percent of $1150)
+				Assert.Equal(920.00m, updated.Amount);
+				Assert.StartsWith("Fees updated on " + DateTime.Today.ToShortDateString(),
+					new Patient(1).Progress.TreatmentCases.FindCaseById(updated.TxCaseId).MostRecentStatusHistoryRecord.Comment);
+			}
+			finally
+			{
+				ProcedureContainer restore = crown();
+				restore.Amount = fee;
+				restore.DbUpdate(new Patient(1));
+			}
+		}
+	}
+}
