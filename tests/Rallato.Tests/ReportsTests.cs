@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -123,7 +125,17 @@ namespace Rallato.Tests
 			form.Text = "I consent to the extraction.";
 
 			SignedConsentReport report = new SignedConsentReport(patient, provider, form, "Tooth 19");
-			Timer closer = WhenShown<Form>(f => f.Close());
+			// The preview, or without a printer the message saying so, is closed; forms other tests left
+			// open are not.
+			List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+			Timer closer = new Timer { Interval = 50 };
+			closer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+					if (f.Visible && !before.Contains(f))
+						f.Close();
+			};
+			closer.Start();
 			try
 			{
 				Assert.Equal(EPrintStatus.Success, report.PrintReport());
