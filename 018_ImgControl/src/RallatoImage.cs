@@ -340,7 +340,7 @@ namespace Img.Image
 			ArrayList list = new ArrayList();
 			foreach (ImageInfo info in m_images)
 				foreach (object tooth in teeth)
-					if (Convert.ToInt16(tooth) == info.Tooth)
+					if (short.TryParse(Convert.ToString(tooth), out short number) && number == info.Tooth)
 					{
 						list.Add(info);
 						break;

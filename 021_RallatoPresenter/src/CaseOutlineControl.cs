@@ -1916,7 +1916,8 @@ namespace Rallato.Presenter
 						break;
 				}
                             
-                if (winVersion == "Windows XP" || winVersion == "Windows Vista")
+                // Under Mono (Unix) the recorder drives come from the XPBurn stand-in, as IMAPI gives them on XP and later.
+                if (winVersion == "Windows XP" || winVersion == "Windows Vista" || system.Platform == PlatformID.Unix)
                 {
                     // With no recorder drive present, the user is asked to insert a disc and the
                     // check is repeated after a wait.
@@ -1984,8 +1985,9 @@ namespace Rallato.Presenter
 			DirectoryInfo[] dis = di.GetDirectories();
 			for (int i=0;i<dis.Length;i++)
 			{				
-				Console.WriteLine("AddFolder: " + root + @"\" + dis[i]);
-				AddFolder(dis[i], cd, root + @"\" + dis[i]);
+				// the folder's Name: under Mono a listed folder's ToString() is its full path, not its name
+				Console.WriteLine("AddFolder: " + root + @"\" + dis[i].Name);
+				AddFolder(dis[i], cd, root + @"\" + dis[i].Name);
 			}
 
 			FileInfo[] fis = di.GetFiles();

@@ -79,7 +79,7 @@ namespace Rallato.Presenter
       {
         if (picture == null)
         {
-          Bitmap temp = new Bitmap (fullPath);
+          Bitmap temp = new Bitmap (new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fullPath)));  // read as a file: the backslash path is mapped for files only
           // Loaded from the file on first use and cached. Later calls return the same instance.
           picture = new Bitmap (temp);
         }
@@ -105,7 +105,7 @@ namespace Rallato.Presenter
         Bitmap bitmap;
         if (picture == null)
         {
-          bitmap = new Bitmap (fullPath);
+          bitmap = new Bitmap (new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fullPath)));
         }
         else
         {
@@ -158,7 +158,7 @@ namespace Rallato.Presenter
     public void CopyToClipboard()
     {
       // With copy set to true the image stays on the clipboard after the application exits.
-      Clipboard.SetDataObject(Picture, true);
+      Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, Picture), true);  // named as a bitmap: Mono's clipboard keeps no unnamed object
     }
 
     /// <summary>
@@ -192,7 +192,8 @@ namespace Rallato.Presenter
 
       try
       {
-        Picture.Save(exportFilePath, imageFormat);
+        using (System.IO.Stream file = System.IO.File.Create(exportFilePath))  // written as a file: the backslash path is mapped for files only
+          Picture.Save(file, imageFormat);
         return true;
       }
       catch (System.UnauthorizedAccessException)

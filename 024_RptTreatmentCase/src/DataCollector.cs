@@ -776,7 +776,7 @@ namespace RptTreatmentCase
 					// images.
 					m_imageFileCount++;
 					string uniqueFileName = Utilities.GetUniqueFileName(m_imageFileCount, "bmp");
-					Bitmap tempBitmap = new Bitmap(imagePath);
+					Bitmap tempBitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(imagePath)));  // read as a file: the backslash path is mapped for files only
 					// The name is requested with a "bmp" extension and then switched to "png" by
 					// replacing the last three characters, because the file is saved as PNG.
 					uniqueFileName = uniqueFileName.Substring(0, uniqueFileName.Length - 3);
@@ -784,11 +784,13 @@ namespace RptTreatmentCase
 
 					// The resolution is doubled before the image is drawn into a fixed 150x130
 					// bitmap.
-					tempBitmap.SetResolution(tempBitmap.HorizontalResolution * 2, tempBitmap.VerticalResolution * 2);
+					// (a JPEG giving only an aspect ratio reads as 0 dpi under Mono, as 96 under Windows)
+					tempBitmap.SetResolution((tempBitmap.HorizontalResolution > 0 ? tempBitmap.HorizontalResolution : 96f) * 2, (tempBitmap.VerticalResolution > 0 ? tempBitmap.VerticalResolution : 96f) * 2);
 					Bitmap resizedImage = ResizeBitmap(tempBitmap, 150, 130);
 				
 					string temporaryBitmapSavePath = Utilities.GetTmpPath() + "\\" + uniqueFileName;
-					resizedImage.Save(temporaryBitmapSavePath, System.Drawing.Imaging.ImageFormat.Png);
+					using (Stream file = File.Create(temporaryBitmapSavePath))
+						resizedImage.Save(file, System.Drawing.Imaging.ImageFormat.Png);
 					// Store the saved image path.
 					patEd.patEdImagePath = Utilities.GetTmpPath() + @"\" + uniqueFileName;
 					patEd.patEdText = theText;

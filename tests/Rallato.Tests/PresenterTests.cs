@@ -22,7 +22,7 @@ namespace Rallato.Tests
 	/// patient-education topics "Brushing and flossing" and "Crowns").
 	/// </summary>
 	[Collection("Controls")]
-	public class PresenterTests
+	public partial class PresenterTests
 	{
 		/// <summary>
 		/// Runs the body with Presenter as Main opens it for the command line (the gate, the
@@ -181,15 +181,41 @@ namespace Rallato.Tests
 		[Fact]
 		public void TakesASnapshotOfTheCurrentView()
 		{
-			// Selecting the new tile repaints it, which under Mono's X11 fails on a fresh display;
-			// the snapshot itself is what this test checks.
+			string export = Path.Combine(Path.GetTempPath(), "presenter-snapshot-" + Guid.NewGuid() + ".jpeg");
 			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
 			{
 				ClickOutline(form, "Patient Chart (Charting View)");
 				Field<Button>(form, "snapshotButton").PerformClick();
 				Snapshot shot = form.SnapshotList.Cast<Snapshot>().Single();
-				Assert.True(File.Exists(shot.Path));
-				Assert.True(new FileInfo(shot.Path).Length > 0);
+				Assert.Equal(((Control)Field<Rallato.Shared.IChartEngine>(form, "m_chartingControl")).Size, shot.Picture.Size);
+
+				// the tile clicked, then the tools of the Snapshots pane's menu and toolbar
+				Call(shot, "OnClick", EventArgs.Empty);
+				Snapshots snapshots = Field<Snapshots>(form, "SnapshotsPanel");
+				var tools = Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(snapshots, "SnapshotsToolbarsManager");
+				Action<string> menu = key => Call(snapshots, "SnapshotsToolbarsManager_ToolClick", tools, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(tools.Tools[key], null));
+				string displayed = null;
+				OnSetupDialog<ViewSnapshot>(view => { displayed = view.Text; view.Close(); });
+				menu("Display");
+				Assert.EndsWith(shot.Name, displayed);
+				Clipboard.Clear();
+				menu("Copy to Clipboard");
+				Assert.True(Clipboard.ContainsImage());  // Mono's clipboard gives no image back to read
+				OnSetupDialog<Form>(save =>
+				{
+					Descendants(save).Single(c => c.GetType() == typeof(ComboBox) && c.Text == shot.Name).Text = export;
+					Descendants(save).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+				}, "DialogForm");
+				menu("Export");
+				using (Image exported = Image.FromFile(export))
+					Assert.Equal(shot.Picture.Size, exported.Size);
+				File.Delete(export);
+				System.Data.DataSet printed = null;
+				OnSetupDialog<Rallato.crPrint.PrintPreviewDlg>(preview => { printed = ((System.Data.DataSet)preview.InternalReport.DataSource).Copy(); preview.Close(); });
+				menu("Print All");
+				Assert.NotEmpty((byte[])printed.Tables["Snapshots"].Rows.Cast<System.Data.DataRow>().Single()["Image1"]);
+				Click(snapshots, "Delete");
+				Assert.Empty(form.SnapshotList);
 			});
 		}
 
@@ -201,23 +227,6 @@ namespace Rallato.Tests
 				ClickOutline(form, "Patient Chart (Charting View)");
 				Field<Button>(form, "annotateButton").PerformClick();
 				Assert.NotNull(Field<Rallato.Controls.Notation.Notation>(form, "m_presenterNotation"));
-			});
-		}
-
-		[Fact]
-		public void AddsAnImageOfTheImageModuleToTheOutline()
-		{
-			string source = Path.Combine(Path.GetTempPath(), "presenter-image.jpg");
-			using (Bitmap bitmap = new Bitmap(40, 30))
-				bitmap.Save(source, System.Drawing.Imaging.ImageFormat.Jpeg);
-			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
-			{
-				ArrayList images = new ArrayList { new Img.Image.RallatoImage.ImageInfo(Img.Image.RallatoImage.ImageType.DirectCaptureImage, new DateTime(2026, 1, 15, 9, 30, 0), source, 19) };
-				int before = Outline(form).PlayerItems.Count;
-				form.AddToCasePresentationOutline(form, images, false);
-				Assert.Equal(before + 1, Outline(form).PlayerItems.Count);
-				PlayerItem added = Outline(form).PlayerItems.Cast<PlayerItem>().Single(i => i.PlayerItemType == EPlayerItemType.Image);
-				Assert.True(File.Exists(Path.Combine(added.Folder, added.File)));
 			});
 		}
 

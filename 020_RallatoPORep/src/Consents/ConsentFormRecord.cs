@@ -10,8 +10,8 @@ namespace Rallato.PORep.Consents
 	/// These filter names are the strings the Load methods below pass to GetEntities. Renaming one
 	/// means changing the matching call as well.
 	/// </summary>
-	[DefineFilter("LoadByName","Name =  ","@ConsentName")]	
-	[DefineFilter("LoadByActive","Active =  ","@Active")]	
+	[DefineFilter("LoadByName","Name =  ?","@ConsentName")]	
+	[DefineFilter("LoadByActive","Active =  ?","@Active")]	
 	[DefineFilter("LoadByNameAndVersion","Name =  ? AND Version = ?", 
 		 "@eConsentName",
 		"@ConsentVersion")]	

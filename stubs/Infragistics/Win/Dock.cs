@@ -66,7 +66,8 @@ namespace Infragistics.Win.UltraWinDock
 			get => closed;
 			set { if (closed == value) return; closed = value; Manager?.OnPaneVisibilityChanged(this, !value); }
 		}
-		public bool Pinned { get; set; } = true;
+		bool pinned = true;
+		public bool Pinned { get => pinned; set { if (pinned == value) return; pinned = value; Manager?.Layout(); } }
 		public bool Maximized { get; set; }
 		public bool MaximizedResolved => Maximized;
 		public bool Minimized { get; set; }
@@ -182,16 +183,18 @@ namespace Infragistics.Win.UltraWinDock
 		public UltraDockManager Owner { get; set; }
 		public DockAreaPane DockAreaPane { get; internal set; }
 	}
-	/// <summary>Placeholder of the unpinned-tab edge (panes are shown docked).</summary>
+	/// <summary>An edge of the host holding a tab for each unpinned pane docked there.</summary>
 	public class UnpinnedTabArea : Panel { public UltraDockManager Owner { get; set; } }
-	/// <summary>Placeholder of the fly-out window (panes are shown docked).</summary>
+	/// <summary>Placeholder of the fly-out window (the manager builds its own fly-outs).</summary>
 	public class AutoHideControl : Panel { public UltraDockManager Owner { get; set; } }
 
 	/// <summary>Shows its dock areas at the edges of the host control, each as a docked panel with a splitter;
-	/// a pane shows its control under a caption with a close button.</summary>
+	/// a pane shows its control under a caption with a close button. An unpinned pane shows as a tab on its
+	/// edge; clicking the tab (or activating the pane) flies the pane out, docked beside the tabs.</summary>
 	public class UltraDockManager : Component, ISupportInitialize
 	{
-		Control host; bool initializing; DockableControlPane active;
+		Control host; bool initializing; DockableControlPane active, flyout;
+		readonly Dictionary<DockableControlPane, Control> flyouts = new Dictionary<DockableControlPane, Control>();
 		readonly List<Control> built = new List<Control>();
 		public UltraDockManager() { DockAreas = new DockAreasCollection(this); ControlPanes = new DockableControlPanesCollection(this); }
 		public UltraDockManager(IContainer container) : this() { container?.Add(this); }
@@ -238,6 +241,7 @@ namespace Infragistics.Win.UltraWinDock
 
 		internal void Activate(DockableControlPane pane)
 		{
+			if (pane != null && !pane.Pinned) ShowFlyout(pane);
 			if (pane == null || active == pane) { pane?.Control?.Focus(); return; }
 			var old = active; active = pane;
 			if (old != null) PaneDeactivate?.Invoke(this, new ControlPaneEventArgs(old));
@@ -267,6 +271,8 @@ namespace Infragistics.Win.UltraWinDock
 				built.Clear();
 				// the designer's placeholders: emptied, their windows moved into our areas
 				foreach (var c in host.Controls.Cast<Control>().Where(c => c is WindowDockingArea || c is AutoHideControl || c is UnpinnedTabArea).ToList()) { c.Visible = false; }
+				flyouts.Clear();
+				var strips = new Dictionary<DockStyle, UnpinnedTabArea>();
 				foreach (var area in DockAreas)
 				{
 					var panes = area.ControlPanes.Where(p => !p.Closed && p.Control != null).ToList();
@@ -275,6 +281,18 @@ namespace Infragistics.Win.UltraWinDock
 					var horizontal = dock == DockStyle.Left || dock == DockStyle.Right;
 					var size = area.Size.IsEmpty ? new Size(250, 200) : area.Size;
 					if (!area.MinimumSize.IsEmpty) size = new Size(Math.Max(size.Width, area.MinimumSize.Width), Math.Max(size.Height, area.MinimumSize.Height));
+					foreach (var p in panes.Where(p => !p.Pinned))
+					{
+						if (!strips.TryGetValue(dock, out var strip)) strips[dock] = strip = new UnpinnedTabArea { Owner = this, Dock = dock, Width = TabSize, Height = TabSize };
+						strip.Controls.Add(Tab(p, horizontal));
+						var fly = new WindowDockingArea { Owner = this, DockAreaPane = area, Tag = dock, Name = "flyout_" + (p.Key ?? p.Id.ToString()) };
+						// sized along the edge as well, so the hidden pane is created and laid out at the size it shows at
+						fly.Size = horizontal ? new Size(p.FlyoutSize.Width > 0 ? p.FlyoutSize.Width : size.Width, host.ClientSize.Height) : new Size(host.ClientSize.Width, p.FlyoutSize.Height > 0 ? p.FlyoutSize.Height : size.Height);
+						fly.Controls.Add(Window(p));
+						flyouts[p] = fly; built.Add(fly); host.Controls.Add(fly); Fly(fly, p == flyout);
+					}
+					panes.RemoveAll(p => !p.Pinned);
+					if (panes.Count == 0) continue;
 					var panel = new WindowDockingArea { Owner = this, DockAreaPane = area, Dock = dock, Name = "dockArea_" + (area.Key ?? area.Id.ToString()) };
 					if (horizontal) panel.Width = size.Width; else panel.Height = size.Height + (DefaultPaneSettings.ShowCaption != DefaultableBoolean.False ? CaptionHeight : 0);
 					var splitter = new Splitter { Dock = dock, MinSize = 30 };
@@ -301,6 +319,8 @@ namespace Infragistics.Win.UltraWinDock
 					built.Add(panel); built.Add(splitter);
 					host.Controls.Add(splitter); host.Controls.Add(panel);
 				}
+				// the tabs of the unpinned panes at the edges, outside every area
+				built.InsertRange(0, strips.Values); foreach (var strip in strips.Values) host.Controls.Add(strip);
 				// docked areas come before the fill content in z-order
 				// each area outside its splitter, the first area outermost
 				for (int i = built.Count - 1; i >= 0; i--) built[i].SendToBack();
@@ -310,7 +330,39 @@ namespace Infragistics.Win.UltraWinDock
 			finally { host.ResumeLayout(true); }
 		}
 
-		const int CaptionHeight = 20;
+		const int CaptionHeight = 20, TabSize = 24;
+
+		/// <summary>Shows the fly-out of the unpinned pane (null: hides the one shown).</summary>
+		void ShowFlyout(DockableControlPane pane)
+		{
+			var old = flyout; flyout = pane;
+			foreach (var f in flyouts) Fly(f.Value, f.Key == pane);
+			if (old != null && old != pane) AfterHideFlyout?.Invoke(this, new ControlPaneEventArgs(old));
+		}
+
+		/// <summary>A shown fly-out is docked beside the tabs; a hidden one stays visible (its controls are created and
+		/// loaded with the host's), undocked out of sight beyond the host's edge.</summary>
+		void Fly(Control fly, bool shown)
+		{
+			fly.Dock = shown ? (DockStyle)fly.Tag : DockStyle.None;
+			if (!shown) fly.Location = new Point(-fly.Width - host.Width, -fly.Height - host.Height);
+		}
+
+		/// <summary>The tab of an unpinned pane: a click flies the pane out, a second click hides it.</summary>
+		Control Tab(DockableControlPane pane, bool vertical)
+		{
+			var text = string.IsNullOrEmpty(pane.TextTab) ? pane.Text ?? pane.Key : pane.TextTab;
+			var tab = new Button { Text = vertical ? "" : text, FlatStyle = FlatStyle.Flat, Dock = vertical ? DockStyle.Top : DockStyle.Left, Tag = pane };
+			var length = TextRenderer.MeasureText(text, tab.Font).Width + 16;
+			if (vertical)
+			{
+				tab.Height = length;
+				tab.Paint += (s, e) => { e.Graphics.TranslateTransform(tab.Width - 4, 8); e.Graphics.RotateTransform(90); using (var b = new SolidBrush(tab.ForeColor)) e.Graphics.DrawString(text, tab.Font, b, 0, 0); };
+			}
+			else tab.Width = length;
+			tab.Click += (s, e) => { if (flyout == pane) ShowFlyout(null); else pane.Activate(); };
+			return tab;
+		}
 
 		DockableWindow Window(DockableControlPane pane)
 		{
@@ -338,7 +390,7 @@ namespace Infragistics.Win.UltraWinDock
 				}
 				w.Controls.Add(caption);
 			}
-			c.Enter += (s, e) => Activate(pane);
+			c.Enter += (s, e) => { if (pane.Pinned || flyout == pane) Activate(pane); };
 			return w;
 		}
 

@@ -21,7 +21,7 @@ namespace Rallato.Common
 		TxPlan = TreatmentPlanner,
 		Presenter = 4,
 		TxPlanPresenter = 5,
-		TXPlanRecall = 6,
+		TXPlanRecall = TreatmentPlanner,
 		PerioSixMonth = 7,
 		Appointments = 8,
 		FamFile = 9,
@@ -45,8 +45,7 @@ namespace Rallato.Common
 				case EPelneroModule.Chart: return "Chart.exe";
 				case EPelneroModule.Perio:
 				case EPelneroModule.PerioSixMonth: return "Perio.exe";
-				case EPelneroModule.TreatmentPlanner:
-				case EPelneroModule.TXPlanRecall: return "TxPlanner.exe";
+				case EPelneroModule.TreatmentPlanner: return "TxPlanner.exe";
 				case EPelneroModule.Presenter:
 				case EPelneroModule.TxPlanPresenter: return "Presenter.exe";
 				case EPelneroModule.Appointments: return "Appt.exe";

@@ -635,9 +635,10 @@ namespace Rallato.POAssist.Progress.Items
 
         public bool ShouldSerializeTxVisitNumber()
         {
-            // A visit number is written only for scheduled, broken, specific-time or completed
-            // procedures.
+            // A visit number is written for treatment-case procedures (the case's visits) and for
+            // scheduled, broken, specific-time or completed procedures.
             return
+               BOInstance.ChartStatus.IsTxCase() ||
                BOInstance.ChartStatus == EChartStatus.Scheduled ||
                BOInstance.ChartStatus == EChartStatus.BrokenScheduled ||
                BOInstance.ChartStatus == EChartStatus.SpecificTime ||

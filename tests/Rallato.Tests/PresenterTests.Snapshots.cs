@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Rallato.PORep.PatientEd;
+using Rallato.Presenter;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	/// <summary>Printing from Presenter: the case with its snapshots and topics.</summary>
+	public partial class PresenterTests
+	{
+		/// <summary>
+		/// A snapshot taken and a topic with a print graphic added to the outline from the patient
+		/// education pane; the outline's print, previewed, hands both to the report with the case.
+		/// </summary>
+		[Fact]
+		public void PrintsTheCaseWithItsSnapshotsAndTopicsToThePreview()
+		{
+			PETopicRecord topic = new PETopicRecord { Title = "Printed topic " + DateTime.Now.Ticks, CategoryId = 1, MultimediaFileName = "Brushing.jpg", PrintGraphicFileName = "Brushing.jpg", PrintTextFileName = "" };
+			topic.Save();
+			try
+			{
+				WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+				{
+					ClickOutline(form, "Patient Chart (Charting View)");
+					Field<Button>(form, "snapshotButton").PerformClick();
+					patientedu topics = Field<patientedu>(form, "patientedu3");
+					var bar = Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(topics, "patEduExplore");
+					bar.ActiveItem = bar.Groups.SelectMany(g => g.Items).Single(i => i.Text == topic.Title);
+					Click(topics, "AddToCasePresenter");
+
+					OnSetupDialog<RptTreatmentCase.TreatmentCaseDlg>(dialog =>
+					{
+						foreach (string box in new[] { "checkBoxPrintPreview", "checkBoxPatEducation", "checkBoxSnapshots" })
+							((Infragistics.Win.UltraWinEditors.UltraCheckEditor)Descendants(dialog).Single(c => c.Name == box)).Checked = true;
+						((Button)Descendants(dialog).Single(c => c.Name == "OKButton")).PerformClick();
+					});
+					string report = null;
+					OnSetupDialog<RallatoPrint.PrintPreviewDlg>(preview =>
+					{
+						report = string.Join("", Descendants(preview).OfType<FlashViewer.FlashViewControl>().Single().Data);
+						preview.Close();
+					});
+					Click(Outline(form), "PrintCasePresentationItem");
+
+					Assert.Contains("<CaseName>" + form.CurrentCase.Description, report);
+					Assert.Contains("<PatEdTopicTitle>" + topic.Title + "</PatEdTopicTitle>", report);
+					Assert.Contains("<SnapshotReport RecCount=\"1\">", report);
+				});
+			}
+			finally
+			{
+				topic.Delete();
+			}
+		}
+	}
+}
