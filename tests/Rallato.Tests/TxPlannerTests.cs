@@ -11,6 +11,7 @@ using Rallato.POAssist;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.TxCases;
 using Rallato.PORep;
+using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Rallato.TxPlanner;
@@ -625,6 +626,211 @@ namespace Rallato.Tests
 					options.View_ProcedureInformation_OtherFee = shownBefore;
 				}
 			});
+		}
+
+		/// <summary>Adds a planned procedure of the code on the tooth for the patient; gives its id.</summary>
+		private static int AddPlannedProcedure(int patientId, string code, int tooth)
+		{
+			int id = ProcedureContainer.AddUsingXML(null, new Patient(patientId), "<Procedure><PatId>" + patientId + "</PatId><ADACode>" + code
+				+ "</ADACode><Tooth>" + tooth + "</Tooth><proceduretype>105</proceduretype><ProvId>DR1</ProvId><Amount>100.00</Amount></Procedure>").ReturnId;
+			Assert.NotEqual(0, id);
+			return id;
+		}
+
+		/// <summary>The procedure's node in the case tree (the tree is rebuilt after each change).</summary>
+		private static RallatoProcNode ProcNode(TxCaseSetup setup, int procedureId)
+		{
+			return Field<Infragistics.Win.UltraWinTree.UltraTree>(setup, "ultraTree1").Nodes.SelectMany(n => n.Nodes)
+				.OfType<RallatoProcNode>().Single(n => n.Procedure.ProcedureId == procedureId);
+		}
+
+		/// <summary>Right-clicks the node of the case tree and clicks the item of the text in the menu it opens.</summary>
+		private static void ContextMenuClick(TxCaseSetup setup, Infragistics.Win.UltraWinTree.UltraTreeNode node, string text)
+		{
+			Infragistics.Win.UltraWinTree.UltraTree tree = node.Control;
+			System.Drawing.Point at = new System.Drawing.Point(node.Bounds.Left + 2, node.Bounds.Top + node.Bounds.Height / 2);
+			typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0) });
+			ContextMenu menu = Field<ContextMenu>(setup, "contextMenuCase");
+			typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { EventArgs.Empty });
+			MenuItem item = menu.MenuItems.Cast<MenuItem>().Single(i => i.Text == text);
+			Assert.True(item.Enabled);
+			item.PerformClick();
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void PutsPlannedProceduresInVisitsFromTheCaseTree()
+		{
+			// two planned procedures of Tommy's, in his default case
+			int composite = AddPlannedProcedure(3, "D2391", 3), crown = AddPlannedProcedure(3, "D2740", 14);
+			try
+			{
+				WithPlanner(new[] { "/ID3" }, form =>
+				{
+					TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
+					Func<int, short> stored = id => new ProcedureRecord(null, id).TxCaseVistNumber;
+					int caseId = new Patient(3).Progress.TreatmentCases.DefaultCase.CaseId;
+					SelectCase(form, caseId);
+
+					// the composite in a new visit (the Create Visit button), the crown moved to it, then to a new one
+					ProcNode(setup, composite).Control.ActiveNode = ProcNode(setup, composite);    // clicked
+					Field<UltraButton>(setup, "CreateVisitBtn").PerformClick();
+					Application.DoEvents();
+					Assert.Equal(1, stored(composite));
+					ContextMenuClick(setup, ProcNode(setup, crown), "Move to Visit 1");
+					Assert.Equal(1, stored(crown));
+					ContextMenuClick(setup, ProcNode(setup, crown), "Move to Visit 2 (NEW)");
+					Assert.Equal(2, stored(crown));
+
+					// a reloaded patient has them in their visits
+					Assert.Equal(new short[] { 1, 2 }, new Patient(3).Progress.TreatmentCases.FindCaseById(caseId).AllProcedures
+						.OfType<ProcedureContainer>().Where(p => p.ProcedureId == composite || p.ProcedureId == crown).Select(p => p.TxCaseVistNumber));
+					// each shows its visit's tile in the tree, and the case detail groups them by visit
+					Assert.Single(ProcNode(setup, composite).LeftImages);
+					Assert.Single(ProcNode(setup, crown).LeftImages);
+					SelectCase(form, caseId);
+					string html = File.ReadAllText(new DirectoryInfo(RegFuncs.GetPelneroExePath()).GetFiles(System.Diagnostics.Process.GetCurrentProcess().Id + "_txcd*.txp")
+						.OrderBy(f => f.LastWriteTime).Last().FullName);
+					Assert.True(html.IndexOf("Visit 1") < html.IndexOf("D2391") && html.IndexOf("D2391") < html.IndexOf("Visit 2") && html.IndexOf("Visit 2") < html.IndexOf("D2740"), html);
+				});
+			}
+			finally
+			{
+				new ProcedureRecord(null, composite).Delete(null);
+				new ProcedureRecord(null, crown).Delete(null);
+			}
+		}
+
+		/// <summary>Creates a case with the case tree's New Case tool; gives it.</summary>
+		private static TxCase NewCase(TxCaseSetup setup, int patientId)
+		{
+			int[] before = new Patient(patientId).Progress.TreatmentCases.AllCases.Cast<TxCase>().Select(c => c.CaseId).ToArray();
+			ClickTool(setup, "New Case");
+			return new Patient(patientId).Progress.TreatmentCases.AllCases.Cast<TxCase>().Single(c => !before.Contains(c.CaseId));
+		}
+
+		/// <summary>Deletes the cases of the patient not in the list, with their procedures.</summary>
+		private static void DeleteCasesExcept(int patientId, int[] keep)
+		{
+			foreach (TxCase c in new Patient(patientId).Progress.TreatmentCases.AllCases.Cast<TxCase>().Where(c => !keep.Contains(c.CaseId)))
+				c.DbDelete();
+		}
+
+		[Fact]
+		public void MovesProceduresBetweenCasesAndDeletesThemFromTheCaseTree()
+		{
+			int composite = AddPlannedProcedure(3, "D2391", 3), crown = AddPlannedProcedure(3, "D2740", 14);
+			int[] cases = new Patient(3).Progress.TreatmentCases.AllCases.Cast<TxCase>().Select(c => c.CaseId).ToArray();
+			try
+			{
+				WithPlanner(new[] { "/ID3" }, form =>
+				{
+					TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
+					Infragistics.Win.UltraWinTree.UltraTree tree = Field<Infragistics.Win.UltraWinTree.UltraTree>(setup, "ultraTree1");
+					Func<int, int> storedCase = id => new ProcedureRecord(null, id).TxCaseId;
+					int defaultCase = new Patient(3).Progress.TreatmentCases.DefaultCase.CaseId;
+					TxCase created = NewCase(setup, 3);
+
+					// the composite dragged from the default case and dropped on the new case
+					SelectCase(form, defaultCase);
+					tree.ActiveNode = ProcNode(setup, composite);
+					RallatoCaseNode target = tree.Nodes.OfType<RallatoCaseNode>().Single(n => n.Case.CaseId == created.CaseId);
+					System.Drawing.Point drop = tree.PointToScreen(new System.Drawing.Point(target.Bounds.Left + 2, target.Bounds.Top + target.Bounds.Height / 2));
+					DragEventArgs drag = new DragEventArgs(new DataObject(tree.SelectedNodes), 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.None);
+					typeof(Control).GetMethod("OnDragOver", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { drag });
+					Assert.NotEqual(DragDropEffects.None, drag.Effect);
+					typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { drag });
+					Application.DoEvents();
+					Assert.Equal(created.CaseId, storedCase(composite));
+					Assert.Contains(ProcNode(setup, composite), tree.Nodes.OfType<RallatoCaseNode>().Single(n => n.Case.CaseId == created.CaseId).Nodes);
+
+					// moved back to the patient's default treatment plan from its menu
+					ContextMenuClick(setup, ProcNode(setup, composite), "Move Procedure(s) to Default Treatment Plan");
+					Assert.Equal(defaultCase, storedCase(composite));
+
+					// the crown deleted from the case
+					AnswerMessageBox("OK");
+					ContextMenuClick(setup, ProcNode(setup, crown), "Delete Procedure(s)");
+					Assert.Equal(0, new ProcedureRecord(null, crown).ProcedureId);
+					Assert.DoesNotContain(tree.Nodes.SelectMany(n => n.Nodes).OfType<RallatoProcNode>(), n => n.Procedure.ProcedureId == crown);
+				});
+			}
+			finally
+			{
+				DeleteCasesExcept(3, cases);
+				new ProcedureRecord(null, composite).Delete(null);
+				new ProcedureRecord(null, crown).Delete(null);
+			}
+		}
+
+		[Fact]
+		public void LinksAndUnlinksCasesInTheirDialogAndChangesTheirStatus()
+		{
+			int[] cases = new Patient(3).Progress.TreatmentCases.AllCases.Cast<TxCase>().Select(c => c.CaseId).ToArray();
+			try
+			{
+				WithPlanner(new[] { "/ID3" }, form =>
+				{
+					TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
+					Func<int, TxCase> stored = id => new Patient(3).Progress.TreatmentCases.FindCaseById(id);
+					TxCase first = NewCase(setup, 3), second = NewCase(setup, 3);
+					Func<Infragistics.Win.UltraWinTree.UltraTreeNode> firstNode = () => Field<Infragistics.Win.UltraWinTree.UltraTree>(setup, "ultraTree1").Nodes
+						.OfType<RallatoCaseNode>().Single(n => n.Case.CaseId == first.CaseId);
+					// checks (or unchecks) the list's case as a click on it does, and answers OK
+					Action<Func<Rallato.Controls.Tx.Helper_Forms.TxLinkedCases.CaseListItem, bool>, bool> link = (which, check) =>
+						WhenShown<Rallato.Controls.Tx.Helper_Forms.TxLinkedCases>(dialog =>
+						{
+							CheckedListBox list = Field<CheckedListBox>(dialog, "LinkedCasesCheckedListBox");
+							for (int i = 0; i < list.Items.Count; i++)
+								if (which((Rallato.Controls.Tx.Helper_Forms.TxLinkedCases.CaseListItem)list.Items[i]) && list.GetItemChecked(i) != check)
+								{
+									list.SelectedIndex = i;
+									list.SetItemChecked(i, check);
+								}
+							Field<UltraButton>(dialog, "okButton").PerformClick();
+						});
+
+					// the second case linked to the first as its alternate
+					link(item => item.Case.CaseId == second.CaseId, true);
+					ContextMenuClick(setup, firstNode(), "Link Alternate Cases…");
+					Assert.Equal(new[] { first.CaseId, second.CaseId }, stored(first.CaseId).AlternateCaseSet.Cases.Select(c => c.CaseId).OrderBy(i => i));
+					// every case unchecked: the link is taken away
+					link(item => true, false);
+					ContextMenuClick(setup, firstNode(), "Link Alternate Cases…");
+					Assert.Null(stored(first.CaseId).AlternateCaseSet);
+					Assert.Null(stored(second.CaseId).AlternateCaseSet);
+
+					// Rejected from the case tree's status menu, with the comment of its dialog
+					SelectCase(form, first.CaseId);
+					WhenShown<UpdateCaseStatusDialog>(dialog =>
+					{
+						Field<TextBox>(dialog, "commentTB").Text = "Patient declined";
+						Field<Button>(dialog, "okButton").PerformClick();
+					});
+					ClickTool(setup, "Rejected");
+					Assert.Equal(ECaseStatus.Rejected, stored(first.CaseId).Status);
+					Assert.Equal("Patient declined", stored(first.CaseId).MostRecentStatusHistoryRecord.Comment);
+
+					// Follow-Up Made from the Case Status History group
+					TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
+					Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(bar, "ultraExplorerBar1").Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>()
+						.Single(g => g.Text == "Case Status History").Selected = true;
+					Application.DoEvents();
+					TxCaseStatus status = Field<TxCaseStatus>(bar, "txCaseStatus1");
+					SelectCase(form, second.CaseId);
+					Assert.Contains(second.Description, Field<UltraLabel>(status, "CaseLabel").Text);
+					Field<ComboBox>(status, "CSStatusCombo").SelectedIndex = (int)ECaseStatus.FollowUpMade;
+					Field<Infragistics.Win.UltraWinEditors.UltraTextEditor>(status, "caseStatusCommentEB").Text = "Called on Monday";
+					Field<UltraButton>(status, "UpdateBtn").PerformClick();
+					Application.DoEvents();
+					Assert.Equal(ECaseStatus.FollowUpMade, stored(second.CaseId).Status);
+					Assert.Equal("Called on Monday", stored(second.CaseId).MostRecentStatusHistoryRecord.Comment);
+				});
+			}
+			finally
+			{
+				DeleteCasesExcept(3, cases);
+			}
 		}
 
 		[Fact]

@@ -74,13 +74,19 @@ namespace Infragistics.Win.UltraWinTree
 	}
 	public class ColumnSettings { public UltraTreeColumnSet RootColumnSet { get; set; } public bool AutoFitColumns { get; set; } }
 
-	public class ImagesCollection : List<object> { }
+	/// <summary>A node's left or right images; a change shows on the node.</summary>
+	public class ImagesCollection : List<object>
+	{
+		internal event EventHandler Changed;
+		public new void Add(object image) { base.Add(image); Changed?.Invoke(this, EventArgs.Empty); }
+		public new void Clear() { base.Clear(); Changed?.Invoke(this, EventArgs.Empty); }
+	}
 
 	/// <summary>A tree node (a WinForms tree node with a key, an override and Infragistics-style members).</summary>
 	public class UltraTreeNode : TreeNode
 	{
 		readonly Override over = new Override();
-		public UltraTreeNode() { Nodes = new TreeNodesCollection(base.Nodes, this); over.Changed += (s, e) => ApplyAppearance(); }
+		public UltraTreeNode() { Nodes = new TreeNodesCollection(base.Nodes, this); over.Changed += (s, e) => ApplyAppearance(); LeftImages.Changed += (s, e) => ApplyAppearance(); }
 		public UltraTreeNode(string key) : this() { Name = key; }
 		public UltraTreeNode(string key, string text) : this(key) { Text = text; }
 		public string Key { get => Name; set => Name = value; }
@@ -122,13 +128,15 @@ namespace Infragistics.Win.UltraWinTree
 		internal void ApplyAppearance()
 		{
 			var a = (IsExpanded ? over.PeekExpanded : null) ?? over.PeekNode;
-			if (a == null) return;
+			// the first left image (drawn before the text) stands as the node's image where its appearance has none
+			var left = LeftImages.OfType<Image>().FirstOrDefault();
+			if (a == null) { if (left != null) TreeView?.SetNodeImage(this, left); return; }
 			if (!a.ForeColor.IsEmpty) ForeColor = a.ForeColor;
 			if (!a.BackColor.IsEmpty) BackColor = a.BackColor;
 			var tree = TreeView;
 			if (a.FontData.Bold == DefaultableBoolean.True || a.FontData.Italic == DefaultableBoolean.True || a.FontData.Underline == DefaultableBoolean.True)
 				NodeFont = a.FontData.Apply(tree?.Font ?? System.Windows.Forms.Control.DefaultFont);
-			var img = a.GetImage();
+			var img = a.GetImage() ?? left;
 			if (img != null && tree != null) tree.SetNodeImage(this, img);
 		}
 	}
@@ -160,7 +168,9 @@ namespace Infragistics.Win.UltraWinTree
 		public bool Contains(UltraTreeNode node) => inner.Contains(node);
 		public UltraTreeNode[] All => this.ToArray();
 		public UltraTreeNode GetItem(int index) => this[index];
-		void Applied(UltraTreeNode n) { n.ApplyAppearance(); (n.TreeView)?.SortIfNeeded(inner); }
+		void Applied(UltraTreeNode n) { Apply(n); (n.TreeView)?.SortIfNeeded(inner); }
+		// child nodes added before their parent joined the tree take their appearance with it
+		static void Apply(UltraTreeNode n) { n.ApplyAppearance(); foreach (var c in n.Nodes) Apply(c); }
 		public IEnumerator<UltraTreeNode> GetEnumerator() => inner.OfType<UltraTreeNode>().GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 	}
