@@ -634,6 +634,10 @@ namespace Rallato.Tests
 			int id = ProcedureContainer.AddUsingXML(null, new Patient(patientId), "<Procedure><PatId>" + patientId + "</PatId><ADACode>" + code
 				+ "</ADACode><Tooth>" + tooth + "</Tooth><proceduretype>105</proceduretype><ProvId>DR1</ProvId><Amount>100.00</Amount></Procedure>").ReturnId;
 			Assert.NotEqual(0, id);
+			// planned procedures without a case belong to the patient's default case, which the planner makes when missing
+			TreatmentCases cases = new Patient(patientId).Progress.TreatmentCases;
+			if (cases.DefaultCase == null)
+				TxCaseHelper.CreateNewDefaultCase(cases);
 			return id;
 		}
 
