@@ -90,6 +90,8 @@ VALUES (1, 'Delta Dental PPO', 'Springfield Schools', 'SS-1001', '1 Insurance Pl
         1, 0, 0, 50, 150, 0, 0, 50, 150, 2);
 SELECT setval(pg_get_serial_sequence('admin.ins_dat', 'insid'), 1);
 INSERT INTO insured_dat (insuredid, insplanid, inspartyid, idnum, ins) VALUES (1, 1, 1, 'DD123456789', 0);
+-- The carrier's note (a note's id is its carrier's).
+INSERT INTO notesinsurancetable_dat (noteid, text) VALUES (1, 'Crowns: pre-treatment estimate required.');
 -- Coverage by code range; deductibletype 0 standard, 1 preventive, 2 other.
 INSERT INTO instab2_dat (instabid, begproc, endproc, percentpay, deductibletype, name) VALUES
   (1, 'D0100', 'D0999', 100, 1, 'Diagnostic'),

@@ -320,10 +320,20 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
-		public void ShowsThePatientsInsuranceBenefitsFromThePlan()
+		public void ShowsThePatientsInsuranceNotesAndBenefitsFromThePlan()
 		{
 			WithPlanner(new[] { "/ID1" }, form =>
 			{
+				// the primary plan's carrier and its note (seeded for carrier 1)
+				string[] note = null;
+				WhenShown<Rallato.Controls.TxPresenter.Helper_Forms.TxInsuranceNoteForm>(dialog =>
+				{
+					note = new[] { dialog.Text, Descendants(dialog).Single(c => c.Name == "InsuranceCompanyLabel").Text, Descendants(dialog).Single(c => c.Name == "InsNoteTextEditor").Text };
+					dialog.Close();
+				});
+				Click(form, "View_Primary Dental Insurance Notes");
+				Assert.Equal(new[] { "Primary Dental Insurance Note - Smith, John A (Jack)", "Delta Dental PPO", "Crowns: pre-treatment estimate required." }, note);
+
 				Click(form, "View_Insurance Benefits");
 				Form benefits = Application.OpenForms.Cast<Form>().Single(f => f is Rallato.Controls.TxPresenter.Helper_Forms.TxInsuranceBenefitsDetailsForm);
 				try
