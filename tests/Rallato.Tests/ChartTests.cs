@@ -12,6 +12,7 @@ using Rallato.Shared;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Xunit;
+using static Rallato.Tests.Ui;
 
 namespace Rallato.Tests
 {
@@ -71,16 +72,6 @@ namespace Rallato.Tests
 						yield return child;
 					menu.HideDropDown();
 				}
-			}
-		}
-
-		private static IEnumerable<Control> Descendants(Control control)
-		{
-			foreach (Control child in control.Controls)
-			{
-				yield return child;
-				foreach (Control grandChild in Descendants(child))
-					yield return grandChild;
 			}
 		}
 

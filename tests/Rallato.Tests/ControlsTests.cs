@@ -8,6 +8,7 @@ using Rallato.Controls.Core.Misc;
 using Rallato.PORep.Misc;
 using Rallato.Shared.Forms;
 using Xunit;
+using static Rallato.Tests.Ui;
 
 namespace Rallato.Tests
 {
@@ -182,16 +183,6 @@ namespace Rallato.Tests
 				Assert.Equal(Rallato.PORep.Progress.SurfaceRestorationFlags.MesiobuccalCusp
 					| Rallato.PORep.Progress.SurfaceRestorationFlags.MesiolingualCusp
 					| Rallato.PORep.Progress.SurfaceRestorationFlags.DistobuccalCusp, selection.SurfacePaintFlags);
-			}
-		}
-
-		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
-		{
-			foreach (Control child in control.Controls)
-			{
-				yield return child;
-				foreach (Control grandChild in Descendants(child))
-					yield return grandChild;
 			}
 		}
 	}

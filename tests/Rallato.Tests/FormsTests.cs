@@ -8,6 +8,7 @@ using Rallato.Shared.Forms;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Xunit;
+using static Rallato.Tests.Ui;
 
 namespace Rallato.Tests
 {
@@ -18,39 +19,6 @@ namespace Rallato.Tests
 	[Collection("Controls")]
 	public class FormsTests
 	{
-		/// <summary>Runs the action on the first visible form of type T once the modal loop shows it.</summary>
-		private static void WhenShown<T>(Action<T> action) where T : Form
-		{
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += (s, e) =>
-			{
-				T form = Application.OpenForms.OfType<T>().FirstOrDefault();
-				if (form == null || !form.Visible)
-					return;
-				timer.Stop();
-				timer.Dispose();
-				try
-				{
-					action(form);
-				}
-				catch
-				{
-					// a dialog the test cannot drive is closed, so the test fails instead of waiting
-					form.Close();
-				}
-			};
-			timer.Start();
-		}
-
-		private static IEnumerable<Control> Descendants(Control control)
-		{
-			foreach (Control child in control.Controls)
-			{
-				yield return child;
-				foreach (Control grandChild in Descendants(child))
-					yield return grandChild;
-			}
-		}
 
 		/// <summary>The picker of this user, shown (not modal) as its callers show it.</summary>
 		private static SelectPatientForm Picker()

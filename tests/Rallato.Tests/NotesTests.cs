@@ -16,6 +16,7 @@ using Rallato.PORep.CNSupport;
 using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
 using Xunit;
+using static Rallato.Tests.Ui;
 
 namespace Rallato.Tests
 {
@@ -41,21 +42,6 @@ namespace Rallato.Tests
 				act(form);
 			};
 			timer.Start();
-		}
-
-		private static IEnumerable<Control> Descendants(Control parent)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				yield return c;
-				foreach (Control d in Descendants(c))
-					yield return d;
-			}
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 		}
 
 		/// <summary>Clicks the toolbar tool with the key, as the user clicks its button.</summary>

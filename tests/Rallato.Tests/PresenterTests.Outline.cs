@@ -7,6 +7,7 @@ using Rallato.POAssist;
 using Rallato.POAssist.Progress.TxCases;
 using Rallato.Presenter;
 using Xunit;
+using static Rallato.Tests.Ui;
 
 namespace Rallato.Tests
 {

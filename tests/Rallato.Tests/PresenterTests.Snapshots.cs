@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Rallato.PORep.PatientEd;
 using Rallato.Presenter;
 using Xunit;
+using static Rallato.Tests.Ui;
 
 namespace Rallato.Tests
 {

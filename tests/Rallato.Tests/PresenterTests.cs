@@ -12,6 +12,7 @@ using Rallato.Presenter;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Xunit;
+using static Rallato.Tests.Ui;
 
 namespace Rallato.Tests
 {
@@ -72,24 +73,9 @@ namespace Rallato.Tests
 			}
 		}
 
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
 		private static object Call(object owner, string name, params object[] args)
 		{
 			return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
-		}
-
-		private static IEnumerable<Control> Descendants(Control control)
-		{
-			foreach (Control child in control.Controls)
-			{
-				yield return child;
-				foreach (Control grandChild in Descendants(child))
-					yield return grandChild;
-			}
 		}
 
 		/// <summary>Clicks the tool of the key on the control's toolbars, as the user would.</summary>
@@ -104,21 +90,6 @@ namespace Rallato.Tests
 						return;
 					}
 			throw new InvalidOperationException("no tool " + key);
-		}
-
-		private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-		{
-			foreach (ToolStripItem item in items.Cast<ToolStripItem>().ToList())
-			{
-				yield return item;
-				if (item is ToolStripDropDownItem menu)
-				{
-					menu.ShowDropDown();
-					foreach (ToolStripItem child in Items(menu.DropDownItems))
-						yield return child;
-					menu.HideDropDown();
-				}
-			}
 		}
 
 		private static CaseOutlineControl Outline(PresenterMainForm form)

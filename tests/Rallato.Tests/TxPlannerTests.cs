@@ -16,6 +16,7 @@ using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Rallato.TxPlanner;
 using Xunit;
+using static Rallato.Tests.Ui;
 
 namespace Rallato.Tests
 {
@@ -65,52 +66,6 @@ namespace Rallato.Tests
 			{
 				RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, before);
 			}
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
-		private static IEnumerable<Control> Descendants(Control control)
-		{
-			foreach (Control child in control.Controls)
-			{
-				yield return child;
-				foreach (Control grandChild in Descendants(child))
-					yield return grandChild;
-			}
-		}
-
-		private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-		{
-			foreach (ToolStripItem item in items.Cast<ToolStripItem>().ToList())
-			{
-				yield return item;
-				if (item is ToolStripDropDownItem menu)
-				{
-					menu.ShowDropDown();    // the toolbars manager fills a menu when it opens
-					foreach (ToolStripItem child in Items(menu.DropDownItems))
-						yield return child;
-					menu.HideDropDown();
-				}
-			}
-		}
-
-		/// <summary>Runs the action on the first open form of type T once the modal loop shows it.</summary>
-		private static void WhenShown<T>(Action<T> action) where T : Form
-		{
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += (s, e) =>
-			{
-				T form = Application.OpenForms.OfType<T>().FirstOrDefault();
-				if (form == null || !form.Visible)
-					return;
-				timer.Stop();
-				timer.Dispose();
-				action(form);
-			};
-			timer.Start();
 		}
 
 		/// <summary>Clicks the planner's tool of the key as the user would.</summary>
