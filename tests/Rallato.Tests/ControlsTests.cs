@@ -22,18 +22,11 @@ namespace Rallato.Tests
 		/// <summary>Closes the first open form of type T with OK once the modal loop shows it.</summary>
 		private static void AcceptWhenShown<T>(Action<T> beforeOk = null) where T : Form
 		{
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += (s, e) =>
+			WhenShown<T>(form =>
 			{
-				T form = Application.OpenForms.OfType<T>().FirstOrDefault();
-				if (form == null || !form.Visible)
-					return;
-				timer.Stop();
-				timer.Dispose();
 				beforeOk?.Invoke(form);
 				form.DialogResult = DialogResult.OK;
-			};
-			timer.Start();
+			});
 		}
 
 		[Fact]
