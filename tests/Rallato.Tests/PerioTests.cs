@@ -330,6 +330,14 @@ namespace Rallato.Tests
 				Timer timer = new Timer { Interval = 200 };
 				timer.Tick += delegate
 				{
+					// Mono's preview, when it draws before this runs, says in its own message box that no
+					// printer is installed: the box is answered, and the pages are counted below.
+					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+					if (box != null)
+					{
+						Ui.Descendants(box).OfType<Button>().First().PerformClick();
+						return;
+					}
 					PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
 					if (preview == null)
 						return;
