@@ -44,7 +44,7 @@ if [ "$LOADED" != "$SUM" ]; then
   "${PSQL[@]}" -d postgres -c "COMMENT ON DATABASE $DB IS '$SUM'"
 fi
 
-# The DSN (system file when writable, else $ODBCINI or ~/.odbc.ini). BoolsAsChar=0 returns booleans as
+# The DSN (system file when writable, else $ODBCINI or ~/.odbc.ini; $ODBCSYSINI's when set). BoolsAsChar=0 returns booleans as
 # Boolean, ByteaAsLongVarBinary=1 returns bytea as byte[], TextAsLongVarchar=1 reads long text whole,
 # UseServerSidePrepare=1 keeps parameter types.
 DRIVER="PostgreSQL Unicode"
@@ -71,6 +71,7 @@ if ! grep -qiE '^[^#]*[[:space:]]NotTheServer([[:space:]]|$)' /etc/hosts; then
   else echo "start-db: add '127.0.0.1 NotTheServer' to /etc/hosts" >&2; fi
 fi
 INI=/etc/odbc.ini; [ -w /etc ] || INI="${ODBCINI:-$HOME/.odbc.ini}"
+if [ -n "${ODBCSYSINI:-}" ]; then mkdir -p "$ODBCSYSINI"; INI="$ODBCSYSINI/odbc.ini"; fi   # a side-by-side cluster
 touch "$INI"
 python3 - "$INI" "$DSN" <<'PY'
 import re, sys
