@@ -147,6 +147,65 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
+		/// Job 2 through the data-entry pane of the main window as MainDialog builds it for /id1:
+		/// entering a value box moves the entry cursor to its site once and a typed value is stored
+		/// for that site; a grade chosen in the site's FG box is stored for it.
+		/// </summary>
+		[Fact]
+		public void EnterAValueAndAFurcationGradeInTheDataEntryPane()
+		{
+			// The test host's command line holds no /id: the patient number is the one /id1 gives.
+			Rallato.Perio.Main.MainDialog main = (Rallato.Perio.Main.MainDialog)System.Runtime.Serialization.FormatterServices
+				.GetUninitializedObject(typeof(Rallato.Perio.Main.MainDialog));
+			typeof(Rallato.Perio.Main.MainDialog).GetField("_initialPatientNumber", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main, 1);
+			typeof(Rallato.Perio.Main.MainDialog).GetConstructor(Type.EmptyTypes).Invoke(main, null);
+			Rallato.Perio.DataEntryPane.DataPaneView pane = main.View.dataPaneView1;
+			// Each entry is counted before the pane's own handler runs: entered without end, the stack
+			// would overflow and end the test run.
+			int entered = 0;
+			EventHandler paneEnter = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), pane, "AnyTextBox_Enter");
+			foreach (TextBox box in Ui.Descendants(pane).OfType<TextBox>())
+			{
+				box.Enter -= paneEnter;
+				box.Enter += delegate
+				{
+					if (++entered > 50)
+						throw new InvalidOperationException("A value box is entered again and again");
+				};
+				box.Enter += paneEnter;
+			}
+			try
+			{
+				main.View.Show();
+				Application.DoEvents();
+				// the script's first tooth (1): its buccal furcation is the centre site
+				byte tooth = main.Navigator.CurrentPosition.ToothPosition;
+				ISite site = main.Business.Patient.CurrentExam[tooth].GetSite(ToothSide.Facial, Laterality.Center);
+				entered = 0;
+				pane.textBoxCenterGM.Focus();
+				Application.DoEvents();
+				Assert.Equal(1, entered);
+				Assert.Equal(Laterality.Center, main.Navigator.CurrentPosition.Laterality);
+				Assert.Equal(Measure.GingivalMargin, main.Navigator.CurrentPosition.Measurement);
+				typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(pane.textBoxCenterGM, new object[] { new KeyEventArgs(Keys.D4) });
+				Application.DoEvents();
+				Assert.Equal(4, site.GingivalMargin);
+
+				pane.furcationGradeCenterCombo.SelectedIndex = 3;
+				typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(pane.furcationGradeCenterCombo, new object[] { EventArgs.Empty });
+				Application.DoEvents();
+				Assert.Equal(3, site.FurcationGrade);
+			}
+			finally
+			{
+				// disposed rather than closed: closing asks whether to save today's exam
+				main.View.Dispose();
+			}
+		}
+
+		/// <summary>
 		/// Job 3: the default probing script starts on the first tooth's pocket depth and each
 		/// entry advances along it; moving back returns to the start.
 		/// </summary>

@@ -2753,6 +2753,8 @@ namespace Rallato.Perio.DataEntryPane
 
 			// This restores the control that had focus before, in case assigning CurrentPosition
 			// moved focus elsewhere.
+			if(this.ActiveControl == ac)
+				return;
 			this.ActiveControl = ac;
 		}
 
