@@ -270,7 +270,8 @@ namespace Rallato.Tests
 
 		/// <summary>
 		/// Saves two exams of patient 1 through the program's save path (lingual depths on tooth 3,
-		/// the later one 2 mm deeper), runs check on the reloaded patient, then deletes both exams.
+		/// the later one 2 mm deeper; facial depths distal, centre, mesial 3 4 5, later 5 4 2),
+		/// runs check on the reloaded patient, then deletes both exams.
 		/// </summary>
 		private static void WithTwoSavedExams(Action<IPatient, DateTime, DateTime> check)
 		{
@@ -287,6 +288,9 @@ namespace Rallato.Tests
 				foreach (Laterality site in new[] { Laterality.Distal, Laterality.Center, Laterality.Mesial })
 					exam[3].GetSite(ToothSide.Lingual, site).PocketDepth = depth;
 				exam[3].GetSite(ToothSide.Facial, Laterality.Center).GingivalMargin = -1;
+				exam[3].GetSite(ToothSide.Facial, Laterality.Distal).PocketDepth = date == older ? 3 : 5;
+				exam[3].GetSite(ToothSide.Facial, Laterality.Central).PocketDepth = 4;
+				exam[3].GetSite(ToothSide.Facial, Laterality.Mesial).PocketDepth = date == older ? 5 : 2;
 				Assert.True(db.WriteExamToDatabase(exam));
 			}
 			patient = LoadPatient(new DatabaseFacade(), 1, out result);
@@ -305,7 +309,8 @@ namespace Rallato.Tests
 		/// <summary>
 		/// Job 6: the exam comparison lists the chosen exams newest first and computes the change of
 		/// a site between them; the graphic chart draws pocket-depth bars from the exam's (lingual)
-		/// depths and none for an exam without depths.
+		/// depths, a distal depth of tooth 3 left of a mesial one (as the grid and the data-entry
+		/// pane place them), and none for an exam without depths.
 		/// </summary>
 		[Fact]
 		public void CompareTwoExamsAndDrawTheGraphicChart()
@@ -328,7 +333,8 @@ namespace Rallato.Tests
 				Rallato.Perio.Facades.GraphicalPerioData chart = new Rallato.Perio.Facades.GraphicalPerioData(preferences.VisualPreferencesProvider,
 					provider, preferences.GCDisplayOption, preferences.ToothNumberingSystem);
 				Color depthColor = preferences.VisualPreferencesProvider.VisualPreferences.GraphicalChartPrefs.GC_PDColor;
-				Func<int> depthPixels = () =>
+				// the columns of the chart's pocket-depth pixels
+				Func<System.Collections.Generic.List<int>> depthPixels = () =>
 				{
 					using (Rallato.Perio.PrintExam.PrintExamView view = new Rallato.Perio.PrintExam.PrintExamView())
 					{
@@ -336,23 +342,142 @@ namespace Rallato.Tests
 						preferences.GCDisplayOption.SetDisplayOption(DisplayOptions.PD, true);
 						using (Bitmap drawn = view.CreateGraphicFromBitmap(false, chart, preferences.GCDisplayOption))
 						{
-							int count = 0;
+							System.Collections.Generic.List<int> columns = new System.Collections.Generic.List<int>();
 							for (int x = 0; x < drawn.Width; x += 2)
 								for (int y = 0; y < drawn.Height; y += 2)
 									if (drawn.GetPixel(x, y).ToArgb() == depthColor.ToArgb())
-										count++;
-							return count;
+										columns.Add(x);
+							return columns;
 						}
 					}
 				};
 				Assert.Equal(5, chart.GetPocketDepth(3, SiteLocationDentistPOV.LingualCenter));
-				Assert.True(depthPixels() > 0);
+				Assert.NotEmpty(depthPixels());
 				patient.Exams.SelectExam(DateTime.Today, patient.DefaultDentalProviderID);
 				for (int tooth = 1; tooth <= 32; tooth++)
 					foreach (ToothSide side in new[] { ToothSide.Facial, ToothSide.Lingual })
 						foreach (Laterality site in new[] { Laterality.Distal, Laterality.Center, Laterality.Mesial })
 							patient.Exams.CurrentExam[tooth].GetSite(side, site).PocketDepthBlank = true;
-				Assert.Equal(0, depthPixels());
+				Assert.Empty(depthPixels());
+				ISite distal = patient.Exams.CurrentExam[3].GetSite(ToothSide.Facial, Laterality.Distal);
+				ISite mesial = patient.Exams.CurrentExam[3].GetSite(ToothSide.Facial, Laterality.Mesial);
+				distal.PocketDepth = 5;
+				double distalColumn = depthPixels().Average();
+				distal.PocketDepthBlank = true;
+				mesial.PocketDepth = 5;
+				Assert.True(distalColumn < depthPixels().Average());
+			});
+		}
+
+		/// <summary>
+		/// Job 6, the comparison window as the main window opens it: under the D C M header of tooth
+		/// 3 each exam's facial depths stand in the third of their site, and the Change row puts
+		/// the arrow of each site's change (deeper distal, same centre, shallower mesial) in that
+		/// third. The arrow bitmaps that ship are blank, so each is given a colour of its own here.
+		/// </summary>
+		[Fact]
+		public void CompareTwoExamsSiteBySiteInTheGrid()
+		{
+			WithTwoSavedExams((patient, older, newer) =>
+			{
+				PatientProvider provider = new PatientProvider { Patient = patient };
+				Rallato.Perio.Preferences.PreferencesFacade preferences = new Rallato.Perio.Preferences.PreferencesFacade();
+				ICompareExamsSortOrderData sort = (ICompareExamsSortOrderData)Activator.CreateInstance(
+					typeof(Rallato.Perio.Facades.ExamComparisonData).Assembly.GetType("Rallato.Perio.Facades.SortOrderData"), true);
+				sort.SortOrder = CompareExamsSortOrderEnum.NewestFirst;
+				Rallato.Perio.Facades.ExamComparisonData data = new Rallato.Perio.Facades.ExamComparisonData(provider,
+					preferences.ECDisplayOption, new ArrayList { older, newer }, preferences.ToothNumberingSystem, sort);
+				data.InjectVisualPreferencesProvider(preferences.VisualPreferencesProvider);
+				Rallato.Perio.ExamComparison.ExamComparisonDialog dialog = new Rallato.Perio.ExamComparison.ExamComparisonDialog(data, null,
+					new Rallato.Perio.Facades.PrintFacade(), new Rallato.Perio.PerioClasses.PerioToothImages(preferences.VisualPreferencesProvider.VisualPreferences.ToothStyle),
+					new Rallato.Perio.Facades.EntrySettingsData(new Rallato.Perio.Preferences.SkipTeethWithSelectedConditionsPreferences()));
+				Form view = (Form)dialog.View;
+				string[] arrows = { "m_Red_Up", "m_Red_Up_Light", "m_Red_Dwn", "m_Red_Dwn_Light", "m_Green_Up", "m_Green_Up_Light", "m_Green_Dwn", "m_Green_Dwn_Light" };
+				Color[] colors = { Color.Red, Color.Salmon, Color.DarkRed, Color.Pink, Color.Green, Color.LightGreen, Color.DarkGreen, Color.Lime };
+				System.Reflection.FieldInfo[] fields = arrows.Select(a => typeof(Rallato.PerioResources.SharedResources)
+					.GetField(a, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)).ToArray();
+				object[] shipped = fields.Select(f => f.GetValue(null)).ToArray();
+				try
+				{
+					for (int i = 0; i < fields.Length; i++)
+					{
+						Bitmap arrow = new Bitmap(16, 16);
+						using (Graphics g = Graphics.FromImage(arrow))
+							g.Clear(colors[i]);
+						fields[i].SetValue(null, arrow);
+					}
+					dialog.ShowDialog();
+					Application.DoEvents();
+					Rallato.Perio.ExamComparison.ComparisonGrid grid = Ui.Field<Rallato.Perio.ExamComparison.ComparisonGrid>(view, "comparisonGrid1");
+					Assert.Equal(Measure.ProbingDepth, grid.measure);
+					// The grid's layout: 21 columns (tooth 3 in column 7) and 25 rows (newest exam's
+					// facial row 2, the Change row 3, the older exam's facial row 4), each tooth
+					// cell split in thirds.
+					float width = (grid.Width - 20) / 21f, height = (grid.Height - 17) / 25f;
+					Func<int, int, Rectangle> third = (row, k) => Rectangle.FromLTRB(
+						(int)Math.Ceiling(10 + 7 * width + k * width / 3 + 1), (int)Math.Ceiling(5 + row * height + 1),
+						(int)(10 + 7 * width + (k + 1) * width / 3), (int)(5 + (row + 1) * height - 1));
+					Func<Bitmap> draw = () =>
+					{
+						Bitmap drawn = new Bitmap(grid.Width, grid.Height);
+						grid.DrawToBitmap(drawn, new Rectangle(0, 0, grid.Width, grid.Height));
+						return drawn;
+					};
+					Func<Bitmap, Bitmap, Rectangle, bool> same = (a, b, r) =>
+					{
+						for (int x = r.Left; x < r.Right; x++)
+							for (int y = r.Top; y < r.Bottom; y++)
+								if (a.GetPixel(x, y) != b.GetPixel(x, y))
+									return false;
+						return true;
+					};
+					// The value a third shows is the one whose drawing, with every site of that exam
+					// holding it, leaves the third the same.
+					Func<DateTime, int, int[], int[]> shown = (date, row, values) =>
+					{
+						ISite[] sites = new[] { Laterality.Distal, Laterality.Central, Laterality.Mesial }
+							.Select(l => patient.Exams[date][3].GetSite(ToothSide.Facial, l)).ToArray();
+						int[] kept = sites.Select(s => s.PocketDepth).ToArray();
+						using (Bitmap actual = draw())
+						{
+							int[] found = new int[3];
+							foreach (int v in values)
+							{
+								foreach (ISite s in sites)
+									s.PocketDepth = v;
+								using (Bitmap drawn = draw())
+									for (int k = 0; k < 3; k++)
+										if (same(actual, drawn, third(row, k)))
+											found[k] = v;
+							}
+							for (int k = 0; k < 3; k++)
+								sites[k].PocketDepth = kept[k];
+							return found;
+						}
+					};
+					Assert.Equal(new[] { 5, 4, 2 }, shown(newer, 2, new[] { 2, 4, 5 }));
+					Assert.Equal(new[] { 3, 4, 5 }, shown(older, 4, new[] { 3, 4, 5 }));
+					using (Bitmap drawn = draw())
+					{
+						Func<int, Color[]> arrowsIn = k =>
+						{
+							Rectangle r = third(3, k);
+							return colors.Where(c => Enumerable.Range(r.Left, r.Width).Any(x => Enumerable.Range(r.Top, r.Height)
+								.Any(y => drawn.GetPixel(x, y).ToArgb() == c.ToArgb()))).ToArray();
+						};
+						// newest first, so the change is newer minus older: +2, 0, -3
+						Assert.Equal(new[] { Color.Salmon }, arrowsIn(0));
+						Assert.Empty(arrowsIn(1));
+						Assert.Equal(new[] { Color.Green }, arrowsIn(2));
+					}
+				}
+				finally
+				{
+					for (int i = 0; i < fields.Length; i++)
+						fields[i].SetValue(null, shipped[i]);
+					// disposed rather than closed: closing keeps the window's settings for the user
+					view.Dispose();
+				}
 			});
 		}
 

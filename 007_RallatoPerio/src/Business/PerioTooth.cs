@@ -92,6 +92,7 @@ namespace Rallato.Perio.Business
             {
                 case DentalLaterality.LATERAL_DISTAL:
                     return GetSite(SiteIndex(side, leftSide ? 0 : 2));
+                case DentalLaterality.Central:
                 case DentalLaterality.LATERAL_CENTER:
                     return GetSite(SiteIndex(side, 1));
                 case DentalLaterality.LATERAL_MESIAL:

@@ -862,12 +862,13 @@ namespace Rallato.Perio.ExamComparison
                         string str;
                         Color paintColor;
 
-                        // Each tooth cell is split into equal thirds: gingival, mesial and distal,
-                        // from left to right. The mesial and distal thirds start one pixel right
-                        // of the exact third.
-                        RectangleF rectGingiva = new RectangleF(rectf.Left, rectf.Top, rectf.Width / 3, rectf.Height);
-                        RectangleF rectMesial = new RectangleF(rectf.Left + rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
-                        RectangleF rectDistal = new RectangleF(rectf.Left + 2 * rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
+                        // Each tooth cell is split into equal thirds: distal, gingival (the centre
+                        // site) and mesial, from left to right, as the grid columns hold the
+                        // Laterality sites (Distal left, Mesial right) under the DCM header. The
+                        // second and third thirds start one pixel right of the exact third.
+                        RectangleF rectDistal = new RectangleF(rectf.Left, rectf.Top, rectf.Width / 3, rectf.Height);
+                        RectangleF rectGingiva = new RectangleF(rectf.Left + rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
+                        RectangleF rectMesial = new RectangleF(rectf.Left + 2 * rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
 
                         // Walks the Laterality values from Distal up to Mesial. Any value in
                         // that range without a case below is fetched but drawn nowhere.
@@ -924,9 +925,9 @@ namespace Rallato.Perio.ExamComparison
                         string str;
                         Color paintColor;
 
-                        RectangleF rectGingiva = new RectangleF(rectf.Left, rectf.Top, rectf.Width / 3, rectf.Height);
-                        RectangleF rectMesial = new RectangleF(rectf.Left + rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
-                        RectangleF rectDistal = new RectangleF(rectf.Left + 2 * rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
+                        RectangleF rectDistal = new RectangleF(rectf.Left, rectf.Top, rectf.Width / 3, rectf.Height);
+                        RectangleF rectGingiva = new RectangleF(rectf.Left + rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
+                        RectangleF rectMesial = new RectangleF(rectf.Left + 2 * rectf.Width / 3 + 1, rectf.Top, rectf.Width / 3, rectf.Height);
 
                         for (Laterality lab = Laterality.Distal; lab <= Laterality.Mesial; lab++)
                         {
@@ -1388,7 +1389,7 @@ namespace Rallato.Perio.ExamComparison
                     imgTemp = null;
                 }
             }
-            PaintDirectionBmps(offScreenDC, gingivaImg, mesialImg, distalImg, rectf);
+            PaintDirectionBmps(offScreenDC, distalImg, gingivaImg, mesialImg, rectf);
         }
         #endregion
 

@@ -649,13 +649,13 @@ namespace Rallato.Perio.Common
     
     // A tooth number super cell is drawn as circled text, a tooth state super cell as a stretched image,
     // a basic one as text on its background.
-    public enum GridCellLayout { Text, Image, ImageStretch = 4, Background = 5, CircledText = 6, Basic = Background, ToothNumber = CircledText, ToothState = ImageStretch };
+    public enum GridCellLayout { Text, Image, ToothNumber, ToothState, Background, CircledText = ToothNumber, ImageStretch = ToothState, Basic = Background };
     
     public enum DentistPOV {Left, Right, FRONT_POV = Left, BACK_POV = Right, Mandibular = Left};
 
-    // The sites of a tooth side by anatomy (LATERAL_*). The stored exam's encoder (ExamToRecord) names
-    // the middle site Mesial and the mesial site Center, as the decoder (RecordToExam) reads them back.
-    public enum DentalLaterality {LATERAL_DISTAL, LATERAL_CENTER, LATERAL_MESIAL, Distal = LATERAL_DISTAL, Mesial = LATERAL_CENTER, Center = LATERAL_MESIAL}
+    // The stored exam's furcation encoder (ExamToRecord) reads the centre site as Mesial and the mesial
+    // site as Center; the decoder (RecordToExam) writes them back as LATERAL_CENTER and LATERAL_MESIAL.
+    public enum DentalLaterality {Distal, Central, Mesial, LATERAL_MESIAL, LATERAL_DISTAL = Distal, LATERAL_CENTER = Mesial, Center = LATERAL_MESIAL}
 
     /// <summary>
     /// The values are powers of two, so charts can be OR-ed together, although the enum has no

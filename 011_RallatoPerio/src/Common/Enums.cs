@@ -11,7 +11,7 @@ public delegate void PatientChangedEventHandler(IPatient newPatient);
 #region Data Entry Pane Enums
 public enum Laterality
 {
-  Left = 0, Center = 1, Right = 2, Uninitialized = 3,
+  Left, Center, Right, Uninitialized,
   // Other names the callers use for the three sites of a tooth side, in the same left to right
   // order as the grid columns (the anatomical sites are DentalLaterality).
   LateralityLeft = Left, LaterallityCenter = Center, LaterallityRight = Right,
@@ -98,7 +98,8 @@ public enum SiteLocationDentistPOV
   // Other names the callers use, in the same order (left, center, right; facial, then lingual).
   Mesiofacial = FacialLeft, Distofacial = FacialCenter, Facial = FacialRight,
   Mesiolingual = LingualLeft, Distolingual = LingualCenter, Lingual = LingualRight,
-  FacialDistal = FacialLeft, FacialMesial = FacialRight, LingualDistal = LingualLeft, LingualMesial = LingualRight,
+  // The graphic chart draws its Mesial sites at the left and its Distal sites at the right.
+  FacialMesial = FacialLeft, FacialDistal = FacialRight, LingualMesial = LingualLeft, LingualDistal = LingualRight,
   DistoBuccal = FacialLeft, Buccal = FacialCenter, MesioBuccal = FacialRight, DistoLingual = LingualLeft, MesioLingual = LingualRight,
   DistalAboral = FacialLeft, BuccalAboral = FacialCenter, MesialAboral = FacialRight,
   DistalOral = LingualLeft, BuccalOral = LingualCenter, MesialOral = LingualRight,
