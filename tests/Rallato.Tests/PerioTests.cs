@@ -207,7 +207,8 @@ namespace Rallato.Tests
 
 		/// <summary>
 		/// Job 3: the default probing script starts on the first tooth's pocket depth and each
-		/// entry advances along it; moving back returns to the start.
+		/// entry advances along it; moving back returns to the start. The arrow keys move the
+		/// cursor a grid column at a time, onto the site of that column.
 		/// </summary>
 		[Fact]
 		public void FollowTheDefaultProbingScript()
@@ -229,6 +230,13 @@ namespace Rallato.Tests
 			Assert.NotEqual(first.Laterality, second.Laterality);
 			Assert.Equal(1, trail.IndexOf(second) - trail.IndexOf(first));
 			Assert.Equal(trail.IndexOf(first), trail.IndexOf(trail.Prev(second)));
+			CursorPosition at = new CursorPosition(first.ToothPosition, first.Side, first.Laterality, first.Measurement, false, first.Row, first.Column);
+			foreach (Func<CursorPosition, CursorPosition> move in new Func<CursorPosition, CursorPosition>[] { trail.Right, trail.Right, trail.Right, trail.Left })
+			{
+				at = move(at);
+				Assert.Equal(ColumnDescriptor.ComputeColumnNumber(at.Laterality, at.ToothPosition), at.Column);
+			}
+			Assert.Equal(1, at.ToothPosition);
 		}
 
 		/// <summary>

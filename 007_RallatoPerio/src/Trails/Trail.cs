@@ -443,18 +443,18 @@ namespace Rallato.Perio.Trails{
 		public CursorPosition Right(CursorPosition current){
 			CursorPosition result = current;
 			switch(current.Laterality){
-				case Laterality.Mesial:
+				case Laterality.Distal:
 					result.Laterality = Laterality.Central;
 					result.Column++;
 					break;
 				case Laterality.Central:
-					result.Laterality = Laterality.Distal;
+					result.Laterality = Laterality.Mesial;
 					result.Column++;
 					break;
-				case Laterality.Distal:
+				case Laterality.Mesial:
 					if(current.ToothPosition == 16 || current.ToothPosition == 17) {/*do nothing*/}
 					else {
-						result.Laterality = Laterality.Mesial;
+						result.Laterality = Laterality.Distal;
 						result.Column++;
 						if(current.ToothPosition > 16){result.ToothPosition--;}
 						else{result.ToothPosition++;}
@@ -465,23 +465,23 @@ namespace Rallato.Perio.Trails{
 		}//Right
 
 		/// <summary>
-		/// Mirror of Right: 1 and 32 are the left edge when on the mesial cell.
+		/// Mirror of Right: 1 and 32 are the left edge when on the distal (left) cell.
 		/// </summary>
 		public CursorPosition Left(CursorPosition current){
 			CursorPosition result = current;
 			switch(current.Laterality){
-				case Laterality.Distal:
+				case Laterality.Mesial:
 					result.Laterality = Laterality.Central;
 					result.Column--;
 					break;
 				case Laterality.Central:
-					result.Laterality = Laterality.Mesial;
+					result.Laterality = Laterality.Distal;
 					result.Column--;
 					break;
-				case Laterality.Mesial:
+				case Laterality.Distal:
 					if(current.ToothPosition == 1 || current.ToothPosition == 32) {/*do nothing*/}
 					else {
-						result.Laterality = Laterality.Distal;
+						result.Laterality = Laterality.Mesial;
 						result.Column--;
 						if(current.ToothPosition > 16){result.ToothPosition++;}
 						else{result.ToothPosition--;}
