@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Writes the perio resources the code loads: blank placeholder images (one PNG and one icon,
-referenced from every .resx entry by ResXFileRef), the .resx files under the names the code asks
+referenced from every .resx entry by ResXFileRef) but the exam comparison's change arrows (drawn), the .resx files under the names the code asks
 for, and TEETHBIN.DAT (26 tooth outlines in the layout PerioTeethWmfSet reads).
 Run from the repository root: python3 007_RallatoPerio/res/make_resources.py"""
 import os, re, struct, zlib
@@ -9,12 +9,19 @@ ROOT = os.getcwd()
 P007 = os.path.join(ROOT, "007_RallatoPerio")
 P008 = os.path.join(ROOT, "008_RallatoPerioResources")
 
-def png(w, h):
-    raw = b"".join(b"\x00" + b"\x00\x00\x00\x00" * w for _ in range(h))
+def png(w, h, pixel=lambda x, y: b"\x00\x00\x00\x00"):
+    raw = b"".join(b"\x00" + b"".join(pixel(x, y) for x in range(w)) for y in range(h))
     def chunk(t, d):
         return struct.pack(">I", len(d)) + t + d + struct.pack(">I", zlib.crc32(t + d) & 0xffffffff)
     return (b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", w, h, 8, 6, 0, 0, 0))
             + chunk(b"IDAT", zlib.compress(raw)) + chunk(b"IEND", b""))
+
+def arrow(up, rgb):
+    """A 16x16 triangle pointing up or down in the colour rgb."""
+    def pixel(x, y):
+        row = (15 - y) if not up else y
+        return bytes(rgb) + b"\xff" if 2 <= y <= 13 and abs(x - 7.5) <= (row - 1) / 2 else b"\x00\x00\x00\x00"
+    return png(16, 16, pixel)
 
 def ico(size=16):
     xor = b"\x00\x00\x00\x00" * size * size
@@ -33,11 +40,11 @@ HEAD = """<?xml version="1.0" encoding="utf-8"?>
 BMP = "System.Drawing.Bitmap, System.Drawing, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a"
 ICON = "System.Drawing.Icon, System.Drawing, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a"
 
-def resx(path, keys, image_file, icon_file):
+def resx(path, keys, image_file, icon_file, files={}):
     out = [HEAD]
     for k in keys:
         is_icon = k.endswith(".Icon")
-        f = os.path.relpath(icon_file if is_icon else image_file, os.path.dirname(path))
+        f = os.path.relpath(files.get(k, icon_file if is_icon else image_file), os.path.dirname(path))
         out.append('  <data name="%s" type="System.Resources.ResXFileRef, System.Windows.Forms">\n    <value>%s;%s</value>\n  </data>\n'
                    % (k, f, ICON if is_icon else BMP))
     out.append("</root>\n")
@@ -74,15 +81,19 @@ def main():
               "crown_anterior", "crown_posterior", "impact_d", "impact_d2", "impact_m", "impact_m2",
               "implant_anterior", "implant_posterior", "implant_wo_crown", "missing",
               "pontic_anterior", "pontic_posterior", "unerupted"]
-    for c in ("green", "red"):
+    arrows = {}
+    for c, strong, light in (("green", (0, 150, 0), (140, 220, 140)), ("red", (210, 0, 0), (250, 150, 150))):
         for d in ("dwn", "up"):
-            common += ["%s_%s" % (c, d), "%s_%s_light" % (c, d)]
+            for name, rgb in (("%s_%s" % (c, d), strong), ("%s_%s_light" % (c, d), light)):
+                arrows[name] = os.path.join(P008, "res", name + ".png")
+                open(arrows[name], "wb").write(arrow(d == "up", rgb))
+                common.append(name)
     common += ["thNav%03d" % i for i in range(1, 13)]
     for b in ["BTN%02d" % i for i in range(10)] + ["BTNdown", "BTNleft", "BTNright", "BTNup", "BTNoneDash",
                                                    "BTNplus", "DelBtn", "nextTooth", "previousTooth"]:
         common += [b, b + "_DWN", b + "_RO"]
     res008 = os.path.join(P008, "res")
-    resx(os.path.join(res008, "CommonResources.resx"), common, blank008, icon007)
+    resx(os.path.join(res008, "CommonResources.resx"), common, blank008, icon007, arrows)
     resx(os.path.join(res008, "implants.resx"), ["Image%d" % i for i in range(4)], blank008, icon007)
     for s in ["SetNew3Da", "SetNew3Db", "SetNew3Dc", "SetNew3Dd", "SetNew3De", "PaintTypesCrown", "PaintTypesHatched",
               "PaintTypesOutlined", "PaintTypesCrown75", "PaintTypesHatched75", "PaintTypesOutlined75"]:

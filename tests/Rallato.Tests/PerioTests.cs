@@ -381,7 +381,7 @@ namespace Rallato.Tests
 		/// Job 6, the comparison window as the main window opens it: under the D C M header of tooth
 		/// 3 each exam's facial depths stand in the third of their site, and the Change row puts
 		/// the arrow of each site's change (deeper distal, same centre, shallower mesial) in that
-		/// third. The arrow bitmaps that ship are blank, so each is given a colour of its own here.
+		/// third.
 		/// </summary>
 		[Fact]
 		public void CompareTwoExamsSiteBySiteInTheGrid()
@@ -400,20 +400,10 @@ namespace Rallato.Tests
 					new Rallato.Perio.Facades.PrintFacade(), new Rallato.Perio.PerioClasses.PerioToothImages(preferences.VisualPreferencesProvider.VisualPreferences.ToothStyle),
 					new Rallato.Perio.Facades.EntrySettingsData(new Rallato.Perio.Preferences.SkipTeethWithSelectedConditionsPreferences()));
 				Form view = (Form)dialog.View;
-				string[] arrows = { "m_Red_Up", "m_Red_Up_Light", "m_Red_Dwn", "m_Red_Dwn_Light", "m_Green_Up", "m_Green_Up_Light", "m_Green_Dwn", "m_Green_Dwn_Light" };
-				Color[] colors = { Color.Red, Color.Salmon, Color.DarkRed, Color.Pink, Color.Green, Color.LightGreen, Color.DarkGreen, Color.Lime };
-				System.Reflection.FieldInfo[] fields = arrows.Select(a => typeof(Rallato.PerioResources.SharedResources)
-					.GetField(a, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)).ToArray();
-				object[] shipped = fields.Select(f => f.GetValue(null)).ToArray();
+				// the colours of the shipped arrows: strong and light red, strong and light green
+				Color[] colors = { Color.FromArgb(210, 0, 0), Color.FromArgb(250, 150, 150), Color.FromArgb(0, 150, 0), Color.FromArgb(140, 220, 140) };
 				try
 				{
-					for (int i = 0; i < fields.Length; i++)
-					{
-						Bitmap arrow = new Bitmap(16, 16);
-						using (Graphics g = Graphics.FromImage(arrow))
-							g.Clear(colors[i]);
-						fields[i].SetValue(null, arrow);
-					}
 					dialog.ShowDialog();
 					Application.DoEvents();
 					Rallato.Perio.ExamComparison.ComparisonGrid grid = Ui.Field<Rallato.Perio.ExamComparison.ComparisonGrid>(view, "comparisonGrid1");
@@ -474,15 +464,13 @@ namespace Rallato.Tests
 								.Any(y => drawn.GetPixel(x, y).ToArgb() == c.ToArgb()))).ToArray();
 						};
 						// newest first, so the change is newer minus older: +2, 0, -3
-						Assert.Equal(new[] { Color.Salmon }, arrowsIn(0));
+						Assert.Equal(new[] { colors[1] }, arrowsIn(0));
 						Assert.Empty(arrowsIn(1));
-						Assert.Equal(new[] { Color.Green }, arrowsIn(2));
+						Assert.Equal(new[] { colors[2] }, arrowsIn(2));
 					}
 				}
 				finally
 				{
-					for (int i = 0; i < fields.Length; i++)
-						fields[i].SetValue(null, shipped[i]);
 					// disposed rather than closed: closing keeps the window's settings for the user
 					view.Dispose();
 				}
