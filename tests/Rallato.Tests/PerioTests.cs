@@ -13,7 +13,7 @@ namespace Rallato.Tests
 	/// <summary>
 	/// The perio program (006/007/008/011).
 	/// </summary>
-	public class PerioTests
+	public partial class PerioTests
 	{
 		/// <summary>
 		/// The patient and exam list as MainBusiness.CreateInitialPatient joins them to the database.

@@ -360,7 +360,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					var c = g.Container;
 					if (c != null)
 					{
-						int height = g.Settings.ContainerHeight > 0 ? g.Settings.ContainerHeight : IsAccordion ? Math.Max(50, ClientSize.Height - y - 23 * (Groups.Count(x => x.Visible) - Groups.Where(x => x.Visible).ToList().IndexOf(g) - 1)) : c.Height;
+						int height = IsAccordion ? Math.Max(50, ClientSize.Height - y - 1 - 23 * (Groups.Count(x => x.Visible) - Groups.Where(x => x.Visible).ToList().IndexOf(g) - 1)) : g.Settings.ContainerHeight > 0 ? g.Settings.ContainerHeight : c.Height;
 						c.Bounds = new Rectangle(0, y, width, height); c.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top; c.Visible = true;
 						y += height + 1;
 					}

@@ -15,6 +15,9 @@ namespace Rallato.Perio.SummaryPane.ViewModels
     public class DiseaseConditionViewModel : Common.IViewModels.IDiseaseConditionViewModel
     {
         public event PropertyChangedEventHandler PropertyChanged;
+        // Mono's simple binding follows a property's <name>Changed event, not PropertyChanged: the
+        // supporting info box's Enabled binding listens to this one.
+        public event EventHandler SupportingInfoEnabledChanged;
 
         private IExamInfoCommonData examInfo;
 
@@ -33,6 +36,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
 
                 OnPropertyChanged("Condition");
                 OnPropertyChanged("SupportingInfoEnabled");
+                SupportingInfoEnabledChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -14,6 +14,9 @@ namespace Rallato.Perio.SummaryPane.ViewModels
     public class PeriodontitisViewModel : Common.IViewModels.IPeriodontitisViewModel
     {
         public event PropertyChangedEventHandler PropertyChanged;
+        // Mono's simple binding follows a property's <name>Changed event, not PropertyChanged: the
+        // supporting info box's Enabled binding listens to this one.
+        public event EventHandler SupportingInformationEnabledChanged;
 
         private IExamInfoCommonData examInfo;
 
@@ -89,6 +92,7 @@ namespace Rallato.Perio.SummaryPane.ViewModels
 
                 OnPropertyChanged("OtherCondition");
                 OnPropertyChanged("SupportingInformationEnabled");
+                SupportingInformationEnabledChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -1,0 +1,121 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
+using Rallato.Perio.Common.Enums;
+using Rallato.Perio.Main;
+using Rallato.Shared.Legacy;
+using Rallato.Shared.Nondb;
+using Xunit;
+using static Rallato.Tests.Ui;
+
+namespace Rallato.Tests
+{
+	public partial class PerioTests
+	{
+		/// <summary>
+		/// Runs the body with Perio as Main opens it for the patient: the session and the perio
+		/// chart right of the start-up gate, then MainDialog's constructor. The constructor reads
+		/// /id from the process's command line, which here is the test host's, so the patient
+		/// number is set on the object before its constructor runs.
+		/// </summary>
+		private static void WithPerio(int patientId, Action<MainDialog> body)
+		{
+			string before = RegFuncs.GetAppSettingsString("General", OpenDummySession.LOGON_USER_KEY, "");
+			RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, "ADM");
+			try
+			{
+				using (OpenDummySession session = new OpenDummySession())
+				{
+					Assert.True(session.IsViable && Password.CheckRights(Rallato.Common.Security.EPermission.eSecurPerioChart));
+					MainDialog md = (MainDialog)FormatterServices.GetUninitializedObject(typeof(MainDialog));
+					typeof(MainDialog).GetField("_initialPatientNumber", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(md, patientId);
+					typeof(MainDialog).GetConstructor(Type.EmptyTypes).Invoke(md, null);
+					try
+					{
+						md.View.Show();
+						Application.DoEvents();
+						body(md);
+					}
+					finally
+					{
+						md.Business.Patient.CurrentExam.Dirty = false;
+						md.View.Close();
+					}
+				}
+			}
+			finally
+			{
+				RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, before);
+			}
+		}
+
+		/// <summary>
+		/// Selects the Exam Information group and scrolls its pane to the control of the panel with
+		/// the pane's scroll bar, which must be in the part of the bar the user sees, as must the
+		/// control then.
+		/// </summary>
+		private static T ExamInfoControl<T>(MainDialog md, string panel, string name) where T : Control
+		{
+			md.View.SelectExamInformationPane();
+			Application.DoEvents();
+			ScrollableControl pane = Field<ScrollableControl>(md.View, "examInfoPane1");
+			Control group = pane.Parent, bar = group.Parent;
+			Rectangle shown = Rectangle.Intersect(bar.RectangleToScreen(bar.ClientRectangle), group.RectangleToScreen(group.ClientRectangle));
+			Assert.True(pane.VerticalScroll.Visible && shown.Right >= group.RectangleToScreen(pane.Bounds).Right, "the Exam Information pane's scroll bar cannot be seen");
+			T control = Field<T>(Field<Control>(pane, panel), name);
+			int top = pane.PointToClient(control.PointToScreen(Point.Empty)).Y - pane.AutoScrollPosition.Y;
+			pane.AutoScrollPosition = new Point(0, top);
+			Application.DoEvents();
+			Assert.True(shown.Contains(control.RectangleToScreen(control.ClientRectangle)), name + " cannot be seen in the Exam Information group");
+			return control;
+		}
+
+		/// <summary>
+		/// Exam Information: a 2017 classification chosen in its panels (form and stage of
+		/// periodontitis, another condition with its supporting information) is saved with the
+		/// exam and shown again when the patient's exam is reopened.
+		/// </summary>
+		[Fact]
+		public void ChoosesThe2017ClassificationInExamInformationAndReadsItBack()
+		{
+			try
+			{
+				WithPerio(3, md =>
+				{
+					ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxFormOfPerio").SelectedItem = EPeriodontitis.Periodontitis;
+					ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxStage").SelectedItem = EPerioStage.Stage3;
+					ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxOtherConditions").SelectedItem = EPerioOtherConditions.TraumaticOcclusalForces;
+					ComboBox supporting = ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxSupportingInfo");
+					Assert.True(supporting.Enabled);
+					supporting.SelectedItem = EOcclusalForces.Secondary;
+					ClickTool(md.View, "SaveExam");
+				});
+				WithPerio(3, md =>
+				{
+					Assert.Equal(EPeriodontitis.Periodontitis, ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxFormOfPerio").SelectedItem);
+					Assert.Equal(EPerioStage.Stage3, ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxStage").SelectedItem);
+					Assert.Equal(EPerioOtherConditions.TraumaticOcclusalForces, ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxOtherConditions").SelectedItem);
+					Assert.Equal(EOcclusalForces.Secondary, ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxSupportingInfo").SelectedItem);
+				});
+			}
+			finally
+			{
+				WithPerio(3, md => md.Business.Patient.Exams.DeleteExam(DateTime.Today));
+			}
+		}
+
+		/// <summary>Raises the click of the tool of the key from Perio's toolbars manager.</summary>
+		private static void ClickTool(Control owner, string key)
+		{
+			UltraToolbarsManager manager = Field<UltraToolbarsManager>(owner, "ToolbarManager");
+			Assert.True(manager.Tools[key].SharedProps.Enabled);
+			typeof(UltraToolbarsManager).GetMethod("RaiseToolClick", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(manager, new object[] { manager.Tools[key], null });
+			Application.DoEvents();
+		}
+	}
+}
