@@ -1,6 +1,7 @@
 /* Stand-in for the Windows user32.dll calls the code makes. These are window-system calls; the
  * windows here are Mono's own, so they do nothing: no other program's window is found, no window
- * is active for the native API, messages go nowhere (0), help does not open. RegisterWindowMessage
+ * is active for the native API, messages go nowhere (0), help does not open; the foreground window
+ * is the one the program last brought to the front. RegisterWindowMessage
  * does its real work: one message number per name, from 0xC000 up, the same for the same name. */
 #include <stdlib.h>
 #include <string.h>
@@ -9,9 +10,10 @@
 void *FindWindow(const char *className, const char *windowName) { return NULL; }
 void *FindWindowA(const char *className, const char *windowName) { return NULL; }
 void *GetActiveWindow(void) { return NULL; }
-void *GetForegroundWindow(void) { return NULL; }
+static void *foreground;
+void *GetForegroundWindow(void) { return foreground; }
 void *GetLastActivePopup(void *hWnd) { return hWnd; }
-int SetForegroundWindow(void *hWnd) { return 0; }
+int SetForegroundWindow(void *hWnd) { foreground = hWnd; return 0; }
 int WinHelp(void *hWndMain, const char *helpFile, unsigned command, unsigned long data) { return 0; }
 int WinHelpA(void *hWndMain, const char *helpFile, unsigned command, unsigned long data) { return 0; }
 int SendMessage(void *hWnd, int msg, int wParam, int lParam) { return 0; }

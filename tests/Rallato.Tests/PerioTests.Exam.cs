@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
+using Rallato.Perio.Common;
 using Rallato.Perio.Common.Enums;
 using Rallato.Perio.Main;
 using Rallato.Shared.Legacy;
@@ -36,6 +37,10 @@ namespace Rallato.Tests
 					typeof(MainDialog).GetConstructor(Type.EmptyTypes).Invoke(md, null);
 					try
 					{
+						// as LaunchMainWindow brings the view to the front before its message loop shows it
+						md.View.BringToFront();
+						md.View.Activate();
+						typeof(MainDialog).GetMethod("SetForegroundWindow", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { md.View.Handle });
 						md.View.Show();
 						Application.DoEvents();
 						body(md);
@@ -106,6 +111,34 @@ namespace Rallato.Tests
 			{
 				WithPerio(3, md => md.Business.Patient.Exams.DeleteExam(DateTime.Today));
 			}
+		}
+
+		/// <summary>
+		/// Voice entry: Perio started as Main joins it builds MainVoice with the speech engine the
+		/// loader finds; the window brought to the front registers its commands, and the words the
+		/// engine hears reach them: a pocket depth spoken is entered at the entry cursor's site and
+		/// "Next Tooth" moves the cursor on.
+		/// </summary>
+		[Fact]
+		public void VoiceCommandsEnterAValueAndMoveTheEntry()
+		{
+			WithPerio(1, md =>
+			{
+				Assert.NotNull(Field<MainVoice>(md, "_voice"));
+				// the window system activates the window Main brought to the front (Mono raises no
+				// Activated under Xvfb without a window manager)
+				typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(md.View, new object[] { EventArgs.Empty });
+				object engine = Field<object>(VoiceDynLoad.vp, "_vp");
+				Func<string, bool> hear = words => (bool)engine.GetType().GetMethod("Hear").Invoke(engine, new object[] { words });
+
+				CursorPosition at = md.Navigator.CurrentPosition;
+				Assert.Equal(Measure.PocketDepth, at.Measurement);
+				Assert.True(hear("Start Data Entry"));
+				Assert.True(hear("6"));
+				Assert.Equal(6, md.Business.Patient.Exams.CurrentExam[at.ToothPosition].GetSite(at.Side, at.Laterality).PocketDepth);
+				Assert.True(hear("Next Tooth"));
+				Assert.NotEqual(at.ToothPosition, md.Navigator.CurrentPosition.ToothPosition);
+			});
 		}
 
 		/// <summary>Raises the click of the tool of the key from Perio's toolbars manager.</summary>
