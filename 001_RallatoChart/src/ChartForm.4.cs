@@ -123,9 +123,9 @@ namespace Rallato.Chart
 
         private void DisplayNotationsOnly()
         {
-            // Notations only apply over the whole chart (ZoomAll); zoomed views return without
-            // touching the current notation.
-            if (m_chartingControl.ChartView != EChartViewFlavor.All)
+            // Notations only apply in the graphical-only view; other views return without touching
+            // the current notation.
+            if (m_chartingControl.ChartView != EChartViewFlavor.GraphicalViewOnly)
                 return;
 
             if (m_chartNotation != null)
@@ -144,8 +144,8 @@ namespace Rallato.Chart
 
         private void DisplayNotationsToolbar()
         {
-			// A zoomed view returns silently, leaving the Edit menu state as it is.
-			if (m_chartingControl.ChartView != EChartViewFlavor.All)
+			// A non-graphical view returns silently, leaving the Edit menu state as it is.
+			if (m_chartingControl.ChartView != EChartViewFlavor.GraphicalViewOnly)
 				return;
 
             // The edit toolbar needs the 2D engine and a client area over 100 px in both

@@ -2554,7 +2554,7 @@ namespace Rallato.Presenter
 				m_presenterNotation.CloseToolbar(false);
 				m_presenterNotation = null;
 			}
-			m_presenterNotation = new Notation(this, (Control) m_chartingControl, 0.65f, m_selectedPatient.PatientId, false);
+			m_presenterNotation = new Notation(this, (Control) m_chartingControl, 0.65f, m_selectedPatient.PatientId, false, true);
 		}
 
 		private void DisplayNotationsToolbar()
@@ -2574,24 +2574,24 @@ namespace Rallato.Presenter
 				case CurrentWindow.ThreeDChart :
 					
 					ptr = ((UserControl)m_chartingControl).Handle;
-					m_presenterNotation = new Notation(this, (Control) (m_chartingControl as UserControl), 0.65f, patientID, true);
+					m_presenterNotation = new Notation(this, (Control) (m_chartingControl as UserControl), 0.65f, patientID, true, true);
 					break;
                           
 				case CurrentWindow.CaseDetails :
 					
-					m_presenterNotation = new Notation(this, (Control) axWebBrowser1, 0.65f, patientID, true);
+					m_presenterNotation = new Notation(this, (Control) axWebBrowser1, 0.65f, patientID, true, true);
 
 					break;                          
 
 				case CurrentWindow.ImageView:
 					
-					m_presenterNotation = new Notation(this, SnapShotDisplay, 0.65f, patientID, true);
+					m_presenterNotation = new Notation(this, SnapShotDisplay, 0.65f, patientID, true, true);
 
 					break;
 					
 				case CurrentWindow.SnapShot:
 
-					m_presenterNotation = new Notation(this, SnapShotDisplay, 0.65f, patientID, true);
+					m_presenterNotation = new Notation(this, SnapShotDisplay, 0.65f, patientID, true, true);
 				
 					break;
 				
@@ -2605,7 +2605,7 @@ namespace Rallato.Presenter
 						player.Pause();
 					}
 					ptr = MPplayercontrol1.Handle;
-					m_presenterNotation = new Notation(this, (Control) MPplayercontrol1, 0.65f, patientID, true);
+					m_presenterNotation = new Notation(this, (Control) MPplayercontrol1, 0.65f, patientID, true, true);
 			
 
 					break;

@@ -107,6 +107,28 @@ namespace Rallato.Tests
 			Assert.Equal(new[] { tooth }, Field<IChartEngine>(chart, "m_chartingControl").SelectedToothPositions);
 		}
 
+		/// <summary>Drags the left mouse button across the middle of the control, as the user draws a line.</summary>
+		internal static void DragAcross(Control view)
+		{
+			Action<string, int> mouse = (name, x) => typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, view.Height / 2, 0) });
+			mouse("OnMouseDown", view.Width / 4);
+			for (int x = view.Width / 4; x <= view.Width * 3 / 4; x += 10)
+				mouse("OnMouseMove", x);
+			mouse("OnMouseUp", view.Width * 3 / 4);
+			Application.DoEvents();
+		}
+
+		/// <summary>How many pixels of the control as drawn, at its centre and just above and below, are ink black.</summary>
+		internal static int InkedPixels(Control view)
+		{
+			using (System.Drawing.Bitmap shown = new System.Drawing.Bitmap(view.Width, view.Height))
+			{
+				view.DrawToBitmap(shown, new System.Drawing.Rectangle(System.Drawing.Point.Empty, view.Size));
+				return Enumerable.Range(view.Height / 2 - 5, 10).Count(y => shown.GetPixel(view.Width / 2, y).ToArgb() == System.Drawing.Color.Black.ToArgb());
+			}
+		}
+
 		/// <summary>Hands codes to the chart as its procedure-button and code-list panes do (their ProcessProceduresEvent).</summary>
 		private static void PickCodes(ChartForm chart, params string[] codes)
 		{
@@ -235,16 +257,34 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
-		public void OpensTheNotationLayerForDrawingAndGivesTheChartBackWhenEditingEnds()
+		public void DrawsNotationsOnTheChartAndShowsThemAgainWhenViewed()
 		{
-			WithChart(1, chart =>
+			string stored = RegFuncs.GetDatabasePath() + "Notations\\1.ntn";
+			byte[] before = System.IO.File.Exists(stored) ? System.IO.File.ReadAllBytes(stored) : null;
+			try
 			{
-				Click(chart, "EditChartNotationsMenuItem");
-				Assert.NotNull(Field<Rallato.Controls.Notation.Notation>(chart, "m_chartNotation"));
-				Assert.False(Field<IChartEngine>(chart, "m_chartingControl").SelectionEnabled);
-				Click(chart, "EditChartNotationsMenuItem");
-				Assert.True(Field<IChartEngine>(chart, "m_chartingControl").SelectionEnabled);
-			});
+				WithChart(1, chart =>
+				{
+					Control view = (Control)Field<IChartEngine>(chart, "m_chartingControl");
+					Click(chart, "EditChartNotationsMenuItem");
+					Assert.False(Field<IChartEngine>(chart, "m_chartingControl").SelectionEnabled);
+					Assert.Equal(0, InkedPixels(view));
+					DragAcross(view);
+					Assert.NotEqual(0, InkedPixels(view));
+					Click(chart, "EditChartNotationsMenuItem");     // editing ends: the strokes are stored
+					Assert.True(Field<IChartEngine>(chart, "m_chartingControl").SelectionEnabled);
+					Assert.Equal(0, InkedPixels(view));
+					Click(chart, "ViewChartNotationsMenuItem");
+					Assert.NotEqual(0, InkedPixels(view));
+				});
+			}
+			finally
+			{
+				if (before != null)
+					System.IO.File.WriteAllBytes(stored, before);
+				else
+					System.IO.File.Delete(stored);
+			}
 		}
 
 		[Fact]

@@ -197,7 +197,20 @@ namespace Rallato.Tests
 			{
 				ClickOutline(form, "Patient Chart (Charting View)");
 				Field<Button>(form, "annotateButton").PerformClick();
-				Assert.NotNull(Field<Rallato.Controls.Notation.Notation>(form, "m_presenterNotation"));
+				Control chart = (Control)Field<Rallato.Shared.IChartEngine>(form, "m_chartingControl");
+				Assert.Equal(0, ChartTests.InkedPixels(chart));
+				ChartTests.DragAcross(chart);
+				Assert.NotEqual(0, ChartTests.InkedPixels(chart));
+
+				// a topic's picture: the mouse reaches the picture that fills the display
+				patientedu topics = Field<patientedu>(form, "patientedu3");
+				var bar = Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(topics, "patEduExplore");
+				Call(topics, "patEduExplore_ItemDoubleClick", bar, new Infragistics.Win.UltraWinExplorerBar.ItemEventArgs(bar.Groups.SelectMany(g => g.Items).First(i => i.Text == "Crowns")));
+				Field<Button>(form, "annotateButton").PerformClick();
+				SnapshotPictureBox picture = Field<SnapshotPictureBox>(form, "SnapShotPicture");
+				Assert.Equal(0, ChartTests.InkedPixels(picture));
+				ChartTests.DragAcross(picture);
+				Assert.NotEqual(0, ChartTests.InkedPixels(picture));
 			});
 		}
 

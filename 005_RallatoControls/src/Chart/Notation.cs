@@ -22,7 +22,7 @@ namespace Rallato.Controls.Notation
 		private readonly int m_patientId;
 		private readonly InkOverlay m_overlay;
 		private readonly CheckBox m_penButton;
-		private bool m_fromNotation = true;
+		private bool m_fromNotation;
 		private bool m_unloaded;
 
 		/// <param name="owner">The form the chart is in.</param>
@@ -31,9 +31,26 @@ namespace Rallato.Controls.Notation
 		/// <param name="patientId">Whose notations are loaded.</param>
 		/// <param name="edit">True to draw, false to show only.</param>
 		public Notation(Form owner, Control boundControl, float opacity, int patientId, bool edit)
+			: this(owner, boundControl, opacity, patientId, edit, true)
 		{
+		}
+
+		/// <param name="fromNotation">As SetFromNotation: true when closing the tool window takes the ink away too.</param>
+		public Notation(Form owner, Control boundControl, float opacity, int patientId, bool edit, bool fromNotation)
+		{
+			// A view filled by a docked child (a picture in its panel) gets its mouse and paint
+			// through that child, so the ink goes there.
+			for (Control child = boundControl; child != null; )
+			{
+				boundControl = child;
+				child = null;
+				foreach (Control c in boundControl.Controls)
+					if (c.Dock == DockStyle.Fill && c.Visible)
+						child = c;
+			}
 			m_boundControl = boundControl;
 			m_patientId = patientId;
+			m_fromNotation = fromNotation;
 
 			Owner = owner;
 			Text = "Chart Notations";

@@ -66,7 +66,6 @@ namespace Rallato.POAssist.Progress
         // Views that show no mouth area of their own.
         ArchView = 0x50,
         XRay = 0x51,
-        GraphicalViewOnly = 0x52,
 
         // The names the chart's view menu uses for the areas above.
         UpperRight = QuadrantUR,
@@ -78,6 +77,8 @@ namespace Rallato.POAssist.Progress
         Right = RightMouth,
         Left = LeftMouth,
         All = FullMouth,
+        // The chart's notations are drawn over the whole graphic chart (ZoomAll).
+        GraphicalViewOnly = FullMouth,
 
     }
 }
