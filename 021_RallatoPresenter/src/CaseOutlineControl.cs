@@ -2048,10 +2048,11 @@ namespace Rallato.Presenter
             try 
             {
                 // The working directory is the show folder, so relative paths in show.xml (such as
-                // datapath "pated") resolve against it.
+                // datapath "pated") resolve against it. The folder is named with this system's
+                // separator: a new process is not started in a folder named with backslashes on Unix.
                 Process showProcess = new Process();
                 showProcess.StartInfo.FileName = PatientEdTempFolder + "show.exe";	
-                showProcess.StartInfo.WorkingDirectory = PatientEdTempFolder;
+                showProcess.StartInfo.WorkingDirectory = PatientEdTempFolder.Replace('\\', Path.DirectorySeparatorChar);
                 showProcess.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
                 showProcess.StartInfo.CreateNoWindow = false;
                 showProcess.Start();

@@ -221,17 +221,28 @@ namespace Rallato.Tests
 			{
 				CaseOutlineControl outline = Outline(form);
 				Click(outline, "Launch Show");
-				Assert.True(File.Exists(outline.PatientEdTempFolder + "show.exe"));
 				Assert.Contains("Crowns", File.ReadAllText(outline.PatientEdTempFolder + "show.xml"));
+				System.Threading.Thread.Sleep(2000);    // a show that cannot start in its folder has ended by now
+				List<int> shows = new List<int>();
 				foreach (string dir in Directory.GetDirectories("/proc"))
 				{
 					try
 					{
-						if (File.ReadAllText(dir + "/cmdline").Contains("show.exe") && int.TryParse(Path.GetFileName(dir), out int pid))
-							System.Diagnostics.Process.GetProcessById(pid).Kill();
+						if (int.TryParse(Path.GetFileName(dir), out int pid) && File.ReadAllText(dir + "/cmdline").Contains(outline.PatientEdTempFolder + "show.exe"))
+							shows.Add(pid);
 					}
 					catch (IOException) { }
 					catch (UnauthorizedAccessException) { }
+				}
+				try
+				{
+					System.Diagnostics.Process folder = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("readlink", "/proc/" + Assert.Single(shows) + "/cwd") { UseShellExecute = false, RedirectStandardOutput = true });
+					Assert.Equal(Path.GetFullPath(outline.PatientEdTempFolder.Replace('\\', '/')).TrimEnd('/'), folder.StandardOutput.ReadToEnd().Trim());
+				}
+				finally
+				{
+					foreach (int pid in shows)
+						System.Diagnostics.Process.GetProcessById(pid).Kill();
 				}
 			});
 		}
