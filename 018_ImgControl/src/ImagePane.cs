@@ -230,6 +230,8 @@ namespace Img.Control
 			ImagePanePanel.TabIndex = 5;
 
 			this.Controls.Add(ImagePanePanel);
+			// Docked last, so the list fills what the toolbars and status bar leave free.
+			ImagePanePanel.BringToFront();
 		}
 
 		#endregion Base Class Overrides

@@ -15,7 +15,8 @@ namespace Img.Image
 	/// chart, the image pane and Presenter set the patient and chart on it, ask what the module can
 	/// do and hand it the imaging commands. The images of a patient are the files in the patient's
 	/// folder under the image path ("Image\ImagePath", default "Images" beside the programs); each
-	/// file name starting with "T&lt;n&gt;_" belongs to tooth n.
+	/// file name starting with "T&lt;n&gt;_" belongs to tooth n. The host handed to InitImage shows
+	/// them as thumbnails; a click there selects an image or drops it from the selection.
 	/// </summary>
 	public class RallatoImage
 	{
@@ -119,6 +120,7 @@ namespace Img.Image
 		private IChartEngine m_chart;
 		private ArrayList m_images = new ArrayList();
 		private ArrayList m_selected = new ArrayList();
+		private readonly System.Collections.Generic.Dictionary<string, Bitmap> m_thumbnails = new System.Collections.Generic.Dictionary<string, Bitmap>();
 		private ModuleType m_module = ModuleType.EasyIntraoral;
 		private ImageType m_listType = ImageType.None;
 		private DateTime m_listDate = DateTime.MinValue;
@@ -154,6 +156,8 @@ namespace Img.Image
 			if (!ImageIsInstalled)
 				return false;
 			m_listHost = host;
+			m_listHost.Paint += ListHost_Paint;
+			m_listHost.MouseDown += ListHost_MouseDown;
 			m_state = EState.Initialized;
 			return true;
 		}
@@ -162,6 +166,8 @@ namespace Img.Image
 		{
 			if (ImageIsInitialized)
 			{
+				m_listHost.Paint -= ListHost_Paint;
+				m_listHost.MouseDown -= ListHost_MouseDown;
 				m_listHost = null;
 				m_listVisible = false;
 				m_state = EState.Uninitialized;
@@ -175,7 +181,10 @@ namespace Img.Image
 			{
 				m_patient = value;
 				m_selected.Clear();
-				LoadImages();
+				foreach (Bitmap thumbnail in m_thumbnails.Values)
+					thumbnail.Dispose();
+				m_thumbnails.Clear();
+				ShowImages();
 				if (ImagePatientChanged != null)
 					ImagePatientChanged(this, m_patient);
 			}
@@ -199,7 +208,7 @@ namespace Img.Image
 			if (TeethSelectedChanged != null)
 				TeethSelectedChanged(this, selectedToothPositions == null ? 0 : selectedToothPositions.Length);
 			if (m_viewBySelectedTeeth)
-				RefreshImages();
+				ShowImages();
 		}
 
 		public ModuleType ImageModule
@@ -223,7 +232,7 @@ namespace Img.Image
 		public ThumbnailSizeType ThumbnailSize
 		{
 			get { return m_thumbnailSize; }
-			set { m_thumbnailSize = value; RegFuncs.WriteAppSettings("Image", "ThumbnailSize", (int)value); }
+			set { m_thumbnailSize = value; RegFuncs.WriteAppSettings("Image", "ThumbnailSize", (int)value); ShowImages(); }
 		}
 
 		public bool ImageListVisible
@@ -240,6 +249,7 @@ namespace Img.Image
 				if (m_viewBySelectedTeeth != value)
 				{
 					m_viewBySelectedTeeth = value;
+					ShowImages();
 					if (ViewBySelectedTeethChanged != null)
 						ViewBySelectedTeethChanged(this, value);
 				}
@@ -273,7 +283,9 @@ namespace Img.Image
 			string folder = PatientFolder;
 			if (folder != null && Directory.Exists(folder))
 			{
-				foreach (string file in Directory.GetFiles(folder))
+				string[] files = Directory.GetFiles(folder);
+				Array.Sort(files);
+				foreach (string file in files)
 				{
 					string ext = Path.GetExtension(file).ToLower();
 					ImageType type = (ext == ".avi" || ext == ".mpg") ? ImageType.DirectCaptureMovie : ImageType.DirectCaptureImage;
@@ -282,6 +294,112 @@ namespace Img.Image
 			}
 			if (ImageCountChanged != null)
 				ImageCountChanged(this, m_images.Count);
+		}
+
+		/// <summary>Reads the images again and draws the list anew.</summary>
+		private void ShowImages()
+		{
+			LoadImages();
+			if (m_listHost != null)
+				m_listHost.Invalidate();
+		}
+
+		/// <summary>The images the list shows: all of the patient's, or those of the chart's selected teeth.</summary>
+		private ArrayList ListedImages
+		{
+			get
+			{
+				if (m_viewBySelectedTeeth && m_chart != null)
+					return GetImagesForTeethInfoList(new ArrayList(m_chart.SelectedToothPositions ?? new short[0]));
+				return m_images;
+			}
+		}
+
+		private int ThumbnailWidth
+		{
+			get { return m_thumbnailSize == ThumbnailSizeType.Small ? 80 : m_thumbnailSize == ThumbnailSizeType.Large ? 140 : 100; }
+		}
+
+		/// <summary>Where the list draws the image of the index: a thumbnail with its file name below, row by row.</summary>
+		private Rectangle ThumbnailCell(int index)
+		{
+			int width = ThumbnailWidth, height = width * 3 / 4 + 16;
+			int columns = Math.Max(1, (m_listHost.ClientSize.Width - 4) / (width + 4));
+			return new Rectangle(4 + (index % columns) * (width + 4), 4 + (index / columns) * (height + 4), width, height);
+		}
+
+		private bool IsSelected(ImageInfo info)
+		{
+			foreach (ImageInfo selected in m_selected)
+				if (selected.Filepath == info.Filepath)
+					return true;
+			return false;
+		}
+
+		private Bitmap Thumbnail(ImageInfo info)
+		{
+			Bitmap thumbnail;
+			int width = ThumbnailWidth, height = width * 3 / 4;
+			string key = info.Filepath + "|" + width;
+			if (!m_thumbnails.TryGetValue(key, out thumbnail))
+			{
+				thumbnail = new Bitmap(width, height);
+				using (Graphics g = Graphics.FromImage(thumbnail))
+				{
+					g.Clear(Color.Black);
+					try
+					{
+						if (info.Type == ImageType.DirectCaptureImage)
+							using (System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(info.Filepath))))
+							{
+								float scale = Math.Min((float)width / image.Width, (float)height / image.Height);
+								g.DrawImage(image, (width - image.Width * scale) / 2, (height - image.Height * scale) / 2, image.Width * scale, image.Height * scale);
+							}
+					}
+					catch (ArgumentException)
+					{
+						// not a picture: the cell stays dark, with the file's name below it
+					}
+				}
+				m_thumbnails[key] = thumbnail;
+			}
+			return thumbnail;
+		}
+
+		private void ListHost_Paint(object sender, PaintEventArgs e)
+		{
+			ArrayList listed = ListedImages;
+			for (int i = 0; i < listed.Count; i++)
+			{
+				ImageInfo info = (ImageInfo)listed[i];
+				Rectangle cell = ThumbnailCell(i);
+				e.Graphics.DrawImage(Thumbnail(info), cell.X, cell.Y);
+				TextRenderer.DrawText(e.Graphics, Path.GetFileName(info.Filepath), m_listHost.Font, new Rectangle(cell.X, cell.Bottom - 16, cell.Width, 16), m_listHost.ForeColor, TextFormatFlags.EndEllipsis);
+				if (IsSelected(info))
+					using (Pen pen = new Pen(SystemColors.Highlight, 3))
+						e.Graphics.DrawRectangle(pen, cell);
+			}
+		}
+
+		/// <summary>A click on an image selects it, or drops it from the selection.</summary>
+		private void ListHost_MouseDown(object sender, MouseEventArgs e)
+		{
+			ArrayList listed = ListedImages;
+			for (int i = 0; i < listed.Count; i++)
+			{
+				if (e.Button != MouseButtons.Left || !ThumbnailCell(i).Contains(e.Location))
+					continue;
+				ImageInfo info = (ImageInfo)listed[i];
+				if (!IsSelected(info))
+					m_selected.Add(info);
+				else
+					foreach (ImageInfo selected in m_selected.ToArray())
+						if (selected.Filepath == info.Filepath)
+							m_selected.Remove(selected);
+				m_listHost.Invalidate();
+				RefreshImagesSelected(IntPtr.Zero, IntPtr.Zero);
+				return;
+			}
 		}
 
 		/// <summary>Reads the patient's images again (the host panel calls this when it repaints).</summary>
@@ -393,8 +511,8 @@ namespace Img.Image
 				string dest = Path.Combine(Path.GetDirectoryName(info.Filepath), "T" + teeth[0] + "_" + name);
 				File.Move(info.Filepath, dest);
 			}
-			m_selected.Clear();
-			LoadImages();
+			DoClearSelectedImages();
+			ShowImages();
 		}
 
 		/// <summary>Shows the image setup (where the images are kept).</summary>
@@ -407,7 +525,7 @@ namespace Img.Image
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					RegFuncs.WriteAppSettings("Image", "ImagePath", dlg.SelectedPath);
-					LoadImages();
+					ShowImages();
 				}
 			}
 		}
@@ -415,6 +533,8 @@ namespace Img.Image
 		public void DoClearSelectedImages()
 		{
 			m_selected.Clear();
+			if (m_listHost != null)
+				m_listHost.Invalidate();
 			if (ImagesSelectedChanged != null)
 				ImagesSelectedChanged(this, 0);
 		}

@@ -415,6 +415,33 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void AssignsTheImageClickedInTheImagePaneToTheSelectedTooth()
+		{
+			string folder = System.IO.Path.Combine(RegFuncs.GetPelneroExePath(), "Images", "1");
+			System.IO.Directory.CreateDirectory(folder);
+			using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(40, 30))
+				image.Save(System.IO.Path.Combine(folder, "T3_bitewing.png"), System.Drawing.Imaging.ImageFormat.Png);
+			try
+			{
+				WithChart(1, chart =>
+				{
+					Click(chart, "ViewImageWindowMenuItem");
+					Control list = Ui.Field<Control>(Field<Img.Control.ImagePane>(chart, "ImagePane"), "ImagePanePanel");
+					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 30, 30, 0) });
+					SelectTooth(chart, 14);
+					Click(chart, "ImageAssignTeethToImagesMenuItem");
+					Assert.True(System.IO.File.Exists(System.IO.Path.Combine(folder, "T14_bitewing.png")));
+				});
+			}
+			finally
+			{
+				foreach (string file in System.IO.Directory.GetFiles(folder, "T*_bitewing.png"))
+					System.IO.File.Delete(file);
+			}
+		}
+
+		[Fact]
 		public void SavesALayoutAndRestoresIt()
 		{
 			WithChart(1, chart =>

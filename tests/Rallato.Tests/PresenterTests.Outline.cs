@@ -123,33 +123,55 @@ namespace Rallato.Tests
 		[Fact]
 		public void ShowsTheSnapshotAndTheImageOfTheOutline()
 		{
-			string source = Path.Combine(Path.GetTempPath(), "presenter-outline-image.jpg");
+			// A red picture in the patient's image folder, where the image module keeps it.
+			string folder = Path.Combine(Rallato.Shared.Nondb.RegFuncs.GetPelneroExePath(), "Images", "1");
+			string source = Path.Combine(folder, "T3_bitewing.png");
+			Directory.CreateDirectory(folder);
 			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(40, 30))
-				bitmap.Save(source, System.Drawing.Imaging.ImageFormat.Jpeg);
-			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
 			{
-				SnapshotPictureBox picture = Field<SnapshotPictureBox>(form, "SnapShotPicture");
-				Panel display = Field<Panel>(form, "SnapShotDisplay");
+				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+					g.Clear(System.Drawing.Color.Red);
+				bitmap.Save(source, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			try
+			{
+				WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+				{
+					SnapshotPictureBox picture = Field<SnapshotPictureBox>(form, "SnapShotPicture");
+					Panel display = Field<Panel>(form, "SnapShotDisplay");
 
-				// A snapshot of the chart, added to the presentation from the snapshot pane.
-				ClickOutline(form, "Patient Chart (Charting View)");
-				Field<Button>(form, "snapshotButton").PerformClick();
-				Snapshot shot = form.SnapshotList.Cast<Snapshot>().Single();
-				shot.Select();
-				Click(Field<Snapshots>(form, "SnapshotsPanel"), "Add To Presentation");
-				ClickOutline(form, shot.Name);
-				Assert.True(display.Visible);
-				Assert.Equal(shot.Picture.Size, picture.Picture.Size);
+					// A snapshot of the chart, added to the presentation from the snapshot pane.
+					ClickOutline(form, "Patient Chart (Charting View)");
+					Field<Button>(form, "snapshotButton").PerformClick();
+					Snapshot shot = form.SnapshotList.Cast<Snapshot>().Single();
+					shot.Select();
+					Click(Field<Snapshots>(form, "SnapshotsPanel"), "Add To Presentation");
+					ClickOutline(form, shot.Name);
+					Assert.True(display.Visible);
+					Assert.Equal(shot.Picture.Size, picture.Picture.Size);
 
-				// An image of the image module.
-				form.AddToCasePresentationOutline(form, new ArrayList { new Img.Image.RallatoImage.ImageInfo(Img.Image.RallatoImage.ImageType.DirectCaptureImage, new DateTime(2026, 1, 16, 10, 0, 0), source, 19) }, false);
-				PlayerItem image = Outline(form).PlayerItems.Cast<PlayerItem>().Single(i => i.PlayerItemType == EPlayerItemType.Image);
-				ClickOutline(form, "Patient Chart (Charting View)");
-				Assert.False(display.Visible);
-				ClickOutline(form, image.Description);
-				Assert.True(display.Visible);
-				Assert.Equal(new System.Drawing.Size(40, 30), picture.Picture.Size);
-			});
+					// The picture listed in the Image pane, clicked and added from the pane's toolbar.
+					Img.Control.ImagePane pane = Field<Img.Control.ImagePane>(form, "ImagePane");
+					Control list = Field<Control>(pane, "ImagePanePanel");
+					using (System.Drawing.Bitmap shown = new System.Drawing.Bitmap(list.Width, list.Height))
+					{
+						list.DrawToBitmap(shown, new System.Drawing.Rectangle(System.Drawing.Point.Empty, list.Size));
+						Assert.Equal(System.Drawing.Color.Red.ToArgb(), shown.GetPixel(30, 30).ToArgb());
+					}
+					Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 30, 30, 0));
+					Click(pane, "AddToCasePresentationOutline");
+					PlayerItem image = Outline(form).PlayerItems.Cast<PlayerItem>().Single(i => i.PlayerItemType == EPlayerItemType.Image);
+					ClickOutline(form, "Patient Chart (Charting View)");
+					Assert.False(display.Visible);
+					ClickOutline(form, image.Description);
+					Assert.True(display.Visible);
+					Assert.Equal(new System.Drawing.Size(40, 30), picture.Picture.Size);
+				});
+			}
+			finally
+			{
+				File.Delete(source);
+			}
 		}
 	}
 }
