@@ -197,7 +197,20 @@ namespace Rallato.Tests
 			{
 				ClickOutline(form, "Patient Chart (Charting View)");
 				Field<Button>(form, "annotateButton").PerformClick();
-				Assert.NotNull(Field<Rallato.Controls.Notation.Notation>(form, "m_presenterNotation"));
+				Control chart = (Control)Field<Rallato.Shared.IChartEngine>(form, "m_chartingControl");
+				Assert.Equal(0, ChartTests.InkedPixels(chart));
+				ChartTests.DragAcross(chart);
+				Assert.NotEqual(0, ChartTests.InkedPixels(chart));
+
+				// a topic's picture: the mouse reaches the picture that fills the display
+				patientedu topics = Field<patientedu>(form, "patientedu3");
+				var bar = Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(topics, "patEduExplore");
+				Call(topics, "patEduExplore_ItemDoubleClick", bar, new Infragistics.Win.UltraWinExplorerBar.ItemEventArgs(bar.Groups.SelectMany(g => g.Items).First(i => i.Text == "Crowns")));
+				Field<Button>(form, "annotateButton").PerformClick();
+				SnapshotPictureBox picture = Field<SnapshotPictureBox>(form, "SnapShotPicture");
+				Assert.Equal(0, ChartTests.InkedPixels(picture));
+				ChartTests.DragAcross(picture);
+				Assert.NotEqual(0, ChartTests.InkedPixels(picture));
 			});
 		}
 
@@ -208,17 +221,28 @@ namespace Rallato.Tests
 			{
 				CaseOutlineControl outline = Outline(form);
 				Click(outline, "Launch Show");
-				Assert.True(File.Exists(outline.PatientEdTempFolder + "show.exe"));
 				Assert.Contains("Crowns", File.ReadAllText(outline.PatientEdTempFolder + "show.xml"));
+				System.Threading.Thread.Sleep(2000);    // a show that cannot start in its folder has ended by now
+				List<int> shows = new List<int>();
 				foreach (string dir in Directory.GetDirectories("/proc"))
 				{
 					try
 					{
-						if (File.ReadAllText(dir + "/cmdline").Contains("show.exe") && int.TryParse(Path.GetFileName(dir), out int pid))
-							System.Diagnostics.Process.GetProcessById(pid).Kill();
+						if (int.TryParse(Path.GetFileName(dir), out int pid) && File.ReadAllText(dir + "/cmdline").Contains(outline.PatientEdTempFolder + "show.exe"))
+							shows.Add(pid);
 					}
 					catch (IOException) { }
 					catch (UnauthorizedAccessException) { }
+				}
+				try
+				{
+					System.Diagnostics.Process folder = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("readlink", "/proc/" + Assert.Single(shows) + "/cwd") { UseShellExecute = false, RedirectStandardOutput = true });
+					Assert.Equal(Path.GetFullPath(outline.PatientEdTempFolder.Replace('\\', '/')).TrimEnd('/'), folder.StandardOutput.ReadToEnd().Trim());
+				}
+				finally
+				{
+					foreach (int pid in shows)
+						System.Diagnostics.Process.GetProcessById(pid).Kill();
 				}
 			});
 		}
