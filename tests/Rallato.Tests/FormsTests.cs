@@ -80,12 +80,17 @@ namespace Rallato.Tests
 		[Fact]
 		public void MoreInformationShowsThePatientAndSelectsTheFamilyMemberChosenThere()
 		{
-			string chart = null;
+			string chart = null, familyColumns = null, appointmentColumns = null;
 			int familyRows = 0;
 			WhenShown<MoreInformationForm>(form =>
 			{
 				chart = Descendants(form).First(c => c.Name == "ChartValue").Text;
-				var family = Descendants(form).OfType<Rallato.Controls.RallatoUltraGrid.RallatoUltraGrid>().First(g => g.Name == "rallatoFamilyGrid1");
+				var grids = Descendants(form).OfType<Rallato.Controls.RallatoUltraGrid.RallatoUltraGrid>().ToList();
+				var family = grids.First(g => g.Name == "rallatoFamilyGrid1");
+				// the columns each grid shows (its text's first line), as the metadata names them
+				Func<string, string> shown = name => string.Join(",", grids.First(g => g.Name == name).GetTabDelimitedTextVersion().Split('\n')[0].Trim().Split('\t').OrderBy(c => c));
+				familyColumns = shown("rallatoFamilyGrid1");
+				appointmentColumns = shown("rallatoApptContCareGrid");
 				familyRows = family.UltraGrid.Rows.Count;
 				for (int row = 0; row < familyRows; row++)
 				{
@@ -109,6 +114,8 @@ namespace Rallato.Tests
 				RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, before);
 			}
 			Assert.Equal("SMI001", chart);
+			Assert.Equal("Age,Name,Status", familyColumns);
+			Assert.Equal("Appointments,Provider,Reason", appointmentColumns);
 			Assert.True(familyRows >= 3);
 			Assert.Equal(2, chosen);
 		}

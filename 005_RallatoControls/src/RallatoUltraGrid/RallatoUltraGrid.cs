@@ -29,6 +29,7 @@ namespace Rallato.Controls.RallatoUltraGrid
         public RallatoUltraGrid()
         {
             _grid.Dock = DockStyle.Fill;
+            _grid.DataSourceChanged += (s, e) => TakeMetaDataOf(_grid.DataSource);
             _grid.InitializeLayout += (s, e) => ApplyMetaData();
             _grid.InitializeRow += (s, e) => FilterRow(e.Row);
             _grid.AfterSelectChange += (s, e) => SelectionChanged?.Invoke(this, e);
@@ -93,19 +94,25 @@ namespace Rallato.Controls.RallatoUltraGrid
             get { return _grid.DataSource; }
             set
             {
-                IMetaDataCollection metaDataSource = value as IMetaDataCollection;
-                if (metaDataSource != null)
-                {
-                    // Items that keep one column list for every view answer it as their default data.
-                    DUGMetaData metaData = (metaDataSource.QueryMetaData(EMetaDataType.RallatoUtlraGrid)
-                        ?? metaDataSource.QueryMetaData(EMetaDataType.DefaultData)) as DUGMetaData;
-                    if (metaData != null)
-                        _columnMetaData = metaData;
-                }
                 _grid.DataSource = value;
                 ApplyMetaData();
                 ApplyRowFilter();
             }
+        }
+
+        /// <summary>
+        /// A source bound here or to the inner grid that describes its columns (IMetaDataCollection, or a
+        /// list whose row objects do) sets <see cref="ColumnMetaData"/>, under the name it answers:
+        /// the grid's own, the default data (one column list for every view) or the compact layout.
+        /// </summary>
+        private void TakeMetaDataOf(object source)
+        {
+            IList list = source as IList;
+            IMetaDataCollection metaDataSource = source as IMetaDataCollection ?? (list != null && list.Count > 0 ? list[0] as IMetaDataCollection : null);
+            DUGMetaData metaData = metaDataSource == null ? null : (metaDataSource.QueryMetaData(EMetaDataType.RallatoUtlraGrid)
+                ?? metaDataSource.QueryMetaData(EMetaDataType.DefaultData) ?? metaDataSource.QueryMetaData(EMetaDataType.Compact)) as DUGMetaData;
+            if (metaData != null)
+                _columnMetaData = metaData;
         }
 
         /// <summary>The column layout; a different layout is applied to the grid when set.</summary>
