@@ -100,24 +100,50 @@ namespace Rallato.Tests
 				}
 				Descendants(form).OfType<UltraButton>().First(b => b.Name == "SelectButton1").PerformClick();
 			});
-			int chosen;
-			// The dialog is behind the More Information right of the logged-on user.
-			string before = RegFuncs.GetAppSettingsString("General", OpenDummySession.LOGON_USER_KEY, "");
-			RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, "ADM");
-			try
-			{
-				using (new OpenDummySession())
-					chosen = MoreInformationForm.Launch(null, 1, true, false);
-			}
-			finally
-			{
-				RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, before);
-			}
+			int chosen = LaunchMoreInformation(true, false);
 			Assert.Equal("SMI001", chart);
 			Assert.Equal("Age,Name,Status", familyColumns);
 			Assert.Equal("Appointments,Provider,Reason", appointmentColumns);
 			Assert.True(familyRows >= 3);
 			Assert.Equal(2, chosen);
+		}
+
+		/// <summary>More Information on patient 1 as the programs open it; the dialog is behind the right of the logged-on user.</summary>
+		private static int LaunchMoreInformation(bool showSelectButton, bool showAddJournalEntryButton)
+		{
+			string before = RegFuncs.GetAppSettingsString("General", OpenDummySession.LOGON_USER_KEY, "");
+			RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, "ADM");
+			try
+			{
+				using (new OpenDummySession())
+					return MoreInformationForm.Launch(null, 1, showSelectButton, showAddJournalEntryButton);
+			}
+			finally
+			{
+				RegFuncs.WriteAppSettings("General", OpenDummySession.LOGON_USER_KEY, before);
+			}
+		}
+
+		[Fact]
+		public void MoreInformationDialsThroughTheLegacyProgramWhichAnswersAsClosedWithoutDialling()
+		{
+			// Dial shows the patient's phone alert, then dials: dialogs of the legacy program
+			// (Rallato32), which must answer (a missing one is taken as "not done" without a word);
+			// the journal entry follows only a placed call.
+			foreach (string entryPoint in new[] { "RALLATO_PopupPatientAlert", "RALLATO_AutoDial" })
+				System.Runtime.InteropServices.Marshal.Prelink(typeof(LegacyFuncs).GetMethod(entryPoint, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic));
+			bool journal = false, stillOpen = false;
+			WhenShown<AddJournalEntryDlg>(dlg => { journal = true; dlg.Close(); });
+			WhenShown<MoreInformationForm>(form =>
+			{
+				Descendants(form).First(c => c.Name == "DialingNumEditBox").Text = "217-555-0123";
+				Descendants(form).OfType<UltraButton>().First(b => b.Name == "DialBtn").PerformClick();
+				stillOpen = form.Visible;
+				form.Close();
+			});
+			LaunchMoreInformation(false, true);
+			Assert.True(stillOpen);
+			Assert.False(journal);
 		}
 
 		[Fact]
