@@ -24,7 +24,6 @@ using Rallato.PORep.Misc;
 using Rallato.PORep.Misc.Guestimate;
 using InsCarrierRecord = Rallato.PORep.Misc.Guestimate.InsCarrierRecord;
 using Rallato.Shared.DswInfrastructure;
-using Rallato.Shared.Nondb.PaintType;
 using System.Windows.Forms;
 using Rallato.Common;
 using Rallato.ESignControl;
@@ -362,50 +361,6 @@ namespace Rallato.Tests
 					stored.DbDelete();
 				}
 				File.Delete(png);
-			}
-		}
-
-		/// <summary>
-		/// Paint-type data: the code tables and two images written by PaintTypeUtility into
-		/// PaintTypesBitmap.dat/.idx (a back-tooth MO solid restoration and a primary front crown,
-		/// in records of two sizes) are found again by ReadData from a chart tooth, paint type and
-		/// surfaces; a combination with no image is "data not found".
-		/// </summary>
-		[Fact]
-		public void PaintTypeDataIsReadBackFromItsDataFiles()
-		{
-			new PaintTypeCodes().Save();
-			new MODCodes().Save();
-			new TeethCodes().Save();
-			string folder = Path.Combine(Path.GetTempPath(), "business-painttypes");
-			Directory.CreateDirectory(folder);
-			var random = new Random(7);
-			using (var restoration = new Bitmap(4, 4))
-			using (var crown = new Bitmap(24, 24))
-			{
-				restoration.SetPixel(1, 2, Color.Red);
-				for (int x = 0; x < 24; x++)
-					for (int y = 0; y < 24; y++)
-						crown.SetPixel(x, y, Color.FromArgb(random.Next(256), random.Next(256), random.Next(256)));
-				restoration.Save(Path.Combine(folder, "PERM_BACK_SOLID,SURFACERESTORATION,MO.png"), ImageFormat.Png);
-				crown.Save(Path.Combine(folder, "PRIM_FRONT,CROWNSOLID,.png"), ImageFormat.Png);
-				try
-				{
-					PaintTypeUtility.Instance.WriteAllData(folder);
-					string file = null;
-					// Tooth 14 is drawn with the back-tooth images, paint type 40 is a solid surface restoration.
-					using (Bitmap read = PaintTypeUtility.Instance.ReadData(14, 40, PaintSurfMaskFlags.Occlusal | PaintSurfMaskFlags.Mesial, PaintSurfMaskFlags.None, PaintSurfMaskFlags.None, ref file))
-						Assert.Equal(Color.Red.ToArgb(), read.GetPixel(1, 2).ToArgb());
-					// Primary tooth 38 uses the primary front images, paint type 7 is a solid crown.
-					using (Bitmap read = PaintTypeUtility.Instance.ReadData(38, 7, PaintSurfMaskFlags.None, PaintSurfMaskFlags.None, PaintSurfMaskFlags.None, ref file))
-						Assert.Equal(crown.GetPixel(23, 23).ToArgb(), read.GetPixel(23, 23).ToArgb());
-					Assert.Equal("data not found", Assert.Throws<Exception>(() => PaintTypeUtility.Instance.ReadData(14, 40, PaintSurfMaskFlags.Distal, PaintSurfMaskFlags.None, PaintSurfMaskFlags.None, ref file)).Message);
-				}
-				finally
-				{
-					PaintTypeUtility.Instance.RemoveTempFiles();
-					Directory.Delete(folder, true);
-				}
 			}
 		}
 

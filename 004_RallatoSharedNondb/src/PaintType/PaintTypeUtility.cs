@@ -374,7 +374,7 @@ namespace Rallato.Shared.Nondb.PaintType
             // position (with a fill style for surface restorations), then the condition, then
             // surface groups separated by '-'. With fewer than three parts, fnamestrings[2] throws
             // instead of returning false.
-            string directory = filename.Substring(0, filename.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+            string directory = filename.Substring(0, filename.LastIndexOf("\\") + 1);
             int totalCount = filename.Length - directory.Length;
             string truncatename = filename.Substring(directory.Length, totalCount);
 
@@ -1089,15 +1089,6 @@ namespace Rallato.Shared.Nondb.PaintType
 
         public void WriteAllData()
         {
-            WriteAllData(@"F:\3D\AllPaintTypes");
-        }
-
-        /// <summary>
-        /// Writes PaintTypesBitmap.dat and its index from the PNG images in sourceFolder, each named
-        /// "TEETH_GROUP[_FILL],CONDITION,SURFACES-..." as PopulateKeyStruct reads it.
-        /// </summary>
-        public void WriteAllData(string sourceFolder)
-        {
             // FileMode.Create truncates both files, so a failure part way through leaves a partial
             // data file and an index that has not been written yet.
             FileStream fs = new FileStream(GetInstallDir() + "PaintTypesBitmap.dat", FileMode.Create, FileAccess.Write, FileShare.None);
@@ -1117,7 +1108,7 @@ namespace Rallato.Shared.Nondb.PaintType
 
             // The source folder is read on every run, and only files ending exactly in lowercase
             // ".png" are used below.
-            string[] dirtyFiles = Directory.GetFiles(sourceFolder);
+            string[] dirtyFiles = Directory.GetFiles(@"F:\3D\AllPaintTypes");
             
             //added for scopecase #134736
             PaintTypeUtility.KeyComparer sortComparer = new PaintTypeUtility.KeyComparer();
@@ -1161,7 +1152,7 @@ namespace Rallato.Shared.Nondb.PaintType
                     RecordLayout.IndexValue indexValue = new RecordLayout.IndexValue();
 
                     // The key is built from the full path, but PopulateKeyStruct cuts everything
-                    // up to the last path separator.
+                    // up to the last backslash.
                     if (PopulateKeyStruct(dirtyFiles[count].ToUpper().TrimEnd(PNGchars), ref indexKey, ref indexValue))
                     {
                         indexValue.filesize = nextdata.Length;
