@@ -2,7 +2,8 @@
 # Installs the Debian packages the build, the programs and the tests need, where they are missing.
 set -euo pipefail
 need=()
-for pkg in mono-complete xvfb xauth gcc libc6-dev postgresql unixodbc odbc-postgresql; do
+# cups with cups-pdf: the PDF printer (tools/start-services.sh); poppler-utils' pdftotext reads its files back
+for pkg in mono-complete xvfb xauth gcc libc6-dev postgresql unixodbc odbc-postgresql cups printer-driver-cups-pdf poppler-utils; do
   dpkg -s "$pkg" >/dev/null 2>&1 || need+=("$pkg")
 done
 if [ ${#need[@]} -gt 0 ]; then

@@ -14,3 +14,14 @@ OUT="${RALLATO_BUILD_DIR:-$ROOT}"
 if [ -f "$OUT/bin/CustomerInfoService.exe" ] && ! pgrep -f CustomerInfoService.exe >/dev/null; then
   (cd "$OUT/bin" && nohup mono CustomerInfoService.exe >/dev/null 2>&1 &)
 fi
+# the PDF printer, the default printer (Debian's cups with cups-pdf): each print job is written as a PDF
+# file into ~/PDF of the user who prints; cupsd is started directly (no systemd needed)
+if command -v cupsd >/dev/null; then
+  for wait in 1 2 3 4 5; do
+    lpstat -r 2>/dev/null | grep -q "scheduler is running" && break
+    [ "$wait" = 1 ] && cupsd
+    sleep 1
+  done
+  lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null
+  lpstat -d 2>/dev/null | grep -q ": PDF$" || lpadmin -d PDF
+fi

@@ -403,6 +403,22 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void PrintsTheChartAndProgressNotesOnThePrinter()
+		{
+			WithChart(1, chart =>
+			{
+				WhenShown<Rallato.RptArchitect.Chart.PrintPatientChart>(dialog =>
+				{
+					Descendants(dialog).OfType<Infragistics.Win.UltraWinEditors.UltraCheckEditor>().Single(c => c.Name == "checkBoxPrintPreview").Checked = false;
+					Descendants(dialog).OfType<Infragistics.Win.Misc.UltraButton>().Single(b => b.Name == "buttonOK").PerformClick();
+				});
+				string printed = PrintedText(() => Click(chart, "PrintProgNotesWithChartMenuItem"));
+				Assert.Contains("ChartNum: SMI001", printed);
+				Assert.Contains("Description: Periodic oral evaluation", printed);
+			});
+		}
+
+		[Fact]
 		public void ChoosesTheChartPrinter()
 		{
 			string before = RegFuncs.GetAppSettingsString("CHART", "Printer", "");

@@ -299,7 +299,7 @@ namespace Rallato.Tests
 
 		/// <summary>
 		/// Job 7: the charts and letters checked in the print dialog reach the report engine: the
-		/// exam report previews one page per chart, and the letters data holds the checked letter.
+		/// exam report prints each chart on the printer, and the letters data holds the checked letter.
 		/// </summary>
 		[Fact]
 		public void PrintTheExamAndALetter()
@@ -316,7 +316,7 @@ namespace Rallato.Tests
 				printData.Patient = patient;
 				printData.Preferences = preferences;
 				printData.PrintOptionData = new Rallato.Perio.Facades.PrintOptionsData(preferences);
-				printData.PrintOptionData.PrintPreview = true;
+				printData.PrintOptionData.PrintPreview = false;
 				printData.NumberingSystem = preferences.ToothNumberingSystem;
 				Rallato.Perio.PrintExam.PrintExamDialog print = new Rallato.Perio.PrintExam.PrintExamDialog(null,
 					new Rallato.Perio.Facades.PrintExamData(null), null, printData, null,
@@ -325,43 +325,7 @@ namespace Rallato.Tests
 				string settingsFile = Rallato.SettingsEngine.SettingsEngine.GetSettingFileName("PerioPrintExam", Rallato.SettingsEngine.ESettingFileType.FileInTempAndCurrentUser, "");
 				string[] files = { settingsFile, System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileName(settingsFile)) };
 				byte[][] kept = files.Select(f => System.IO.File.Exists(f) ? System.IO.File.ReadAllBytes(f) : null).ToArray();
-				int pages = -1;
-				string document = null;
-				Timer timer = new Timer { Interval = 200 };
-				timer.Tick += delegate
-				{
-					// Mono's preview, when it draws before this runs, says in its own message box that no
-					// printer is installed: the box is answered, and the pages are counted below.
-					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-					if (box != null)
-					{
-						Ui.Descendants(box).OfType<Button>().First().PerformClick();
-						return;
-					}
-					PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
-					if (preview == null)
-						return;
-					timer.Stop();
-					// The pages the report draws, counted onto a bitmap (no printer is installed here).
-					System.Drawing.Printing.PrintDocument doc = preview.Document;
-					document = doc.DocumentName;
-					System.Reflection.MethodInfo printPage = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnPrintPage",
-						System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-					using (Bitmap sheet = new Bitmap(850, 1100))
-					using (Graphics g = Graphics.FromImage(sheet))
-					{
-						System.Drawing.Printing.PrintPageEventArgs page;
-						pages = 0;
-						do
-						{
-							page = new System.Drawing.Printing.PrintPageEventArgs(g, new Rectangle(50, 50, 750, 1000), new Rectangle(0, 0, 850, 1100), null);
-							printPage.Invoke(doc, new object[] { page });
-							pages++;
-						}
-						while (page.HasMorePages && pages < 10);
-					}
-					preview.Close();
-				};
+				string printed;
 				try
 				{
 					print.view.Show();
@@ -369,12 +333,10 @@ namespace Rallato.Tests
 					print.view.ChartsCLB.SetItemChecked(print.view.ChartsCLB.Items.IndexOf("Data Chart"), true);
 					print.view.ChartsCLB.SetItemChecked(print.view.ChartsCLB.Items.IndexOf("Graphic Chart"), true);
 					print.view.LettersCLB.SetItemChecked(print.view.LettersCLB.Items.IndexOf("Patient File"), true);
-					timer.Start();
-					print.view.PrintButton_Click(null, EventArgs.Empty);
+					printed = Ui.PrintedText(() => print.view.PrintButton_Click(null, EventArgs.Empty));
 				}
 				finally
 				{
-					timer.Dispose();
 					print.view.Close();
 					for (int i = 0; i < files.Length; i++)
 					{
@@ -384,8 +346,11 @@ namespace Rallato.Tests
 							System.IO.File.WriteAllBytes(files[i], kept[i]);
 					}
 				}
-				Assert.Equal("Perio Exam", document);
-				Assert.Equal(2, pages);
+				// the two charts of the newer exam (depth 5 on tooth 3 lingual) on the printer
+				Assert.Contains("Data Chart", printed);
+				Assert.Contains("Perio Graphic Chart", printed);
+				Assert.Contains("Exam " + newer.ToString("MM/dd/yyyy"), printed);
+				Assert.Contains("3: 5 5 5", printed);
 				Assert.True(print.PerioLettersData.IsReportSelected("Patient File"));
 				Assert.False(print.PerioLettersData.IsReportSelected("Patient Initial"));
 				Assert.Equal(newer, print.PerioLettersData.ExamDate);

@@ -99,8 +99,8 @@ namespace Rallato.Tests
 		}
 			/// <summary>
 		/// The consent form goes to the report with its procedure text and both signatures: the
-		/// patient's stored image as it is, the provider's missing one as a blank image. With no
-		/// printer installed the report says so in a message, which is closed.
+		/// patient's stored image as it is, the provider's missing one as a blank image; the report
+		/// prints on the printer.
 		/// </summary>
 		[Fact]
 		public void SignedConsentHandsTheFormAndSignaturesToItsEngine()
@@ -125,7 +125,7 @@ namespace Rallato.Tests
 			form.Text = "I consent to the extraction.";
 
 			SignedConsentReport report = new SignedConsentReport(patient, provider, form, "Tooth 19");
-			// The preview, or without a printer the message saying so, is closed; forms other tests left
+			// A form the report shows (a message, should printing fail) is closed; forms other tests left
 			// open are not.
 			List<Form> before = Application.OpenForms.Cast<Form>().ToList();
 			Timer closer = new Timer { Interval = 50 };
@@ -136,14 +136,18 @@ namespace Rallato.Tests
 						f.Close();
 			};
 			closer.Start();
+			string onPaper;
 			try
 			{
-				Assert.Equal(EPrintStatus.Success, report.PrintReport());
+				EPrintStatus status = EPrintStatus.NoPrint;
+				onPaper = Ui.PrintedText(() => status = report.PrintReport());
+				Assert.Equal(EPrintStatus.Success, status);
 			}
 			finally
 			{
 				closer.Dispose();
 			}
+			Assert.Contains("ReportTitle: Consent for Extraction", onPaper);
 
 			DataRow printed = report.ConsentDataset.Tables["ReportData"].Rows[0];
 			Assert.Equal("Consent for Extraction", printed["ReportTitle"]);

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -40,6 +42,35 @@ namespace Rallato.Tests
 		public static T Field<T>(object owner, string name)
 		{
 			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+		}
+
+		/// <summary>
+		/// The text of the PDF files that the print jobs the action sends leave in the user's PDF folder
+		/// (the default printer, cups-pdf, that tools/start-services.sh sets up), read once cups has done them.
+		/// </summary>
+		public static string PrintedText(Action print)
+		{
+			string home = File.ReadLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5];
+			Func<IEnumerable<string>> pdfs = () => Directory.Exists(Path.Combine(home, "PDF")) ? Directory.GetFiles(Path.Combine(home, "PDF"), "*.pdf") : new string[0];
+			List<string> before = pdfs().ToList(), added = new List<string>();
+			print();
+			for (int wait = 0; wait < 300 && (added.Count == 0 || Run("lpstat", "-o") != ""); wait++)
+			{
+				System.Threading.Thread.Sleep(100);
+				Application.DoEvents();
+				added = pdfs().Except(before).ToList();
+			}
+			return string.Join("\n", added.OrderBy(File.GetLastWriteTime).Select(f => Run("pdftotext", "\"" + f + "\" -")));
+		}
+
+		private static string Run(string program, string arguments)
+		{
+			using (Process p = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+			{
+				string output = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return output.Trim();
+			}
 		}
 
 		/// <summary>Runs the action on the first visible form of type T once the modal loop shows it.</summary>
