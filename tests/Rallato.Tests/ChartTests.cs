@@ -22,7 +22,7 @@ namespace Rallato.Tests
 	/// the seeded database.
 	/// </summary>
 	[Collection("Controls")]
-	public class ChartTests
+	public partial class ChartTests
 	{
 		/// <summary>Runs the body with the chart as Main opens it for the patient (0: none).</summary>
 		private static void WithChart(int patientId, Action<ChartForm> body)

@@ -882,6 +882,12 @@ namespace Rallato.POAssist.Progress.Mouth
 							{
 								flag2 = true;
 							}
+							// The tooth-with-surfaces codes (ToothBased) the chart posts with their
+							// surfaces come here too; a painted one changes its tooth.
+							else if (procedureContainer.PaintType != EPaintType.None)
+							{
+								flag2 = true;
+							}
 							break;
 						}
 						if (flag2)

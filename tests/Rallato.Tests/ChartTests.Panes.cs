@@ -1,0 +1,59 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinDock;
+using Rallato.Chart;
+using Rallato.POAssist;
+using Rallato.POAssist.Progress.Items;
+using Rallato.Shared;
+using Xunit;
+using static Rallato.Tests.Ui;
+
+namespace Rallato.Tests
+{
+	/// <summary>The chart's panes, layouts and setup dialogs, and the painting of what is posted.</summary>
+	public partial class ChartTests
+	{
+		/// <summary>The chart as the next paint draws it.</summary>
+		private static Bitmap ChartPicture(ChartForm chart)
+		{
+			Control teeth = (Control)Field<IChartEngine>(chart, "m_chartingControl");
+			Bitmap picture = new Bitmap(teeth.ClientSize.Width, teeth.ClientSize.Height);
+			((IChartEngine)teeth).PaintToBitmap(picture);
+			return picture;
+		}
+
+		[Fact]
+		public void PaintsAPostedSurfaceRestorationOnItsToothWithoutRefresh()
+		{
+			const short tooth = 1;
+			WithChart(4, chart =>
+			{
+				try
+				{
+					using (Bitmap before = ChartPicture(chart))
+					{
+						using (Timer timer = AnswerDialogs())
+						{
+							SelectTooth(chart, tooth);
+							PickCodes(chart, "D2391");
+							Click(chart, "TreatmentPlanStateButton");
+						}
+						// the upper half of the tooth's column (2D chart: 16 teeth a row, tooth 1 first)
+						using (Bitmap after = ChartPicture(chart))
+							Assert.Contains(Enumerable.Range(0, after.Width / 16).SelectMany(x => Enumerable.Range(0, after.Height / 2).Select(y => new Point(x, y))),
+								p => before.GetPixel(p.X, p.Y) != after.GetPixel(p.X, p.Y));
+					}
+				}
+				finally
+				{
+					Patient patient = new Patient(4);
+					foreach (ProcedureContainer posted in patient.Progress.Items.LoadByFilter(Rallato.POAssist.Progress.EProgressFilterMask.TreatmentPlan).OfType<ProcedureContainer>()
+						.Where(p => p.ProcedureCode.ADACode == "D2391" && (short)p.RangeStart == tooth).ToList())
+						posted.DbDelete(patient);
+				}
+			});
+		}
+	}
+}
