@@ -8,7 +8,7 @@ if ! xdpyinfo -display "$DISPLAY" >/dev/null 2>&1 && ! pgrep -f "Xvfb $DISPLAY" 
   sleep 1
 fi
 if [ -x "$ROOT/tools/start-db.sh" ]; then "$ROOT/tools/start-db.sh"; fi
-mkdir -p "${RALLATO_BUILD_DIR:-$ROOT}/bin/Data/Common"   # the settings' CommonPath
+mkdir -p "${RALLATO_BUILD_DIR:-$ROOT}/bin/Data/"{Common,Cust}   # the settings' CommonPath; Cust: the procedure-button images
 # the customer-information web service stand-in (stubs/CustomerInfoService), on this machine only
 OUT="${RALLATO_BUILD_DIR:-$ROOT}"
 if [ -f "$OUT/bin/CustomerInfoService.exe" ] && ! pgrep -f CustomerInfoService.exe >/dev/null; then

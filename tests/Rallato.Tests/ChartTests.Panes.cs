@@ -55,5 +55,21 @@ namespace Rallato.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void OpensTheProcedureButtonSetupOnTheInstalledDataFolder()
+		{
+			WithChart(1, chart =>
+			{
+				bool shown = false;
+				WhenShown<Rallato.Controls.ProcButtons.ProcButtonsSetup>(setup =>
+				{
+					shown = true;
+					setup.Close();
+				});
+				Click(chart, "SetupProcBtnsMenuItem");
+				Assert.True(shown);
+			});
+		}
 	}
 }
