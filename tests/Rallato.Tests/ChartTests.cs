@@ -347,6 +347,10 @@ namespace Rallato.Tests
 				Click(chart, "ViewClinNotesWindowMenuItem");
 				Assert.False(dock.PaneFromKey("ProgressNotesPane").Closed);
 				Assert.False(dock.PaneFromKey("ClinicalNotesPane").Closed);
+				// a pane that shares a tab group comes forward
+				Assert.True(Field<Control>(chart, "clinicalNotesControl1").Visible);
+				Click(chart, "ViewProcCodesWindowMenuItem");
+				Assert.True(Field<Control>(chart, "ProcCodeList").Visible);
 			});
 		}
 

@@ -242,6 +242,8 @@ namespace Infragistics.Win.UltraWinDock
 		internal void Activate(DockableControlPane pane)
 		{
 			if (pane != null && !pane.Pinned) ShowFlyout(pane);
+			// a pane of a tab group comes forward: its tab is selected
+			if (pane?.DockableWindow?.Parent is TabPage page && page.Parent is TabControl tabs) tabs.SelectedTab = page;
 			if (pane == null || active == pane) { pane?.Control?.Focus(); return; }
 			var old = active; active = pane;
 			if (old != null) PaneDeactivate?.Invoke(this, new ControlPaneEventArgs(old));
