@@ -71,5 +71,28 @@ namespace Rallato.Tests
 				Assert.True(shown);
 			});
 		}
+
+		/// <summary>What a layout shows: the open panes and the size of the chart.</summary>
+		private static string Arrangement(ChartForm chart)
+		{
+			UltraDockManager dock = Field<UltraDockManager>(chart, "DockManager");
+			return string.Join(",", dock.ControlPanes.Where(p => !p.Closed).Select(p => p.Key).OrderBy(k => k))
+				+ " " + ((Control)Field<IChartEngine>(chart, "m_chartingControl")).Size;
+		}
+
+		[Fact]
+		public void EachSystemLayoutGivesItsOwnArrangement()
+		{
+			WithChart(1, chart =>
+			{
+				string[] arrangements = new[] { "ViewWorkChartViewMenuItem", "ViewFullScrChartViewMenuItem", "ViewProgNotesViewMenuItem", "ViewPresenterLayoutMenuItem" }
+					.Select(key => { Click(chart, key); return Arrangement(chart); }).ToArray();
+				Assert.Equal(4, arrangements.Distinct().Count());
+				// the full screen chart is the chart alone
+				Assert.StartsWith(" ", arrangements[1]);
+				Click(chart, "ViewWorkChartViewMenuItem");
+				Assert.Equal(arrangements[0], Arrangement(chart));
+			});
+		}
 	}
 }
