@@ -20,9 +20,9 @@ namespace Rallato.Chart
 			DockableControlPane dockableControlPane2 = new DockableControlPane(new System.Guid("429ca7fc-1d34-50be-bcfa-c7538039b239"), new System.Guid("00000000-0000-0000-0000-000000000000"), -1, new System.Guid("36108655-8b52-5268-b98e-1103cf2a9fe3"), 1);
 			DockAreaPane dockAreaPane2 = new DockAreaPane(DockedLocation.DockedRight, new System.Guid("4ec3fc12-d5f8-56a3-9cd6-aa5853a33e8e"));
 			DockableControlPane dockableControlPane3 = new DockableControlPane(new System.Guid("d57d3326-7ee7-5859-b880-e4fed04c9be1"), new System.Guid("00000000-0000-0000-0000-000000000000"), -1, new System.Guid("4ec3fc12-d5f8-56a3-9cd6-aa5853a33e8e"), 0);
-			DockableControlPane dockableControlPane4 = new DockableControlPane(new System.Guid("7e988beb-4c19-5e71-bf30-553382a68845"), new System.Guid("00000000-0000-0000-0000-000000000000"), -1, new System.Guid("4ec3fc12-d5f8-56a3-9cd6-aa5853a33e8e"), 1);
-			DockableControlPane dockableControlPane5 = new DockableControlPane(new System.Guid("7a3db0f9-9310-5028-96f0-9c18fe2cba3c"), new System.Guid("00000000-0000-0000-0000-000000000000"), -1, new System.Guid("4ec3fc12-d5f8-56a3-9cd6-aa5853a33e8e"), 2);
-			DockableControlPane dockableControlPane6 = new DockableControlPane(new System.Guid("fe36f8d9-9b0c-57fa-83ca-56f62ab50c52"), new System.Guid("00000000-0000-0000-0000-000000000000"), -1, new System.Guid("4ec3fc12-d5f8-56a3-9cd6-aa5853a33e8e"), 3);
+			DockableControlPane dockableControlPane4 = new DockableControlPane(new System.Guid("7e988beb-4c19-5e71-bf30-553382a68845"), new System.Guid("00000000-0000-0000-0000-000000000000"), -1, new System.Guid("74ae2c89-233c-5f4c-96b5-c144ec0632b0"), 1);
+			DockableControlPane dockableControlPane5 = new DockableControlPane(new System.Guid("7a3db0f9-9310-5028-96f0-9c18fe2cba3c"), new System.Guid("00000000-0000-0000-0000-000000000000"), -1, new System.Guid("4ec3fc12-d5f8-56a3-9cd6-aa5853a33e8e"), 1);
+			DockableControlPane dockableControlPane6 = new DockableControlPane(new System.Guid("fe36f8d9-9b0c-57fa-83ca-56f62ab50c52"), new System.Guid("00000000-0000-0000-0000-000000000000"), -1, new System.Guid("4ec3fc12-d5f8-56a3-9cd6-aa5853a33e8e"), 2);
 			DockAreaPane dockAreaPane3 = new DockAreaPane(DockedLocation.DockedBottom, new System.Guid("74ae2c89-233c-5f4c-96b5-c144ec0632b0"));
 			DockableControlPane dockableControlPane7 = new DockableControlPane(new System.Guid("185793eb-d5ce-5eb6-b88d-6e4ddaffe0d8"), new System.Guid("00000000-0000-0000-0000-000000000000"), -1, new System.Guid("74ae2c89-233c-5f4c-96b5-c144ec0632b0"), 0);
 			DockAreaPane dockAreaPane4 = new DockAreaPane(DockedLocation.DockedTop, new System.Guid("656cfc47-d930-535c-91d6-c1fe9866ea9d"));
@@ -1406,15 +1406,16 @@ namespace Rallato.Chart
 			dockAreaPane2.ChildPaneStyle = ChildPaneStyle.TabGroup;
 			dockAreaPane2.Panes.AddRange(new DockablePaneBase[] {
 						dockableControlPane3,
-						dockableControlPane4,
 						dockableControlPane5,
 						dockableControlPane6});
 			dockAreaPane2.Size = new System.Drawing.Size(270, 400);
 			dockableControlPane7.Control = this.ProgressNotes;
 			dockableControlPane7.Key = "ProgressNotesPane";
 			dockableControlPane7.Text = "Progress Notes";
+			dockAreaPane3.ChildPaneStyle = ChildPaneStyle.TabGroup;
 			dockAreaPane3.Panes.AddRange(new DockablePaneBase[] {
-						dockableControlPane7});
+						dockableControlPane7,
+						dockableControlPane4});
 			dockAreaPane3.Size = new System.Drawing.Size(700, 200);
 			dockableControlPane8.Closed = true;
 			dockableControlPane8.Control = this.label1;

@@ -94,5 +94,31 @@ namespace Rallato.Tests
 				Assert.Equal(arrangements[0], Arrangement(chart));
 			});
 		}
+
+		[Fact]
+		public void TypesAClinicalNoteInTheEditorOfTheDefaultLayout()
+		{
+			WithChart(1, chart =>
+			{
+				Rallato.Controls.ClinicalNotes.ClinicalNotesControl notes = Field<Rallato.Controls.ClinicalNotes.ClinicalNotesControl>(chart, "clinicalNotesControl1");
+				Click(chart, "ViewClinNotesWindowMenuItem");
+				Control editor = Ui.Field<Control>(notes, "_richEditor");
+				Assert.True(editor.Visible && editor.Width >= 100, "editor " + editor.Size);
+
+				Click(notes, "NewClinicalNote");
+				ClinicalNoteContainer note = notes.SelectedNote;
+				try
+				{
+					string text = "Panes " + DateTime.Now.Ticks;
+					notes.GetRtbControl().Text = text;
+					Click(notes, "SaveNote");
+					Assert.Equal(text, new Rallato.PORep.Progress.ClinicalNoteRecord(note.Key).Text.Trim());
+				}
+				finally
+				{
+					new Rallato.PORep.Progress.ClinicalNoteRecord(note.Key).Delete(null);
+				}
+			});
+		}
 	}
 }

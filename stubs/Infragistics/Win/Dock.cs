@@ -302,8 +302,10 @@ namespace Infragistics.Win.UltraWinDock
 					var style = area.ChildPaneStyle;
 					if (panes.Count > 1 && (style == ChildPaneStyle.TabGroup || style == ChildPaneStyle.Default && area.Panes.OfType<DockableGroupPane>().Any(g => g.ChildPaneStyle == ChildPaneStyle.TabGroup)))
 					{
-						var tabs = new TabControl { Dock = DockStyle.Fill };
-						foreach (var p in panes) { var page = new TabPage(p.TextTab ?? p.Text ?? p.Key); page.Controls.Add(Window(p)); tabs.TabPages.Add(page); }
+						// the pages are sized as the area shows them: a page is not laid out before it shows, and a grid bound
+						// in a small page keeps the scroll offset it took there
+						var tabs = new TabControl { Dock = DockStyle.Fill, Size = horizontal ? new Size(size.Width, host.ClientSize.Height) : new Size(host.ClientSize.Width, size.Height) };
+						foreach (var p in panes) { var page = new TabPage(p.TextTab ?? p.Text ?? p.Key) { Size = tabs.DisplayRectangle.Size }; page.Controls.Add(Window(p)); tabs.TabPages.Add(page); }
 						panel.Controls.Add(tabs);
 					}
 					else
