@@ -129,8 +129,8 @@ namespace Rallato.Tests
 				Assert.Equal(new Rectangle(40, 50, 600, 450), form.Bounds);
 				Assert.Empty(form.MenuLayouts);
 
-				// the layout the program comes with (the form as built) puts the toolbar back
-				manager.ApplyDefaultLayout("Work Chart");
+				// the system default (the form as built; no file ships for it) puts the toolbar back
+				manager.ApplyDefaultLayout("Restore");
 				Assert.True(form.Toolbars.Toolbars[1].Visible);
 			}
 		}
