@@ -22,7 +22,7 @@ namespace Rallato.Tests
 	/// the seeded database.
 	/// </summary>
 	[Collection("Controls")]
-	public class ChartTests
+	public partial class ChartTests
 	{
 		/// <summary>Runs the body with the chart as Main opens it for the patient (0: none).</summary>
 		private static void WithChart(int patientId, Action<ChartForm> body)
@@ -387,6 +387,10 @@ namespace Rallato.Tests
 				Click(chart, "ViewClinNotesWindowMenuItem");
 				Assert.False(dock.PaneFromKey("ProgressNotesPane").Closed);
 				Assert.False(dock.PaneFromKey("ClinicalNotesPane").Closed);
+				// a pane that shares a tab group comes forward
+				Assert.True(Field<Control>(chart, "clinicalNotesControl1").Visible);
+				Click(chart, "ViewProcCodesWindowMenuItem");
+				Assert.True(Field<Control>(chart, "ProcCodeList").Visible);
 			});
 		}
 

@@ -242,6 +242,8 @@ namespace Infragistics.Win.UltraWinDock
 		internal void Activate(DockableControlPane pane)
 		{
 			if (pane != null && !pane.Pinned) ShowFlyout(pane);
+			// a pane of a tab group comes forward: its tab is selected
+			if (pane?.DockableWindow?.Parent is TabPage page && page.Parent is TabControl tabs) tabs.SelectedTab = page;
 			if (pane == null || active == pane) { pane?.Control?.Focus(); return; }
 			var old = active; active = pane;
 			if (old != null) PaneDeactivate?.Invoke(this, new ControlPaneEventArgs(old));
@@ -300,8 +302,10 @@ namespace Infragistics.Win.UltraWinDock
 					var style = area.ChildPaneStyle;
 					if (panes.Count > 1 && (style == ChildPaneStyle.TabGroup || style == ChildPaneStyle.Default && area.Panes.OfType<DockableGroupPane>().Any(g => g.ChildPaneStyle == ChildPaneStyle.TabGroup)))
 					{
-						var tabs = new TabControl { Dock = DockStyle.Fill };
-						foreach (var p in panes) { var page = new TabPage(p.TextTab ?? p.Text ?? p.Key); page.Controls.Add(Window(p)); tabs.TabPages.Add(page); }
+						// the pages are sized as the area shows them: a page is not laid out before it shows, and a grid bound
+						// in a small page keeps the scroll offset it took there
+						var tabs = new TabControl { Dock = DockStyle.Fill, Size = horizontal ? new Size(size.Width, host.ClientSize.Height) : new Size(host.ClientSize.Width, size.Height) };
+						foreach (var p in panes) { var page = new TabPage(p.TextTab ?? p.Text ?? p.Key) { Size = tabs.DisplayRectangle.Size }; page.Controls.Add(Window(p)); tabs.TabPages.Add(page); }
 						panel.Controls.Add(tabs);
 					}
 					else

@@ -1,0 +1,124 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinDock;
+using Rallato.Chart;
+using Rallato.POAssist;
+using Rallato.POAssist.Progress.Items;
+using Rallato.Shared;
+using Xunit;
+using static Rallato.Tests.Ui;
+
+namespace Rallato.Tests
+{
+	/// <summary>The chart's panes, layouts and setup dialogs, and the painting of what is posted.</summary>
+	public partial class ChartTests
+	{
+		/// <summary>The chart as the next paint draws it.</summary>
+		private static Bitmap ChartPicture(ChartForm chart)
+		{
+			Control teeth = (Control)Field<IChartEngine>(chart, "m_chartingControl");
+			Bitmap picture = new Bitmap(teeth.ClientSize.Width, teeth.ClientSize.Height);
+			((IChartEngine)teeth).PaintToBitmap(picture);
+			return picture;
+		}
+
+		[Fact]
+		public void PaintsAPostedSurfaceRestorationOnItsToothWithoutRefresh()
+		{
+			const short tooth = 1;
+			WithChart(4, chart =>
+			{
+				try
+				{
+					using (Bitmap before = ChartPicture(chart))
+					{
+						using (Timer timer = AnswerDialogs())
+						{
+							SelectTooth(chart, tooth);
+							PickCodes(chart, "D2391");
+							Click(chart, "TreatmentPlanStateButton");
+						}
+						// the upper half of the tooth's column (2D chart: 16 teeth a row, tooth 1 first)
+						using (Bitmap after = ChartPicture(chart))
+							Assert.Contains(Enumerable.Range(0, after.Width / 16).SelectMany(x => Enumerable.Range(0, after.Height / 2).Select(y => new Point(x, y))),
+								p => before.GetPixel(p.X, p.Y) != after.GetPixel(p.X, p.Y));
+					}
+				}
+				finally
+				{
+					Patient patient = new Patient(4);
+					foreach (ProcedureContainer posted in patient.Progress.Items.LoadByFilter(Rallato.POAssist.Progress.EProgressFilterMask.TreatmentPlan).OfType<ProcedureContainer>()
+						.Where(p => p.ProcedureCode.ADACode == "D2391" && (short)p.RangeStart == tooth).ToList())
+						posted.DbDelete(patient);
+				}
+			});
+		}
+
+		[Fact]
+		public void OpensTheProcedureButtonSetupOnTheInstalledDataFolder()
+		{
+			WithChart(1, chart =>
+			{
+				bool shown = false;
+				WhenShown<Rallato.Controls.ProcButtons.ProcButtonsSetup>(setup =>
+				{
+					shown = true;
+					setup.Close();
+				});
+				Click(chart, "SetupProcBtnsMenuItem");
+				Assert.True(shown);
+			});
+		}
+
+		/// <summary>What a layout shows: the open panes and the size of the chart.</summary>
+		private static string Arrangement(ChartForm chart)
+		{
+			UltraDockManager dock = Field<UltraDockManager>(chart, "DockManager");
+			return string.Join(",", dock.ControlPanes.Where(p => !p.Closed).Select(p => p.Key).OrderBy(k => k))
+				+ " " + ((Control)Field<IChartEngine>(chart, "m_chartingControl")).Size;
+		}
+
+		[Fact]
+		public void EachSystemLayoutGivesItsOwnArrangement()
+		{
+			WithChart(1, chart =>
+			{
+				string[] arrangements = new[] { "ViewWorkChartViewMenuItem", "ViewFullScrChartViewMenuItem", "ViewProgNotesViewMenuItem", "ViewPresenterLayoutMenuItem" }
+					.Select(key => { Click(chart, key); return Arrangement(chart); }).ToArray();
+				Assert.Equal(4, arrangements.Distinct().Count());
+				// the full screen chart is the chart alone
+				Assert.StartsWith(" ", arrangements[1]);
+				Click(chart, "ViewWorkChartViewMenuItem");
+				Assert.Equal(arrangements[0], Arrangement(chart));
+			});
+		}
+
+		[Fact]
+		public void TypesAClinicalNoteInTheEditorOfTheDefaultLayout()
+		{
+			WithChart(1, chart =>
+			{
+				Rallato.Controls.ClinicalNotes.ClinicalNotesControl notes = Field<Rallato.Controls.ClinicalNotes.ClinicalNotesControl>(chart, "clinicalNotesControl1");
+				Click(chart, "ViewClinNotesWindowMenuItem");
+				Control editor = Ui.Field<Control>(notes, "_richEditor");
+				Assert.True(editor.Visible && editor.Width >= 100, "editor " + editor.Size);
+
+				Click(notes, "NewClinicalNote");
+				ClinicalNoteContainer note = notes.SelectedNote;
+				try
+				{
+					string text = "Panes " + DateTime.Now.Ticks;
+					notes.GetRtbControl().Text = text;
+					Click(notes, "SaveNote");
+					Assert.Equal(text, new Rallato.PORep.Progress.ClinicalNoteRecord(note.Key).Text.Trim());
+				}
+				finally
+				{
+					new Rallato.PORep.Progress.ClinicalNoteRecord(note.Key).Delete(null);
+				}
+			});
+		}
+	}
+}
