@@ -110,17 +110,21 @@ namespace Rallato.Tests
 				TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
 				Assert.Contains(Field<TxCaseSetup>(bar, "txCaseSetup1").TreatmentCases.AllCases.Cast<TxCase>(), c => c.CaseId == 1);
 
-				// Select Patient: the last name typed in the dialog picks Maria Lopez
+				// Select Patient: the last name typed in the dialog lists the Smiths; Mary has no case
 				WhenShown<Rallato.Shared.Forms.SelectPatientForm>(dialog =>
 				{
-					Field<TextBox>(dialog, "_searchTextBox").Text = "Lopez";
-					Field<ListView>(dialog, "_patientList").Items.Cast<ListViewItem>().Single(i => ((Rallato.PORep.Misc.SelectPatient.SelectPatientRecord)i.Tag).PatientId == 4).Selected = true;
+					Field<TextBox>(dialog, "_searchTextBox").Text = "Smith";
+					Field<ListView>(dialog, "_patientList").Items.Cast<ListViewItem>().Single(i => ((Rallato.PORep.Misc.SelectPatient.SelectPatientRecord)i.Tag).PatientId == 2).Selected = true;
 					Field<Button>(dialog, "_okButton").PerformClick();
 				});
 				Click(form, "SelectPatient");
-				Assert.Equal(4, Field<Patient>(form, "m_selectedPatient").PatientId);
-				Assert.Equal(4, bar.SelectedPatient.PatientId);
-				Assert.Contains("Lopez", form.Text);
+				form.Refresh();    // drawn again with the new patient's (empty) progress notes
+				Application.DoEvents();
+				Assert.False(form.IsDisposed);
+				Assert.Equal(2, Field<Patient>(form, "m_selectedPatient").PatientId);
+				Assert.Equal(2, bar.SelectedPatient.PatientId);
+				Assert.Contains("Smith, Mary", form.Text);
+				Assert.Empty(Field<Infragistics.Win.UltraWinTree.UltraTree>(Field<TxCaseSetup>(bar, "txCaseSetup1"), "ultraTree1").Nodes);
 			});
 		}
 

@@ -376,6 +376,14 @@ namespace Infragistics.Win.UltraWinGrid
 		public void SetDataBinding(object source, string member, bool hideNew)
 		{
 			wrappers.Clear();
+			// a new source shows from the first column: Mono's DataGridView keeps the first column it
+			// scrolled to (binding scrolls to the current cell) and paints from it, also when the new
+			// source has fewer columns (an empty list has none); its resize scrolls to the bar's value
+			if (HorizontalScrollingOffset != 0 && Controls.OfType<HScrollBar>().FirstOrDefault() is HScrollBar bar)
+			{
+				bar.Value = 0;
+				OnResize(EventArgs.Empty);
+			}
 			// bind now, as the callers read bands, columns and rows right after setting the source
 			if (BindingContext == null) BindingContext = new BindingContext();
 			base.DataMember = member ?? "";
