@@ -525,8 +525,22 @@ namespace Rallato.Tests
 				try
 				{
 					Assert.Equal("Implant consult " + tag, note.Text);
-					// the new template is offered as the default case note
-					Assert.Contains("Implant " + tag, Field<ComboBox>(Field<TxSettings>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txSettings1"), "CaseNoteTemplateComboBox").Items.Cast<object>().Select(i => i.ToString()));
+					// the new template is offered as the default case note; chosen, it is the note
+					// a new case is stored with and read back with
+					TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
+					ComboBox defaultNote = Field<ComboBox>(Field<TxSettings>(bar, "txSettings1"), "CaseNoteTemplateComboBox");
+					defaultNote.SelectedItem = defaultNote.Items.Cast<object>().Single(i => i.ToString() == "Implant " + tag);
+					TxCase created = NewCase(Field<TxCaseSetup>(bar, "txCaseSetup1"), 1);
+					try
+					{
+						Assert.Equal("Implant consult " + tag, new Rallato.PORep.TreatmentPlan.TxCaseRecord.NotesTxCaseRecord(created.CaseId).Text);
+						Assert.Equal("Implant consult " + tag, created.Note);
+					}
+					finally
+					{
+						defaultNote.SelectedItem = "[NONE]";
+						created.DbDelete();
+					}
 				}
 				finally
 				{

@@ -461,6 +461,25 @@ namespace Rallato.PORep.TreatmentPlan
 			}
 		}
 
+		/// <summary>
+		/// TxCase adds, updates and deletes the case through the forms that take a connection: they
+		/// are Save, Update and Delete above, run on that connection, so the note and presentation
+		/// items go with the case.
+		/// </summary>
+		public override bool Insert( Rallato.Persist.Common.IConnection con = null ) { return( On( con, Save ) ); }
+
+		public override bool Update( Rallato.Persist.Common.IConnection con = null ) { return( On( con, Update ) ); }
+
+		public override bool Delete( Rallato.Persist.Common.IConnection con = null ) { return( On( con, Delete ) ); }
+
+		private bool On( Rallato.Persist.Common.IConnection con, Func<bool> write )
+		{
+			Connection held = Connection;
+			Connection = con as Connection ?? held;
+			try { return( write() ); }
+			finally { Connection = held; }
+		}
+
 		public static EntityCollection LoadAll( Connection con )
 		{
 			// A null connection means "open a new one". Passing a connection in lets callers share
