@@ -260,7 +260,10 @@ namespace Rallato.TxPlanner
 
                     // The patient is reloaded only when the dialog reports a selection.
                     if (bSelected)
+                    {
+                        webBrowser1.ResetInsuranceEstimator();    // the case detail estimates on the new fees
                         m_selectedPatient.Refresh();
+                    }
                     break;
                 }
 

@@ -130,6 +130,8 @@ namespace Rallato.TxPlanner
 					SetPatientRelatedMenuItemState(false);
 					break;
 				case EInfoChangedReason.EVENT_PATIENT_SELECTED:
+                    // the case detail estimates on the new patient's plans and fees
+                    webBrowser1.ResetInsuranceEstimator();
 
                     // raise patient alert
                     LegacyFuncs.PopupPatientAlert( Handle, m_selectedPatient.PatientId, EPatientAlertDisplayAreas.PROGRESSNOTES);

@@ -174,23 +174,47 @@ namespace Rallato.Tests
 		[Fact]
 		public void UpdatesTheCurrentPatientsPlannedFeesFromTheFeeScheduleAndNotesItOnTheCase()
 		{
-			WithPlanner(new[] { "/ID1" }, form =>
+			// John's planned crown at a fee off the fee schedule
+			Func<ProcedureContainer> storedCrown = () => new Patient(1).Progress.Items.TreatmentPlan.OfType<ProcedureContainer>().First(p => p.AdaCode.StartsWith("D2740") && p.TxCaseId != 0);
+			ProcedureContainer crown = storedCrown();
+			decimal fee = crown.Amount;
+			crown.Amount = 1.00m;
+			crown.DbUpdate(new Patient(1));
+			int caseId = crown.TxCaseId;
+			try
 			{
-				// the case of John's planned crown (its fee differs from the fee schedule's)
-				ProcedureContainer crown = Field<Patient>(form, "m_selectedPatient").Progress.Items.TreatmentPlan
-					.OfType<ProcedureContainer>().First(p => p.AdaCode.StartsWith("D2740") && p.TxCaseId != 0);
-				int caseId = crown.TxCaseId;
-				WhenShown<UpdateFeesForm>(dialog =>
+				WithPlanner(new[] { "/ID1" }, form =>
 				{
-					Assert.Equal("Current Patient", Field<ComboBox>(dialog, "SelComboBox").Text);
-					Field<UltraButton>(dialog, "UpdateButton").PerformClick();
-				});
-				Click(form, "Edit_Update Treatment Plan Fees. . .");
+					SelectCase(form, caseId);    // the case detail shows the crown's estimates on the old fee
+					WhenShown<UpdateFeesForm>(dialog =>
+					{
+						Assert.Equal("Current Patient", Field<ComboBox>(dialog, "SelComboBox").Text);
+						Field<UltraButton>(dialog, "UpdateButton").PerformClick();
+					});
+					Click(form, "Edit_Update Treatment Plan Fees. . .");
 
-				TxCase stored = new Patient(1).Progress.TreatmentCases.FindCaseById(caseId);
-				Assert.Equal(DateTime.Today, stored.MostRecentStatusHistoryRecord.ModifiedDate.Date);
-				Assert.StartsWith("Fees updated on " + DateTime.Today.ToShortDateString(), stored.MostRecentStatusHistoryRecord.Comment);
-			});
+					TxCase stored = new Patient(1).Progress.TreatmentCases.FindCaseById(caseId);
+					Assert.Equal(DateTime.Today, stored.MostRecentStatusHistoryRecord.ModifiedDate.Date);
+					Assert.StartsWith("Fees updated on " + DateTime.Today.ToShortDateString(), stored.MostRecentStatusHistoryRecord.Comment);
+
+					// the case detail's crown row: the new fee (the PPO's) with the estimates on it
+					string html = File.ReadAllText(new DirectoryInfo(RegFuncs.GetPelneroExePath()).GetFiles(System.Diagnostics.Process.GetCurrentProcess().Id + "_txcd*.txp")
+						.OrderBy(f => f.LastWriteTime).Last().FullName);
+					string row = html.Substring(html.IndexOf("<td>D2740</td>"));
+					row = row.Substring(0, row.IndexOf("</tr>"));
+					InsEstimator.ProcedureEstData estimate = new InsEstimator.EstimateHelper(1, caseId, Rallato.Guestimate.GuesEnums.GuestimateOptions.Default).GetProcedureEstData(crown.ProcedureId);
+					Assert.Equal(920.00m, estimate.Amount);
+					System.Globalization.CultureInfo us = new System.Globalization.CultureInfo("en-US");
+					Assert.Contains("Estimated insurance: ¤" + estimate.GetInsuranceEstimate(Rallato.Common.Insurance.EInsurancePosition.Primary).ToString("N2", us), row);
+					Assert.Contains("<td class=\"money\">920.00</td><td class=\"money\">" + estimate.PatPortion.ToString("N2", us) + "</td>", row);
+				});
+			}
+			finally
+			{
+				ProcedureContainer restore = storedCrown();
+				restore.Amount = fee;
+				restore.DbUpdate(new Patient(1));
+			}
 		}
 
 		[Fact]
