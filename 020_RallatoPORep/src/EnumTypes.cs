@@ -41,13 +41,14 @@ namespace Rallato.PORep
         Hide = 0x1,
         ReadOnly = 0x2,
         MultiLine = 0x4,
-        // Chosen in a column chooser; Required and VisibleFixed cannot be unchosen.
+        // Chosen in a column chooser; Required cannot be unchosen.
         Checked = 0x8,
         Required = 0x10,
         ForceVisiblePrimary = 0x20,
         ForceGroupingNonSortable = 0x40,
         Bind = 0x80,
-        // The names callers give the plain shown and hidden states.
+        // The names callers give the plain shown and hidden states (VisibleFixed: a column shown
+        // by the treatment-plan report's column chooser).
         Visible = Undefined,
         Show = Undefined,
         eVisible = Undefined,
@@ -60,7 +61,7 @@ namespace Rallato.PORep
         NotVisible = Hide,
         eNotVisible = Hide,
         DefaultAndSelected = Checked,
-        VisibleFixed = Required,
+        VisibleFixed = Visible,
     }
 
     public enum ECasePriority : short

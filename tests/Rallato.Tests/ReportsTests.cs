@@ -198,14 +198,24 @@ namespace Rallato.Tests
 		}
 		/// <summary>
 		/// The patient treatment-case report, previewed: the patient goes to the report with the
-		/// case tables, and the report says it was previewed.
+		/// case tables and the columns chosen in its column dialog (all but Visit), and the report
+		/// says it was previewed.
 		/// </summary>
 		[Fact]
 		public void PatientCaseReportHandsThePatientToItsEngineAndReportsThePreview()
 		{
 			Rallato.POAssist.Patient patient = new Rallato.POAssist.Patient(1);
+			bool[] offered = null;
 			WhenShown<Rallato.RptArchitect.TxPlanner.PatientCaseReport>(f =>
 			{
+				WhenShown<Rallato.RptArchitect.TxPlanner.SelectTxColumnsDlg>(d =>
+				{
+					CheckedListBox columns = (CheckedListBox)Find(d, "listBoxColumns");
+					offered = Enumerable.Range(0, columns.Items.Count).Select(columns.GetItemChecked).ToArray();
+					columns.SetItemChecked(columns.Items.IndexOf("Visit"), false);
+					((Button)Find(d, "buttonOK")).PerformClick();
+				});
+				((Button)Find(f, "BtnSelectColumns")).PerformClick();
 				((CheckBox)Find(f, "CheckBoxPrintPreview")).Checked = true;
 				((Button)Find(f, "ButtonOK")).PerformClick();
 			});
@@ -220,6 +230,9 @@ namespace Rallato.Tests
 
 			Assert.Equal(patient.Name_LFM, handed.Tables["PatientData"].Rows[0]["PatName"]);
 			Assert.Equal(1, handed.Tables["TotalsData"].Rows.Count);
+			Assert.All(offered, Assert.True);    // every column offered as shown
+			DataRow shown = handed.Tables["DisplayColumnData"].Rows[0];
+			Assert.Equal(new object[] { true, false, true, true }, new[] { "ShowDate", "ShowVisit", "ShowProcCode", "ShowFee" }.Select(c => shown[c]));
 		}
 
 		/// <summary>
