@@ -102,30 +102,44 @@ namespace Rallato.Tests
 		[Fact]
 		public void OpensThePatientOfTheCommandLineWithItsCasesAndSelectsAnother()
 		{
-			WithPlanner(new[] { "/ID1" }, form =>
+			// a new member of Maria's family, without any case (the seeded patients get some from other tests)
+			Rallato.PORep.FamilyFile.PatientRecord caseless = new Rallato.PORep.FamilyFile.PatientRecord
 			{
-				Patient patient = Field<Patient>(form, "m_selectedPatient");
-				Assert.Equal(1, patient.PatientId);
-				Assert.Contains("Smith", form.Text);
-				TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
-				Assert.Contains(Field<TxCaseSetup>(bar, "txCaseSetup1").TreatmentCases.AllCases.Cast<TxCase>(), c => c.CaseId == 1);
-
-				// Select Patient: the last name typed in the dialog lists the Smiths; Mary has no case
-				WhenShown<Rallato.Shared.Forms.SelectPatientForm>(dialog =>
+				LastName = "Nocase" + Guid.NewGuid().ToString("N").Substring(0, 8), FirstName = "Ann",
+				Status = EPatientStatus.Patient, GuarantorId = 4, FamilyId = 4
+			};
+			Assert.True(caseless.Insert());
+			try
+			{
+				WithPlanner(new[] { "/ID1" }, form =>
 				{
-					Field<TextBox>(dialog, "_searchTextBox").Text = "Smith";
-					Field<ListView>(dialog, "_patientList").Items.Cast<ListViewItem>().Single(i => ((Rallato.PORep.Misc.SelectPatient.SelectPatientRecord)i.Tag).PatientId == 2).Selected = true;
-					Field<Button>(dialog, "_okButton").PerformClick();
+					Patient patient = Field<Patient>(form, "m_selectedPatient");
+					Assert.Equal(1, patient.PatientId);
+					Assert.Contains("Smith", form.Text);
+					TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
+					Assert.Contains(Field<TxCaseSetup>(bar, "txCaseSetup1").TreatmentCases.AllCases.Cast<TxCase>(), c => c.CaseId == 1);
+
+					// Select Patient: the last name typed in the dialog picks her
+					WhenShown<Rallato.Shared.Forms.SelectPatientForm>(dialog =>
+					{
+						Field<TextBox>(dialog, "_searchTextBox").Text = caseless.LastName;
+						Field<ListView>(dialog, "_patientList").Items.Cast<ListViewItem>().Single(i => ((Rallato.PORep.Misc.SelectPatient.SelectPatientRecord)i.Tag).PatientId == caseless.PatientId).Selected = true;
+						Field<Button>(dialog, "_okButton").PerformClick();
+					});
+					Click(form, "SelectPatient");
+					form.Refresh();    // drawn again with her (empty) progress notes
+					Application.DoEvents();
+					Assert.False(form.IsDisposed);
+					Assert.Equal(caseless.PatientId, Field<Patient>(form, "m_selectedPatient").PatientId);
+					Assert.Equal(caseless.PatientId, bar.SelectedPatient.PatientId);
+					Assert.Contains(caseless.LastName, form.Text);
+					Assert.Empty(Field<Infragistics.Win.UltraWinTree.UltraTree>(Field<TxCaseSetup>(bar, "txCaseSetup1"), "ultraTree1").Nodes);
 				});
-				Click(form, "SelectPatient");
-				form.Refresh();    // drawn again with the new patient's (empty) progress notes
-				Application.DoEvents();
-				Assert.False(form.IsDisposed);
-				Assert.Equal(2, Field<Patient>(form, "m_selectedPatient").PatientId);
-				Assert.Equal(2, bar.SelectedPatient.PatientId);
-				Assert.Contains("Smith, Mary", form.Text);
-				Assert.Empty(Field<Infragistics.Win.UltraWinTree.UltraTree>(Field<TxCaseSetup>(bar, "txCaseSetup1"), "ultraTree1").Nodes);
-			});
+			}
+			finally
+			{
+				caseless.Delete();
+			}
 		}
 
 		[Fact]
