@@ -102,26 +102,44 @@ namespace Rallato.Tests
 		[Fact]
 		public void OpensThePatientOfTheCommandLineWithItsCasesAndSelectsAnother()
 		{
-			WithPlanner(new[] { "/ID1" }, form =>
+			// a new member of Maria's family, without any case (the seeded patients get some from other tests)
+			Rallato.PORep.FamilyFile.PatientRecord caseless = new Rallato.PORep.FamilyFile.PatientRecord
 			{
-				Patient patient = Field<Patient>(form, "m_selectedPatient");
-				Assert.Equal(1, patient.PatientId);
-				Assert.Contains("Smith", form.Text);
-				TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
-				Assert.Contains(Field<TxCaseSetup>(bar, "txCaseSetup1").TreatmentCases.AllCases.Cast<TxCase>(), c => c.CaseId == 1);
-
-				// Select Patient: the last name typed in the dialog picks Maria Lopez
-				WhenShown<Rallato.Shared.Forms.SelectPatientForm>(dialog =>
+				LastName = "Nocase" + Guid.NewGuid().ToString("N").Substring(0, 8), FirstName = "Ann",
+				Status = EPatientStatus.Patient, GuarantorId = 4, FamilyId = 4
+			};
+			Assert.True(caseless.Insert());
+			try
+			{
+				WithPlanner(new[] { "/ID1" }, form =>
 				{
-					Field<TextBox>(dialog, "_searchTextBox").Text = "Lopez";
-					Field<ListView>(dialog, "_patientList").Items.Cast<ListViewItem>().Single(i => ((Rallato.PORep.Misc.SelectPatient.SelectPatientRecord)i.Tag).PatientId == 4).Selected = true;
-					Field<Button>(dialog, "_okButton").PerformClick();
+					Patient patient = Field<Patient>(form, "m_selectedPatient");
+					Assert.Equal(1, patient.PatientId);
+					Assert.Contains("Smith", form.Text);
+					TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
+					Assert.Contains(Field<TxCaseSetup>(bar, "txCaseSetup1").TreatmentCases.AllCases.Cast<TxCase>(), c => c.CaseId == 1);
+
+					// Select Patient: the last name typed in the dialog picks her
+					WhenShown<Rallato.Shared.Forms.SelectPatientForm>(dialog =>
+					{
+						Field<TextBox>(dialog, "_searchTextBox").Text = caseless.LastName;
+						Field<ListView>(dialog, "_patientList").Items.Cast<ListViewItem>().Single(i => ((Rallato.PORep.Misc.SelectPatient.SelectPatientRecord)i.Tag).PatientId == caseless.PatientId).Selected = true;
+						Field<Button>(dialog, "_okButton").PerformClick();
+					});
+					Click(form, "SelectPatient");
+					form.Refresh();    // drawn again with her (empty) progress notes
+					Application.DoEvents();
+					Assert.False(form.IsDisposed);
+					Assert.Equal(caseless.PatientId, Field<Patient>(form, "m_selectedPatient").PatientId);
+					Assert.Equal(caseless.PatientId, bar.SelectedPatient.PatientId);
+					Assert.Contains(caseless.LastName, form.Text);
+					Assert.Empty(Field<Infragistics.Win.UltraWinTree.UltraTree>(Field<TxCaseSetup>(bar, "txCaseSetup1"), "ultraTree1").Nodes);
 				});
-				Click(form, "SelectPatient");
-				Assert.Equal(4, Field<Patient>(form, "m_selectedPatient").PatientId);
-				Assert.Equal(4, bar.SelectedPatient.PatientId);
-				Assert.Contains("Lopez", form.Text);
-			});
+			}
+			finally
+			{
+				caseless.Delete();
+			}
 		}
 
 		[Fact]
@@ -170,23 +188,47 @@ namespace Rallato.Tests
 		[Fact]
 		public void UpdatesTheCurrentPatientsPlannedFeesFromTheFeeScheduleAndNotesItOnTheCase()
 		{
-			WithPlanner(new[] { "/ID1" }, form =>
+			// John's planned crown at a fee off the fee schedule
+			Func<ProcedureContainer> storedCrown = () => new Patient(1).Progress.Items.TreatmentPlan.OfType<ProcedureContainer>().First(p => p.AdaCode.StartsWith("D2740") && p.TxCaseId != 0);
+			ProcedureContainer crown = storedCrown();
+			decimal fee = crown.Amount;
+			crown.Amount = 1.00m;
+			crown.DbUpdate(new Patient(1));
+			int caseId = crown.TxCaseId;
+			try
 			{
-				// the case of John's planned crown (its fee differs from the fee schedule's)
-				ProcedureContainer crown = Field<Patient>(form, "m_selectedPatient").Progress.Items.TreatmentPlan
-					.OfType<ProcedureContainer>().First(p => p.AdaCode.StartsWith("D2740") && p.TxCaseId != 0);
-				int caseId = crown.TxCaseId;
-				WhenShown<UpdateFeesForm>(dialog =>
+				WithPlanner(new[] { "/ID1" }, form =>
 				{
-					Assert.Equal("Current Patient", Field<ComboBox>(dialog, "SelComboBox").Text);
-					Field<UltraButton>(dialog, "UpdateButton").PerformClick();
-				});
-				Click(form, "Edit_Update Treatment Plan Fees. . .");
+					SelectCase(form, caseId);    // the case detail shows the crown's estimates on the old fee
+					WhenShown<UpdateFeesForm>(dialog =>
+					{
+						Assert.Equal("Current Patient", Field<ComboBox>(dialog, "SelComboBox").Text);
+						Field<UltraButton>(dialog, "UpdateButton").PerformClick();
+					});
+					Click(form, "Edit_Update Treatment Plan Fees. . .");
 
-				TxCase stored = new Patient(1).Progress.TreatmentCases.FindCaseById(caseId);
-				Assert.Equal(DateTime.Today, stored.MostRecentStatusHistoryRecord.ModifiedDate.Date);
-				Assert.StartsWith("Fees updated on " + DateTime.Today.ToShortDateString(), stored.MostRecentStatusHistoryRecord.Comment);
-			});
+					TxCase stored = new Patient(1).Progress.TreatmentCases.FindCaseById(caseId);
+					Assert.Equal(DateTime.Today, stored.MostRecentStatusHistoryRecord.ModifiedDate.Date);
+					Assert.StartsWith("Fees updated on " + DateTime.Today.ToShortDateString(), stored.MostRecentStatusHistoryRecord.Comment);
+
+					// the case detail's crown row: the new fee (the PPO's) with the estimates on it
+					string html = File.ReadAllText(new DirectoryInfo(RegFuncs.GetPelneroExePath()).GetFiles(System.Diagnostics.Process.GetCurrentProcess().Id + "_txcd*.txp")
+						.OrderBy(f => f.LastWriteTime).Last().FullName);
+					string row = html.Substring(html.IndexOf("<td>D2740</td>"));
+					row = row.Substring(0, row.IndexOf("</tr>"));
+					InsEstimator.ProcedureEstData estimate = new InsEstimator.EstimateHelper(1, caseId, Rallato.Guestimate.GuesEnums.GuestimateOptions.Default).GetProcedureEstData(crown.ProcedureId);
+					Assert.Equal(920.00m, estimate.Amount);
+					System.Globalization.CultureInfo us = new System.Globalization.CultureInfo("en-US");
+					Assert.Contains("Estimated insurance: ¤" + estimate.GetInsuranceEstimate(Rallato.Common.Insurance.EInsurancePosition.Primary).ToString("N2", us), row);
+					Assert.Contains("<td class=\"money\">920.00</td><td class=\"money\">" + estimate.PatPortion.ToString("N2", us) + "</td>", row);
+				});
+			}
+			finally
+			{
+				ProcedureContainer restore = storedCrown();
+				restore.Amount = fee;
+				restore.DbUpdate(new Patient(1));
+			}
 		}
 
 		[Fact]
@@ -521,8 +563,22 @@ namespace Rallato.Tests
 				try
 				{
 					Assert.Equal("Implant consult " + tag, note.Text);
-					// the new template is offered as the default case note
-					Assert.Contains("Implant " + tag, Field<ComboBox>(Field<TxSettings>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txSettings1"), "CaseNoteTemplateComboBox").Items.Cast<object>().Select(i => i.ToString()));
+					// the new template is offered as the default case note; chosen, it is the note
+					// a new case is stored with and read back with
+					TxExplorerBar bar = Field<TxExplorerBar>(form, "txExplorerBar1");
+					ComboBox defaultNote = Field<ComboBox>(Field<TxSettings>(bar, "txSettings1"), "CaseNoteTemplateComboBox");
+					defaultNote.SelectedItem = defaultNote.Items.Cast<object>().Single(i => i.ToString() == "Implant " + tag);
+					TxCase created = NewCase(Field<TxCaseSetup>(bar, "txCaseSetup1"), 1);
+					try
+					{
+						Assert.Equal("Implant consult " + tag, new Rallato.PORep.TreatmentPlan.TxCaseRecord.NotesTxCaseRecord(created.CaseId).Text);
+						Assert.Equal("Implant consult " + tag, created.Note);
+					}
+					finally
+					{
+						defaultNote.SelectedItem = "[NONE]";
+						created.DbDelete();
+					}
 				}
 				finally
 				{
