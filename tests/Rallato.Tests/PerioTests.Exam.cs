@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -59,9 +60,9 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Selects the Exam Information group and scrolls its pane to the control of the panel with
-		/// the pane's scroll bar, which must be in the part of the bar the user sees, as must the
-		/// control then.
+		/// Selects the Exam Information group and scrolls its pane to the control of the panel (null:
+		/// of the pane itself) with the pane's scroll bar, which must be in the part of the bar the
+		/// user sees, as must the control then.
 		/// </summary>
 		private static T ExamInfoControl<T>(MainDialog md, string panel, string name) where T : Control
 		{
@@ -71,7 +72,7 @@ namespace Rallato.Tests
 			Control group = pane.Parent, bar = group.Parent;
 			Rectangle shown = Rectangle.Intersect(bar.RectangleToScreen(bar.ClientRectangle), group.RectangleToScreen(group.ClientRectangle));
 			Assert.True(pane.VerticalScroll.Visible && shown.Right >= group.RectangleToScreen(pane.Bounds).Right, "the Exam Information pane's scroll bar cannot be seen");
-			T control = Field<T>(Field<Control>(pane, panel), name);
+			T control = panel == null ? (T)pane.Controls.Find(name, true).Single() : Field<T>(Field<Control>(pane, panel), name);
 			int top = pane.PointToClient(control.PointToScreen(Point.Empty)).Y - pane.AutoScrollPosition.Y;
 			pane.AutoScrollPosition = new Point(0, top);
 			Application.DoEvents();
@@ -105,6 +106,44 @@ namespace Rallato.Tests
 					Assert.Equal(EPerioStage.Stage3, ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxStage").SelectedItem);
 					Assert.Equal(EPerioOtherConditions.TraumaticOcclusalForces, ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxOtherConditions").SelectedItem);
 					Assert.Equal(EOcclusalForces.Secondary, ExamInfoControl<ComboBox>(md, "periodontitisPanel1", "comboBoxSupportingInfo").SelectedItem);
+				});
+			}
+			finally
+			{
+				WithPerio(3, md => md.Business.Patient.Exams.DeleteExam(DateTime.Today));
+			}
+		}
+
+		/// <summary>
+		/// Exam Information with the practice's data file (tools/RallatoData.Inf, which
+		/// start-services copies into the data folder): the Color note offers its listed values and
+		/// the patient status list its statuses; a colour and a status chosen there are saved with
+		/// the exam and shown again when the patient's exam is reopened.
+		/// </summary>
+		[Fact]
+		public void ChoosesANoteValueAndAPatientStatusFromThePracticeLists()
+		{
+			try
+			{
+				WithPerio(3, md =>
+				{
+					PropertyGrid notes = ExamInfoControl<PropertyGrid>(md, null, "propertyGrid1");
+					PropertyDescriptor color = TypeDescriptor.GetProperties(notes.SelectedObject)["Color"];
+					Assert.Equal(new[] { "Coral Pink", "Pink", "Red", "Bluish-Red", "Pale" }, color.Converter.GetStandardValues().Cast<string>());
+					// as the grid's drop-down sets the chosen value and raises PropertyValueChanged
+					color.SetValue(notes.SelectedObject, "Bluish-Red");
+					typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(notes, new object[] { new PropertyValueChangedEventArgs(notes.SelectedGridItem, "Coral Pink") });
+					CheckedListBox status = ExamInfoControl<CheckedListBox>(md, null, "PatientStatusListBox");
+					Assert.Equal("Smoker,Diabetic,Pregnant,Medically Compromised,Anticoagulant Therapy", string.Join(",", status.Items.Cast<string>()));
+					status.SetItemChecked(status.Items.IndexOf("Diabetic"), true);
+					ClickTool(md.View, "SaveExam");
+				});
+				WithPerio(3, md =>
+				{
+					PropertyGrid notes = ExamInfoControl<PropertyGrid>(md, null, "propertyGrid1");
+					Assert.Equal("Bluish-Red", TypeDescriptor.GetProperties(notes.SelectedObject)["Color"].GetValue(notes.SelectedObject));
+					Assert.Equal(new[] { "Diabetic" }, ExamInfoControl<CheckedListBox>(md, null, "PatientStatusListBox").CheckedItems.Cast<string>());
 				});
 			}
 			finally
