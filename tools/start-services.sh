@@ -10,7 +10,7 @@ fi
 if [ -x "$ROOT/tools/start-db.sh" ]; then "$ROOT/tools/start-db.sh"; fi
 mkdir -p "${RALLATO_BUILD_DIR:-$ROOT}/bin/Data/"{Common,Cust}   # the settings' CommonPath; Cust: the procedure-button images
 # the practice's data file with its default lists, only where there is none (the programs write into it)
-[ -e "${RALLATO_BUILD_DIR:-$ROOT}/bin/Data/RallatoData.Inf" ] || cp "$ROOT/tools/RallatoData.Inf" "${RALLATO_BUILD_DIR:-$ROOT}/bin/Data/"
+[ -e "${RALLATO_BUILD_DIR:-$ROOT}/bin/Data/DTXDATA.INF" ] || cp "$ROOT/tools/DTXDATA.INF" "${RALLATO_BUILD_DIR:-$ROOT}/bin/Data/"
 # the customer-information web service stand-in (stubs/CustomerInfoService), on this machine only
 OUT="${RALLATO_BUILD_DIR:-$ROOT}"
 if [ -f "$OUT/bin/CustomerInfoService.exe" ] && ! pgrep -f CustomerInfoService.exe >/dev/null; then

@@ -129,7 +129,7 @@ namespace Rallato.Shared.Nondb
 			string strInfPath = RegFuncs.GetDatabasePath();
 			// GetDatabasePath returns a path ending in a backslash, so the file name is appended
 			// directly.
-			strInfPath += "RallatoData.Inf";
+			strInfPath += "DTXDATA.INF";
 			return strInfPath;
 		}
 

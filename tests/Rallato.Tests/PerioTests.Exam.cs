@@ -115,7 +115,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Exam Information with the practice's data file (tools/RallatoData.Inf, which
+		/// Exam Information with the practice's data file (tools/DTXDATA.INF, which
 		/// start-services copies into the data folder): the Color note offers its listed values and
 		/// the patient status list its statuses; a colour and a status chosen there are saved with
 		/// the exam and shown again when the patient's exam is reopened.

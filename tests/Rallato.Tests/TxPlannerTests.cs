@@ -395,11 +395,12 @@ namespace Rallato.Tests
 		public void PresentsTheCaseAsProposedAndStartsPresenterWithIt()
 		{
 			string before = RegFuncs.GetInfString("TxPlanner", "Proposed", "0");
-			RegFuncs.WriteInfString("TxPlanner", "Proposed", "1");
 			try
 			{
 				WithPlanner(new[] { "/ID4" }, form =>
 				{
+					// the setting the user ticks in the Settings group
+					Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(Field<TxSettings>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txSettings1"), "ProposedUltraChk").Checked = true;
 					TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
 					int[] existing = new Patient(4).Progress.TreatmentCases.AllCases.Cast<TxCase>().Select(c => c.CaseId).ToArray();
 					ClickTool(setup, "New Case");
