@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using AttachmentAPI;
 using Rallato.AttachmentAPI.Business;
 using Rallato.Common.Broker;
 using Rallato.Common.Claims;
 using Rallato.Common.Helpers;
 using Rallato.Common.PartnerComponents;
+using Rallato.Controls.ClinicalNotes.AttachmentsAPI;
+using Rallato.Controls.ClinicalNotes.Helper_Forms;
 using Rallato.Perio.AttachmentProvider;
 using Rallato.Perio.Business;
 using Rallato.Perio.Common;
@@ -15,12 +18,14 @@ using Rallato.POAssist;
 using Rallato.POAssist.DTOObjects;
 using Rallato.PORep.Claims;
 using Rallato.PORep.Finance;
+using Rallato.PORep.Progress;
 using Xunit;
+using static Rallato.Tests.Ui;
 
 namespace Rallato.Tests
 {
 	/// <summary>
-	/// Claims (015 Claim) and the attachment providers a claim loads (007 perio).
+	/// Claims (015 Claim) and the attachment providers a claim loads (007 perio, 013 clinical notes).
 	/// </summary>
 	public class ClaimsTests
 	{
@@ -66,6 +71,44 @@ namespace Rallato.Tests
 				else if (key == "Attachment" && method == "Add")
 					Added.Add((string[])data);
 				return result;
+			}
+		}
+
+		/// <summary>
+		/// A claim names its patient by GUID; the clinical-note provider shows its picker, the user picks
+		/// a note (OK enables) and presses OK, and the claim receives that note.
+		/// </summary>
+		[Fact]
+		public void ClinicalNoteProviderAttachesTheNotePickedInItsForm()
+		{
+			var note = new ClinicalNoteRecord { PatientId = 1, ProviderId = "DR1", EntryDate = DateTime.Now, CreateDate = DateTime.Now, Text = "Pocketing 5 mm on 30." };
+			Assert.True(note.Save());
+			try
+			{
+				var target = new AttachmentTargetDataDTO();
+				target.EntityIndentifiers.Add(new AttachmentEntityIdentifier { EntityType = "PATIENT", EntityId = new Patient(1).PatientIdentifier });
+				var broker = new ClaimBroker { Target = target, PatientId = 1 };
+				var provider = new ClinicalNoteAttachmentProvider();
+				provider.SetBroker(broker);
+				WhenShown<SelectClinicalNoteForm>(f =>
+				{
+					var tree = Descendants(f).OfType<Infragistics.Win.UltraWinTree.UltraTree>().Single();
+					tree.Nodes.SelectMany(d => d.Nodes).Single(n => n.Key == note.Key.ToString()).Selected = true;
+					var ok = (Button)Descendants(f).Single(c => c.Name == "buttonOK");
+					Assert.True(ok.Enabled);
+					ok.PerformClick();
+				});
+
+				provider.LaunchSelectForm(ESupportedAttachmentFormat.Image);
+
+				var added = XMLisfier.FromXML<EAttachmentData>(broker.Added.Single().Single());
+				Assert.Equal(note.Key.ToString(), added.AttachmentKey);
+				Assert.Equal(provider.GUID, added.AttachmentSource);
+				Assert.NotNull(provider.GetData(added.AttachmentKey) as System.Drawing.Image);
+			}
+			finally
+			{
+				note.Delete(null);
 			}
 		}
 

@@ -12,6 +12,9 @@ public class SelectClinicalNoteViewModel : INotifyPropertyChanged
 {
     private ClinicalNoteContainer noteContainer;
     public event PropertyChangedEventHandler PropertyChanged;
+    // Mono's simple binding follows a property's <name>Changed event, not PropertyChanged: the OK
+    // button's Enabled binding listens to this one.
+    public event System.EventHandler OkEnabledChanged;
     /// <summary>
     /// Defaults to Cancel, so closing the dialog any other way attaches nothing.
     /// </summary>
@@ -30,6 +33,7 @@ public class SelectClinicalNoteViewModel : INotifyPropertyChanged
                 noteContainer = value;
                 // Only OkEnabled is raised, because it depends on the selection.
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OkEnabled)));
+                OkEnabledChanged?.Invoke(this, System.EventArgs.Empty);
             }
         }
     }
