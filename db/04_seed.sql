@@ -46,12 +46,12 @@ VALUES (1, '12 Oak Lane', 'Springfield', 'IL', '62702', '2175550123'),
        (2, '48 Elm Court', 'Springfield', 'IL', '62704', '2175550177');
 SELECT setval(pg_get_serial_sequence('admin.address_dat', 'addressid'), 2);
 
--- The Smith family (guarantor John) and Maria Lopez; status 1 patient.
-INSERT INTO pat_dat (patid, lastname, firstname, mi, prefname, provid1, provid2, isguarantor, isheadofhouse, status, guarid, email, addressid, chartnum, birthdate)
-VALUES (1, 'Smith', 'John', 'A', 'Jack', 'DR1', 'HY1', true, true, 1, 1, 'john.smith@example.com', 1, 'SMI001', '1975-04-12'),
-       (2, 'Smith', 'Mary', 'B', '', 'DR1', 'HY1', false, false, 1, 1, 'mary.smith@example.com', 1, 'SMI002', '1978-09-30'),
-       (3, 'Smith', 'Tommy', '', '', 'DR1', 'HY1', false, false, 1, 1, '', 1, 'SMI003', '2012-06-05'),
-       (4, 'Lopez', 'Maria', 'C', '', 'DR1', 'HY1', true, true, 1, 4, 'maria.lopez@example.com', 2, 'LOP001', '1985-01-22');
+-- The Smith family (guarantor John) and Maria Lopez; status 1 patient; each with the GUID a patient is given when added.
+INSERT INTO pat_dat (patid, lastname, firstname, mi, prefname, provid1, provid2, isguarantor, isheadofhouse, status, guarid, email, addressid, chartnum, birthdate, guidid)
+VALUES (1, 'Smith', 'John', 'A', 'Jack', 'DR1', 'HY1', true, true, 1, 1, 'john.smith@example.com', 1, 'SMI001', '1975-04-12', 'e560a5b7-f648-484b-8d98-4de035c7fcad'),
+       (2, 'Smith', 'Mary', 'B', '', 'DR1', 'HY1', false, false, 1, 1, 'mary.smith@example.com', 1, 'SMI002', '1978-09-30', '1128fe89-3eb0-4506-a6e4-727edb71f19a'),
+       (3, 'Smith', 'Tommy', '', '', 'DR1', 'HY1', false, false, 1, 1, '', 1, 'SMI003', '2012-06-05', '7f355f58-c6d7-40a5-aca7-50325eb8fe52'),
+       (4, 'Lopez', 'Maria', 'C', '', 'DR1', 'HY1', true, true, 1, 4, 'maria.lopez@example.com', 2, 'LOP001', '1985-01-22', '51c0b49a-7b70-463b-836d-e2f066e6fc7f');
 UPDATE pat_dat SET familyid = guarid, sex = CASE firstname WHEN 'Mary' THEN 2 WHEN 'Maria' THEN 2 ELSE 1 END, famPos = CASE firstname WHEN 'Tommy' THEN 3 WHEN 'Maria' THEN 1 ELSE 2 END;
 SELECT setval(pg_get_serial_sequence('admin.pat_dat', 'patid'), 4);
 

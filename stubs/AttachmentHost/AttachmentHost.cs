@@ -61,15 +61,9 @@ namespace Rallato.AttachmentHost
 		public static void Main(string[] args)
 		{
 			int patientId = int.Parse(args.FirstOrDefault(a => a.StartsWith("/ID", StringComparison.OrdinalIgnoreCase))?.Substring(3) ?? "1");
-			// The claim names its patient by the patient's GUID, which the practice system keeps for each one.
-			Rallato.PORep.FamilyFile.PatientRecord record = new Rallato.PORep.FamilyFile.PatientRecord(patientId);
-			if (string.IsNullOrEmpty(record.GuidId))
-			{
-				record.GuidId = Guid.NewGuid().ToString();
-				record.Update();
-			}
+			// The claim names its patient by the patient's GUID.
 			AttachmentTargetDataDTO target = new AttachmentTargetDataDTO();
-			target.EntityIndentifiers.Add(new AttachmentEntityIdentifier { EntityType = AttachmentTargetDataDTO.PATIENT_TAG, EntityId = record.GuidId });
+			target.EntityIndentifiers.Add(new AttachmentEntityIdentifier { EntityType = AttachmentTargetDataDTO.PATIENT_TAG, EntityId = new Patient(patientId).PatientIdentifier });
 
 			foreach (IAttachmentProvider provider in new IAttachmentProvider[] {
 				new Rallato.Controls.ClinicalNotes.AttachmentsAPI.ClinicalNoteAttachmentProvider(), new Rallato.Perio.AttachmentProvider.PerioAttachmentProvider() })
