@@ -426,6 +426,8 @@ namespace Infragistics.Win.UltraWinDock
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && host != null) { host.HandleCreated -= OnHostHandleCreated; host.ControlAdded -= OnHostControlAdded; }
+			// the controls of closed panes are on no form: they go with the manager, as the shown ones go with their form
+			if (disposing) foreach (var p in AllControlPanes().Where(p => p.Control != null && p.Control.TopLevelControl != (host.TopLevelControl ?? host)).ToList()) p.Control.Dispose();
 			base.Dispose(disposing);
 		}
 	}
