@@ -29,6 +29,7 @@ DECLARE
   pat pat_dat%ROWTYPE;
   code proc_co2_dat%ROWTYPE;
   tooth text := xml_text(doc, 'Tooth');
+  surf text := COALESCE(xml_text(doc, 'Surface'), '');
   srflags integer := COALESCE(restoration_flags(xml_text(doc, 'pitstring'), xml_text(doc, 'cuspstring')), 0);
 BEGIN
   procid := 0;
@@ -38,7 +39,8 @@ BEGIN
     RETURN;
   END IF;
   INSERT INTO procedure_dat (patid, guarid, chartstatus, date, createdate, proccodeid, providerid, amount,
-                             rangestart, rangeend, surface, claimid, txcaseid, txcaseposition, txcasevistnumber,
+                             rangestart, rangeend, surface, mesial, occlusal, distal, lingual, facial, classfive,
+                             claimid, txcaseid, txcaseposition, txcasevistnumber,
                              history, donotbillins, sr, sr_flagex, authstatus, authstatus2)
   VALUES (pat.patid, pat.guarid,
           COALESCE(xml_text(doc, 'proceduretype')::smallint, 0),
@@ -49,7 +51,9 @@ BEGIN
           COALESCE(xml_text(doc, 'Amount')::numeric, 0),
           CASE WHEN tooth ~ '^[0-9]+$' THEN tooth::smallint ELSE 0 END,
           CASE WHEN tooth ~ '^[0-9]+$' THEN tooth::smallint ELSE 0 END,
-          COALESCE(xml_text(doc, 'Surface'), ''),
+          surf,
+          -- the surface flags its letters name (ProcedureContainer.SetSurfaces): M, O or I, D, L, B or F, 5
+          (surf ~ 'M')::integer, surf ~ '[OI]', surf ~ 'D', surf ~ 'L', surf ~ '[BF]', surf ~ '5',
           COALESCE(xml_text(doc, 'ClaimId')::integer, 0),
           COALESCE(xml_text(doc, 'TxCaseId')::integer, 0),
           COALESCE(xml_text(doc, 'TxCaseIndex')::smallint, 0),
