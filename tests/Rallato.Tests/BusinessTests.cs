@@ -209,6 +209,24 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
+		/// A surface is written as the chart's surface dialog writes it for the tooth: incisal and
+		/// facial on an incisor (upper 8, lower 24), occlusal and buccal on the other teeth (upper 3,
+		/// lower 30), whichever letters it is given.
+		/// </summary>
+		[Fact]
+		public void SurfaceLettersFollowWhetherTheToothIsAnIncisor()
+		{
+			var patient = new Patient(4);
+			string[] written = new short[] { 8, 24, 3, 30 }.Select(tooth =>
+			{
+				ProcedureContainer filling = ProcedureContainer.SetupCreateContainer(patient, 5, EChartStatus.TreatmentPlanA, (ERallatoToothNumber)tooth, (ERallatoToothNumber)tooth);
+				filling.SetSurfaces(tooth < 17 ? "MOB" : "MIF");
+				return filling.Surface;
+			}).ToArray();
+			Assert.Equal(new[] { "MIF", "MIF", "MOB", "MOB" }, written);
+		}
+
+		/// <summary>
 		/// A new case for Maria takes a planned root canal, is rejected (the procedure becomes
 		/// rejected treatment), and is deleted with its planned procedure.
 		/// </summary>

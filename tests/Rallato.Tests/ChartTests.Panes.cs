@@ -34,12 +34,27 @@ namespace Rallato.Tests
 				{
 					using (Bitmap before = ChartPicture(chart))
 					{
-						using (Timer timer = AnswerDialogs())
+						// the surface dialog answered with Incisal/Occlusal
+						using (Timer timer = new Timer { Interval = 50 })
 						{
+							timer.Tick += (s, e) =>
+							{
+								foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f.GetType().Name == "SurfaceSelectForm").ToList())
+								{
+									Descendants(dialog).OfType<Rallato.Controls.SurfaceSelectionControl>().Single().IncisalCheckEditor.Checked = true;
+									dialog.DialogResult = DialogResult.OK;
+								}
+							};
+							timer.Start();
 							SelectTooth(chart, tooth);
 							PickCodes(chart, "D2391");
 							Click(chart, "TreatmentPlanStateButton");
 						}
+						// tooth 1 is a posterior tooth: its occlusal surface is stored as O, with the occlusal flag
+						ProcedureContainer stored = new Patient(4).Progress.Items.LoadByFilter(Rallato.POAssist.Progress.EProgressFilterMask.TreatmentPlan).OfType<ProcedureContainer>()
+							.Single(p => p.ProcedureCode.ADACode == "D2391" && (short)p.RangeStart == tooth);
+						Assert.Equal("O", stored.Surface);
+						Assert.True(stored.Occlusal);
 						// the upper half of the tooth's column (2D chart: 16 teeth a row, tooth 1 first)
 						using (Bitmap after = ChartPicture(chart))
 							Assert.Contains(Enumerable.Range(0, after.Width / 16).SelectMany(x => Enumerable.Range(0, after.Height / 2).Select(y => new Point(x, y))),

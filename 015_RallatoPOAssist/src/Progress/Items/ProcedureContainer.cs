@@ -578,8 +578,8 @@ namespace Rallato.POAssist.Progress.Items
 			set
 			{
 				string surface;
-				// Occlusal and buccal letters depend on the arch of RangeStart. Upper teeth use
-				// I/F and lower teeth use O/B, so "MOB" on an upper tooth is stored as "MIF".
+				// Occlusal and buccal letters depend on the tooth of RangeStart. Incisors use
+				// I/F and the other teeth O/B, so "MOB" on an incisor is stored as "MIF".
 				if (MouthEnumExtensionHelper.MouthPosition(MouthEnumExtensionHelper.ToothPosition(this._procedure.RangeStart)) == EMouthPosition.Maxilla)
 				{
 					surface = value.Replace('O', 'I').Replace('B', 'F');

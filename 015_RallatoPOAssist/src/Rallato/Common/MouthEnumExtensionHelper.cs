@@ -52,10 +52,13 @@ namespace Rallato.Common.Mouth
 			return (EMouthQuadrant)((p - 1) / 8 + 1);
 		}
 
-		/// <summary>Places 1-16 are in the upper jaw, 17-32 in the lower.</summary>
+		/// <summary>
+		/// Maxilla for an incisor's place, whose surfaces are written incisal (I) and facial (F) as the
+		/// surface dialog writes them; Mandible for the other places, occlusal (O) and buccal (B).
+		/// </summary>
 		public static EMouthPosition MouthPosition(EToothPosition position)
 		{
-			return (int)position <= 16 ? EMouthPosition.Maxilla : EMouthPosition.Mandible;
+			return IsIncisor((ERallatoToothNumber)position) ? EMouthPosition.Maxilla : EMouthPosition.Mandible;
 		}
 
 		/// <summary>Whether the tooth is an incisor (places 7-10 and 23-26).</summary>

@@ -101,7 +101,7 @@ namespace Rallato.Common.Mouth
 		PRIMARY = Primary
 	}
 
-	/// <summary>Upper (maxilla) or lower (mandible) jaw of a tooth place.</summary>
+	/// <summary>How a tooth place's surfaces are written (MouthEnumExtensionHelper.MouthPosition): Maxilla incisal and facial, Mandible occlusal and buccal.</summary>
 	public enum EMouthPosition : byte
 	{
 		Maxilla = 0,
