@@ -30,7 +30,8 @@ namespace Rallato.Common.ReportViewControl
 namespace FlashViewer
 {
     /// <summary>The Flash report viewer: it keeps the movie and the report data handed to it and
-    /// shows them as text, since there is no Flash player to run the movie.</summary>
+    /// shows them as text (its Text, which the print puts on paper), since there is no Flash player
+    /// to run the movie.</summary>
     public class FlashViewControl : UserControl, IRptViewControl
     {
         private readonly TextBox text = new TextBox();
@@ -80,7 +81,7 @@ namespace FlashViewer
 
         private void ShowText()
         {
-            text.Text = "Movie: " + MoviePath + Environment.NewLine + string.Join(Environment.NewLine, data);
+            Text = text.Text = "Movie: " + MoviePath + Environment.NewLine + string.Join(Environment.NewLine, data);
         }
     }
 }

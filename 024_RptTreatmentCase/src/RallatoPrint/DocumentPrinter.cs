@@ -7,8 +7,8 @@ using Rallato.Common.ReportViewControl;
 namespace RallatoPrint
 {
 	/// <summary>
-	/// Prints a previewable document: the picture of its viewer control, scaled to the page, on
-	/// the default printer.
+	/// Prints a previewable document: the text its viewer control shows, over as many pages as it
+	/// takes, on the default printer (a picture of the control would reach the page as an image).
 	/// </summary>
 	internal static class DocumentPrinter
 	{
@@ -21,18 +21,21 @@ namespace RallatoPrint
 				return false;
 			try
 			{
-				Size size = view.Width > 0 && view.Height > 0 ? view.Size : new Size(850, 1100);
-				using (Bitmap page = new Bitmap(size.Width, size.Height))
+				string text = view.Text;
 				using (PrintDocument pd = new PrintDocument())
 				{
-					view.DrawToBitmap(page, new Rectangle(Point.Empty, size));
 					if (!pd.PrinterSettings.IsValid)
 						throw new InvalidPrinterException(pd.PrinterSettings);
 					pd.PrintPage += delegate(object sender, PrintPageEventArgs e)
 					{
-						Rectangle m = e.MarginBounds;
-						float scale = Math.Min((float)m.Width / page.Width, (float)m.Height / page.Height);
-						e.Graphics.DrawImage(page, m.Left, m.Top, page.Width * scale, page.Height * scale);
+						// In points, the unit Mono's printer draws text in (the margins are in hundredths of an inch).
+						e.Graphics.PageUnit = GraphicsUnit.Point;
+						RectangleF m = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
+						int chars, lines;
+						e.Graphics.MeasureString(text, view.Font, m.Size, StringFormat.GenericTypographic, out chars, out lines);
+						e.Graphics.DrawString(text, view.Font, Brushes.Black, m, StringFormat.GenericTypographic);
+						text = text.Substring(chars);
+						e.HasMorePages = chars > 0 && text.Length > 0;
 					};
 					pd.Print();
 				}
