@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Rallato.PORep.PatientEd;
 using Rallato.Presenter;
@@ -13,10 +14,10 @@ namespace Rallato.Tests
 	{
 		/// <summary>
 		/// A snapshot taken and a topic with a print graphic added to the outline from the patient
-		/// education pane; the outline's print, previewed, hands both to the report with the case.
+		/// education pane; the outline's print puts both on paper with the case.
 		/// </summary>
 		[Fact]
-		public void PrintsTheCaseWithItsSnapshotsAndTopicsToThePreview()
+		public void PrintsTheCaseWithItsSnapshotsAndTopics()
 		{
 			PETopicRecord topic = new PETopicRecord { Title = "Printed topic " + DateTime.Now.Ticks, CategoryId = 1, MultimediaFileName = "Brushing.jpg", PrintGraphicFileName = "Brushing.jpg", PrintTextFileName = "" };
 			topic.Save();
@@ -33,21 +34,18 @@ namespace Rallato.Tests
 
 					OnSetupDialog<RptTreatmentCase.TreatmentCaseDlg>(dialog =>
 					{
-						foreach (string box in new[] { "checkBoxPrintPreview", "checkBoxPatEducation", "checkBoxSnapshots" })
+						((Infragistics.Win.UltraWinEditors.UltraCheckEditor)Descendants(dialog).Single(c => c.Name == "checkBoxPrintPreview")).Checked = false;
+						foreach (string box in new[] { "checkBoxPatEducation", "checkBoxSnapshots" })
 							((Infragistics.Win.UltraWinEditors.UltraCheckEditor)Descendants(dialog).Single(c => c.Name == box)).Checked = true;
 						((Button)Descendants(dialog).Single(c => c.Name == "OKButton")).PerformClick();
 					});
-					string report = null;
-					OnSetupDialog<RallatoPrint.PrintPreviewDlg>(preview =>
-					{
-						report = string.Join("", Descendants(preview).OfType<FlashViewer.FlashViewControl>().Single().Data);
-						preview.Close();
-					});
-					Click(Outline(form), "PrintCasePresentationItem");
+					// the page wraps the report where it must: compared without white space
+					Func<string, string> flat = text => Regex.Replace(text, @"\s", "");
+					string report = flat(PrintedText(() => Click(Outline(form), "PrintCasePresentationItem")));
 
-					Assert.Contains("<CaseName>" + form.CurrentCase.Description, report);
-					Assert.Contains("<PatEdTopicTitle>" + topic.Title + "</PatEdTopicTitle>", report);
-					Assert.Contains("<SnapshotReport RecCount=\"1\">", report);
+					Assert.Contains(flat("<CaseName>" + form.CurrentCase.Description), report);
+					Assert.Contains(flat("<PatEdTopicTitle>" + topic.Title + "</PatEdTopicTitle>"), report);
+					Assert.Contains(flat("<SnapshotReport RecCount=\"1\">"), report);
 				});
 			}
 			finally

@@ -323,29 +323,30 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
-		public void PrintsTheSelectedCaseFromThePrintMenuToThePreview()
+		public void PrintsTheSelectedCaseFromThePrintMenu()
 		{
 			WithPlanner(new[] { "/ID1" }, form =>
 			{
-				// no case clicked: the case the tree selects on opening is the one printed
+				SelectCase(form, 1);  // the seeded case, with its procedures
 				TxCase selected = Field<TxExplorerBar>(form, "txExplorerBar1").CurrentCase;
-				Assert.NotNull(selected);
 				WhenShown<RptTreatmentCase.TreatmentCaseDlg>(dialog =>
 				{
 					((Infragistics.Win.UltraWinEditors.UltraCheckEditor)Descendants(dialog).Single(c => c.Name == "checkBoxPrintPreview")).Checked = true;
 					((Button)Descendants(dialog).Single(c => c.Name == "OKButton")).PerformClick();
 				});
-				string report = null;
-				WhenShown<RallatoPrint.PrintPreviewDlg>(preview =>
-				{
-					report = string.Join("", Descendants(preview).OfType<FlashViewer.FlashViewControl>().Single().Data);
-					preview.Close();
-				});
-				ClickTool(form, "CurrentCase");
+				WhenShown<RallatoPrint.PrintPreviewDlg>(preview => Descendants(preview).OfType<Button>().Single(b => b.Text == "Print").PerformClick());
+				// the page wraps the report where it must: compared without white space
+				Func<string, string> flat = text => System.Text.RegularExpressions.Regex.Replace(text, @"\s", "");
+				string printed = flat(PrintedText(() => ClickTool(form, "CurrentCase")));
 
-				Assert.Contains(selected.Description, report);
+				Assert.Contains(flat("<Name>" + new Patient(1).Name_FML + "</Name>"), printed);
+				Assert.Contains(flat("<CaseName>" + selected.Description), printed);
+				Assert.NotEmpty(selected.FilteredProcedures);
 				foreach (ProcedureContainer procedure in selected.FilteredProcedures.OfType<ProcedureContainer>())
-					Assert.Contains(procedure.AdaCode.Split('.')[0], report);
+				{
+					Assert.Contains("<ProcCode>" + procedure.AdaCode.Split('.')[0] + "</ProcCode>", printed);
+					Assert.Contains("<ProcAmount>" + procedure.Amount.ToString("0.00") + "</ProcAmount>", printed);
+				}
 			});
 		}
 
