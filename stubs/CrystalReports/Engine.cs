@@ -65,7 +65,7 @@ namespace CrystalDecisions.CrystalReports.Engine
         /// printer when no name is set). Page numbers 0, 0 print every page.</summary>
         public virtual void PrintToPrinter(int nCopies, bool collated, int startPageN, int endPageN)
         {
-            string[] lines = GetText().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            string[] lines = GetText().TrimEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
             int next = 0;
             using (PrintDocument doc = new PrintDocument())
             {
@@ -83,12 +83,15 @@ namespace CrystalDecisions.CrystalReports.Engine
                 }
                 doc.PrintPage += delegate (object sender, PrintPageEventArgs e)
                 {
+                    // in points, the margins (hundredths of an inch) converted: Mono's printer places text
+                    // in points whatever the page unit, and Windows does so when asked
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
                     using (Font font = new Font(FontFamily.GenericMonospace, 9f))
                     {
-                        float y = e.MarginBounds.Top, h = font.GetHeight(e.Graphics);
-                        while (next < lines.Length && y + h <= e.MarginBounds.Bottom)
+                        float y = e.MarginBounds.Top * 0.72f, h = font.GetHeight(e.Graphics);
+                        while (next < lines.Length && y + h <= e.MarginBounds.Bottom * 0.72f)
                         {
-                            e.Graphics.DrawString(lines[next++], font, Brushes.Black, e.MarginBounds.Left, y);
+                            e.Graphics.DrawString(lines[next++], font, Brushes.Black, e.MarginBounds.Left * 0.72f, y);
                             y += h;
                         }
                     }

@@ -486,6 +486,8 @@ namespace Rallato.Tests
 				string printed = PrintedText(() => Click(chart, "PrintProgNotesWithChartMenuItem"));
 				Assert.Contains("ChartNum: SMI001", printed);
 				Assert.Contains("Description: Periodic oral evaluation", printed);
+				// to the report's last line, on the page
+				Assert.EndsWith("ShowAmount: True", printed);
 			});
 		}
 
