@@ -87,8 +87,8 @@ namespace Rallato.Tests
 				chart = Descendants(form).First(c => c.Name == "ChartValue").Text;
 				var grids = Descendants(form).OfType<Rallato.Controls.RallatoUltraGrid.RallatoUltraGrid>().ToList();
 				var family = grids.First(g => g.Name == "rallatoFamilyGrid1");
-				// the columns each grid shows (its text's first line), as the metadata names them
-				Func<string, string> shown = name => string.Join(",", grids.First(g => g.Name == name).GetTabDelimitedTextVersion().Split('\n')[0].Trim().Split('\t').OrderBy(c => c));
+				// the columns each grid shows (its text's first line), as the metadata names and orders them
+				Func<string, string> shown = name => grids.First(g => g.Name == name).GetTabDelimitedTextVersion().Split('\n')[0].Trim().Replace('\t', ',');
 				familyColumns = shown("rallatoFamilyGrid1");
 				appointmentColumns = shown("rallatoApptContCareGrid");
 				familyRows = family.UltraGrid.Rows.Count;
@@ -102,7 +102,7 @@ namespace Rallato.Tests
 			});
 			int chosen = LaunchMoreInformation(true, false);
 			Assert.Equal("SMI001", chart);
-			Assert.Equal("Age,Name,Status", familyColumns);
+			Assert.Equal("Status,Name,Age", familyColumns);
 			Assert.Equal("Appointments,Provider,Reason", appointmentColumns);
 			Assert.True(familyRows >= 3);
 			Assert.Equal(2, chosen);

@@ -184,7 +184,14 @@ namespace Infragistics.Win.UltraWinGrid
 			c.Visible = !hidden; c.HeaderText = Header.Caption;
 			if (width > 0) c.Width = width;
 			if (format != null) c.DefaultCellStyle.Format = format;
-			if (Header.RequestedPosition >= 0 && Header.RequestedPosition < c.DataGridView.Columns.Count) c.DisplayIndex = Header.RequestedPosition;
+			if (Header.RequestedPosition >= 0 && Header.RequestedPosition < c.DataGridView.Columns.Count && c.DisplayIndex != Header.RequestedPosition)
+			{
+				// the column takes its position, the others keep their order: each in turn goes to the end (Mono's
+				// DataGridView puts a column given a position already held by column index, before or after the other)
+				var order = c.DataGridView.Columns.Cast<DataGridViewColumn>().Where(o => o != c).OrderBy(o => o.DisplayIndex).ToList();
+				order.Insert(Header.RequestedPosition, c);
+				foreach (var o in order) o.DisplayIndex = order.Count;
+			}
 			c.ReadOnly = CellActivation != Activation.AllowEdit;
 		}
 	}
@@ -205,7 +212,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void Sync(IEnumerable<string> keys)
 		{
 			foreach (var k in keys) if (!Exists(k)) list.Add(new UltraGridColumn(band, k));
-			foreach (var c in list) c.Apply();
+			foreach (var c in list.OrderBy(c => c.Header.RequestedPosition)) c.Apply();
 		}
 		public IEnumerator<UltraGridColumn> GetEnumerator() => list.GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
