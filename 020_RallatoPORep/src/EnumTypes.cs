@@ -41,25 +41,25 @@ namespace Rallato.PORep
         Hide = 0x1,
         ReadOnly = 0x2,
         MultiLine = 0x4,
-        // Chosen in a column chooser; Required cannot be unchosen.
-        Checked = 0x8,
         Required = 0x10,
         ForceVisiblePrimary = 0x20,
         ForceGroupingNonSortable = 0x40,
         Bind = 0x80,
-        // The names callers give the plain shown and hidden states (VisibleFixed: a column shown
-        // by the treatment-plan report's column chooser).
+        // The names callers give the plain shown and hidden states. The column chooser ticks the
+        // Displayed columns; its dialogs store a ticked column as Checked, VisibleFixed or eVisible
+        // and an unticked one as Unchecked, Invisible or eNotVisible.
         Visible = Undefined,
         Show = Undefined,
         eVisible = Undefined,
         Displayed = Undefined,
         DisplayCurrent = Undefined,
         EDCIncluded = Undefined,
-        Unchecked = Undefined,
         Hidden = Hide,
         Invisible = Hide,
         NotVisible = Hide,
         eNotVisible = Hide,
+        Unchecked = Hide,
+        Checked = Displayed,
         DefaultAndSelected = Checked,
         VisibleFixed = Visible,
     }

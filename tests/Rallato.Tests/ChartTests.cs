@@ -490,6 +490,45 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void TheProgressNotesColumnChooserTicksTheChosenColumnsAndOKKeepsThem()
+		{
+			// the chooser opens twice: with every column chosen (Status is unticked), then as OK left it;
+			// the previewed report shows the columns kept
+			var ticked = new List<string>();
+			Action<Rallato.RptArchitect.Chart.SelectProgNotesOptionsDlg, bool> choose = (options, untickStatus) =>
+			{
+				var chooser = Descendants(options).OfType<Rallato.Controls.DUG.MetadataCustomerizerControl>().Single();
+				ticked.Add(string.Join(",", Enumerable.Range(0, chooser.Count()).Where(chooser.ItemChecked).Select(chooser.ItemText)));
+				if (untickStatus)
+					Descendants(chooser).OfType<CheckedListBox>().Single().SetItemChecked(6, false);
+				Ui.Field<Infragistics.Win.Misc.UltraButton>(options, "buttonOK").PerformClick();
+			};
+			System.Data.DataRow shown = null;
+			WithChart(1, chart =>
+			{
+				WhenShown<Rallato.RptArchitect.Chart.PrintPatientChart>(dialog =>
+				{
+					Ui.Field<RadioButton>(dialog, "radioProgressNotes").Checked = true;
+					Ui.Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(dialog, "checkBoxPrintPreview").Checked = true;
+					foreach (bool untickStatus in new[] { true, false })
+					{
+						WhenShown<Rallato.RptArchitect.Chart.SelectProgNotesOptionsDlg>(options => choose(options, untickStatus));
+						Ui.Field<Infragistics.Win.Misc.UltraButton>(dialog, "buttonSelectDetails").PerformClick();
+					}
+					Ui.Field<Infragistics.Win.Misc.UltraButton>(dialog, "buttonOK").PerformClick();
+				});
+				WhenShown<Rallato.crPrint.PrintPreviewDlg>(preview =>
+				{
+					shown = ((System.Data.DataSet)preview.InternalReport.DataSource).Tables["DisplayColumnData"].Rows[0];
+					preview.Close();
+				});
+				Click(chart, "PrintProgNotesWithChartMenuItem");
+			});
+			Assert.Equal(new[] { "Date,Tooth,Surface,Procedure Code,Provider,Description,Status,Amount", "Date,Tooth,Surface,Procedure Code,Provider,Description,Amount" }, ticked);
+			Assert.Equal(new object[] { true, false, true }, new[] { "ShowDescription", "ShowStatusString", "ShowAmount" }.Select(c => shown[c]));
+		}
+
+		[Fact]
 		public void ChoosesTheChartPrinter()
 		{
 			string before = RegFuncs.GetAppSettingsString("CHART", "Printer", "");

@@ -143,7 +143,7 @@ namespace Rallato.RptArchitect.Chart
 				notes.Rows.Add(row);
 			}
 
-			// A column prints when the user chose it (or it cannot be unchosen) in the dialog.
+			// A column prints unless the user unchose it in the dialog.
 			DataTable display = m_dataset.Tables["DisplayColumnData"];
 			DataRow showRow = display.NewRow();
 			foreach (DataColumn c in display.Columns)
@@ -152,8 +152,7 @@ namespace Rallato.RptArchitect.Chart
 			{
 				string show = "Show" + element.DataColumnName;
 				if (display.Columns.Contains(show))
-					showRow[show] = (element.ColumnState & (EDefaultColumnState.Checked | EDefaultColumnState.Required)) != 0
-						&& (element.ColumnState & EDefaultColumnState.Hide) == 0;
+					showRow[show] = (element.ColumnState & EDefaultColumnState.Hide) == 0;
 			}
 			display.Rows.Add(showRow);
 		}
