@@ -153,9 +153,9 @@ namespace Rallato.Controls.Tx
 			this.noteTB.Location = new Point(8, 188);
 			this.noteTB.Multiline = true;
 			this.noteTB.ScrollBars = ScrollBars.Vertical;
-			this.noteTB.Size = new Size(264, 400);
+			this.noteTB.Size = new Size(264, 160);
 			this.noteTB.Name = "noteTB";
-			this.UpdateBtn.Location = new Point(196, 596);
+			this.UpdateBtn.Location = new Point(196, 356);
 			this.UpdateBtn.Size = new Size(76, 24);
 			this.UpdateBtn.Text = "Update";
 			this.UpdateBtn.Name = "UpdateBtn";

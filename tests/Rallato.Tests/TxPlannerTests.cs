@@ -573,6 +573,12 @@ namespace Rallato.Tests
 					{
 						Assert.Equal("Implant consult " + tag, new Rallato.PORep.TreatmentPlan.TxCaseRecord.NotesTxCaseRecord(created.CaseId).Text);
 						Assert.Equal("Implant consult " + tag, created.Note);
+						// the case note is edited in Supporting Information, whose Update button shows at the default size
+						Field<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(bar, "ultraExplorerBar1").Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>()
+							.Single(g => g.Text == "Supporting Information").Selected = true;
+						Application.DoEvents();
+						TxSupportingInfo info = Field<TxSupportingInfo>(bar, "txSupportingInfo1");
+						Assert.True(info.ClientRectangle.Contains(Field<UltraButton>(info, "UpdateBtn").Bounds));
 					}
 					finally
 					{
