@@ -3,7 +3,10 @@
 // show a placeholder; the report viewer keeps the movie and the XML data it is given and shows them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Linq;
 using ActiveXStandIns;
 using Rallato.Common.ReportViewControl;
 
@@ -30,8 +33,8 @@ namespace Rallato.Common.ReportViewControl
 namespace FlashViewer
 {
     /// <summary>The Flash report viewer: it keeps the movie and the report data handed to it and
-    /// shows them as text (its Text, which the print puts on paper), since there is no Flash player
-    /// to run the movie.</summary>
+    /// shows them as text, a line per field (its Text, which the print puts on paper), since there
+    /// is no Flash player to run the movie.</summary>
     public class FlashViewControl : UserControl, IRptViewControl
     {
         private readonly TextBox text = new TextBox();
@@ -81,7 +84,22 @@ namespace FlashViewer
 
         private void ShowText()
         {
-            Text = text.Text = "Movie: " + MoviePath + Environment.NewLine + string.Join(Environment.NewLine, data);
+            Text = text.Text = "Movie: " + MoviePath + Environment.NewLine + string.Join(Environment.NewLine, data.Select(Fields));
+        }
+
+        /// <summary>The report data as the movie would lay it out, a line per field: each element
+        /// that holds a value, with its name; data that is not XML as it is.</summary>
+        private static string Fields(string xml)
+        {
+            try
+            {
+                return string.Join(Environment.NewLine, XDocument.Parse(xml).Descendants().Where(e => !e.HasElements)
+                    .Select(e => e.Name.LocalName + ": " + e.Value));
+            }
+            catch (XmlException)
+            {
+                return xml;
+            }
         }
     }
 }

@@ -39,13 +39,11 @@ namespace Rallato.Tests
 							((Infragistics.Win.UltraWinEditors.UltraCheckEditor)Descendants(dialog).Single(c => c.Name == box)).Checked = true;
 						((Button)Descendants(dialog).Single(c => c.Name == "OKButton")).PerformClick();
 					});
-					// the page wraps the report where it must: compared without white space
-					Func<string, string> flat = text => Regex.Replace(text, @"\s", "");
-					string report = flat(PrintedText(() => Click(Outline(form), "PrintCasePresentationItem")));
+					string report = PrintedText(() => Click(Outline(form), "PrintCasePresentationItem"));
 
-					Assert.Contains(flat("<CaseName>" + form.CurrentCase.Description), report);
-					Assert.Contains(flat("<PatEdTopicTitle>" + topic.Title + "</PatEdTopicTitle>"), report);
-					Assert.Contains(flat("<SnapshotReport RecCount=\"1\">"), report);
+					Assert.Contains("CaseName: " + form.CurrentCase.Description, report);
+					Assert.Contains("PatEdTopicTitle: " + topic.Title, report);
+					Assert.Contains("SnapshotPath: ", report);
 				});
 			}
 			finally

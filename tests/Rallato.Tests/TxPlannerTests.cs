@@ -377,17 +377,15 @@ namespace Rallato.Tests
 					((Button)Descendants(dialog).Single(c => c.Name == "OKButton")).PerformClick();
 				});
 				WhenShown<RallatoPrint.PrintPreviewDlg>(preview => Descendants(preview).OfType<Button>().Single(b => b.Text == "Print").PerformClick());
-				// the page wraps the report where it must: compared without white space
-				Func<string, string> flat = text => System.Text.RegularExpressions.Regex.Replace(text, @"\s", "");
-				string printed = flat(PrintedText(() => ClickTool(form, "CurrentCase")));
+				string printed = PrintedText(() => ClickTool(form, "CurrentCase"));
 
-				Assert.Contains(flat("<Name>" + new Patient(1).Name_FML + "</Name>"), printed);
-				Assert.Contains(flat("<CaseName>" + selected.Description), printed);
+				Assert.Contains("Name: " + new Patient(1).Name_FML, printed);
+				Assert.Contains("CaseName: " + selected.Description, printed);
 				Assert.NotEmpty(selected.FilteredProcedures);
 				foreach (ProcedureContainer procedure in selected.FilteredProcedures.OfType<ProcedureContainer>())
 				{
-					Assert.Contains("<ProcCode>" + procedure.AdaCode.Split('.')[0] + "</ProcCode>", printed);
-					Assert.Contains("<ProcAmount>" + procedure.Amount.ToString("0.00") + "</ProcAmount>", printed);
+					Assert.Contains("ProcCode: " + procedure.AdaCode.Split('.')[0], printed);
+					Assert.Contains("ProcAmount: " + procedure.Amount.ToString("0.00"), printed);
 				}
 			});
 		}

@@ -7,8 +7,8 @@ using Rallato.Common.ReportViewControl;
 namespace RallatoPrint
 {
 	/// <summary>
-	/// Prints a previewable document: the text its viewer control shows, over as many pages as it
-	/// takes, on the default printer (a picture of the control would reach the page as an image).
+	/// Prints a previewable document: the lines of text its viewer control shows, over as many pages
+	/// as they take, on the default printer (a picture of the control would reach the page as an image).
 	/// </summary>
 	internal static class DocumentPrinter
 	{
@@ -21,7 +21,8 @@ namespace RallatoPrint
 				return false;
 			try
 			{
-				string text = view.Text;
+				string[] lines = view.Text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+				int next = 0;
 				using (PrintDocument pd = new PrintDocument())
 				{
 					if (!pd.PrinterSettings.IsValid)
@@ -31,11 +32,17 @@ namespace RallatoPrint
 						// In points, the unit Mono's printer draws text in (the margins are in hundredths of an inch).
 						e.Graphics.PageUnit = GraphicsUnit.Point;
 						RectangleF m = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
-						int chars, lines;
-						e.Graphics.MeasureString(text, view.Font, m.Size, StringFormat.GenericTypographic, out chars, out lines);
-						e.Graphics.DrawString(text, view.Font, Brushes.Black, m, StringFormat.GenericTypographic);
-						text = text.Substring(chars);
-						e.HasMorePages = chars > 0 && text.Length > 0;
+						// a line at a time, a long one wrapped within the margins
+						float y = m.Top;
+						while (next < lines.Length)
+						{
+							float height = e.Graphics.MeasureString(lines[next], view.Font, (int)m.Width).Height;
+							if (y + height > m.Bottom && y > m.Top)
+								break;
+							e.Graphics.DrawString(lines[next++], view.Font, Brushes.Black, new RectangleF(m.Left, y, m.Width, height));
+							y += height;
+						}
+						e.HasMorePages = next < lines.Length;
 					};
 					pd.Print();
 				}
