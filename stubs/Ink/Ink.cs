@@ -143,8 +143,9 @@ namespace Microsoft.Ink
     public delegate void InkOverlayStrokesDeletedEventHandler(object sender, EventArgs e);
 
     /// <summary>Collects ink from the mouse over the attached control while enabled, and draws the
-    /// ink on top of the control.</summary>
-    public class InkOverlay : IDisposable
+    /// ink on top of the control. While it collects, the mouse's buttons go to the ink and not to
+    /// the control, as a pen's do.</summary>
+    public class InkOverlay : IDisposable, IMessageFilter
     {
         private readonly Control attachedControl;
         private readonly Renderer renderer = new Renderer();
@@ -159,6 +160,21 @@ namespace Microsoft.Ink
             attachedControl.MouseMove += OnMouseMove;
             attachedControl.MouseUp += OnMouseUp;
             attachedControl.Paint += OnPaint;
+            Application.AddMessageFilter(this);
+        }
+
+        bool IMessageFilter.PreFilterMessage(ref Message m)
+        {
+            const int WM_MOUSEMOVE = 0x200, WM_LBUTTONDOWN = 0x201, WM_LBUTTONUP = 0x202;
+            if (!Enabled || CollectionMode == CollectionMode.GestureOnly || m.Msg < WM_MOUSEMOVE || m.Msg > WM_LBUTTONUP
+                || !attachedControl.IsHandleCreated || m.HWnd != attachedControl.Handle || (m.Msg == WM_MOUSEMOVE && current == null))
+                return false;
+            long at = m.LParam.ToInt64();
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, (short)(at & 0xffff), (short)((at >> 16) & 0xffff), 0);
+            if (m.Msg == WM_LBUTTONDOWN) OnMouseDown(attachedControl, e);
+            else if (m.Msg == WM_MOUSEMOVE) OnMouseMove(attachedControl, e);
+            else OnMouseUp(attachedControl, e);
+            return true;
         }
 
         public event InkCollectorStrokeEventHandler Stroke;
@@ -231,6 +247,7 @@ namespace Microsoft.Ink
             attachedControl.MouseMove -= OnMouseMove;
             attachedControl.MouseUp -= OnMouseUp;
             attachedControl.Paint -= OnPaint;
+            Application.RemoveMessageFilter(this);
         }
     }
 }
