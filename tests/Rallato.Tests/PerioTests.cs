@@ -314,6 +314,16 @@ namespace Rallato.Tests
 			}
 		}
 
+		/// <summary>The comparison of the two exams, newest first, as the comparison dialog is given it.</summary>
+		private static Rallato.Perio.Facades.ExamComparisonData Comparison(PatientProvider provider, Rallato.Perio.Preferences.PreferencesFacade preferences, DateTime older, DateTime newer)
+		{
+			// The comparison dialog's sort order (an internal class of the program).
+			ICompareExamsSortOrderData sort = (ICompareExamsSortOrderData)Activator.CreateInstance(
+				typeof(Rallato.Perio.Facades.ExamComparisonData).Assembly.GetType("Rallato.Perio.Facades.SortOrderData"), true);
+			sort.SortOrder = CompareExamsSortOrderEnum.NewestFirst;
+			return new Rallato.Perio.Facades.ExamComparisonData(provider, preferences.ECDisplayOption, new ArrayList { older, newer }, preferences.ToothNumberingSystem, sort);
+		}
+
 		/// <summary>
 		/// Job 6: the exam comparison lists the chosen exams newest first and computes the change of
 		/// a site between them; the graphic chart draws pocket-depth bars from the exam's (lingual)
@@ -327,12 +337,7 @@ namespace Rallato.Tests
 			{
 				PatientProvider provider = new PatientProvider { Patient = patient };
 				Rallato.Perio.Preferences.PreferencesFacade preferences = new Rallato.Perio.Preferences.PreferencesFacade();
-				// The comparison dialog's sort order (an internal class of the program).
-				ICompareExamsSortOrderData sort = (ICompareExamsSortOrderData)Activator.CreateInstance(
-					typeof(Rallato.Perio.Facades.ExamComparisonData).Assembly.GetType("Rallato.Perio.Facades.SortOrderData"), true);
-				sort.SortOrder = CompareExamsSortOrderEnum.NewestFirst;
-				Rallato.Perio.Facades.ExamComparisonData comparison = new Rallato.Perio.Facades.ExamComparisonData(provider,
-					preferences.ECDisplayOption, new ArrayList { older, newer }, preferences.ToothNumberingSystem, sort);
+				Rallato.Perio.Facades.ExamComparisonData comparison = Comparison(provider, preferences, older, newer);
 				Assert.Equal(new[] { newer.ToShortDateString(), older.ToShortDateString() }, comparison.ExamDates.Cast<string>());
 				Assert.Equal(2, comparison.GetComparison(older, newer, Measure.PocketDepth, 3, MouthQuadrant.UpperRight, ToothSide.Lingual, Laterality.Mesial, true));
 				Assert.Equal(-2, comparison.GetComparison(older, newer, Measure.PocketDepth, 3, MouthQuadrant.UpperRight, ToothSide.Lingual, Laterality.Mesial, false));
@@ -388,13 +393,8 @@ namespace Rallato.Tests
 		{
 			WithTwoSavedExams((patient, older, newer) =>
 			{
-				PatientProvider provider = new PatientProvider { Patient = patient };
 				Rallato.Perio.Preferences.PreferencesFacade preferences = new Rallato.Perio.Preferences.PreferencesFacade();
-				ICompareExamsSortOrderData sort = (ICompareExamsSortOrderData)Activator.CreateInstance(
-					typeof(Rallato.Perio.Facades.ExamComparisonData).Assembly.GetType("Rallato.Perio.Facades.SortOrderData"), true);
-				sort.SortOrder = CompareExamsSortOrderEnum.NewestFirst;
-				Rallato.Perio.Facades.ExamComparisonData data = new Rallato.Perio.Facades.ExamComparisonData(provider,
-					preferences.ECDisplayOption, new ArrayList { older, newer }, preferences.ToothNumberingSystem, sort);
+				Rallato.Perio.Facades.ExamComparisonData data = Comparison(new PatientProvider { Patient = patient }, preferences, older, newer);
 				data.InjectVisualPreferencesProvider(preferences.VisualPreferencesProvider);
 				Rallato.Perio.ExamComparison.ExamComparisonDialog dialog = new Rallato.Perio.ExamComparison.ExamComparisonDialog(data, null,
 					new Rallato.Perio.Facades.PrintFacade(), new Rallato.Perio.PerioClasses.PerioToothImages(preferences.VisualPreferencesProvider.VisualPreferences.ToothStyle),
