@@ -257,6 +257,19 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void ChangeAllToPrimaryAndToMixedLeaveThePlacesWithoutAPrimaryToothPermanent()
+		{
+			WithChart(3, chart =>
+			{
+				Func<EToothPosition, EDentitionState> state = place => new Patient(3).Progress.Dentition.GetDentitionState(place);
+				Click(chart, "PrimPermChangeAllPrimMenuItem");
+				Assert.Equal(new[] { EDentitionState.Permanent, EDentitionState.Primary }, new[] { state(EToothPosition.UR2), state(EToothPosition.LL20) });
+				Click(chart, "ChangeAllMenuItem");
+				Assert.Equal(new[] { EDentitionState.Permanent, EDentitionState.Permanent }, new[] { state(EToothPosition.UR2), state(EToothPosition.LL20) });
+			});
+		}
+
+		[Fact]
 		public void DrawsNotationsOnTheChartAndShowsThemAgainWhenViewed()
 		{
 			string stored = RegFuncs.GetDatabasePath() + "Notations\\1.ntn";
@@ -488,6 +501,29 @@ namespace Rallato.Tests
 				Assert.Contains("Description: Periodic oral evaluation", printed);
 				// to the report's last line, on the page
 				Assert.EndsWith("ShowAmount: True", printed);
+			});
+		}
+
+		[Fact]
+		public void PrintsEachProgressNoteWithTheStatusAndAmountTheGridShows()
+		{
+			WithChart(2, chart =>
+			{
+				SelectTooth(chart, 31);
+				PickCodes(chart, "D7140");
+				Click(chart, "ExistingStateButton");    // an existing procedure: the grid shows no amount
+				WhenShown<Rallato.RptArchitect.Chart.PrintPatientChart>(dialog =>
+				{
+					Ui.Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(dialog, "checkBoxPrintPreview").Checked = false;
+					Ui.Field<Infragistics.Win.Misc.UltraButton>(dialog, "buttonOK").PerformClick();
+				});
+				string printed = PrintedText(() => Click(chart, "PrintProgNotesWithChartMenuItem"));
+				string[][] grid = Field<Rallato.Controls.ProgressNotes.ProgressNotes>(chart, "ProgressNotes").GetTabDelimitedTextVersion()
+					.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Select(line => line.Split('\t')).ToArray();
+				int status = Array.IndexOf(grid[0], "Status"), amount = Array.IndexOf(grid[0], "Amount");
+				Assert.Equal(grid.Skip(1).Select(row => row[status] + "|" + row[amount]).OrderBy(s => s),
+					System.Text.RegularExpressions.Regex.Matches(printed, @"StatusString: ?(.*)\n\s*Amount: ?(.*)").Cast<System.Text.RegularExpressions.Match>()
+						.Select(m => m.Groups[1].Value + "|" + m.Groups[2].Value).OrderBy(s => s));
 			});
 		}
 

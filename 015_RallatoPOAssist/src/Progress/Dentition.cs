@@ -190,6 +190,9 @@ namespace Rallato.POAssist.Progress
         // Does the actual dentition change.  Return true if changes to the record occured
         private bool SetDentitionForSpecificTooth(EToothPosition toothPosition, EDentitionChangeRequest eRequest, DentitionRecord rec)
         {
+            // A place with no primary tooth (1-3, 14-19, 30-32) holds its permanent tooth whatever the request.
+            if (MouthEnumExtensionHelper.RallatoToothNumber(toothPosition, EDentitionState.Primary) == (ERallatoToothNumber)toothPosition)
+                eRequest = EDentitionChangeRequest.SetToPermanent;
             switch (eRequest)
             {
                 case EDentitionChangeRequest.Toggle:

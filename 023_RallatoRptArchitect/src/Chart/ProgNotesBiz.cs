@@ -25,7 +25,7 @@ namespace Rallato.RptArchitect.Chart
 		{
 			AddTable("ReportData", "Date, DateRange, HideSSN:bool, HideChartNum:bool, HideBirthdate:bool");
 			AddTable("PatientData", "PatName, Birthdate, ChartNum, SSNumber");
-			AddTable("ProgressNotes", "Date, ToothString, Surface, ProcCode, ProviderId, Description, StatusString, Amount:decimal, Note");
+			AddTable("ProgressNotes", "Date, ToothString, Surface, ProcCode, ProviderId, Description, StatusString, Amount, Note");
 			AddTable("DisplayColumnData", "ShowDate:bool, ShowToothString:bool, ShowSurface:bool, ShowProcCode:bool, " +
 				"ShowProviderId:bool, ShowDescription:bool, ShowStatusString:bool, ShowAmount:bool");
 		}
@@ -135,8 +135,10 @@ namespace Rallato.RptArchitect.Chart
 					row["Surface"] = pc.Surface;
 					row["ProcCode"] = pc.ProcedureCode.ADACode;
 					row["Description"] = pc.ProcedureCode.Description;
-					row["Amount"] = pc.Amount;
-					row["StatusString"] = pc.ChartStatus.ToString();
+					// the status and amount as the progress-notes grid shows them
+					ProgressNotesDisplayItem shown = new ProgressNotesDisplayItem(pc, pat);
+					row["Amount"] = shown.Amount;
+					row["StatusString"] = shown.StatusString;
 					if (!dlg.ViewProcedureNotes)
 						row["Note"] = "";
 				}
