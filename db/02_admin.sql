@@ -78,7 +78,8 @@ CREATE TABLE logfileentry (
   logtype smallint NOT NULL DEFAULT 0,
   name text DEFAULT '',
   createtimestamp timestamp,
-  message text DEFAULT ''
+  message text DEFAULT '',
+  status smallint NOT NULL DEFAULT 0
 );
 
 CREATE TABLE partnercomp (

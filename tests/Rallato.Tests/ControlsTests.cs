@@ -178,6 +178,24 @@ namespace Rallato.Tests
 					| Rallato.PORep.Progress.SurfaceRestorationFlags.DistobuccalCusp, selection.SurfacePaintFlags);
 			}
 		}
+
+		[Fact]
+		public void SearchableComboBoxFiltersItsItemsAsTextIsTypedAndDropsItsListDown()
+		{
+			using (Form host = new Form())
+			using (SearchableComboBox combo = new SearchableComboBox())
+			{
+				combo.Items.AddRange(new object[] { "Carter", "Nguyen", "Office" });
+				host.Controls.Add(combo);
+				host.Show();
+				combo.Focus();
+				combo.Text = "gu";    // typed into the edit box, which then raises TextUpdate
+				typeof(ComboBox).GetMethod("OnTextUpdate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(combo, new object[] { EventArgs.Empty });
+				Application.DoEvents();
+				Assert.True(combo.DroppedDown);
+				Assert.Equal(new object[] { "Nguyen" }, combo.Items.Cast<object>());
+			}
+		}
 	}
 
 	[CollectionDefinition("Controls", DisableParallelization = true)]
