@@ -5,11 +5,11 @@ SET search_path = admin, public;
 INSERT INTO rscprac_dat (key, practitle, street, city, state, zip, phone, fiscalmonth)
 VALUES ('-PR-', 'Lakeside Family Dental', '100 Main Street', 'Springfield', 'IL', '62701', '2175550100', 1);
 
--- Providers (type 1 primary, 2 secondary) and a staff member (type 3); rscid is the user id.
-INSERT INTO rscprov_dat (type, rscid, feeschedule, last, first, initial, title, street, city, state, zip, phone, specialty)
-VALUES (1, 'DR1', 1, 'Carter', 'Anne', 'M', 'DDS', '100 Main Street', 'Springfield', 'IL', '62701', '2175550101', 1),
-       (2, 'HY1', 1, 'Nguyen', 'Paul', '', 'RDH', '100 Main Street', 'Springfield', 'IL', '62701', '2175550102', 2),
-       (3, 'ADM', 1, 'Office', 'Admin', '', '', '100 Main Street', 'Springfield', 'IL', '62701', '2175550100', 0);
+-- Providers (type 1, class 0 primary, class 1 secondary) and a staff member (type 2); rscid is the user id.
+INSERT INTO rscprov_dat (type, class, rscid, feeschedule, last, first, initial, title, street, city, state, zip, phone, specialty)
+VALUES (1, 0, 'DR1', 1, 'Carter', 'Anne', 'M', 'DDS', '100 Main Street', 'Springfield', 'IL', '62701', '2175550101', 1),
+       (1, 1, 'HY1', 1, 'Nguyen', 'Paul', '', 'RDH', '100 Main Street', 'Springfield', 'IL', '62701', '2175550102', 2),
+       (2, 0, 'ADM', 1, 'Office', 'Admin', '', '', '100 Main Street', 'Springfield', 'IL', '62701', '2175550100', 0);
 
 -- The user ADM holds every right (every EPermission number); DR1 the chart and procedure rights.
 INSERT INTO userrights_dat (userid, permission) SELECT 'ADM', n FROM generate_series(1, 1000) n;

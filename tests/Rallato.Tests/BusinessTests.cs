@@ -422,4 +422,24 @@ namespace Rallato.Tests
 			}
 		}
 	}
+
+	/// <summary>The Chart's provider combo (beside the Chart's own tests: it needs their chart and tools).</summary>
+	public partial class ChartTests
+	{
+		[Fact]
+		public void TheProviderComboOffersTheHygienistAndAPostWithItStoresHim()
+		{
+			WithChart(2, chart =>
+			{
+				ToolStripComboBox providers = Ui.Descendants(chart).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripComboBox>())
+					.First(c => ((Infragistics.Win.UltraWinToolbars.ToolBase)c.Tag).Key == "ProviderComboToolbarItem");
+				providers.SelectedIndex = providers.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf("HY1");
+				SelectTooth(chart, 19);
+				PickCodes(chart, "D7140");
+				Click(chart, "TreatmentPlanStateButton");
+				ProcedureContainer posted = new Patient(2).Progress.Items.LoadByFilter(EProgressFilterMask.TreatmentPlan).OfType<ProcedureContainer>().OrderBy(p => p.ProcedureId).Last();
+				Assert.Equal("HY1", posted.ProviderId.Trim());
+			});
+		}
+	}
 }
