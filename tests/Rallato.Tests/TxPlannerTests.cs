@@ -219,7 +219,7 @@ namespace Rallato.Tests
 					InsEstimator.ProcedureEstData estimate = new InsEstimator.EstimateHelper(1, caseId, Rallato.Guestimate.GuesEnums.GuestimateOptions.Default).GetProcedureEstData(crown.ProcedureId);
 					Assert.Equal(920.00m, estimate.Amount);
 					System.Globalization.CultureInfo us = new System.Globalization.CultureInfo("en-US");
-					Assert.Contains("Estimated insurance: ¤" + estimate.GetInsuranceEstimate(Rallato.Common.Insurance.EInsurancePosition.Primary).ToString("N2", us), row);
+					Assert.Contains("Estimated insurance: $" + estimate.GetInsuranceEstimate(Rallato.Common.Insurance.EInsurancePosition.Primary).ToString("N2", us), row);
 					Assert.Contains("<td class=\"money\">920.00</td><td class=\"money\">" + estimate.PatPortion.ToString("N2", us) + "</td>", row);
 				});
 			}
