@@ -529,7 +529,7 @@ namespace Rallato.Tests
 				// the two charts of the newer exam (depth 5 on tooth 3 lingual) on the printer
 				Assert.Contains("Data Chart", printed);
 				Assert.Contains("Perio Graphic Chart", printed);
-				Assert.Contains("Exam " + newer.ToString("MM/dd/yyyy"), printed);
+				Assert.Contains("Exam " + newer.ToShortDateString(), printed);
 				Assert.Contains("3: 5 5 5", printed);
 				Assert.True(print.PerioLettersData.IsReportSelected("Patient File"));
 				Assert.False(print.PerioLettersData.IsReportSelected("Patient Initial"));
