@@ -3,9 +3,8 @@ ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
 OUT="${RALLATO_BUILD_DIR:-$ROOT}"
 export MONO_IOMAP=all
 # The US culture the product is written for (amounts in $, US dates): Mono takes it from LC_ALL or LANG and
-# needs no installed locale for it; GTK, which the forms load, warns without one, so it is made where missing.
+# needs no installed locale for it; GTK, which the forms load, warns without one (tools/install-deps.sh makes it).
 export LANG=en_US.UTF-8
-locale -a 2>/dev/null | grep -ix en_us.utf8 >/dev/null || localedef -i en_US -f UTF-8 en_US.UTF-8 2>/dev/null || true
 export DISPLAY="${DISPLAY:-:99}"
 # Mono keeps the registry in files: a working copy of the seeded settings in registry/, with the
 # output folder written into the paths.

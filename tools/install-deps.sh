@@ -11,3 +11,5 @@ if [ ${#need[@]} -gt 0 ]; then
   apt-get update -q >/dev/null
   apt-get install -y -q "${need[@]}" >/dev/null
 fi
+# the US locale the programs run in (tools/env.sh), for GTK
+locale -a 2>/dev/null | grep -ix en_us.utf8 >/dev/null || localedef -i en_US -f UTF-8 en_US.UTF-8 2>/dev/null || true
