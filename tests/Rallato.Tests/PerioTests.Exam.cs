@@ -180,6 +180,67 @@ namespace Rallato.Tests
 			});
 		}
 
+		/// <summary>
+		/// The data grid: a pocket depth below the red-flag limit clicked and typed into the upper
+		/// and lower facial and lingual rows shows in each, and the depth a blank site shows from
+		/// the patient's older exam is drawn in another colour than a current one.
+		/// </summary>
+		[Fact]
+		public void ValuesBelowTheLimitShowInEveryRowOfTheGrid()
+		{
+			DateTime older = DateTime.Today.AddYears(-1);
+			SelectInitialPatientReturn result;
+			Rallato.Perio.Database.DatabaseFacade db = new Rallato.Perio.Database.DatabaseFacade();
+			IPatient patient = LoadPatient(db, 3, out result);
+			patient.Exams.SelectExam(older, patient.DefaultDentalProviderID);
+			patient.Exams.CurrentExam[1].GetSite(ToothSide.Facial, Laterality.Center).PocketDepth = 3;
+			Assert.True(db.WriteExamToDatabase(patient.Exams.CurrentExam));
+			try
+			{
+				WithPerio(3, md =>
+				{
+					Rallato.Perio.DataGrid.PerioGrid grid = md.View.Grid;
+					Func<byte, ToothSide, Laterality, Rectangle> bounds = (tooth, side, site) => grid.GetCell(new CursorPosition(tooth, side, site, Measure.PocketDepth)).Bounds;
+					var rows = new[] { Tuple.Create((byte)1, ToothSide.Facial), Tuple.Create((byte)1, ToothSide.Lingual), Tuple.Create((byte)32, ToothSide.Lingual), Tuple.Create((byte)32, ToothSide.Facial) };
+					foreach (var row in rows)
+					{
+						Rectangle cell = bounds(row.Item1, row.Item2, Laterality.Distal);
+						typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+							.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+						Message key = new Message();
+						grid.ExtProcessCmdKey(ref key, Keys.D3);
+						Application.DoEvents();
+					}
+					using (Bitmap drawn = new Bitmap(grid.Width, grid.Height))
+					{
+						grid.DrawToBitmap(drawn, new Rectangle(0, 0, grid.Width, grid.Height));
+						// the pixel within a cell's borders farthest from its background (its commonest
+						// colour): the colour of its text
+						Func<Rectangle, Color> ink = cell =>
+						{
+							cell.Inflate(-2, -2);
+							Color[] pixels = Enumerable.Range(cell.X, cell.Width).SelectMany(x => Enumerable.Range(cell.Y, cell.Height).Select(y => drawn.GetPixel(x, y))).ToArray();
+							Color back = pixels.GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key;
+							Func<Color, int> off = c => Math.Abs(c.R - back.R) + Math.Abs(c.G - back.G) + Math.Abs(c.B - back.B);
+							return pixels.OrderByDescending(off).Where(c => off(c) > 100).DefaultIfEmpty(Color.Empty).First();
+						};
+						foreach (var row in rows)
+						{
+							Assert.Equal(3, md.Business.Patient.CurrentExam[row.Item1].GetSite(row.Item2, Laterality.Distal).PocketDepth);
+							Assert.False(ink(bounds(row.Item1, row.Item2, Laterality.Distal)).IsEmpty, "the 3 cannot be seen in the " + row.Item2 + " row of tooth " + row.Item1);
+						}
+						Color old = ink(bounds(1, ToothSide.Facial, Laterality.Center));
+						Assert.False(old.IsEmpty);
+						Assert.NotEqual(ink(bounds(1, ToothSide.Facial, Laterality.Distal)), old);
+					}
+				});
+			}
+			finally
+			{
+				patient.Exams.DeleteExam(older);
+			}
+		}
+
 		/// <summary>Raises the click of the tool of the key from Perio's toolbars manager.</summary>
 		private static void ClickTool(Control owner, string key)
 		{

@@ -1,9 +1,17 @@
+using System.Drawing;
+
 namespace Rallato.Perio.Preferences
 {
 	/// <summary>
-	/// Data entry colors of a visual preferences theme; they start at the defaults.
+	/// Data entry colors of a visual preferences theme; they start at the defaults but for the
+	/// background of the facial data rows, blue, on which the white data colour and its grey for
+	/// values from an older exam show (the default white background hid the white values).
 	/// </summary>
 	public class DataEntryPreferences : DefaultDataEntryPreferences
 	{
+		public DataEntryPreferences()
+		{
+			DE_DataBackgroundStartColor = Color.MediumBlue;
+		}
 	}
 }
