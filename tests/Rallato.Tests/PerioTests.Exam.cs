@@ -241,6 +241,46 @@ namespace Rallato.Tests
 			}
 		}
 
+		/// <summary>
+		/// View › Graphic Chart with no saved chart layout: the window opens with the chart's area
+		/// filling it and its Show Options, Print and Close buttons inside it, side by side.
+		/// </summary>
+		[Fact]
+		public void TheGraphicChartOpensLaidOutForItsWindow()
+		{
+			string layout = Rallato.SettingsEngine.SettingsEngine.GetSettingFileName("PerioGC", Rallato.SettingsEngine.ESettingFileType.OwnSettingsFile, "");
+			byte[] kept = System.IO.File.Exists(layout) ? System.IO.File.ReadAllBytes(layout) : null;
+			System.IO.File.Delete(layout);
+			try
+			{
+				WithPerio(3, md =>
+				{
+					ClickTool(md.View, "GraphicChart");
+					Form chart = Application.OpenForms.OfType<Rallato.Perio.GraphicalPerio.GraphicalChartView>().Single();
+					try
+					{
+						Rectangle window = chart.RectangleToScreen(chart.ClientRectangle);
+						Rectangle[] shown = new[] { "ClientPnl", "ShowHideBtn", "PrintBtn", "CloseBtn" }
+							.Select(name => Field<Control>(chart, name)).Select(c => c.RectangleToScreen(c.ClientRectangle)).ToArray();
+						// the chart's area within the strips of its frame, the buttons apart
+						Assert.True(window.Contains(shown[0]) && shown[0].Width >= window.Width - 38, "the chart does not fill the graphic chart's window");
+						Assert.True(shown.Skip(1).All(window.Contains), "a button is not inside the graphic chart's window");
+						Assert.False(shown[1].IntersectsWith(shown[2]) || shown[2].IntersectsWith(shown[3]), "the buttons overlap");
+					}
+					finally
+					{
+						chart.Close();
+					}
+				});
+			}
+			finally
+			{
+				System.IO.File.Delete(layout);
+				if (kept != null)
+					System.IO.File.WriteAllBytes(layout, kept);
+			}
+		}
+
 		/// <summary>Raises the click of the tool of the key from Perio's toolbars manager.</summary>
 		private static void ClickTool(Control owner, string key)
 		{

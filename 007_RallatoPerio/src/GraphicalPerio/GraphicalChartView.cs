@@ -1243,21 +1243,22 @@ namespace Rallato.Perio.GraphicalPerio
 		}
 
 		/// <summary>
-		/// The three right-hand buttons sit at fixed distances from the right edge (265, 170, 85),
-		/// so they stay right-aligned as the strip widens.
+		/// The three right-hand buttons sit 10 px apart and 10 px from the right edge (at their
+		/// designed widths 265, 170 and 85 from it), so they stay right-aligned as the strip widens
+		/// and apart when the form scales them to its font.
 		/// </summary>
 		void ButtonPnl_Resize(object sender, System.EventArgs e)
 		{
 			PerioColorsBtn.Left = 10;
 			PerioColorsBtn.Top = 10;
 
-			ShowHideBtn.Left = ButtonPnl.Width - 265;
+			ShowHideBtn.Left = ButtonPnl.Width - 30 - CloseBtn.Width - PrintBtn.Width - ShowHideBtn.Width;
 			ShowHideBtn.Top = 10;
 
-			PrintBtn.Left = ButtonPnl.Width - 170;
+			PrintBtn.Left = ButtonPnl.Width - 20 - CloseBtn.Width - PrintBtn.Width;
 			PrintBtn.Top = 10;
 
-			CloseBtn.Left = ButtonPnl.Width - 85;
+			CloseBtn.Left = ButtonPnl.Width - 10 - CloseBtn.Width;
 			CloseBtn.Top = 10;
 		}
 		#endregion
@@ -2760,6 +2761,8 @@ namespace Rallato.Perio.GraphicalPerio
 			_windowsOpenCount++;
 			Rallato.SettingsEngine.SettingsEngine.ApplySettingFile(this, "PerioGC",
 				ESettingFileType.OwnSettingsFile, string.Empty);
+			// laid out again for the size the form has been scaled to, which no Resize follows
+			PerioForm_Resize(this, e);
 		}
 
 		private void PerioForm_Activated(object sender, EventArgs e)
