@@ -156,28 +156,38 @@ namespace Rallato.Tests
 		/// Voice entry: Perio started as Main joins it builds MainVoice with the speech engine the
 		/// loader finds; the window brought to the front registers its commands, and the words the
 		/// engine hears reach them: a pocket depth spoken is entered at the entry cursor's site and
-		/// "Next Tooth" moves the cursor on.
+		/// "Next Tooth" moves the cursor on. Should patient 1 have a stored exam with bleeding, the
+		/// question whether to clear it, asked as the window shows, is answered No.
 		/// </summary>
 		[Fact]
 		public void VoiceCommandsEnterAValueAndMoveTheEntry()
 		{
-			WithPerio(1, md =>
+			using (Timer answer = new Timer { Interval = 50 })
 			{
-				Assert.NotNull(Field<MainVoice>(md, "_voice"));
-				// the window system activates the window Main brought to the front (Mono raises no
-				// Activated under Xvfb without a window manager)
-				typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(md.View, new object[] { EventArgs.Empty });
-				object engine = Field<object>(VoiceDynLoad.vp, "_vp");
-				Func<string, bool> hear = words => (bool)engine.GetType().GetMethod("Hear").Invoke(engine, new object[] { words });
+				answer.Tick += (s, e) =>
+				{
+					foreach (Form question in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+						Descendants(question).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "No")?.PerformClick();
+				};
+				answer.Start();
+				WithPerio(1, md =>
+				{
+					Assert.NotNull(Field<MainVoice>(md, "_voice"));
+					// the window system activates the window Main brought to the front (Mono raises no
+					// Activated under Xvfb without a window manager)
+					typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(md.View, new object[] { EventArgs.Empty });
+					object engine = Field<object>(VoiceDynLoad.vp, "_vp");
+					Func<string, bool> hear = words => (bool)engine.GetType().GetMethod("Hear").Invoke(engine, new object[] { words });
 
-				CursorPosition at = md.Navigator.CurrentPosition;
-				Assert.Equal(Measure.PocketDepth, at.Measurement);
-				Assert.True(hear("Start Data Entry"));
-				Assert.True(hear("6"));
-				Assert.Equal(6, md.Business.Patient.Exams.CurrentExam[at.ToothPosition].GetSite(at.Side, at.Laterality).PocketDepth);
-				Assert.True(hear("Next Tooth"));
-				Assert.NotEqual(at.ToothPosition, md.Navigator.CurrentPosition.ToothPosition);
-			});
+					CursorPosition at = md.Navigator.CurrentPosition;
+					Assert.Equal(Measure.PocketDepth, at.Measurement);
+					Assert.True(hear("Start Data Entry"));
+					Assert.True(hear("6"));
+					Assert.Equal(6, md.Business.Patient.Exams.CurrentExam[at.ToothPosition].GetSite(at.Side, at.Laterality).PocketDepth);
+					Assert.True(hear("Next Tooth"));
+					Assert.NotEqual(at.ToothPosition, md.Navigator.CurrentPosition.ToothPosition);
+				});
+			}
 		}
 
 		/// <summary>
