@@ -156,28 +156,139 @@ namespace Rallato.Tests
 		/// Voice entry: Perio started as Main joins it builds MainVoice with the speech engine the
 		/// loader finds; the window brought to the front registers its commands, and the words the
 		/// engine hears reach them: a pocket depth spoken is entered at the entry cursor's site and
-		/// "Next Tooth" moves the cursor on.
+		/// "Next Tooth" moves the cursor on. Should patient 1 have a stored exam with bleeding, the
+		/// question whether to clear it, asked as the window shows, is answered No.
 		/// </summary>
 		[Fact]
 		public void VoiceCommandsEnterAValueAndMoveTheEntry()
 		{
-			WithPerio(1, md =>
+			using (Timer answer = new Timer { Interval = 50 })
 			{
-				Assert.NotNull(Field<MainVoice>(md, "_voice"));
-				// the window system activates the window Main brought to the front (Mono raises no
-				// Activated under Xvfb without a window manager)
-				typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(md.View, new object[] { EventArgs.Empty });
-				object engine = Field<object>(VoiceDynLoad.vp, "_vp");
-				Func<string, bool> hear = words => (bool)engine.GetType().GetMethod("Hear").Invoke(engine, new object[] { words });
+				answer.Tick += (s, e) =>
+				{
+					foreach (Form question in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+						Descendants(question).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "No")?.PerformClick();
+				};
+				answer.Start();
+				WithPerio(1, md =>
+				{
+					Assert.NotNull(Field<MainVoice>(md, "_voice"));
+					// the window system activates the window Main brought to the front (Mono raises no
+					// Activated under Xvfb without a window manager)
+					typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(md.View, new object[] { EventArgs.Empty });
+					object engine = Field<object>(VoiceDynLoad.vp, "_vp");
+					Func<string, bool> hear = words => (bool)engine.GetType().GetMethod("Hear").Invoke(engine, new object[] { words });
 
-				CursorPosition at = md.Navigator.CurrentPosition;
-				Assert.Equal(Measure.PocketDepth, at.Measurement);
-				Assert.True(hear("Start Data Entry"));
-				Assert.True(hear("6"));
-				Assert.Equal(6, md.Business.Patient.Exams.CurrentExam[at.ToothPosition].GetSite(at.Side, at.Laterality).PocketDepth);
-				Assert.True(hear("Next Tooth"));
-				Assert.NotEqual(at.ToothPosition, md.Navigator.CurrentPosition.ToothPosition);
-			});
+					CursorPosition at = md.Navigator.CurrentPosition;
+					Assert.Equal(Measure.PocketDepth, at.Measurement);
+					Assert.True(hear("Start Data Entry"));
+					Assert.True(hear("6"));
+					Assert.Equal(6, md.Business.Patient.Exams.CurrentExam[at.ToothPosition].GetSite(at.Side, at.Laterality).PocketDepth);
+					Assert.True(hear("Next Tooth"));
+					Assert.NotEqual(at.ToothPosition, md.Navigator.CurrentPosition.ToothPosition);
+				});
+			}
+		}
+
+		/// <summary>
+		/// The data grid: a pocket depth below the red-flag limit clicked and typed into the upper
+		/// and lower facial and lingual rows shows in each, and the depth a blank site shows from
+		/// the patient's older exam is drawn in another colour than a current one.
+		/// </summary>
+		[Fact]
+		public void ValuesBelowTheLimitShowInEveryRowOfTheGrid()
+		{
+			DateTime older = DateTime.Today.AddYears(-1);
+			SelectInitialPatientReturn result;
+			Rallato.Perio.Database.DatabaseFacade db = new Rallato.Perio.Database.DatabaseFacade();
+			IPatient patient = LoadPatient(db, 3, out result);
+			patient.Exams.SelectExam(older, patient.DefaultDentalProviderID);
+			patient.Exams.CurrentExam[1].GetSite(ToothSide.Facial, Laterality.Center).PocketDepth = 3;
+			Assert.True(db.WriteExamToDatabase(patient.Exams.CurrentExam));
+			try
+			{
+				WithPerio(3, md =>
+				{
+					Rallato.Perio.DataGrid.PerioGrid grid = md.View.Grid;
+					Func<byte, ToothSide, Laterality, Rectangle> bounds = (tooth, side, site) => grid.GetCell(new CursorPosition(tooth, side, site, Measure.PocketDepth)).Bounds;
+					var rows = new[] { Tuple.Create((byte)1, ToothSide.Facial), Tuple.Create((byte)1, ToothSide.Lingual), Tuple.Create((byte)32, ToothSide.Lingual), Tuple.Create((byte)32, ToothSide.Facial) };
+					foreach (var row in rows)
+					{
+						Rectangle cell = bounds(row.Item1, row.Item2, Laterality.Distal);
+						typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+							.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+						Message key = new Message();
+						grid.ExtProcessCmdKey(ref key, Keys.D3);
+						Application.DoEvents();
+					}
+					using (Bitmap drawn = new Bitmap(grid.Width, grid.Height))
+					{
+						grid.DrawToBitmap(drawn, new Rectangle(0, 0, grid.Width, grid.Height));
+						// the pixel within a cell's borders farthest from its background (its commonest
+						// colour): the colour of its text
+						Func<Rectangle, Color> ink = cell =>
+						{
+							cell.Inflate(-2, -2);
+							Color[] pixels = Enumerable.Range(cell.X, cell.Width).SelectMany(x => Enumerable.Range(cell.Y, cell.Height).Select(y => drawn.GetPixel(x, y))).ToArray();
+							Color back = pixels.GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key;
+							Func<Color, int> off = c => Math.Abs(c.R - back.R) + Math.Abs(c.G - back.G) + Math.Abs(c.B - back.B);
+							return pixels.OrderByDescending(off).Where(c => off(c) > 100).DefaultIfEmpty(Color.Empty).First();
+						};
+						foreach (var row in rows)
+						{
+							Assert.Equal(3, md.Business.Patient.CurrentExam[row.Item1].GetSite(row.Item2, Laterality.Distal).PocketDepth);
+							Assert.False(ink(bounds(row.Item1, row.Item2, Laterality.Distal)).IsEmpty, "the 3 cannot be seen in the " + row.Item2 + " row of tooth " + row.Item1);
+						}
+						Color old = ink(bounds(1, ToothSide.Facial, Laterality.Center));
+						Assert.False(old.IsEmpty);
+						Assert.NotEqual(ink(bounds(1, ToothSide.Facial, Laterality.Distal)), old);
+					}
+				});
+			}
+			finally
+			{
+				patient.Exams.DeleteExam(older);
+			}
+		}
+
+		/// <summary>
+		/// View › Graphic Chart with no saved chart layout: the window opens with the chart's area
+		/// filling it and its Show Options, Print and Close buttons inside it, side by side.
+		/// </summary>
+		[Fact]
+		public void TheGraphicChartOpensLaidOutForItsWindow()
+		{
+			string layout = Rallato.SettingsEngine.SettingsEngine.GetSettingFileName("PerioGC", Rallato.SettingsEngine.ESettingFileType.OwnSettingsFile, "");
+			byte[] kept = System.IO.File.Exists(layout) ? System.IO.File.ReadAllBytes(layout) : null;
+			System.IO.File.Delete(layout);
+			try
+			{
+				WithPerio(3, md =>
+				{
+					ClickTool(md.View, "GraphicChart");
+					Form chart = Application.OpenForms.OfType<Rallato.Perio.GraphicalPerio.GraphicalChartView>().Single();
+					try
+					{
+						Rectangle window = chart.RectangleToScreen(chart.ClientRectangle);
+						Rectangle[] shown = new[] { "ClientPnl", "ShowHideBtn", "PrintBtn", "CloseBtn" }
+							.Select(name => Field<Control>(chart, name)).Select(c => c.RectangleToScreen(c.ClientRectangle)).ToArray();
+						// the chart's area within the strips of its frame, the buttons apart
+						Assert.True(window.Contains(shown[0]) && shown[0].Width >= window.Width - 38, "the chart does not fill the graphic chart's window");
+						Assert.True(shown.Skip(1).All(window.Contains), "a button is not inside the graphic chart's window");
+						Assert.False(shown[1].IntersectsWith(shown[2]) || shown[2].IntersectsWith(shown[3]), "the buttons overlap");
+					}
+					finally
+					{
+						chart.Close();
+					}
+				});
+			}
+			finally
+			{
+				System.IO.File.Delete(layout);
+				if (kept != null)
+					System.IO.File.WriteAllBytes(layout, kept);
+			}
 		}
 
 		/// <summary>Raises the click of the tool of the key from Perio's toolbars manager.</summary>
