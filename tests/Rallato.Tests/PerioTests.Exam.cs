@@ -204,6 +204,7 @@ namespace Rallato.Tests
 			IPatient patient = LoadPatient(db, 3, out result);
 			patient.Exams.SelectExam(older, patient.DefaultDentalProviderID);
 			patient.Exams.CurrentExam[1].GetSite(ToothSide.Facial, Laterality.Center).PocketDepth = 3;
+			patient.Exams.CurrentExam[1].GetSite(ToothSide.Lingual, Laterality.Center).PocketDepth = 3;
 			Assert.True(db.WriteExamToDatabase(patient.Exams.CurrentExam));
 			try
 			{
@@ -242,6 +243,7 @@ namespace Rallato.Tests
 						Color old = ink(bounds(1, ToothSide.Facial, Laterality.Center));
 						Assert.False(old.IsEmpty);
 						Assert.NotEqual(ink(bounds(1, ToothSide.Facial, Laterality.Distal)), old);
+						Assert.False(ink(bounds(1, ToothSide.Lingual, Laterality.Center)).IsEmpty, "the older exam's 3 cannot be seen in the lingual row");
 					}
 				});
 			}

@@ -638,6 +638,7 @@ namespace Rallato.Perio.DataGrid
             // null, as it is read here without a check.
             _gridData.InjectVisualPreferences(p.VisualPreferencesProvider.VisualPreferences);
             Colors.InjectVisualPreferences(p.VisualPreferencesProvider.VisualPreferences.DataEntryPrefs);
+            ((GridCell)(Cells[0, 0])).SetColors(p.VisualPreferencesProvider.VisualPreferences.DataEntryPrefs);
         }
 
         /// <summary>
