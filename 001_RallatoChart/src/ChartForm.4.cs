@@ -35,6 +35,7 @@ namespace Rallato.Chart
         private void ChartForm_Load(object sender, System.EventArgs e)
         {
             m_layoutManager.ApplyStarupLayout();
+            Rallato.SettingsEngine.SettingsEngine.ApplySettingFile(ProcButtons, "ProcButtons");
             // Starts as an empty array rather than null; OpenNotations resets it the same way when
             // editing begins.
             CachedProcCodes = new string[0];

@@ -328,6 +328,7 @@ namespace Rallato.Chart
             SetPatientRelatedMenuItemState(false);
             this.CloseImage();
             this.CloseClinicalRecord();
+            Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile(ProcButtons, "ProcButtons");
             m_layoutManager.SaveAsStartupLayout();
         }
         #endregion

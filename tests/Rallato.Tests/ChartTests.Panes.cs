@@ -87,6 +87,70 @@ namespace Rallato.Tests
 			});
 		}
 
+		/// <summary>The codes of the procedure-button pane, in its order, once the procedures have loaded.</summary>
+		private static string[] PaneButtons(ChartForm chart)
+		{
+			ToolStrip strip = Descendants(Field<Rallato.Controls.ProcButtons.ProcButtons>(chart, "ProcButtons")).OfType<ToolStrip>().Single();
+			for (int wait = 0; strip.Items.Count == 0 && wait < 100; wait++)
+			{
+				System.Threading.Thread.Sleep(50);
+				Application.DoEvents();
+			}
+			return strip.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+		}
+
+		[Fact]
+		public void KeepsTheProcedureButtonsSetupForTheNextStart()
+		{
+			string file = Rallato.SettingsEngine.SettingsEngine.GetSettingFileName("ProcButtons", Rallato.SettingsEngine.ESettingFileType.User, "");
+			byte[] before = System.IO.File.Exists(file) ? System.IO.File.ReadAllBytes(file) : null;
+			string[] moved = null;
+			try
+			{
+				WithChart(3, chart =>
+				{
+					string[] shown = PaneButtons(chart);
+					WhenShown<Rallato.Controls.ProcButtons.ProcButtonsSetup>(setup =>
+					{
+						Ui.Field<ListBox>(setup, "_buttonList").SelectedIndex = 0;
+						Ui.Field<Button>(setup, "MoveDownButton").PerformClick();
+						Ui.Field<Button>(setup, "CloseButton").PerformClick();
+					});
+					Click(chart, "SetupProcBtnsMenuItem");
+					moved = PaneButtons(chart);
+					Assert.Equal(new[] { shown[1], shown[0] }, moved.Take(2));
+				});
+				// a new start has no current button set until the saved one is applied
+				Rallato.Controls.ButtonSetManager.TheInstance.CurrentTheme = null;
+				WithChart(3, chart => Assert.Equal(moved, PaneButtons(chart)));
+			}
+			finally
+			{
+				if (before != null)
+					System.IO.File.WriteAllBytes(file, before);
+				else
+					System.IO.File.Delete(file);
+				Rallato.Controls.ButtonSetManager.TheInstance.CurrentTheme = null;
+			}
+		}
+
+		[Fact]
+		public void ShowsEveryProcedureButtonWhereItCanBeClicked()
+		{
+			WithChart(3, chart =>
+			{
+				Control pane = Field<Rallato.Controls.ProcButtons.ProcButtons>(chart, "ProcButtons");
+				Assert.Equal(((Rallato.Controls.ButtonSetTheme)Rallato.Controls.ButtonSetManager.TheInstance.CurrentTheme).PBList.Count, PaneButtons(chart).Length);
+				ToolStrip strip = Descendants(pane).OfType<ToolStrip>().Single();
+				foreach (ToolStripItem button in strip.Items)
+				{
+					Rectangle shown = pane.RectangleToClient(strip.RectangleToScreen(button.Bounds));
+					Assert.True(button.Visible && pane.ClientRectangle.Contains(shown), button.Text + " at " + shown);
+					Assert.Same(button, strip.GetItemAt(button.Bounds.X + button.Width / 2, button.Bounds.Y + button.Height / 2));
+				}
+			});
+		}
+
 		/// <summary>What a layout shows: the open panes and the size of the chart.</summary>
 		private static string Arrangement(ChartForm chart)
 		{

@@ -743,6 +743,18 @@ namespace Rallato.Controls.ProcButtons
             outTheme = theme;
         }
 
+        /// <summary>
+        /// The dialog has no OK: the set as it leaves it, which the pane already shows, becomes the
+        /// current set, the one the pane's settings save.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            ITheme theme = null;
+            GetThemeFromDialog(ref theme);
+            ApplyThemeToSettingManager(theme);
+            base.OnFormClosed(e);
+        }
+
         #endregion ThemeFormBase Implementations ...
 
         #region events

@@ -367,11 +367,14 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		Control control;
 		public ControlContainerTool(string key) : base(key) { }
-		public override object Control { get => ((ControlContainerTool)Root).control ?? control; set => control = value as Control; }
+		public override object Control { get => ((ControlContainerTool)Root).control ?? control ?? (control = Named()); set => control = value as Control; }
+		/// <summary>The name of a control on the manager's container that the tool hosts when none is handed in.</summary>
 		public string ControlName { get; set; }
+		Control Named() => string.IsNullOrEmpty(ControlName) ? null : Manager?.DockWithinContainer?.Controls.Find(ControlName, true).FirstOrDefault();
 		internal override ToolStripItem CreateItem(bool inMenu)
 		{
 			var c = Control as Control;
+			if (c != null) c.Visible = true; // a control designed hidden shows once it is on the strip
 			return c == null ? (ToolStripItem)new ToolStripLabel() : new ToolStripControlHost(c) { AutoSize = false, Size = c.Size };
 		}
 		internal override void UpdateItem(ToolStripItem item, bool inMenu)
@@ -683,11 +686,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		public UltraToolbarsManager ToolbarsManager { get => manager; set { manager = value; value?.RegisterDockArea(this); } }
 		/// <summary>Strips built while the form was hidden count as hidden; they are measured again when it shows.</summary>
 		protected override void OnParentVisibleChanged(EventArgs e) { base.OnParentVisibleChanged(e); if (Visible) FitToStrips(); }
+		/// <summary>A strip that wraps its tools to the area's width grows, and the area with it.</summary>
+		protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); FitToStrips(); }
 		/// <summary>Sizes the area to the strips it holds.</summary>
 		internal void FitToStrips()
 		{
 			var rows = Controls.Cast<Control>().Where(c => c.Visible).ToList();
-			if (position == DockedPosition.Top || position == DockedPosition.Bottom) Height = rows.Sum(c => c is FlowLayoutPanel p ? p.Controls.Cast<Control>().Where(x => x.Visible).Select(x => x.Height).DefaultIfEmpty(0).Max() : c.Height);
+			if (position == DockedPosition.Top || position == DockedPosition.Bottom) Height = rows.Sum(c => c.Height = c.GetPreferredSize(new Size(Width, 0)).Height);
 			else Width = rows.Sum(c => c is FlowLayoutPanel p ? p.Controls.Cast<Control>().Where(x => x.Visible).Select(x => x.Width).DefaultIfEmpty(0).Max() : c.Width);
 		}
 	}
@@ -890,7 +895,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					var vertical = row.Key.DockedPosition == DockedPosition.Left || row.Key.DockedPosition == DockedPosition.Right;
 					var strips = row.OrderBy(t => t.DockedColumn).Select(tb => MakeStrip(tb, vertical)).ToList();
 					if (strips.Count == 1) { strips[0].Dock = vertical ? DockStyle.Left : DockStyle.Top; area.Controls.Add(strips[0]); continue; }
-					var panel = new FlowLayoutPanel { Dock = vertical ? DockStyle.Left : DockStyle.Top, FlowDirection = vertical ? FlowDirection.TopDown : FlowDirection.LeftToRight, WrapContents = false, AutoSize = true, Margin = Padding.Empty, Padding = Padding.Empty };
+					var panel = new FlowLayoutPanel { Dock = vertical ? DockStyle.Left : DockStyle.Top, FlowDirection = vertical ? FlowDirection.TopDown : FlowDirection.LeftToRight, WrapContents = true, AutoSize = true, Margin = Padding.Empty, Padding = Padding.Empty };
 					foreach (var strip in strips) { strip.Dock = DockStyle.None; strip.AutoSize = true; strip.Margin = Padding.Empty; panel.Controls.Add(strip); }
 					area.Controls.Add(panel);
 				}
@@ -906,6 +911,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			strip.GripStyle = tb.Settings.GrabHandleStyle == GrabHandleStyle.None || LockToolbars ? ToolStripGripStyle.Hidden : ToolStripGripStyle.Visible;
 			strip.ImageScalingSize = UseLargeImages ? ImageSizeLarge : ImageSizeSmall;
 			if (vertical) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+			else if (tb.IsMainMenuBar) strip.LayoutStyle = ToolStripLayoutStyle.Flow; // a menu bar wraps its tools onto more rows
 			var back = tb.Settings.Appearance?.BackColor ?? Color.Empty;
 			if (!back.IsEmpty) strip.BackColor = back;
 			AddTools(strip.Items, tb.Tools, false);
