@@ -594,6 +594,9 @@ namespace Rallato.Tests
 				Infragistics.Win.UltraWinEditors.UltraComboEditor combo = Ui.Descendants(main.View).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripControlHost>())
 					.SelectMany(h => Ui.Descendants(h.Control)).OfType<Infragistics.Win.UltraWinEditors.UltraComboEditor>().Single();
 				Assert.True(combo.Visible && main.View.ClientRectangle.Contains(main.View.RectangleToClient(combo.RectangleToScreen(combo.ClientRectangle))));
+				// its caption keeps the font it was designed in, whose line fits its height (Mono draws nothing where it does not)
+				Label caption = Ui.Descendants(combo.Parent).OfType<Label>().Single();
+				Assert.True(caption.Font.Height <= caption.Height, caption.Font.ToString());
 				string before = combo.Text;
 				Action<string> pick = name =>
 				{

@@ -375,7 +375,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			var c = Control as Control;
 			if (c != null) c.Visible = true; // a control designed hidden shows once it is on the strip
-			return c == null ? (ToolStripItem)new ToolStripLabel() : new ToolStripControlHost(c) { AutoSize = false, Size = c.Size };
+			return c == null ? (ToolStripItem)new ToolStripLabel() : new ToolStripControlHost(c) { AutoSize = false, Size = c.Size, Font = c.Font };
 		}
 		internal override void UpdateItem(ToolStripItem item, bool inMenu)
 		{
