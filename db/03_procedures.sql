@@ -77,6 +77,7 @@ DECLARE
   doc xml := procxml::xml;
   id integer := xml_text(doc, 'ProcId')::integer;
   tooth text := xml_text(doc, 'Tooth');
+  surf text := xml_text(doc, 'Surface');
   srflags integer := restoration_flags(xml_text(doc, 'pitstring'), xml_text(doc, 'cuspstring'));
 BEGIN
   UPDATE procedure_dat p SET
@@ -87,7 +88,11 @@ BEGIN
     amount = COALESCE(xml_text(doc, 'Amount')::numeric, p.amount),
     rangestart = CASE WHEN tooth ~ '^[0-9]+$' THEN tooth::smallint ELSE p.rangestart END,
     rangeend = CASE WHEN tooth ~ '^[0-9]+$' THEN tooth::smallint ELSE p.rangeend END,
-    surface = COALESCE(xml_text(doc, 'Surface'), p.surface),
+    surface = COALESCE(surf, p.surface),
+    -- a surface given sets its flags as p_sp_addpatientprocedure does
+    mesial = COALESCE((surf ~ 'M')::integer, p.mesial), occlusal = COALESCE(surf ~ '[OI]', p.occlusal),
+    distal = COALESCE(surf ~ 'D', p.distal), lingual = COALESCE(surf ~ 'L', p.lingual),
+    facial = COALESCE(surf ~ '[BF]', p.facial), classfive = COALESCE(surf ~ '5', p.classfive),
     claimid = COALESCE(xml_text(doc, 'ClaimId')::integer, p.claimid),
     txcaseid = COALESCE(xml_text(doc, 'TxCaseId')::integer, p.txcaseid),
     txcaseposition = COALESCE(xml_text(doc, 'TxCaseIndex')::smallint, p.txcaseposition),

@@ -165,8 +165,9 @@ namespace Rallato.Tests
 
 		/// <summary>
 		/// A composite on tooth 3 is added through admin.p_sp_addpatientprocedure, its fee changed
-		/// through p_sp_editpatientprocedure, and both show in Mary's progress items; deleting it
-		/// through p_sp_deletepatientprocedure takes it out of the database.
+		/// and surface (O to MO, with its surface flags) through p_sp_editpatientprocedure, and both
+		/// show in Mary's progress items; deleting it through p_sp_deletepatientprocedure takes it out
+		/// of the database.
 		/// </summary>
 		[Fact]
 		public void PatientProcedureIsAddedEditedAndDeletedThroughTheStoredProcedures()
@@ -188,11 +189,13 @@ namespace Rallato.Tests
 				Assert.Equal("D2391", loaded.AdaCode.Trim());
 
 				DBOpResult edited = ProcedureContainer.UpdateUsingXML(null, patient,
-					"<Procedure><ProcId>" + id + "</ProcId><PatId>2</PatId><Amount>175.50</Amount></Procedure>", "Patient asked for a shade match.");
+					"<Procedure><ProcId>" + id + "</ProcId><PatId>2</PatId><Amount>175.50</Amount><Surface>MO</Surface></Procedure>", "Patient asked for a shade match.");
 				Assert.NotEqual(EDBResult.GenericOperationFailure, edited.Result);
 				reloaded = new Patient(2);
 				loaded = Find(reloaded);
 				Assert.Equal(175.50m, loaded.Amount);
+				ProcedureRecord stored = new ProcedureRecord(null, id);
+				Assert.True(stored.Mesial == 1 && stored.Occlusal && !stored.Distal, stored.Surface);
 
 				// With the Totals feature (on in the seeded settings) the delete goes through
 				// p_sp_deletepatientprocedure.
