@@ -575,44 +575,39 @@ namespace Rallato.Tests
 		[Fact]
 		public void PickACopiedScriptOnTheScriptToolbar()
 		{
-			Rallato.Perio.Main.MainDialog main = (Rallato.Perio.Main.MainDialog)System.Runtime.Serialization.FormatterServices
-				.GetUninitializedObject(typeof(Rallato.Perio.Main.MainDialog));
-			typeof(Rallato.Perio.Main.MainDialog).GetField("_initialPatientNumber", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main, 1);
-			typeof(Rallato.Perio.Main.MainDialog).GetConstructor(Type.EmptyTypes).Invoke(main, null);
 			try
 			{
-				main.View.Show();
-				Application.DoEvents();
-				Ui.WhenShown<Rallato.Perio.EntrySettings.EntrySettingsView>(view =>
+				WithPerio(1, main =>
 				{
-					Ui.Field<ListBox>(view, "_scripts").SelectedItem = "GM Script";
-					Ui.Field<Button>(view, "_copyButton").PerformClick();
-					view.DialogResult = DialogResult.OK;
+					Ui.WhenShown<Rallato.Perio.EntrySettings.EntrySettingsView>(view =>
+					{
+						Ui.Field<ListBox>(view, "_scripts").SelectedItem = "GM Script";
+						Ui.Field<Button>(view, "_copyButton").PerformClick();
+						view.DialogResult = DialogResult.OK;
+					});
+					ClickTool(main.View, "EntrySettings");
+					Infragistics.Win.UltraWinEditors.UltraComboEditor combo = Ui.Descendants(main.View).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripControlHost>())
+						.SelectMany(h => Ui.Descendants(h.Control)).OfType<Infragistics.Win.UltraWinEditors.UltraComboEditor>().Single();
+					Assert.True(combo.Visible && main.View.ClientRectangle.Contains(main.View.RectangleToClient(combo.RectangleToScreen(combo.ClientRectangle))));
+					// its caption keeps the font it was designed in, whose line fits its height (Mono draws nothing where it does not)
+					Label caption = Ui.Descendants(combo.Parent).OfType<Label>().Single();
+					Assert.True(caption.Font.Height <= caption.Height, caption.Font.ToString());
+					string before = combo.Text;
+					Action<string> pick = name =>
+					{
+						combo.DroppedDown = true;
+						combo.SelectedItem = combo.Items.First(i => i.DisplayText == name);
+						combo.DroppedDown = false;
+						Application.DoEvents();
+					};
+					pick("Copy of GM Script");
+					Assert.Equal(Measure.GingivalMargin, main.Navigator.CurrentPosition.Measurement);
+					pick(before);
 				});
-				Ui.Descendants(main.View).OfType<ToolStrip>().SelectMany(s => Ui.Items(s.Items))
-					.First(i => i.Tag is Infragistics.Win.UltraWinToolbars.ToolBase tool && tool.Key == "EntrySettings").PerformClick();
-				Infragistics.Win.UltraWinEditors.UltraComboEditor combo = Ui.Descendants(main.View).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripControlHost>())
-					.SelectMany(h => Ui.Descendants(h.Control)).OfType<Infragistics.Win.UltraWinEditors.UltraComboEditor>().Single();
-				Assert.True(combo.Visible && main.View.ClientRectangle.Contains(main.View.RectangleToClient(combo.RectangleToScreen(combo.ClientRectangle))));
-				// its caption keeps the font it was designed in, whose line fits its height (Mono draws nothing where it does not)
-				Label caption = Ui.Descendants(combo.Parent).OfType<Label>().Single();
-				Assert.True(caption.Font.Height <= caption.Height, caption.Font.ToString());
-				string before = combo.Text;
-				Action<string> pick = name =>
-				{
-					combo.DroppedDown = true;
-					combo.SelectedItem = combo.Items.First(i => i.DisplayText == name);
-					combo.DroppedDown = false;
-					Application.DoEvents();
-				};
-				pick("Copy of GM Script");
-				Assert.Equal(Measure.GingivalMargin, main.Navigator.CurrentPosition.Measurement);
-				pick(before);
 			}
 			finally
 			{
 				Rallato.Perio.Trails.ScriptManager.GetScriptManager().Purge(new ScriptName("Copy of GM Script"));
-				main.View.Dispose();
 			}
 		}
 	}
