@@ -120,7 +120,7 @@ namespace Rallato.Chart
 
                         // Clinical notes get the new patient's progress items before notations and
                         // the picture are reopened.
-                        clinicalNotesControl1.PatientProgressItems = m_selectedPatient.Progress.Items; // for right now, we don't care about done status. see bug 1587
+                        clinicalNotesControl1.PatientProgressItems = m_selectedPatient.Progress.Items; // for right now, we don't care about done status.
 
                         // The previous patient's notation object is unloaded, its toolbar closed
                         // and the reference dropped. OpenNotations then cannot reuse strokes that
@@ -973,7 +973,7 @@ namespace Rallato.Chart
                 {
                     // we have registered to receive notifications every time we alter the Prog Notes pane. This
                     // is necessary because we have a toolbar setting as well. The only time we set this value 
-                    // ourselves is when we dont want to launch another notificaiton.      feature#10386
+                    // ourselves is when we dont want to launch another notificaiton.
                     ProgressNotes.ShowReferralStateChanged -= new Rallato.Controls.ProgressNotes.ProgressNotes.ShowReferralState(ShowReferralStateEvent);
                     // Between the -= and += the handler is detached, so this assignment does not
                     // call ShowReferralStateEvent back.

@@ -22,7 +22,7 @@ namespace Rallato.Chart.Engine3D
         /// <summary>
         /// Static, so every World shares it. SelectTeethModels sets it to the tooth view it picks.
         /// </summary>
-        static internal EToothView m_toothTypes = EToothView.Permanent; //for bug fix # 1071 -- 10/13/2004
+        static internal EToothView m_toothTypes = EToothView.Permanent;
 
 		#endregion
 
@@ -32,7 +32,7 @@ namespace Rallato.Chart.Engine3D
         /// </summary>
         private void SetDefaultRotations()
         {
-            int i = 0; // for bug fix 10/22/2004 -- generates an error when teeth have conditions
+            int i = 0; // avoids an error when teeth have conditions
             if (theLevel == ELevel.ThreeDView)
             {
                 MeshObject tooth;
@@ -103,7 +103,7 @@ namespace Rallato.Chart.Engine3D
                     if (((DisplayTooth)mouthFilter.AllTeeth[cnt]).DentitionState == EDentitionState.PRIMARY)
                     {
 					    primaryTeethPresent = true;
-                        m_toothTypes = EToothView.Mixed; // for bug fix 10/22/2004 -- generates an error when teeth have conditions
+                        m_toothTypes = EToothView.Mixed; // avoids an error when teeth have conditions
 					    break;
                     }
 			    }
@@ -117,20 +117,20 @@ namespace Rallato.Chart.Engine3D
                 // No permanent teeth gives the primary view, and so does a mouth with no teeth
                 // listed.
                 theView.ViewToothType = EToothView.Primary;
-                m_toothTypes = EToothView.Primary; // for bug fix 10/5/2004 -- Requirement
+                m_toothTypes = EToothView.Primary;
 				FillSceneGraph();
 			}
             else if (primaryTeethPresent && permTeethPresent == true)
             {
                 // Only the mixed case needs the filter to build its scene graph.
                 theView.ViewToothType = EToothView.Mixed;
-                m_toothTypes = EToothView.Mixed; // for bug fix 10/5/2004 -- Requirement
+                m_toothTypes = EToothView.Mixed;
                 FillMixedSceneGraph(mouthFilter);
             }
 			else if (permTeethPresent)
 			{
                 theView.ViewToothType = EToothView.Permanent;
-                m_toothTypes = EToothView.Permanent; // for bug fix 10/5/2004 -- Requirement
+                m_toothTypes = EToothView.Permanent;
                 FillSceneGraph();
 			}
 

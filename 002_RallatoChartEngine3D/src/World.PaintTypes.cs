@@ -441,7 +441,7 @@ namespace Rallato.Chart.Engine3D
         }
 
         /// <summary>
-        /// Fix for bug #9706 load new bridge/implant elements and add them to any toothGroup object
+        /// Load new bridge/implant elements and add them to any toothGroup object
         /// </summary>
         /// <param name="toothNumber">Internal tooth id ranged from 1-16/17-32</param>
         /// <param name="type">Adornment type</param>
@@ -756,7 +756,7 @@ namespace Rallato.Chart.Engine3D
             return eDBPaintType;
         }
         /// <summary>
-        /// Fix for issue #8003 state type is prior to surface ************internal use only!
+        /// State type is prior to surface ************internal use only!
         /// </summary>
         /// <param name="paintType">current paint type</param>
         /// <returns>"True" if pontic " false" everything else</returns>
@@ -770,7 +770,7 @@ namespace Rallato.Chart.Engine3D
             else return false;
         }
         /// <summary>
-        /// Fix for issue #8003 state type is prior to surface ************internal use only!
+        /// State type is prior to surface ************internal use only!
         /// </summary>
         /// <param name="paintType">current paint type</param>
         /// <returns>"True" if retainer " false" everything else</returns>
