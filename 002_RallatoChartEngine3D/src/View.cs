@@ -284,8 +284,8 @@ public class ArchView : View
 		/// <summary>
 		/// Initial capacities match the 32 permanent and 20 primary teeth.
 		/// </summary>
-		private ArrayList m_PermNumberArray = new ArrayList(32);
-		private ArrayList m_PrimaryNumberArray = new ArrayList(20);
+		private ArrayList m_PermNumberArray = new ArrayList(NUM_PERM_TEETH);
+		private ArrayList m_PrimaryNumberArray = new ArrayList(NUM_PRIMARY_TEETH);
 		private System.Drawing.Font systemFont = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
 		private Microsoft.DirectX.Direct3D.Font m_gFont;
 		private VertexBuffer m_pntBBoardPolys = null;

@@ -293,7 +293,7 @@ namespace Rallato.Chart.Engine3D
 			{
 				// Primary dentition uses 20 slots, the same count that Load3DModelsFromDisk
 				// allocates for it.
-				for (int i =0; i <20; i++)
+				for (int i =0; i <NUMBER_OF_PRIMARY_TEETH; i++)
 				{
 					(m_toothPositions[i] as toothPos).Loc = ArchPrimarys[i];
 					(m_toothPositions[i] as toothPos).Rot = new Quaternion(0,0,0,1);
@@ -427,7 +427,7 @@ namespace Rallato.Chart.Engine3D
 			else
 				if (World.m_toothTypes == EToothView.Primary)
 			{
-				for (int i =0; i < 20; i++)
+				for (int i =0; i < NUMBER_OF_PRIMARY_TEETH; i++)
 					m_toothPositions.Add(new toothPos());
 			}
 			m_toothlist = new toothGroup(device);
@@ -435,9 +435,9 @@ namespace Rallato.Chart.Engine3D
 			m_softTissuelist = new MeshGroup(device);
 			m_primarySoftTissuelist = new MeshGroup(device);
 			m_mixedSoftTissuelist = new MeshGroup(device);
-			m_implantList = new MeshGroup(device,4);
+			m_implantList = new MeshGroup(device,NUM_IMPLANT_MODELS);
 			m_bridgeList = new MeshGroup(device,NUM_PERM_TEETH );
-			m_primaryBridgeList = new MeshGroup(device, 20 );
+			m_primaryBridgeList = new MeshGroup(device, NUMBER_OF_PRIMARY_TEETH );
 			// The mesh lists are emptied before refilling, so a second load does not append
 			// duplicates.
 			teethMeshList.Clear();

@@ -445,7 +445,7 @@ namespace Rallato.Chart.Engine3D
 				{
 					// Only the first 20 groups are placed as primary teeth. Later groups are
 					// skipped and do not advance count.
-					if(count < 20)
+					if(count < NUMBER_OF_PRIMARY_TEETH)
 					{
 						tmpVec = (m_toothPositions[count] as toothPos).Loc;
 						float adj = 0;
@@ -610,7 +610,7 @@ namespace Rallato.Chart.Engine3D
 				}
 				else if(m_toothTypes == EToothView.Primary)
 				{
-					if(count < 20)
+					if(count < NUMBER_OF_PRIMARY_TEETH)
 					{
 						tmpVec = (m_toothPositions[count] as toothPos).Loc;
 						tg[0].Location = tmpVec;
