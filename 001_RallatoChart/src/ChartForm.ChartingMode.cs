@@ -681,13 +681,13 @@ namespace Rallato.Chart
 					Rallato.Shared.Forms.HelpAboutForm.Launch(this, Rallato.Shared.Forms.EHelpAboutModule.Chart);
 					break;
 				case EChartHelpType.Contents:
-					WinHelp(base.Handle, this.m_helpProvider.HelpNamespace, 3, 0);
+					WinHelp(base.Handle, this.m_helpProvider.HelpNamespace, (uint)EWinHelpCommand.HELP_INDEX, 0);
 					break;
 				case EChartHelpType.DentalTerms:
-					WinHelp(base.Handle, RegFuncs.GetPelneroExePath() + "DTXTERMS.HLP", 3, 800);
+					WinHelp(base.Handle, RegFuncs.GetPelneroExePath() + "DTXTERMS.HLP", (uint)EWinHelpCommand.HELP_INDEX, 800);
 					break;
 				case EChartHelpType.UsingHelp:
-					WinHelp(base.Handle, "WINHELP.HLP", 3, 0);
+					WinHelp(base.Handle, "WINHELP.HLP", (uint)EWinHelpCommand.HELP_INDEX, 0);
 					break;
 				case EChartHelpType.PelneroProfessor:
 						break;

@@ -156,9 +156,9 @@ namespace Rallato.Chart
             {
                 Rallato2DTeethControl teethControl = (Rallato2DTeethControl)m_chartingControl;
 
-                if (teethControl.ClientSize.Height > 100)
+                if (teethControl.ClientSize.Height > MINIMUM_HEIGHT)
                 {
-                    if (teethControl.ClientSize.Width > 100)
+                    if (teethControl.ClientSize.Width > MINIMUM_WIDTH)
                     {
                         // Selection and right-click stay off while the edit toolbar is up;
                         // OpenNotations turns them back on for the view modes.
