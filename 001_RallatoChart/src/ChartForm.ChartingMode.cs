@@ -287,7 +287,7 @@ namespace Rallato.Chart
 					ComboBoxTool providers = (ComboBoxTool) ToolbarsManager.Tools["ProviderComboToolbarItem"];
 					foreach( ValueListItem i in providers.ValueList.ValueListItems )
 					{
-						if( (string)i.DisplayText == value.ProviderId )
+						if( i.DisplayText == value.ProviderId )
 						{
 							providers.SelectedItem = i;
 							if( value.ProviderId != m_chartUseProvider.ProviderId )
@@ -571,7 +571,7 @@ namespace Rallato.Chart
                     {
 					    // Tooth numbers are read here, after any dentition change above, using the
 					    // state as of m_chartPaintFilter.ToDate.
-					    ProcedureAdder.CreateNewProcedures((string[])
+					    ProcedureAdder.CreateNewProcedures(
                             this.CachedProcCodes,
 						    this.m_selectedPatient,
 						    ChartUseProvider.ProviderId,

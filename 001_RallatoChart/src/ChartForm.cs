@@ -580,7 +580,7 @@ namespace Rallato.Chart
                         {
                             // LParam carries the patient id. On a 64-bit process, ToInt32 throws
                             // OverflowException when the value does not fit in 32 bits.
-                            SetStartupPatient(((IntPtr)msg.LParam).ToInt32());
+                            SetStartupPatient(msg.LParam.ToInt32());
                         }
                     }
                 }
