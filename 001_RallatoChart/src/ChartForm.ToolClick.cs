@@ -13,14 +13,12 @@ using Rallato.Chart.SelectForms;
 using Rallato.Chart.Print;
 using Rallato.Chart.DisplaySetup;
 using RallatoImage = Img.Image.RallatoImage;
-using HlpStyle = System.Drawing.Font;
 using DocV = DocVStripLib;
 
 // [BEGIN RALLATO-SPECIFIC UTILITY]
 
 using SelectPatientForm = Rallato.Shared.Forms.SelectPatientForm;
 using Password=Rallato.Shared.Legacy.Password;
-using DxDebug = System.Diagnostics.Debug;
 using Rallato.Shared.Nondb;
 using Rallato.Controls.Tx;
 using Rallato.Controls.Notation;
