@@ -54,11 +54,11 @@ namespace Rallato.Shared.Nondb
 			// cnt is the number of bytes copied, without the terminating null. The API is the ANSI
 			// variant, so the bytes are decoded as windows-1252. Values longer than 299 bytes come
 			// back truncated.
-			string nyet = System.Text.Encoding.GetEncoding("windows-1252").GetString(br, 0, cnt);
+			string iniValue = System.Text.Encoding.GetEncoding("windows-1252").GetString(br, 0, cnt);
 			//Return as string
 			char[] cArray = new char[1];
 			// The one-element array holds '\0', so this strips trailing null characters.
-			ret = nyet.TrimEnd(cArray);
+			ret = iniValue.TrimEnd(cArray);
 		
 		
 			return ret;
