@@ -746,8 +746,7 @@ namespace Rallato.Chart.Engine3D
             enumerationSettings.Enumerate();
             m_teethWinForm.Cursor = Cursors.Default;
             
-            bool foundfbm = FindBestWindowedMode(false, false);
-            return foundfbm;
+            return FindBestWindowedMode(false, false);
         }
 
         /// <summary>
@@ -903,7 +902,6 @@ namespace Rallato.Chart.Engine3D
         {
             try
             {
-                    bool mmm = MeshObject.MMF;
                     switch (m_currentLevel)
                     {
                         case ELevel.ArchView:
