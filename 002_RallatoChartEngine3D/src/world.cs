@@ -242,7 +242,7 @@ namespace Rallato.Chart.Engine3D
             get { return m_patientLoaded; }
         }
 
-        public Device Dvice
+        public Device Device
         {
             get { return device; }
         }
