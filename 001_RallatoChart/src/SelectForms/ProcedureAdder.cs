@@ -320,13 +320,13 @@ namespace Rallato.Chart.SelectForms
 						}
 
 						// make a procedure for each tooth
-						ArrayList alteppr = new ArrayList(selectedToothNumbers);
+						ArrayList remainingTeeth = new ArrayList(selectedToothNumbers);
 						// Teeth are posted lowest first. The surface dialog is given the current
 						// tooth and all teeth still waiting.
-						alteppr.Sort();
-						while(alteppr.Count != 0)
+						remainingTeeth.Sort();
+						while(remainingTeeth.Count != 0)
 						{
-							ERallatoToothNumber etoothnum = (ERallatoToothNumber)alteppr[0];
+							ERallatoToothNumber etoothnum = (ERallatoToothNumber)remainingTeeth[0];
 							proc = ProcedureContainer.SetupCreateContainer(patient, 
 								pr.CodeId, esubmitStatus, etoothnum, etoothnum);
 
@@ -352,7 +352,7 @@ namespace Rallato.Chart.SelectForms
 									//select surfaces
 									string s_SurfaceStr = "";
 									SurfaceRestorationFlags ssrf = 0;
-									ERallatoToothNumber[] eDTN = (ERallatoToothNumber[]) alteppr.ToArray(typeof(ERallatoToothNumber));
+									ERallatoToothNumber[] eDTN = (ERallatoToothNumber[]) remainingTeeth.ToArray(typeof(ERallatoToothNumber));
 									SurfaceSelectForm.SurfaceSelectFormReturnValue ssfrv =SurfaceSelectForm.Select(
 										adaCode, ref s_SurfaceStr, ref ssrf, eDTN);
 									if(ssfrv == SurfaceSelectForm.SurfaceSelectFormReturnValue.Cancel)
@@ -382,7 +382,7 @@ namespace Rallato.Chart.SelectForms
 							proc.DbAdd(patient, chartProviderId);						
 
 							// Removing the front keeps index 0 as the next lowest tooth.
-							alteppr.RemoveAt(0);
+							remainingTeeth.RemoveAt(0);
 						}
 						break;
 					case EProcedureTreatmentArea.Quadrant:
