@@ -287,7 +287,7 @@ namespace Rallato.Chart
 					ComboBoxTool providers = (ComboBoxTool) ToolbarsManager.Tools["ProviderComboToolbarItem"];
 					foreach( ValueListItem i in providers.ValueList.ValueListItems )
 					{
-						if( (string)i.DisplayText == value.ProviderId )
+						if( i.DisplayText == value.ProviderId )
 						{
 							providers.SelectedItem = i;
 							if( value.ProviderId != m_chartUseProvider.ProviderId )
@@ -571,7 +571,7 @@ namespace Rallato.Chart
                     {
 					    // Tooth numbers are read here, after any dentition change above, using the
 					    // state as of m_chartPaintFilter.ToDate.
-					    ProcedureAdder.CreateNewProcedures((string[])
+					    ProcedureAdder.CreateNewProcedures(
                             this.CachedProcCodes,
 						    this.m_selectedPatient,
 						    ChartUseProvider.ProviderId,
@@ -681,13 +681,13 @@ namespace Rallato.Chart
 					Rallato.Shared.Forms.HelpAboutForm.Launch(this, Rallato.Shared.Forms.EHelpAboutModule.Chart);
 					break;
 				case EChartHelpType.Contents:
-					WinHelp(base.Handle, this.m_helpProvider.HelpNamespace, 3, 0);
+					WinHelp(base.Handle, this.m_helpProvider.HelpNamespace, (uint)EWinHelpCommand.HELP_INDEX, 0);
 					break;
 				case EChartHelpType.DentalTerms:
-					WinHelp(base.Handle, RegFuncs.GetPelneroExePath() + "DTXTERMS.HLP", 3, 800);
+					WinHelp(base.Handle, RegFuncs.GetPelneroExePath() + "DTXTERMS.HLP", (uint)EWinHelpCommand.HELP_INDEX, 800);
 					break;
 				case EChartHelpType.UsingHelp:
-					WinHelp(base.Handle, "WINHELP.HLP", 3, 0);
+					WinHelp(base.Handle, "WINHELP.HLP", (uint)EWinHelpCommand.HELP_INDEX, 0);
 					break;
 				case EChartHelpType.PelneroProfessor:
 						break;
