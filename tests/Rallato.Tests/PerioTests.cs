@@ -31,7 +31,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 1: the patient of /id is loaded with today's exam for the default provider; an id no
+		/// The patient of /id is loaded with today's exam for the default provider; an id no
 		/// patient has is refused.
 		/// </summary>
 		[Fact]
@@ -49,7 +49,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 4: an exam is saved, read back the same, moved to another date and deleted.
+		/// An exam is saved, read back the same, moved to another date and deleted.
 		/// </summary>
 		[Fact]
 		public void SaveReadBackChangeDateAndDeleteExam()
@@ -87,7 +87,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 5: the exam summary averages and reports the deepest pocket of a sextant.
+		/// The exam summary averages and reports the deepest pocket of a sextant.
 		/// </summary>
 		[Fact]
 		public void ExamSummaryOfASextant()
@@ -103,7 +103,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 8: switching patient reloads the perio patient with the other patient's exams.
+		/// Switching patient reloads the perio patient with the other patient's exams.
 		/// </summary>
 		[Fact]
 		public void SwitchPatient()
@@ -118,7 +118,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 2: pocket depth, bleeding and mobility entered into today's exam through the grid
+		/// Pocket depth, bleeding and mobility entered into today's exam through the grid
 		/// data (as the pad, the keyboard and the grid enter them), undone and redone.
 		/// </summary>
 		[Fact]
@@ -147,7 +147,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 2 through the data-entry pane of the main window as MainDialog builds it for /id1:
+		/// Measurements entered through the data-entry pane of the main window as MainDialog builds it for /id1:
 		/// entering a value box moves the entry cursor to its site once and a typed value is stored
 		/// for that site; a grade chosen in the site's FG box is stored for it.
 		/// </summary>
@@ -206,7 +206,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 3: the default probing script starts on the first tooth's pocket depth and each
+		/// The default probing script starts on the first tooth's pocket depth and each
 		/// entry advances along it; moving back returns to the start. The arrow keys move the
 		/// cursor a grid column at a time, onto the site of that column.
 		/// </summary>
@@ -240,7 +240,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 7: the print options chosen in the options dialog are kept for the next print.
+		/// The print options chosen in the options dialog are kept for the next print.
 		/// </summary>
 		[Fact]
 		public void PrintOptionsAreKept()
@@ -325,7 +325,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 6: the exam comparison lists the chosen exams newest first and computes the change of
+		/// The exam comparison lists the chosen exams newest first and computes the change of
 		/// a site between them; the graphic chart draws pocket-depth bars from the exam's (lingual)
 		/// depths, a distal depth of tooth 3 left of a mesial one (as the grid and the data-entry
 		/// pane place them), and none for an exam without depths.
@@ -383,7 +383,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 6, the comparison window as the main window opens it: under the D C M header of tooth
+		/// The exam comparison in its window, as the main window opens it: under the D C M header of tooth
 		/// 3 each exam's facial depths stand in the third of their site, and the Change row puts
 		/// the arrow of each site's change (deeper distal, same centre, shallower mesial) in that
 		/// third.
@@ -478,7 +478,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 7: the charts and letters checked in the print dialog reach the report engine: the
+		/// The charts and letters checked in the print dialog reach the report engine: the
 		/// exam report prints each chart on the printer, and the letters data holds the checked letter.
 		/// </summary>
 		[Fact]
@@ -538,7 +538,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 3 setup: the skip conditions chosen in the entry settings are kept for the next
+		/// The skip conditions chosen in the entry settings are kept for the next
 		/// session, and a script copied there is listed until it is purged.
 		/// </summary>
 		[Fact]
@@ -569,7 +569,7 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Job 3: a script copied in Setup › Entry Settings is picked in the script combo of the
+		/// A script copied in Setup › Entry Settings is picked in the script combo of the
 		/// toolbar (the group box the toolbar hosts by name) and the entry follows it.
 		/// </summary>
 		[Fact]
