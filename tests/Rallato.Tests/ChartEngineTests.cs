@@ -77,7 +77,7 @@ namespace Rallato.Tests
 				// Upper row: teeth 1..16 from the left; lower row: 32..17.
 				chart.Click(MouseButtons.Left, 72, 60);    // tooth 3
 				chart.Click(MouseButtons.Left, 72, 200);   // tooth 30
-				Assert.Equal(new short[] { 3, 30 }, ((IChartEngine)chart).SelectedToothPositions);
+				Assert.Equal(new short[] { 3, 30 }, chart.SelectedToothPositions);
 				Assert.Equal(new short[] { 3, 30 }, selections[selections.Count - 1]);
 
 				chart.Click(MouseButtons.Left, 72, 60);    // tooth 3 again drops it

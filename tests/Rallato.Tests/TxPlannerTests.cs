@@ -559,7 +559,7 @@ namespace Rallato.Tests
 				ClickSetting(form, "CaseNoteTemplateSetupButton");
 				Rallato.PORep.TreatmentPlan.TxTemplateNameRecord template = Rallato.PORep.TreatmentPlan.TxTemplateNameRecord.LoadAll()
 					.Cast<Rallato.PORep.TreatmentPlan.TxTemplateNameRecord>().Single(r => r.Description == "Implant " + tag);
-				Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord note = new Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord((int)template.NoteTemplateId);
+				Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord note = new Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord(template.NoteTemplateId);
 				try
 				{
 					Assert.Equal("Implant consult " + tag, note.Text);

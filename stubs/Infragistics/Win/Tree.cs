@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinTree
 		public string Key { get => Name; set => Name = value; }
 		public new TreeNodesCollection Nodes { get; }
 		public new UltraTreeNode Parent => base.Parent as UltraTreeNode;
-		public UltraTree Control => TreeView as UltraTree;
+		public UltraTree Control => TreeView;
 		public Override Override => over;
 		public ImagesCollection LeftImages { get; } = new ImagesCollection();
 		public ImagesCollection RightImages { get; } = new ImagesCollection();
