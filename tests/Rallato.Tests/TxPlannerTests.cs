@@ -312,7 +312,7 @@ namespace Rallato.Tests
 				Assert.Equal(EPreAuthStatus.Needed, stored() & EPreAuthStatus.Needed);
 				selectProcedure(procId);
 				ClickTool(form, "Clear");
-				Assert.Equal((EPreAuthStatus)0, stored() & EPreAuthStatus.Needed);
+				Assert.Equal(EPreAuthStatus.Unset, stored() & EPreAuthStatus.Needed);
 			});
 		}
 
