@@ -27,7 +27,7 @@ namespace Rallato.Tests
 			{
 				WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
 				{
-					OnSetupDialog<Rallato.Shared.Forms.SelectPatientForm>(dialog =>
+					WhenShown<Rallato.Shared.Forms.SelectPatientForm>(dialog =>
 					{
 						Field<TextBox>(dialog, "_searchTextBox").Text = "Lopez";
 						Field<ListView>(dialog, "_patientList").Items.Cast<ListViewItem>().Single(i => ((Rallato.PORep.Misc.SelectPatient.SelectPatientRecord)i.Tag).PatientId == 4).Selected = true;
@@ -91,7 +91,7 @@ namespace Rallato.Tests
 					// John's plan 1: $1500 a year per person.
 					Click(Outline(form), "Insurance Benefit Information");
 					string annual = null;
-					OnSetupDialog<Rallato.Controls.TxPresenter.Helper_Forms.TxInsuranceBenefitsDetailsForm>(benefits =>
+					WhenShown<Rallato.Controls.TxPresenter.Helper_Forms.TxInsuranceBenefitsDetailsForm>(benefits =>
 					{
 						annual = Descendants(benefits).Single(c => c.Name == "PatPriAnnualBenL").Text;
 						benefits.Close();
@@ -100,7 +100,7 @@ namespace Rallato.Tests
 					Assert.Equal("1500", annual.Split('.')[0]);
 
 					// The consent recorded for the case carries the case's procedures.
-					OnSetupDialog<PresInformedConsentForm>(dialog =>
+					WhenShown<PresInformedConsentForm>(dialog =>
 					{
 						ComboBox forms = Descendants(dialog).OfType<ComboBox>().Single(c => c.Name == "formCombo");
 						forms.SelectedIndex = forms.Items.Cast<object>().ToList().FindIndex(i => i.ToString().StartsWith(consent.Name));

@@ -12,7 +12,7 @@ namespace Rallato.Tests
 	public partial class PresenterTests
 	{
 		/// <summary>Runs the action on the first visible form of type T once its modal loop shows it.</summary>
-		private static void OnSetupDialog<T>(Action<T> action, string typeName = null) where T : Form
+		private static void WhenShown<T>(Action<T> action, string typeName = null) where T : Form
 		{
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += (s, e) =>
@@ -38,7 +38,7 @@ namespace Rallato.Tests
 		/// <summary>Answers the next message box with the button of the text.</summary>
 		private static void AnswerMessageBox(string button)
 		{
-			OnSetupDialog<Form>(box =>
+			WhenShown<Form>(box =>
 			{
 				Descendants(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
 			}, "MessageBoxForm");
@@ -54,9 +54,9 @@ namespace Rallato.Tests
 			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
 			{
 				patientedu topics = Field<patientedu>(form, "patientedu3");
-				OnSetupDialog<PatEdTopicSetupForm>(setup =>
+				WhenShown<PatEdTopicSetupForm>(setup =>
 				{
-					OnSetupDialog<CategorySetupForm>(categories =>
+					WhenShown<CategorySetupForm>(categories =>
 					{
 						// added under a first name, then renamed
 						Field<TextBox>(categories, "StatusTextBox").Text = category + " new";
@@ -88,7 +88,7 @@ namespace Rallato.Tests
 				Click(topics, "AddToCasePresenter");
 				Assert.Contains(Outline(form).PlayerItems.Cast<PlayerItem>(), i => i.TopicID == topic.TopicId);
 
-				OnSetupDialog<PatEdTopicSetupForm>(setup =>
+				WhenShown<PatEdTopicSetupForm>(setup =>
 				{
 					Field<Infragistics.Win.UltraWinEditors.UltraTextEditor>(setup, "topicTitleInput").Text = title + " edited";
 					Field<Infragistics.Win.Misc.UltraButton>(setup, "okButton").PerformClick();
@@ -103,7 +103,7 @@ namespace Rallato.Tests
 				Assert.Empty(PETopicRecord.LoadByCategory(added.DefId));
 				Assert.Empty(PELinkRecord.LoadAllByTopic(topic.TopicId));
 
-				OnSetupDialog<CategorySetupForm>(categories =>
+				WhenShown<CategorySetupForm>(categories =>
 				{
 					ListBox list = Field<ListBox>(categories, "StatusListBox");
 					list.SelectedIndex = list.Items.Cast<DefPatEdCatRecord>().ToList().FindIndex(c => c.DefId == added.DefId);
@@ -132,7 +132,7 @@ namespace Rallato.Tests
 				{
 					CaseOutlineControl outline = Outline(form);
 					Assert.NotNull(outline.CaseOutlineExplorerBar.Groups["Case Detail"]);
-					OnSetupDialog<CaseOutlineSetup>(setup =>
+					WhenShown<CaseOutlineSetup>(setup =>
 					{
 						CheckedListBox sections = Field<CheckedListBox>(setup, "outlineCheckedListBox");
 						sections.SetItemChecked(sections.Items.IndexOf("Case Detail"), false);
@@ -143,7 +143,7 @@ namespace Rallato.Tests
 					Assert.DoesNotContain(outline.PlayerItems.Cast<PlayerItem>(), i => i.Description == "Case Detail");
 					Assert.Contains(outline.PlayerItems.Cast<PlayerItem>(), i => i.Description == "Patient Chart (Charting View)");
 
-					OnSetupDialog<WelcomePageSetup>(setup =>
+					WhenShown<WelcomePageSetup>(setup =>
 					{
 						Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(setup, "welcomePageShowCheck").Checked = true;
 						Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(setup, "practiceInfoTextCheck").Checked = true;

@@ -32,7 +32,7 @@ namespace Rallato.Tests
 					bar.ActiveItem = bar.Groups.SelectMany(g => g.Items).Single(i => i.Text == topic.Title);
 					Click(topics, "AddToCasePresenter");
 
-					OnSetupDialog<RptTreatmentCase.TreatmentCaseDlg>(dialog =>
+					WhenShown<RptTreatmentCase.TreatmentCaseDlg>(dialog =>
 					{
 						((Infragistics.Win.UltraWinEditors.UltraCheckEditor)Descendants(dialog).Single(c => c.Name == "checkBoxPrintPreview")).Checked = false;
 						foreach (string box in new[] { "checkBoxPatEducation", "checkBoxSnapshots" })

@@ -166,13 +166,13 @@ namespace Rallato.Tests
 				var tools = Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(snapshots, "SnapshotsToolbarsManager");
 				Action<string> menu = key => Call(snapshots, "SnapshotsToolbarsManager_ToolClick", tools, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(tools.Tools[key], null));
 				string displayed = null;
-				OnSetupDialog<ViewSnapshot>(view => { displayed = view.Text; view.Close(); });
+				WhenShown<ViewSnapshot>(view => { displayed = view.Text; view.Close(); });
 				menu("Display");
 				Assert.EndsWith(shot.Name, displayed);
 				Clipboard.Clear();
 				menu("Copy to Clipboard");
 				Assert.True(Clipboard.ContainsImage());  // Mono's clipboard gives no image back to read
-				OnSetupDialog<Form>(save =>
+				WhenShown<Form>(save =>
 				{
 					Descendants(save).Single(c => c.GetType() == typeof(ComboBox) && c.Text == shot.Name).Text = export;
 					Descendants(save).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
@@ -182,7 +182,7 @@ namespace Rallato.Tests
 					Assert.Equal(shot.Picture.Size, exported.Size);
 				File.Delete(export);
 				System.Data.DataSet printed = null;
-				OnSetupDialog<Rallato.crPrint.PrintPreviewDlg>(preview => { printed = ((System.Data.DataSet)preview.InternalReport.DataSource).Copy(); preview.Close(); });
+				WhenShown<Rallato.crPrint.PrintPreviewDlg>(preview => { printed = ((System.Data.DataSet)preview.InternalReport.DataSource).Copy(); preview.Close(); });
 				menu("Print All");
 				Assert.NotEmpty((byte[])printed.Tables["Snapshots"].Rows.Cast<System.Data.DataRow>().Single()["Image1"]);
 				Click(snapshots, "Delete");
