@@ -18,7 +18,7 @@ for f in files:
 TYPEMAP = {'string':'text','String':'text','int':'integer','Int32':'integer','System.Int32':'integer','short':'smallint','Int16':'smallint','System.Int16':'smallint',
  'decimal':'numeric(14,4)','Decimal':'numeric(14,4)','DateTime':'timestamp','System.DateTime':'timestamp','bool':'boolean','Boolean':'boolean','byte[]':'bytea','Byte[]':'bytea',
  'byte':'smallint','Byte':'smallint','long':'bigint','Int64':'bigint','double':'double precision','Double':'double precision','float':'real','char':'char(1)','TimeSpan':'time','sbyte':'smallint','ushort':'integer','uint':'bigint'}
-RANK = {'smallint':1,'integer':2,'bigint':3,'numeric(14,4)':4,'real':4,'double precision':5,'boolean':0,'timestamp':0,'bytea':0,'char(1)':0,'text':9,'text':10}
+RANK = {'smallint':1,'integer':2,'bigint':3,'numeric(14,4)':4,'real':4,'double precision':5,'boolean':0,'timestamp':0,'bytea':0,'char(1)':0,'text':10}
 warn = []
 for f in files:
     s = open(f, encoding='utf-8', errors='replace').read()
