@@ -158,7 +158,7 @@ namespace Infragistics.Win
 		}
 
 		public void Reset() { backColor = backColor2 = foreColor = borderColor = Color.Empty; image = null; textHAlign = imageHAlign = HAlign.Default; textVAlign = imageVAlign = VAlign.Default; fontData.Reset(); }
-		public Appearance Clone() { var a = (Appearance)MemberwiseClone(); return a; }
+		public Appearance Clone() { return (Appearance)MemberwiseClone(); }
 
 		/// <summary>Copies the properties set on <paramref name="source"/> into this appearance.</summary>
 		public void MergeData(Appearance source)

@@ -204,7 +204,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (appearance != null && !appearance.ForeColor.IsEmpty) item.ForeColor = appearance.ForeColor;
 		}
 
-		public virtual object Clone() { var t = (ToolBase)MemberwiseClone(); return t; }
+		public virtual object Clone() { return MemberwiseClone(); }
 		public override string ToString() => Key;
 	}
 
