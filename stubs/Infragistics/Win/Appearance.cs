@@ -70,10 +70,10 @@ namespace Infragistics.Win
 	public class Appearance : AppearanceBase
 	{
 		readonly FontData fontData = new FontData();
-		Color backColor, backColor2, foreColor, borderColor, backColorDisabled, foreColorDisabled, borderColor3DBase;
+		Color backColor, backColor2, foreColor, borderColor, foreColorDisabled, borderColor3DBase;
 		object image; Image imageBackground;
 		HAlign textHAlign, imageHAlign; VAlign textVAlign, imageVAlign;
-		GradientStyle gradient; Alpha alpha, imageAlpha, borderAlpha, backColorAlpha; int alphaLevel; Cursor cursor;
+		GradientStyle gradient; Alpha imageAlpha, borderAlpha; Cursor cursor;
 		TextTrimming textTrimming;
 		public Appearance() { fontData.Changed += (s, e) => OnChanged(); }
 		public Appearance(string key) : this() { Key = key; }
