@@ -83,10 +83,10 @@ namespace Infragistics.Win.Misc
 	/// <summary>A WinForms group box with an Infragistics appearance and header settings.</summary>
 	public class UltraGroupBox : GroupBox, ISupportInitialize
 	{
-		readonly AppearanceSlot appearance, contentAppearance, headerAppearance;
+		readonly AppearanceSlot appearance, headerAppearance;
 		public UltraGroupBox()
 		{
-			appearance = new AppearanceSlot(this); contentAppearance = new AppearanceSlot(this);
+			appearance = new AppearanceSlot(this);
 			headerAppearance = new AppearanceSlot(new Label());
 		}
 		public Appearance Appearance { get => appearance.Value; set => appearance.Value = value; }

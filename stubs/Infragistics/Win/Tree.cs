@@ -42,7 +42,7 @@ namespace Infragistics.Win.UltraWinTree
 	public class Override
 	{
 		internal event EventHandler Changed;
-		readonly AppearanceHolder node = new AppearanceHolder(), expanded = new AppearanceHolder(), selected = new AppearanceHolder();
+		readonly AppearanceHolder node = new AppearanceHolder(), expanded = new AppearanceHolder();
 		public Override() { node.Changed += (s, e) => Changed?.Invoke(this, e); expanded.Changed += (s, e) => Changed?.Invoke(this, e); }
 		public Appearance NodeAppearance { get => node.Appearance; set => node.Appearance = value; }
 		public Appearance ExpandedNodeAppearance { get => expanded.Appearance; set => expanded.Appearance = value; }
