@@ -312,7 +312,7 @@ namespace Rallato.Tests
 				Assert.Equal(EPreAuthStatus.Needed, stored() & EPreAuthStatus.Needed);
 				selectProcedure(procId);
 				ClickTool(form, "Clear");
-				Assert.Equal((EPreAuthStatus)0, stored() & EPreAuthStatus.Needed);
+				Assert.Equal(EPreAuthStatus.Unset, stored() & EPreAuthStatus.Needed);
 			});
 		}
 
@@ -559,7 +559,7 @@ namespace Rallato.Tests
 				ClickSetting(form, "CaseNoteTemplateSetupButton");
 				Rallato.PORep.TreatmentPlan.TxTemplateNameRecord template = Rallato.PORep.TreatmentPlan.TxTemplateNameRecord.LoadAll()
 					.Cast<Rallato.PORep.TreatmentPlan.TxTemplateNameRecord>().Single(r => r.Description == "Implant " + tag);
-				Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord note = new Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord((int)template.NoteTemplateId);
+				Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord note = new Rallato.PORep.TreatmentPlan.NotesTxTemplateRecord(template.NoteTemplateId);
 				try
 				{
 					Assert.Equal("Implant consult " + tag, note.Text);

@@ -42,7 +42,7 @@ namespace Infragistics.Win.UltraWinTree
 	public class Override
 	{
 		internal event EventHandler Changed;
-		readonly AppearanceHolder node = new AppearanceHolder(), expanded = new AppearanceHolder(), selected = new AppearanceHolder();
+		readonly AppearanceHolder node = new AppearanceHolder(), expanded = new AppearanceHolder();
 		public Override() { node.Changed += (s, e) => Changed?.Invoke(this, e); expanded.Changed += (s, e) => Changed?.Invoke(this, e); }
 		public Appearance NodeAppearance { get => node.Appearance; set => node.Appearance = value; }
 		public Appearance ExpandedNodeAppearance { get => expanded.Appearance; set => expanded.Appearance = value; }
@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinTree
 		public string Key { get => Name; set => Name = value; }
 		public new TreeNodesCollection Nodes { get; }
 		public new UltraTreeNode Parent => base.Parent as UltraTreeNode;
-		public UltraTree Control => TreeView as UltraTree;
+		public UltraTree Control => TreeView;
 		public Override Override => over;
 		public ImagesCollection LeftImages { get; } = new ImagesCollection();
 		public ImagesCollection RightImages { get; } = new ImagesCollection();
