@@ -677,12 +677,12 @@ namespace Rallato.Perio.Business
         }
 
         /// <summary>
-        /// Supporting information addition based on id 399889.
+        /// Supporting information addition.
         /// </summary>
         public List<EPerioRiskFactors> SelectedRiskFactors => AllRiskFactors.Where(factor => RiskFactors.GetValue(factor.Format())).ToList();
 
         /// <summary>
-        /// Supporting information addition based on id 399889.
+        /// Supporting information addition.
         /// </summary>
         public List<EPerioHealth> SelectedHealthFactors => AllHealthFactors.Where(factor => HealthFactors.GetValue(factor.Format())).ToList();
 

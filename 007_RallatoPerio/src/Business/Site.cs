@@ -210,12 +210,10 @@ namespace Rallato.Perio.Business
         }
 
         /// <summary>
-        /// (Bug Fix id 9540 )
         /// Private method that intializes data members to true;
         /// </summary>
         private void InitBlanks()
         {
-            //Bug Fix id 9540
             PocketDepthBlank = true;
             BleedingBlank = true;
             SuppurationBlank = true;

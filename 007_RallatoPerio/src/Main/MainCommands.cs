@@ -340,13 +340,12 @@ namespace Rallato.Perio.Main
             INewExamData newExamData = new NewExamData(DataBase, CurrentPatient);
 			#region New Exam Args
 			newExamData.ExistingExamDates = CurrentPatient.Exams.ExistingExamDates( ESelectExamFilter.SELECT_EXAM );
-            // PSA Bug #19512
             Provider providerInSysCache = RallatoSysCache.Users.FindById(CurrentPatient.CurrentExam.DentalProviderId.Id);
             // If the current exam's provider is missing from the system cache or is inactive, the
             // new exam defaults to the patient's primary provider instead.
             if (providerInSysCache == null || providerInSysCache.Inactive)
             {
-                // Bug #15743 - Create a new patient instance since the patient object is not thread safe.
+                // Create a new patient instance since the patient object is not thread safe.
                 Patient chartPatient = new Patient(CurrentPatient.PatientId);
                 newExamData.DentalProviderId = new ProviderID(chartPatient.PrimaryProviderId);
             }
@@ -450,7 +449,7 @@ namespace Rallato.Perio.Main
 
 		public void Refresh()
 		{
-            // Bug 16079 - Close the module if the patient is no longer valid.
+            // Close the module if the patient is no longer valid.
             if (((Patient)_database.ChartPatient).IsStillValidPatient == Patient.EPatientValidStatus.NOT_VALID)
             {
                 Rallato.Controls.RallatoMessageBox.Show("The current patient information is no longer valid. The patient or family may have been deleted at another workstation.\n\nThe patient will be cleared and the module may be closed.",
@@ -549,7 +548,7 @@ namespace Rallato.Perio.Main
                     // exam and print it. Otherwise printing stops with a notice.
                     if (CurrentExam.Dirty == false && CurrentExam.HasExamBeenSaved == false)
                     {
-                        // #8370/#3179 - Providing users the choice to print or not 
+                        // Providing users the choice to print or not 
                         if (CurrentPatient.Exams.DoesCurrentExamContainDataFromPreviousExam)
                         {
                             result = Rallato.Controls.RallatoMessageBox.Show("No new exam information has been entered for " + CurrentPatient.Patient.Name_FML + ". \n\n" + "Would you like to open and print this patient's previous exam from " + CurrentPatient.Exams.PreviousExam.DateOfExam.ToShortDateString() + "?",
@@ -594,7 +593,7 @@ namespace Rallato.Perio.Main
                     #endregion
 
                     result = System.Windows.Forms.DialogResult.OK;
-                    // #8370/#3179 - Preserving the print options screen to bypass only if preference is set.
+                    // Preserving the print options screen to bypass only if preference is set.
                     if (printData.PrintOptionData.DisplayPrintOptions)
                         result = this.PrinterSetup((PrintOptionsData)printData.PrintOptionData);
 
@@ -728,7 +727,7 @@ namespace Rallato.Perio.Main
 					}
 					else
 					{
-						// #4877 - We'll be passing the voice provider so the dialog can speak the warnings.
+						// We'll be passing the voice provider so the dialog can speak the warnings.
 						SaveWithPrevDataWarning warning = new SaveWithPrevDataWarning( _voiceProvider );
 						DialogResult result = warning.ShowDialog();
 						if (result == DialogResult.Yes)
@@ -807,7 +806,7 @@ namespace Rallato.Perio.Main
 					}
 					else
 					{
-						// #4877 - We'll be passing the voice provider so the dialog can speak the warnings.
+						// We'll be passing the voice provider so the dialog can speak the warnings.
 						SaveWithPrevDataWarning warning = new SaveWithPrevDataWarning( _voiceProvider ){ TopMost = true };
 						DialogResult result = warning.ShowDialog();
 
@@ -904,7 +903,7 @@ namespace Rallato.Perio.Main
 					}
 					else
 					{
-						// #4877 - We'll be passing the voice provider so the dialog can speak the warnings.
+						// We'll be passing the voice provider so the dialog can speak the warnings.
 						SaveWithPrevDataWarning warning = new SaveWithPrevDataWarning( _voiceProvider );
 						// The Save command offers no don't-save choice. Any answer other than Yes
 						// or No counts as not saved.

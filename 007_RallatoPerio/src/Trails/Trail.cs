@@ -438,7 +438,7 @@ namespace Rallato.Perio.Trails{
 		}//CurrentInRowList
 
 		/// <summary>
-		/// NOTE: BUG 34872: Cusp Measurements buggy
+		/// NOTE: Cusp Measurements buggy
 		/// </summary>
 		public CursorPosition Right(CursorPosition current){
 			CursorPosition result = current;
