@@ -686,7 +686,7 @@ namespace Rallato.Perio
                 }
 			}
 			else {
-				PathInfo info = new PathInfo(newName, tempmeasurements as ArrayList);
+				PathInfo info = new PathInfo(newName, tempmeasurements);
 				_data.Update(oldName, info);
                 m_Dirty = false;
 			}
@@ -846,7 +846,7 @@ namespace Rallato.Perio
 			ClearBmps();
             IPathInformation data = (IPathInformation)ScriptListListBox.SelectedItem;
             if (data != null) {
-                m_txtName.Text = ((IPathInformation)data).PathName.Value;
+                m_txtName.Text = data.PathName.Value;
                 for (int i = 0; i < data.Length; i++) {
                     Measurement temp = (Measurement)data[i];
                     if (temp != null) {

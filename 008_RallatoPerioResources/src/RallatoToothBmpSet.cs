@@ -199,8 +199,8 @@ namespace Rallato.PerioResources
 					rt,
 					0.0f, // srcX
 					0.0f, // srcY
-					(float)bm.Width, // srcWidth
-					(float)bm.Height, // srcHeight,
+					bm.Width, // srcWidth
+					bm.Height, // srcHeight,
 					GraphicsUnit.Pixel,
 					ia);
 			}
@@ -298,8 +298,8 @@ namespace Rallato.PerioResources
 					rt,
 					0.0f, // srcX
 					0.0f, // srcY
-					(float)bm.Width, // srcWidth
-					(float)bm.Height, // srcHeight,
+					bm.Width, // srcWidth
+					bm.Height, // srcHeight,
 					GraphicsUnit.Pixel,
 					ia);
 			}

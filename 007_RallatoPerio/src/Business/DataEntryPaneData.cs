@@ -28,7 +28,7 @@ namespace Rallato.Perio.Business
         {
             get
             {
-                return _examProvider.CurrentExam[(int)CurrentToothNumber];
+                return _examProvider.CurrentExam[CurrentToothNumber];
             }
         }
 

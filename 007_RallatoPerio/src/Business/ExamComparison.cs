@@ -32,7 +32,7 @@ namespace Rallato.Perio.Business
             _teethComparisons = new ToothComparison[33];
             foreach (IPerioTooth perioTooth in new ToothIter(oldExam))
             {
-                _teethComparisons[(int)perioTooth.ToothPosition] = new ToothComparison(perioTooth, newExam[(int)perioTooth.ToothPosition]);
+                _teethComparisons[perioTooth.ToothPosition] = new ToothComparison(perioTooth, newExam[perioTooth.ToothPosition]);
             }
         }
     }

@@ -87,14 +87,14 @@ namespace Rallato.Perio.Business
         {
             for (byte b = 1; b < 33; b = (byte)(b + 1))
             {
-                exam[(int)b].BoneLossBlank = true;
-                exam[(int)b].PlaqueBlank = true;
-                exam[(int)b].MobilityBlank = true;
-                for (ToothSide toothSide = ToothSide.Buccal; toothSide < ToothSide.Lingual + 1; toothSide = (ToothSide)(toothSide + 1))
+                exam[b].BoneLossBlank = true;
+                exam[b].PlaqueBlank = true;
+                exam[b].MobilityBlank = true;
+                for (ToothSide toothSide = ToothSide.Buccal; toothSide < ToothSide.Lingual + 1; toothSide = toothSide + 1)
                 {
-                    for (Laterality laterality = Laterality.Distal; laterality < Laterality.Mesial + 1; laterality = (Laterality)(laterality + 1))
+                    for (Laterality laterality = Laterality.Distal; laterality < Laterality.Mesial + 1; laterality = laterality + 1)
                     {
-                        ISite site = exam[(int)b].GetSite(toothSide, laterality);
+                        ISite site = exam[b].GetSite(toothSide, laterality);
                         site.PocketDepthBlank = true;
                         site.BleedingBlank = true;
                         site.SuppurationBlank = true;
@@ -259,12 +259,12 @@ namespace Rallato.Perio.Business
                 {
                     for (byte b = 1; b < 33; b = (byte)(b + 1))
                     {
-                        for (ToothSide toothSide = ToothSide.Buccal; toothSide < ToothSide.Lingual + 1; toothSide = (ToothSide)(toothSide + 1))
+                        for (ToothSide toothSide = ToothSide.Buccal; toothSide < ToothSide.Lingual + 1; toothSide = toothSide + 1)
                         {
-                            for (Laterality laterality = Laterality.Distal; laterality < Laterality.Mesial + 1; laterality = (Laterality)(laterality + 1))
+                            for (Laterality laterality = Laterality.Distal; laterality < Laterality.Mesial + 1; laterality = laterality + 1)
                             {
-                                ISite site = CurrentExam[(int)b].GetSite(toothSide, laterality);
-                                ISite site2 = PreviousExam[(int)b].GetSite(toothSide, laterality);
+                                ISite site = CurrentExam[b].GetSite(toothSide, laterality);
+                                ISite site2 = PreviousExam[b].GetSite(toothSide, laterality);
                                 if (site.MeasurementBlank(Measure.PocketDepth) && !site2.MeasurementBlank(Measure.PocketDepth))
                                 {
                                     return true;
@@ -310,33 +310,33 @@ namespace Rallato.Perio.Business
                 {
                     for (byte b = 1; b < 33; b = (byte)(b + 1))
                     {
-                        IPerioTooth perioTooth = currentExam[(int)b];
-                        IPerioTooth perioTooth2 = PreviousExam[(int)b];
+                        IPerioTooth perioTooth = currentExam[b];
+                        IPerioTooth perioTooth2 = PreviousExam[b];
                         if (perioTooth.PlaqueBlank)
                         {
-                            _currentPlusPrevious[(int)b].Plaque = perioTooth2.Plaque;
-                            _currentPlusPrevious[(int)b].PlaqueBlank = false;
+                            _currentPlusPrevious[b].Plaque = perioTooth2.Plaque;
+                            _currentPlusPrevious[b].PlaqueBlank = false;
                             _currentExamContainsPreviousData = true;
                         }
                         if (perioTooth.MobilityBlank)
                         {
-                            _currentPlusPrevious[(int)b].Mobility = perioTooth2.Mobility;
-                            _currentPlusPrevious[(int)b].MobilityBlank = false;
+                            _currentPlusPrevious[b].Mobility = perioTooth2.Mobility;
+                            _currentPlusPrevious[b].MobilityBlank = false;
                             _currentExamContainsPreviousData = true;
                         }
                         if (perioTooth.BoneLossBlank)
                         {
-                            _currentPlusPrevious[(int)b].BoneLoss = perioTooth2.BoneLoss;
-                            _currentPlusPrevious[(int)b].BoneLossBlank = false;
+                            _currentPlusPrevious[b].BoneLoss = perioTooth2.BoneLoss;
+                            _currentPlusPrevious[b].BoneLossBlank = false;
                             _currentExamContainsPreviousData = true;
                         }
-                        for (ToothSide toothSide = ToothSide.Buccal; toothSide < ToothSide.Lingual + 1; toothSide = (ToothSide)(toothSide + 1))
+                        for (ToothSide toothSide = ToothSide.Buccal; toothSide < ToothSide.Lingual + 1; toothSide = toothSide + 1)
                         {
-                            for (Laterality laterality = Laterality.Distal; laterality < Laterality.Mesial + 1; laterality = (Laterality)(laterality + 1))
+                            for (Laterality laterality = Laterality.Distal; laterality < Laterality.Mesial + 1; laterality = laterality + 1)
                             {
                                 ISite site = perioTooth.GetSite(toothSide, laterality);
                                 ISite site2 = perioTooth2.GetSite(toothSide, laterality);
-                                ISite site3 = _currentPlusPrevious[(int)b].GetSite(toothSide, laterality);
+                                ISite site3 = _currentPlusPrevious[b].GetSite(toothSide, laterality);
                                 // Updates are suspended while several fields of the site change,
                                 // and resumed at the end of each site.
                                 site3.DisableUpdates(true);

@@ -124,7 +124,7 @@ namespace Rallato.Perio.ChooseExam
 		public void InjectNavigator( IChooseExamNavigator navigator )
 		{
 			_navigator = navigator;
-			_navigator.InjectView( this as IChooseExamViewNavigation );
+			_navigator.InjectView( this );
 		}
 
 		private ICompareExamsSortOrderData _sortData = null;
@@ -565,14 +565,14 @@ namespace Rallato.Perio.ChooseExam
 		}
 		private void OpenExamView_Activated(object sender, System.EventArgs e)
 		{
-			(_navigator as IActivate).Activate();
+			_navigator.Activate();
 		}
 
 		#endregion
 
 		private void OpenExamView_Deactivate(object sender, System.EventArgs e)
 		{
-			(_navigator as IDeactivate).Deactivate();
+			_navigator.Deactivate();
 		}
 
 		#region Dialog Keyboard Shortcuts

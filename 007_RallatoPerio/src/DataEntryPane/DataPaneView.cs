@@ -1609,7 +1609,7 @@ namespace Rallato.Perio.DataEntryPane
 				return;
 			}
 
-			int value = (int)_dataSource.GetProbingDepth(laterality);
+			int value = _dataSource.GetProbingDepth(laterality);
 			pdBox.Text = value.ToString();
 		}
 
@@ -1649,7 +1649,7 @@ namespace Rallato.Perio.DataEntryPane
 				return;
 			}
 
-			int value = (int)_dataSource.GetClinicalAttachmentLevel(laterality);
+			int value = _dataSource.GetClinicalAttachmentLevel(laterality);
 			box.Text = value.ToString();
 		}
 
@@ -1669,7 +1669,7 @@ namespace Rallato.Perio.DataEntryPane
 				return;
 			}
 
-			int value = (int)_dataSource.GetMucogingivalJunction(laterality);
+			int value = _dataSource.GetMucogingivalJunction(laterality);
 			box.Text = value.ToString();
 		}
 		private void UpdateMuccogingivalJunctions()
@@ -1689,20 +1689,20 @@ namespace Rallato.Perio.DataEntryPane
 			radioButtonPlaqueModerate.Checked = false;
 			radioButtonPlaqueHeavy.Checked = false;
 
-			PlaqueEnum value = (PlaqueEnum)_dataSource.GetPlaque();
-			if((PlaqueEnum)value == PlaqueEnum.Plaque_Heavy)
+			PlaqueEnum value = _dataSource.GetPlaque();
+			if(value == PlaqueEnum.Plaque_Heavy)
 			{
 				radioButtonPlaqueHeavy.Checked = true;
 			}
-			else if((PlaqueEnum)value == PlaqueEnum.Plaque_Light)
+			else if(value == PlaqueEnum.Plaque_Light)
 			{
 				radioButtonPlaqueLight.Checked = true;
 			}
-			else if((PlaqueEnum)value == PlaqueEnum.Plaque_None)
+			else if(value == PlaqueEnum.Plaque_None)
 			{
 				radioButtonPlaqueNone.Checked = true;
 			}
-			else if((PlaqueEnum)value == PlaqueEnum.Plaque_Moderate)
+			else if(value == PlaqueEnum.Plaque_Moderate)
 			{
 				radioButtonPlaqueModerate.Checked = true;
 			}
@@ -1718,7 +1718,7 @@ namespace Rallato.Perio.DataEntryPane
 			this.radioButtonBonelossSevere.Checked = false;
 
 			
-			BoneLossEnum bloss = (BoneLossEnum)_dataSource.GetBoneLoss();
+			BoneLossEnum bloss = _dataSource.GetBoneLoss();
 			if(bloss == BoneLossEnum.none)
 			{
 				this.radioButtonBonelossNone.Checked = true;

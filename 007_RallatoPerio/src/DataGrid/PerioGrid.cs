@@ -1652,7 +1652,7 @@ namespace Rallato.Perio.DataGrid
             {
                 return Color.FromArgb(12, 25, 68);
             }
-            return ((IGraphPreferences)VisualPreferences.DataEntryPrefs).BackgroundEndColor;
+            return VisualPreferences.DataEntryPrefs.BackgroundEndColor;
         }
 
         private Color GetGradientStartColor()
@@ -1661,7 +1661,7 @@ namespace Rallato.Perio.DataGrid
             {
                 return Color.FromArgb(39, 57, 133);
             }
-            return ((IGraphPreferences)VisualPreferences.DataEntryPrefs).BackgroundStartColor;
+            return VisualPreferences.DataEntryPrefs.BackgroundStartColor;
         }
 
         private Color GetGradientBarEndColor()
@@ -2395,7 +2395,7 @@ namespace Rallato.Perio.DataGrid
             }
 
             // The 20 point font is only the starting point that GetFontThatFitsRect scales.
-            _numberFont = new Font("Arial", (float)20, FontStyle.Bold);
+            _numberFont = new Font("Arial", 20, FontStyle.Bold);
             float size = calc.GetFontThatFitsRect(_numberFont, "00", rect);
             _numberFont = new Font("Arial", size, FontStyle.Bold);
             return _numberFont;

@@ -538,7 +538,7 @@ namespace Rallato.Perio.DataGrid
                     RectangleF rect = BoundsF;
                     float aspectSlot = rect.Width / rect.Height;
 
-                    float aspectImage = (float)Image.Width / (float)image.Height;
+                    float aspectImage = (float)Image.Width / image.Height;
                     if (aspectImage >= aspectSlot)
                     {
                         width = rect.Width;

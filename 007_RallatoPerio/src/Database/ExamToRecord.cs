@@ -145,7 +145,7 @@ namespace Rallato.Perio.Database
         {
             byte boneLossByte;
 
-            switch ((BoneLossEnum)tooth.BoneLoss)
+            switch (tooth.BoneLoss)
             {
                 case BoneLossEnum.None:
                     boneLossByte = 0;
@@ -178,7 +178,7 @@ namespace Rallato.Perio.Database
         {
             byte plaqueByte;
 
-            switch ((PlaqueEnum)tooth.Plaque)  
+            switch (tooth.Plaque)  
             {
                 case PlaqueEnum.None:
                     plaqueByte = 0;
@@ -207,7 +207,7 @@ namespace Rallato.Perio.Database
         private static void EncodeToothCode(byte[] examData, byte toothNumber, IPerioTooth tooth)
         {
             byte toothCode = 0;
-            short sToothPosition = (short)toothNumber;
+            short sToothPosition = toothNumber;
 
             if (_mouthToothState.ToothIsImplant((Rallato.Common.Mouth.EToothPosition)sToothPosition) && _mouthToothState.ToothHasCrown((Rallato.Common.Mouth.EToothPosition)sToothPosition))//BOTH IMPLANT and CROWN TOOTHTYPE ARE STORED
             {

@@ -641,7 +641,7 @@ namespace Rallato.Perio.Database
 
                 if(_noteRecord.NoteId != 0)
                 {
-                    ((Persistent)_noteRecord).Delete(con);
+                    _noteRecord.Delete(con);
                 }
 
                 return true;
@@ -664,18 +664,18 @@ namespace Rallato.Perio.Database
                     {
                         if(_noteRecord.Text != null && _noteRecord.Text.Length > 0)
                         {
-                            ((Persistent)_noteRecord).Update(con);
+                            _noteRecord.Update(con);
                         }
                         else
                         {
-                            ((Persistent)_noteRecord).Delete(con);
+                            _noteRecord.Delete(con);
                         }
                     }
                     else if(_noteRecord.Text != null && _noteRecord.Text.Length > 0)
                     {
                         _noteRecord.NoteId = PatientId;
                         _noteRecord.Date = Date;
-                        if(((Persistent)_noteRecord).Insert(con) == false)
+                        if(_noteRecord.Insert(con) == false)
                         {
                             _noteRecord.NoteId = 0;
                         }
@@ -699,7 +699,7 @@ namespace Rallato.Perio.Database
                 {
                     _noteRecord.NoteId = PatientId;
                     _noteRecord.Date = Date;
-                    ((Persistent)_noteRecord).Insert(con);
+                    _noteRecord.Insert(con);
                 }
 
                 return true;

@@ -385,8 +385,8 @@ namespace Rallato.Perio.Database
 			record.CaseType = 0;
 			record.PatientStatus = EPatientStatus.Active;
 			record.PerioStatus = 0;
-			record.RiskFactor = (EPerioRiskFactors)0;
-			record.Health = (EPerioHealth)0;
+			record.RiskFactor = 0;
+			record.Health = 0;
 			record.History = false;
 		}
 
@@ -401,7 +401,7 @@ namespace Rallato.Perio.Database
 			{
 				throw new IllegalPatientID();
 			}
-			_record = new PerioExamRecord((IConnection)null, patientId, date);
+			_record = new PerioExamRecord(null, patientId, date);
 			if (_record.PatientId == 0)
 			{
 				_record = new PerioExamRecord();
@@ -425,7 +425,7 @@ namespace Rallato.Perio.Database
 		/// </summary>
 		public PerioRecordWrapper(IPerioExam exam)
 		{
-			_record = new PerioExamRecord((IConnection)null, exam.PatientId, exam.DateOfExam);
+			_record = new PerioExamRecord(null, exam.PatientId, exam.DateOfExam);
 		}
 
 		/// <summary>
@@ -454,7 +454,7 @@ namespace Rallato.Perio.Database
 		{
 			// Throws when nothing was deleted, so it must only be called on an exam known to be
 			// stored.
-			if (!_record.Delete((IConnection)null))
+			if (!_record.Delete(null))
 			{
 				throw new CanNotDeleteNonExistantRecord(PatientId, Date);
 			}
@@ -465,7 +465,7 @@ namespace Rallato.Perio.Database
 		/// </summary>
 		public static void DeleteIfExists(int id, DateTime date)
 		{
-			new PerioRecord(id, date).Delete((IConnection)null);
+			new PerioRecord(id, date).Delete(null);
 		}
 
 		public static bool ExamForDateExists(int patientID, DateTime examDate)

@@ -18,7 +18,7 @@ namespace Rallato.Perio.Database
 			if (exam.PatientId == 0)	
               exam.PatientId = record.PatientId;
 
-			exam.CaseType = (int)record.CaseType;
+			exam.CaseType = record.CaseType;
 			exam.History = record.History;
 			exam.DateOfExam = record.Date;
 
@@ -35,8 +35,8 @@ namespace Rallato.Perio.Database
 			}
 			else
               exam.DentalProviderId = new ProviderID(record.ProviderId);
-			exam.PatientStatus.Bits = (int)record.PatientStatus;
-			exam.PerioStatus.Bits = (int)record.PerioStatus;
+			exam.PatientStatus.Bits = record.PatientStatus;
+			exam.PerioStatus.Bits = record.PerioStatus;
 			exam.MiscellaneousNotes = record.MiscNotes;
 
 			// The notes and periodontitis fields must be filled after the teeth, because
@@ -225,7 +225,7 @@ namespace Rallato.Perio.Database
 				default:
                     ErrorsToEnterInMiscNotes.Add("Invalid Bone Loss value of " + boneLoss.ToString() + " on tooth #" + GetToothNumberString((EToothPosition)toothNumber)
 						+ ". Restored to default value of 'None'");
-					tooth.BoneLoss = (BoneLossEnum) Rallato.Perio.Common.BoneLossEnum.Blank;
+					tooth.BoneLoss = Rallato.Perio.Common.BoneLossEnum.Blank;
 					break;
 			}
 		}
@@ -368,7 +368,7 @@ namespace Rallato.Perio.Database
 				default:
                     ErrorsToEnterInMiscNotes.Add("Invalid Plaque value of " + plaque.ToString() + " on tooth #" + GetToothNumberString((EToothPosition)toothNumber)
 					 + ". Restored to default value of 'Blank'.");
-					tooth.Plaque = (PlaqueEnum)Rallato.Perio.Common.PlaqueEnum.Blank;
+					tooth.Plaque = Rallato.Perio.Common.PlaqueEnum.Blank;
 					break;
 			}
 		}
@@ -459,14 +459,14 @@ namespace Rallato.Perio.Database
 			// Exactly 14 note values are copied, with the record index used as the NoteType.
 			for (int i = 0; i < 14; i++)
 			{
-				notes[(NoteType) i].Value = (int)record.Notes[i];
+				notes[(NoteType) i].Value = record.Notes[i];
 			}
 
 			// This sets the same status and case fields again that DecodePerioRecord already set,
 			// using the same record values.
-			exam.PatientStatus.Bits = (int)record.PatientStatus;
-			exam.PerioStatus.Bits = (int)record.PerioStatus;
-			exam.CaseType = (int)record.CaseType;
+			exam.PatientStatus.Bits = record.PatientStatus;
+			exam.PerioStatus.Bits = record.PerioStatus;
+			exam.CaseType = record.CaseType;
 		}
 
 		static private void CopyPeriodontitisFieldsToExam(IPerioExam exam, IPerioRecord record)

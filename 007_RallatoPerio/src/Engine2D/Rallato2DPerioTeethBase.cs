@@ -505,7 +505,7 @@ namespace Rallato.Perio.Engine2D
       for (short il = 0; il < 32; il++)
       {
         m_ToothCollection[il] = new Tooth2D(il);
-        m_ToothCollection[il].Parent = (Control)this;
+        m_ToothCollection[il].Parent = this;
       }
     } // void InitTeeth()
 
@@ -702,14 +702,14 @@ namespace Rallato.Perio.Engine2D
         {
           TeethRectangle.Width = ControlToUseWidth; // size of the control - border space
           TeethRectangle.Height = (ControlToUseWidth * Ratio); // make them the right ratio
-          TeethRectangle.Y = (((float)m_VirtualClientSize.Height - (float)TeethRectangle.Height) / 2);
-          TeethRectangle.X = (float)BorderSpaceX;  // make the left edge after the border
+          TeethRectangle.Y = ((m_VirtualClientSize.Height - (float)TeethRectangle.Height) / 2);
+          TeethRectangle.X = BorderSpaceX;  // make the left edge after the border
         }
         else
         {
-          TeethRectangle.Width = (float)m_VirtualClientSize.Height / Ratio; // make them the right ratio
-          TeethRectangle.Height = (float)m_VirtualClientSize.Height; // height of the entire control
-          TeethRectangle.X = ((float)m_VirtualClientSize.Width - (float)TeethRectangle.Width) / 2;
+          TeethRectangle.Width = m_VirtualClientSize.Height / Ratio; // make them the right ratio
+          TeethRectangle.Height = m_VirtualClientSize.Height; // height of the entire control
+          TeethRectangle.X = (m_VirtualClientSize.Width - (float)TeethRectangle.Width) / 2;
           TeethRectangle.Y = 0;  // make the top edge at the top
         }
       }// if virtual draw
@@ -722,14 +722,14 @@ namespace Rallato.Perio.Engine2D
         {
           TeethRectangle.Width = ControlToUseWidth; // size of the control - border space
           TeethRectangle.Height = (ControlToUseWidth * Ratio); // make them the right ratio
-          TeethRectangle.Y = (((float)this.ClientSize.Height - (float)TeethRectangle.Height) / 2);
-          TeethRectangle.X = (float)BorderSpaceX;  // make the left edge after the border
+          TeethRectangle.Y = ((this.ClientSize.Height - (float)TeethRectangle.Height) / 2);
+          TeethRectangle.X = BorderSpaceX;  // make the left edge after the border
         }
         else
         {
-          TeethRectangle.Width = (float)this.ClientSize.Height / Ratio; // make them the right ratio
-          TeethRectangle.Height = (float)this.ClientSize.Height; // height of the entire control
-          TeethRectangle.X = ((float)this.ClientSize.Width - (float)TeethRectangle.Width) / 2;
+          TeethRectangle.Width = this.ClientSize.Height / Ratio; // make them the right ratio
+          TeethRectangle.Height = this.ClientSize.Height; // height of the entire control
+          TeethRectangle.X = (this.ClientSize.Width - (float)TeethRectangle.Width) / 2;
           TeethRectangle.Y = 0;  // make the top edge at the top
         }
       }
@@ -1447,16 +1447,16 @@ namespace Rallato.Perio.Engine2D
       {
         nextTooth = null;
         prevTooth = null;
-        displayTooth = (DisplayTooth)m_ChartMouthFilter.AllTeeth[i];
+        displayTooth = m_ChartMouthFilter.AllTeeth[i];
         Tooth2D = m_ToothCollection[((int)displayTooth.ToothPosition) - 1];
         if (i + 1 < m_ChartMouthFilter.AllTeeth.Count)
         {
-          nextTooth = (DisplayTooth)m_ChartMouthFilter.AllTeeth[i + 1];
+          nextTooth = m_ChartMouthFilter.AllTeeth[i + 1];
           if (!TeethOnSameArch((short)displayTooth.ToothPosition, (short)nextTooth.ToothPosition))
             drawBridgeRetainer = false;
         }
         if (i > 0)
-          prevTooth = (DisplayTooth)m_ChartMouthFilter.AllTeeth[i - 1];
+          prevTooth = m_ChartMouthFilter.AllTeeth[i - 1];
 
         // Treatments are rebuilt from scratch each time, so repainting after a chart change never
         // duplicates them.

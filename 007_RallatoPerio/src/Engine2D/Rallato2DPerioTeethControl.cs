@@ -887,7 +887,7 @@ namespace Rallato.Perio.Engine2D
 			Color endColor = Color.Black;
 
 			if( this.GCPref != null )
-				endColor = ((IGraphPreferences)GCPref).BackgroundEndColor;
+				endColor = GCPref.BackgroundEndColor;
 
 			if (!m_VirtualDraw)
 			{
@@ -948,8 +948,8 @@ namespace Rallato.Perio.Engine2D
 							pTempBackRectCoord.Height = (int)pnt[0].Y - pTempBackRectCoord.Top + 1;
 							if( this.GCPref != null )
 								MyBackGround = new LinearGradientBrush(pTempBackRectCoord, 
-									((IGraphPreferences)GCPref).BackgroundStartColor,
-									((IGraphPreferences)GCPref).BackgroundEndColor, 
+									GCPref.BackgroundStartColor,
+									GCPref.BackgroundEndColor, 
 									LinearGradientMode.Vertical);
 							else
 								MyBackGround = new LinearGradientBrush(pTempBackRectCoord, 
@@ -964,8 +964,8 @@ namespace Rallato.Perio.Engine2D
 							pTempBackRectCoord.Y = (int)pnt[0].Y - pTempBackRectCoord.Height;
 							if( this.GCPref != null )
 								MyBackGround = new LinearGradientBrush(pTempBackRectCoord,
-									((IGraphPreferences)GCPref).BackgroundStartColor,
-									((IGraphPreferences)GCPref).BackgroundEndColor, 
+									GCPref.BackgroundStartColor,
+									GCPref.BackgroundEndColor, 
 									LinearGradientMode.Vertical);
 							else
 								MyBackGround = new LinearGradientBrush(pTempBackRectCoord, 
@@ -990,7 +990,7 @@ namespace Rallato.Perio.Engine2D
 					// Color the whole thing Gray
 					if( this.GCPref != null )
 						background = new SolidBrush(
-							((IGraphPreferences)GCPref).BackgroundStartColor);
+							GCPref.BackgroundStartColor);
 					else
 						background = new SolidBrush(Color.Gray);
 					try
@@ -998,7 +998,7 @@ namespace Rallato.Perio.Engine2D
 						WindowGraphics.FillRectangle(background, ClientRectangle);
 						// Gradient the middle bit Black
 						if( this.GCPref != null )
-							background.Color = ((IGraphPreferences)GCPref).BackgroundEndColor;
+							background.Color = GCPref.BackgroundEndColor;
 						else
 							background.Color = Color.Black;
 						// Without a gradient, the whole area is filled with the start colour. The
@@ -1504,7 +1504,7 @@ namespace Rallato.Perio.Engine2D
 					SolidBrush dataTextBrush;
 					if( !m_ExcludeBackground && this.GCPref != null )
 						dataTextBrush = new SolidBrush(
-							((IGraphPreferences)GCPref).ToothNumbersColor);
+							GCPref.ToothNumbersColor);
 					else
 						dataTextBrush = new SolidBrush(Color.Black);
 					try
@@ -1860,14 +1860,14 @@ namespace Rallato.Perio.Engine2D
 						arrayIndex = toothOffset-y;
 						m_ToothCollection[arrayIndex].ToothVisualPreferences = VP;
 
-						myTooth = (PerioTooth2D) m_ToothCollection[arrayIndex];
+						myTooth = m_ToothCollection[arrayIndex];
 					}
 					else
 					{
 						arrayIndex = y + toothOffset;
 						m_ToothCollection[arrayIndex].ToothVisualPreferences = VP;
 
-						myTooth = (PerioTooth2D) m_ToothCollection[arrayIndex];
+						myTooth = m_ToothCollection[arrayIndex];
 					}
 					toothNumber = arrayIndex + 1;
 					// Indices 0-7 and 24-31 use D-C-M column order, and the rest use M-C-D.
@@ -1914,9 +1914,9 @@ namespace Rallato.Perio.Engine2D
 							// letter row between them takes 1.2 row heights. The lower arch lists
 							// lingual first and the upper arch facial first, so facial stays on
 							// the outer edge.
-							float YOffset = (float)m_dra.LowerYOffset * xBitmap - 1;
-							float itemHeight = (float)m_dra.Height / 8f * xBitmap;
-							float MaxItemHeight = (float)0;
+							float YOffset = m_dra.LowerYOffset * xBitmap - 1;
+							float itemHeight = m_dra.Height / 8f * xBitmap;
+							float MaxItemHeight = 0;
 
 							DrawDataRectangle(y == start, "PD", ref myTooth,
 								graphicalPerioData.GetPocketDepth(toothNumber,
@@ -2011,9 +2011,9 @@ namespace Rallato.Perio.Engine2D
 						}
 						else
 						{
-							float YOffset = (float)m_dra.UpperYOffset * xBitmap - 1;
-							float itemHeight = (float)m_dra.Height / 8f * xBitmap;
-							float MaxItemHeight = (float)0;
+							float YOffset = m_dra.UpperYOffset * xBitmap - 1;
+							float itemHeight = m_dra.Height / 8f * xBitmap;
+							float MaxItemHeight = 0;
 
 							DrawDataRectangle(y == start, "PD", ref myTooth,
 								graphicalPerioData.GetPocketDepth(toothNumber,
@@ -2235,7 +2235,7 @@ namespace Rallato.Perio.Engine2D
 						// suppuration.
 						if (image != null && scale > 0f)
 						{
-							float dx = xBitmap * (float)image.Width * scale;
+							float dx = xBitmap * image.Width * scale;
 							// This is the x position (center of the tooth + the horizontal scale factor)
 							float dx1 = myTooth.Left + xBitmap * offsetPointBleccing.GetXValue(
 									(SiteLocationDentistPOV)i) - dx / 2;
@@ -2243,7 +2243,7 @@ namespace Rallato.Perio.Engine2D
 							float dy1 = myTooth.Top + xBitmap * offsetPointBleccing.GetYValue(
 									(SiteLocationDentistPOV)i, VP.TeethPointSameDirection);
 							WindowGraphics.DrawImage(image, dx1, dy1,
-								dx, xBitmap * (float)image.Height * scale);
+								dx, xBitmap * image.Height * scale);
 						}
 						// Check for Furcations and paint on it.
 						if (offsetPointFurcation != null &&
@@ -2256,7 +2256,7 @@ namespace Rallato.Perio.Engine2D
 								(SiteLocationDentistPOV)i));
 							if (bptImage != null)
 							{
-								float scaleHeight = xBitmap * (float)bptImage.Height * m_bsf.Furcation;
+								float scaleHeight = xBitmap * bptImage.Height * m_bsf.Furcation;
 								// Lingual furcations on indices below 16 and facial furcations on
 								// 16 and above get a negative height. DrawImage then flips them
 								// vertically, so they point the same way relative to the gum line.
@@ -2270,7 +2270,7 @@ namespace Rallato.Perio.Engine2D
 									scaleHeight *= -1;
 								}
 
-								float scaleWid = xBitmap * (float)bptImage.Width * m_bsf.Furcation;
+								float scaleWid = xBitmap * bptImage.Width * m_bsf.Furcation;
 								WindowGraphics.DrawImage(bptImage, 
 									myTooth.Left + xBitmap * offsetPointFurcation.GetXValue(
 									(SiteLocationDentistPOV)i) - scaleWid/2,
@@ -2290,12 +2290,12 @@ namespace Rallato.Perio.Engine2D
 						if (mImage != null)
 						{
 							// Lingual center is where we want to center.
-							float scaleWid = xBitmap * (float)mImage.Width * 
+							float scaleWid = xBitmap * mImage.Width * 
 								(m_DataView ? this.m_bsf.Mobility - 1f : this.m_bsf.Mobility);
 							WindowGraphics.DrawImage(mImage, 
 								myTooth.Left + xBitmap * offsetPointBleccing.LingualCenterX  - scaleWid/2,
 								myTooth.Top + xBitmap * mobilityYOffset,
-								scaleWid, xBitmap * (float)mImage.Height * 
+								scaleWid, xBitmap * mImage.Height * 
 								(m_DataView ? this.m_bsf.Mobility - 1f : this.m_bsf.Mobility));
 						}
 					}

@@ -511,8 +511,8 @@ namespace Rallato.Perio.Engine2D
                     {
                         if (!this.m_VirtualDraw)
                         {
-                            pnt[0].X = (float)this.ClientRectangle.Left;
-                            pnt[1].X = (float)this.ClientRectangle.Right;
+                            pnt[0].X = this.ClientRectangle.Left;
+                            pnt[1].X = this.ClientRectangle.Right;
                         }
                         aStrFmt.Alignment = StringAlignment.Near;
                         aStrFmt.LineAlignment = StringAlignment.Center;
@@ -569,7 +569,7 @@ namespace Rallato.Perio.Engine2D
                     }
                     else
                     {
-                        pnt[0].X = (float)this.ClientRectangle.Left;
+                        pnt[0].X = this.ClientRectangle.Left;
                         pnt[1].X = pnt[0].X;
                     }
 
@@ -590,12 +590,12 @@ namespace Rallato.Perio.Engine2D
                             {
                                 // The -1 keeps far-aligned text inside the last pixel column of
                                 // the bitmap.
-                                pnt[0].X = (float)(this.m_VirtualClientSize.Width - 1);
+                                pnt[0].X = this.m_VirtualClientSize.Width - 1;
                                 pnt[1].X = pnt[0].X;
                             }
                             else
                             {
-                                pnt[0].X = (float)this.ClientRectangle.Right;
+                                pnt[0].X = this.ClientRectangle.Right;
                                 pnt[1].X = pnt[0].X;
                             }
 
@@ -619,7 +619,7 @@ namespace Rallato.Perio.Engine2D
                         }
                         else
                         {
-                            pnt[0].X = (float)this.ClientRectangle.Left;
+                            pnt[0].X = this.ClientRectangle.Left;
                             pnt[1].X = pnt[0].X;
                         }
 
@@ -633,12 +633,12 @@ namespace Rallato.Perio.Engine2D
 
                             if (m_VirtualDraw)
                             {
-                                pnt[0].X = (float)(this.m_VirtualClientSize.Width - 1);
+                                pnt[0].X = this.m_VirtualClientSize.Width - 1;
                                 pnt[1].X = pnt[0].X;
                             }
                             else
                             {
-                                pnt[0].X = (float)this.ClientRectangle.Right;
+                                pnt[0].X = this.ClientRectangle.Right;
                                 pnt[1].X = pnt[0].X;
                             }
 
@@ -808,7 +808,7 @@ namespace Rallato.Perio.Engine2D
                 if (m_VirtualDraw)
                 {
                     aPt[0].X = 0;
-                    aPt[1].X = (float)(m_VirtualClientSize.Width - 1);
+                    aPt[1].X = m_VirtualClientSize.Width - 1;
                 }
                 else
                 {
@@ -1052,7 +1052,7 @@ namespace Rallato.Perio.Engine2D
                     {
                         if (VP.ShowEntireMeasurementInRedFlagColor)
                         {
-                            SecyOffset = (float)pocketDepthValue * m_TransGingivalLineSize;
+                            SecyOffset = pocketDepthValue * m_TransGingivalLineSize;
                             if (negative)
                             {
                                 WindowGraphics.FillRectangle(redLimitSB, x - xOffset, y - SecyOffset, xOffset * 2, SecyOffset);
@@ -1064,7 +1064,7 @@ namespace Rallato.Perio.Engine2D
                         }
                         else
                         {
-                            yOffset = ((float)(VP.ProbingDepthRedFlagLimit - 1)) * m_TransGingivalLineSize;
+                            yOffset = (VP.ProbingDepthRedFlagLimit - 1) * m_TransGingivalLineSize;
                             if (negative)
                             {
                                 WindowGraphics.FillRectangle(pocketDepthSB, x - xOffset, y - yOffset, xOffset * 2, yOffset);
@@ -1074,7 +1074,7 @@ namespace Rallato.Perio.Engine2D
                                 WindowGraphics.FillRectangle(pocketDepthSB, x - xOffset, y, xOffset * 2, yOffset);
                             }
 
-                            SecyOffset = ((float)(pocketDepthValue - (VP.ProbingDepthRedFlagLimit - 1))) * m_TransGingivalLineSize;
+                            SecyOffset = (pocketDepthValue - (VP.ProbingDepthRedFlagLimit - 1)) * m_TransGingivalLineSize;
                             if (negative)
                             {
                                 WindowGraphics.FillRectangle(redLimitSB, x - xOffset, y - (SecyOffset + yOffset), xOffset * 2, SecyOffset);
@@ -1087,7 +1087,7 @@ namespace Rallato.Perio.Engine2D
                     }
                     else
                     {
-                        SecyOffset = ((float)pocketDepthValue) * m_TransGingivalLineSize;
+                        SecyOffset = pocketDepthValue * m_TransGingivalLineSize;
                         if (negative)
                         {
                             WindowGraphics.FillRectangle(pocketDepthSB, x - xOffset, y - SecyOffset, xOffset * 2, SecyOffset);

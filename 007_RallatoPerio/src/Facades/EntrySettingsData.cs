@@ -135,7 +135,7 @@ namespace	Rallato.Perio.Facades
 		/// </summary>
 		public ArrayList Scripts()
 		{
-			return ((IScriptsList)ScriptManager.GetScriptManager()).CurrentScripts();
+			return ScriptManager.GetScriptManager().CurrentScripts();
 		}
 
         public void Save()

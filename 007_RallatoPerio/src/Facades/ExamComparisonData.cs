@@ -212,9 +212,9 @@ namespace Rallato.Perio.Facades
 				case Measure.PocketDepth:
 					return s.PocketDepth;
 				case Measure.Bleeding:
-					return s.Bleeding ? (int) 1: (int)0;
+					return s.Bleeding ? 1: 0;
 				case Measure.Suppuration:
-					return s.Suppuration ? (int) 1: (int)0;
+					return s.Suppuration ? 1: 0;
 				case Measure.GingivalMargin:
 					return s.GingivalMargin;
 				case Measure.ClinicalAttachment:

@@ -74,7 +74,7 @@ namespace Rallato.Perio.Facades
             ISite siteUnderTest = GetSiteOrNull( lateralness, measurement, side, toothUnderTest );
 			// Site lookups return null for tooth-level measures (mobility, plaque, bone loss).
 			// Those cases read the tooth instead.
-			ISite previousSite = GetSiteOrNull( lateralness, measurement, side, (IPerioTooth)PreviousExam[toothPosition] );
+			ISite previousSite = GetSiteOrNull( lateralness, measurement, side, PreviousExam[toothPosition] );
             switch( measurement )
             {
                 case Measure.PocketDepth:
@@ -358,7 +358,7 @@ namespace Rallato.Perio.Facades
             IPerioTooth previousTooth;
             if (PreviousExam != null)
             {
-                previousTooth = (IPerioTooth)PreviousExam[toothPosition];
+                previousTooth = PreviousExam[toothPosition];
             }
             else
             {
@@ -496,13 +496,13 @@ namespace Rallato.Perio.Facades
             this.SaveUndoData( cursorPos, Measure.BoneLoss, site, eFlag.BLANK, Int32.MaxValue );
             // These fields are zeroed directly, without touching the Blank flags. The undo entries
             // above record them as BLANK.
-            tooth.BoneLoss = (BoneLossEnum)0;
+            tooth.BoneLoss = 0;
 
             this.SaveUndoData( cursorPos, Measure.Mobility, site, eFlag.BLANK, Int32.MaxValue );
-            tooth.Mobility = (byte)0;
+            tooth.Mobility = 0;
 
             this.SaveUndoData( cursorPos, Measure.Plaque, site, eFlag.BLANK, Int32.MaxValue );
-            tooth.Plaque = (PlaqueEnum)0;
+            tooth.Plaque = 0;
 
             this._history.EndCompoundDo();
         }
@@ -568,11 +568,11 @@ namespace Rallato.Perio.Facades
             switch( measurement )
             {
                 case Measure.Bleeding:
-                    SaveUndoData( CursorPos, (ISite)Exam[toothPosition].GetSite( side, lat ), (newValue ? eFlag.SET : eFlag.RESET) );
+                    SaveUndoData( CursorPos, Exam[toothPosition].GetSite( side, lat ), (newValue ? eFlag.SET : eFlag.RESET) );
                     Exam[toothPosition].GetSite( side, lat).Bleeding=newValue;
                     break;
                 case Measure.Suppuration:
-                    SaveUndoData( CursorPos, (ISite)Exam[toothPosition].GetSite( side, lat ), (newValue ? eFlag.SET : eFlag.RESET) );
+                    SaveUndoData( CursorPos, Exam[toothPosition].GetSite( side, lat ), (newValue ? eFlag.SET : eFlag.RESET) );
                     Exam[toothPosition].GetSite( side, lat).Suppuration=newValue;
                     break;
                 case Measure.PocketDepth:
@@ -743,7 +743,7 @@ namespace Rallato.Perio.Facades
         public void SetMobility( CursorPosition cursorPos, byte mobility )
         {
             IPerioTooth tooth = Exam[cursorPos.ToothPosition];
-            SaveUndoData( cursorPos, Measure.Mobility, cursorPos.ToothPosition, Laterality.Unknown, ToothSide.Unknown, eFlag.SET, (int)mobility );
+            SaveUndoData( cursorPos, Measure.Mobility, cursorPos.ToothPosition, Laterality.Unknown, ToothSide.Unknown, eFlag.SET, mobility );
             tooth.Mobility = mobility;
             _examProvider.CurrentExam.Dirty = true;
         }
@@ -751,7 +751,7 @@ namespace Rallato.Perio.Facades
         public void SetPlaque( CursorPosition cursorPos, PlaqueEnum plaque )
         {
             IPerioTooth tooth = Exam[cursorPos.ToothPosition];
-            SaveUndoData( cursorPos, Measure.Plaque, cursorPos.ToothPosition, Laterality.Unknown, ToothSide.Unknown, eFlag.SET, (int)plaque.GetHashCode() );
+            SaveUndoData( cursorPos, Measure.Plaque, cursorPos.ToothPosition, Laterality.Unknown, ToothSide.Unknown, eFlag.SET, plaque.GetHashCode() );
             tooth.Plaque = plaque;
             _examProvider.CurrentExam.Dirty = true;
         }
@@ -759,7 +759,7 @@ namespace Rallato.Perio.Facades
         public void SetBoneLoss( CursorPosition cursorPos, BoneLossEnum boneloss )
         {
             IPerioTooth tooth = Exam[cursorPos.ToothPosition];
-            SaveUndoData( cursorPos, Measure.BoneLoss, cursorPos.ToothPosition, Laterality.Unknown, ToothSide.Unknown, eFlag.SET, (int)boneloss.GetHashCode() );
+            SaveUndoData( cursorPos, Measure.BoneLoss, cursorPos.ToothPosition, Laterality.Unknown, ToothSide.Unknown, eFlag.SET, boneloss.GetHashCode() );
             tooth.BoneLoss = boneloss;
             _examProvider.CurrentExam.Dirty = true;
         }

@@ -27,7 +27,7 @@ namespace Rallato.Perio.Facades
 		private byte[] _internationalToothNumbers = new byte[] {0, 18, 17, 16, 15, 14, 13, 12, 11, 21, 22, 23, 24, 25, 26, 27, 28, 38, 37, 36, 35, 34, 33, 32, 31, 41, 42, 43, 44, 45, 46, 47, 48};
 		private bool toothNumberingIsUS = true;
 
-        private byte _currentToothNumber = (byte) 0;
+        private byte _currentToothNumber = 0;
         private ToothSide CurrentToothSide;
         private Laterality CurrentLaterality;
 		private ITrackingEventServiceFactory _trackingEventFactory ;
@@ -99,7 +99,7 @@ namespace Rallato.Perio.Facades
             {
                 if (_currentToothNumber == 0)
                 {
-                    _currentToothNumber = (byte)1;
+                    _currentToothNumber = 1;
                 }
                 return _currentToothNumber;
             }
@@ -119,7 +119,7 @@ namespace Rallato.Perio.Facades
 				{
 					throw new Exception("Initialize _examProvider.");
 				}
-				return _examProvider.PreviousExam[(int)CurrentToothNumber];
+				return _examProvider.PreviousExam[CurrentToothNumber];
 			}
 		}
 
@@ -143,7 +143,7 @@ namespace Rallato.Perio.Facades
 				{
 					throw new Exception("Initialize _examProvider.");
 				}
-				return _examProvider.CurrentExam[(int)CurrentToothNumber];
+				return _examProvider.CurrentExam[CurrentToothNumber];
             }
         }
 

@@ -41,7 +41,7 @@ namespace Rallato.Perio.Facades
             
             // Guards the division; a sextant with no counted sites stays at an average of 0.
             if (num > 0)
-                average = (double) depth/(double)num;
+                average = (double) depth/num;
 
             // using ceiling of averages
             int ceilingAverage = (int)Math.Ceiling(average);

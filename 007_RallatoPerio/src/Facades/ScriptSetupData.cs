@@ -340,7 +340,7 @@ namespace Rallato.Perio.Facades
                 foreach (Byte tooth in line.Teeth.Teeth)
                 {
                     IToothSidePath pair = new ToothSidePath(
-                        (byte)tooth, (ToothSide)side, name);
+                        tooth, side, name);
                     rv.AddPosition(pair);
                 } //foreach(tooth)
             } //foreach(line)
@@ -374,7 +374,7 @@ namespace Rallato.Perio.Facades
             // script.  Add the distinct pat names to an array list that
             // is passed up to the considerer.
             ArrayList distinctPathNames = new ArrayList();
-            IScript script = (IScript)Scripts.GetScript(n);
+            IScript script = Scripts.GetScript(n);
             // The cast to Script throws if the manager returns another IScript implementation.
             // Names are kept in first-seen order without repeats.
             foreach (IToothSidePath tsp in ((Script)script).ToothSidePathList)
@@ -408,7 +408,7 @@ namespace Rallato.Perio.Facades
         public string GetPathTextsUsedInScript(ScriptName n, PathName p)
         {
             string rv = String.Empty;
-            IScript script = (IScript)Scripts.GetScript(n);
+            IScript script = Scripts.GetScript(n);
             foreach (IToothSidePath tsp in ((Script)script).ToothSidePathList)
             {
                 // Returns the legacy text of the first position using this path, or an empty

@@ -198,7 +198,7 @@ namespace Rallato.Perio.Facades
             {
                 // Today's date, not the exam date, in the current culture's short date pattern.
                 // ExamDate gives the date of the exam itself.
-                DateTimeFormatInfo DTI = (DateTimeFormatInfo)DateTimeFormatInfo.CurrentInfo;
+                DateTimeFormatInfo DTI = DateTimeFormatInfo.CurrentInfo;
                 return DateTime.Today.ToString(DTI.ShortDatePattern);
             }
         }

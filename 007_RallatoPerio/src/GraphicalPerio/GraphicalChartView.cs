@@ -1617,7 +1617,7 @@ namespace Rallato.Perio.GraphicalPerio
 										break;
 									default:
 										if (perioView != EPerioViewFlavor.ZoomedUp)
-											e.Graphics.DrawString("MAXILLARY", fontToolTipText, textBrush, (float)((TopPnl.Width - TopPnl.Left) / 2), (float)19, format);
+											e.Graphics.DrawString("MAXILLARY", fontToolTipText, textBrush, (TopPnl.Width - TopPnl.Left) / 2, 19, format);
 										break;
 								}
 							}
@@ -2155,7 +2155,7 @@ namespace Rallato.Perio.GraphicalPerio
 										break;
 									default:
 										if (perioView != EPerioViewFlavor.ZoomedLeft)
-											e.Graphics.DrawString("MANDIBULAR", fontToolTipText, textBrush, (float)((BottomPnl.Width - BottomPnl.Left) / 2), (float)-1, format);
+											e.Graphics.DrawString("MANDIBULAR", fontToolTipText, textBrush, (BottomPnl.Width - BottomPnl.Left) / 2, -1, format);
 										break;
 								}
 							}
@@ -2564,7 +2564,7 @@ namespace Rallato.Perio.GraphicalPerio
 							e.Graphics.DrawImage(iwMobility, normalRight + 2, 9, (iwMobility.Width >> 1), (iwMobility.Height >> 1));
 							Image iwFurcation = m_teeth2dControl.GetBitmapForFurcation(j);
 							e.Graphics.DrawImage(iwFurcation, normalRight, 30, (iwFurcation.Width), (iwFurcation.Height));
-							e.Graphics.DrawString(numbers[j - 1], f, Brushes.Black, (float)normalRight, (float)60, sf);
+							e.Graphics.DrawString(numbers[j - 1], f, Brushes.Black, normalRight, 60, sf);
 							normalRight += 30;
 						}
 					}

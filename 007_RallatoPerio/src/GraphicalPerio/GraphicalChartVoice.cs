@@ -103,8 +103,8 @@ namespace Rallato.Perio.GraphicalPerio
         public void InjectNavigator(IGraphicalChartNavigator navigator)
         {
             this._navigator = navigator;
-            ((IActivate)_navigator).Activated += new SomethingChanged(this.Load);
-            ((IDeactivate) _navigator).Deactivated += new SomethingChanged(this.UnloadVoice);
+            _navigator.Activated += new SomethingChanged(this.Load);
+            _navigator.Deactivated += new SomethingChanged(this.UnloadVoice);
         }
 
         /// <summary>

@@ -349,7 +349,7 @@ namespace GridUndoActionLib
 			// The cast boxes the list's struct enumerator. As with any List, calling Add, Insert
 			// or RemoveAt during enumeration makes the next MoveNext throw
 			// InvalidOperationException.
-			return (IEnumerator<GridUndoAction>)GridUndoActions.GetEnumerator();
+			return GridUndoActions.GetEnumerator();
 		} 
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()

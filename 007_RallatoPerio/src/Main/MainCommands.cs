@@ -71,7 +71,7 @@ namespace Rallato.Perio.Main
 	    /// <summary>
 	    /// A comparison needs at least two exams and a free comparison window slot.
 	    /// </summary>
-	    public bool ComparisonEnabled => ((IPatientProvider)(this._business)).Patient.Exams.Count > 1 && ExtraWindowCount.CanAddECWindow();
+	    public bool ComparisonEnabled => this._business.Patient.Exams.Count > 1 && ExtraWindowCount.CanAddECWindow();
 
 	    public bool CombinedGraphicAndDataChartEnabled => true;
 
@@ -300,7 +300,7 @@ namespace Rallato.Perio.Main
 			EntrySettingsData entrySettingsData = new EntrySettingsData( new Rallato.Perio.Preferences.SkipTeethWithSelectedConditionsPreferences() );
 			#region Script args
 			entrySettingsData.ScriptData = new ScriptSetupData(Rallato.Perio.Trails.PathManager.GetPathManager(),Rallato.Perio.Trails.ScriptManager.GetScriptManager());
-			entrySettingsData.ScriptData.PathSetupData = new PathSetupData() as IPathSetupData;
+			entrySettingsData.ScriptData.PathSetupData = new PathSetupData();
 			#endregion
 
 			Perio.EntrySettings.EntrySettingsDialog entrySettingsDialog = new Perio.EntrySettings.EntrySettingsDialog( entrySettingsData );

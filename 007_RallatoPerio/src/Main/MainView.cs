@@ -889,16 +889,16 @@ namespace Rallato.Perio.Main
             // Some code that computes the point to show the popup at
             int rowNum = 0;
             int colNum = 0;
-            rowNum = RowDescriptor.ComputeRowNumber(focusPos.Measure, focusPos.Side, (int)focusPos.ToothPosition);
+            rowNum = RowDescriptor.ComputeRowNumber(focusPos.Measure, focusPos.Side, focusPos.ToothPosition);
             switch (focusPos.Measure)
             {
                 case Measure.Furcation:
-                    colNum = ColumnDescriptor.ComputeColumnNumber(focusPos.Laterality, (int)focusPos.ToothPosition);
+                    colNum = ColumnDescriptor.ComputeColumnNumber(focusPos.Laterality, focusPos.ToothPosition);
                     break;
                 case Measure.Mobility:
                 case Measure.Plaque:
                 case Measure.Bone_Loss:
-                    colNum = ColumnDescriptor.ComputeColumnNumber(focusPos.Measure, (int)focusPos.ToothPosition);
+                    colNum = ColumnDescriptor.ComputeColumnNumber(focusPos.Measure, focusPos.ToothPosition);
                     break;
                 default:
                     throw new Exception("Invalid FocusPosition in ShowPopUpInfragisticsMenu()");

@@ -39,7 +39,7 @@ namespace Rallato.Perio.Preferences
         /// One bit per PaintType; the 23 low bits start set, so each paint type in that range is
         /// shown until it is turned off.
         /// </summary>
-        public int m_PaintTypes = (int) 0x7fffff;
+        public int m_PaintTypes = 0x7fffff;
         private int m_ProbingDepthRedFlagLimit = 5;
         private int m_ClinicalAttachmentLevelRedFlagLimit = 6;
 
@@ -68,7 +68,7 @@ namespace Rallato.Perio.Preferences
             graphicalChartPref = new GraphicalChartPreferences();
             dataEntryPref = new DataEntryPreferences();
 
-            m_PaintTypes = (int) 0x7fffff;
+            m_PaintTypes = 0x7fffff;
             m_GradientOnBackground = false;
             m_ShowGingivaLines = true;
             m_ShowLeftRightLegend = true;

@@ -108,7 +108,7 @@ namespace Rallato.Perio.PrintExam
 			// while deactivating the grammar.
 			_voiceProvider.Voice.SendCommand( "Print Exam",
 				this, "PrintExam",
-				VoiceIsGrammarDeactivated, (CommandList)null );
+				VoiceIsGrammarDeactivated, null );
 		}
 
 		/// <summary>

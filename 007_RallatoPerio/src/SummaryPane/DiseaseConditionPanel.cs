@@ -126,7 +126,7 @@ namespace Rallato.Perio.SummaryPane
 
             this.comboBoxSupportingInfo.DataBindings.Clear();
             // The cast throws if SupportingInformationItems is not a List<object>.
-            this.comboBoxSupportingInfo.DataSource = (List<object>)ViewModel.SupportingInformationItems;
+            this.comboBoxSupportingInfo.DataSource = ViewModel.SupportingInformationItems;
             this.comboBoxSupportingInfo.DataBindings.Add("SelectedItem", ViewModel, "SupportingInfo");
             this.comboBoxSupportingInfo.DataBindings.Add("Enabled", ViewModel, "SupportingInfoEnabled");
 
@@ -153,7 +153,7 @@ namespace Rallato.Perio.SummaryPane
             this.ViewModel.Condition = (EHealthDiseasesAndConditions)this.comboBoxDiseasesAndConditions.SelectedValue;
             // The supporting info list depends on the chosen condition, so it is reloaded each
             // time the condition changes.
-            this.comboBoxSupportingInfo.DataSource = (List<object>)ViewModel.SupportingInformationItems;
+            this.comboBoxSupportingInfo.DataSource = ViewModel.SupportingInformationItems;
         }
 
         private void ComboBoxSupportingInfo_SelectedValueChanged(object sender, EventArgs e)

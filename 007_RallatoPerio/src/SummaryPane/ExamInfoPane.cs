@@ -702,7 +702,7 @@ namespace Rallato.Perio.SummaryPane
                 {
                     g.Select();
                     // hit the child
-                    for (NoteType inType = (NoteType)0; inType < NoteType.EndOfList; inType++)
+                    for (NoteType inType = 0; inType < NoteType.EndOfList; inType++)
                     {
                         if (inType.ToString() == ParentTxt ||
                             inType.ToString() == ParentTxt.Replace(" ", string.Empty) ||
@@ -913,7 +913,7 @@ namespace Rallato.Perio.SummaryPane
             if (theme != null)
             {
                 // Note stuff
-                for (NoteType inType = (NoteType)0; inType < NoteType.EndOfList; inType++)
+                for (NoteType inType = 0; inType < NoteType.EndOfList; inType++)
                 {
                     ((PerioProperties)this.propertyGrid1.SelectedObject).SetValue(inType, theme.NoteString(inType));
                 }
@@ -1084,7 +1084,7 @@ namespace Rallato.Perio.SummaryPane
             // CaseTypeSel may be -1, which leaves the case type unselected.
             this.PeriodontalCaseComboBox.SelectedIndex = Data.CaseTypeSel;
 
-            for (NoteType inType = (NoteType)0; inType < NoteType.EndOfList; inType++)
+            for (NoteType inType = 0; inType < NoteType.EndOfList; inType++)
             {
                 ((PerioProperties)this.propertyGrid1.SelectedObject).SetValue(inType, Data.Notes[inType].ValueDisplayString);
             }
@@ -1168,7 +1168,7 @@ namespace Rallato.Perio.SummaryPane
         private void InvalidatePropGridData()
         {
             // Propogate the property grid to the actual data
-            for (NoteType inType = (NoteType)0; inType < NoteType.EndOfList; inType++)
+            for (NoteType inType = 0; inType < NoteType.EndOfList; inType++)
             {
                 // Null values are skipped, so a note that was never set in the grid keeps its
                 // stored value.

@@ -356,7 +356,7 @@ namespace Rallato.Perio.SummaryPane
             PerioProperties properties = propertyGrid1.SelectedObject as PerioProperties;
             // Walks every NoteType from 0 through Stain; a note type added after Stain in the enum
             // would be skipped unless this bound moves.
-            for (NoteType noteType = (NoteType)0; noteType <= NoteType.Stain; noteType++)
+            for (NoteType noteType = 0; noteType <= NoteType.Stain; noteType++)
             {
                 switch (noteType)
                 {
@@ -474,7 +474,7 @@ namespace Rallato.Perio.SummaryPane
         {
             ExamInfoTheme themedata = (ExamInfoTheme)theme;
             PerioProperties properties = propertyGrid1.SelectedObject as PerioProperties;
-            for (NoteType noteType = (NoteType)0; noteType <= NoteType.Stain; noteType++)
+            for (NoteType noteType = 0; noteType <= NoteType.Stain; noteType++)
             {
                 switch (noteType)
                 {

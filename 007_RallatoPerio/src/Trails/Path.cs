@@ -322,7 +322,7 @@ namespace Rallato.Perio.Trails {
             // Returns the first match, or _paths.Count when nothing matches; callers test for a
             // hit by comparing the result against Count.
             for (i = 0; i < _paths.Count; i++) {
-                if (((IPathInformation)(IPath)_paths[i]).PathName.Value == pathName.Value) {
+                if (((IPath)_paths[i]).PathName.Value == pathName.Value) {
                     break;
                 }
             }

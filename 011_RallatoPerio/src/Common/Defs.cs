@@ -45,7 +45,7 @@ namespace Rallato.Perio.Common {
       /// 20 gives 3. Values outside 1-32 throw before the range checks.
       /// </summary>
       public static int QuadrantFromToothPosition(byte toothPosition) {
-         int tmp = (int)toothPosition;
+         int tmp = toothPosition;
          if (tmp > Constants.NumberOfTeeth || tmp < 1) {
             throw new System.Exception("Tooth Position Out of Range "+toothPosition);
          }
@@ -466,7 +466,7 @@ namespace Rallato.Perio.Common {
       /// 0, so HasCachedRowCol reports true.
       /// </summary>
       public CursorPosition() {
-         this.ToothPosition = (byte)1;
+         this.ToothPosition = 1;
          this.Measurement = Measure.PocketDepth;
          Side = ToothSide.Facial;
          this.Laterality = Laterality.Left;

@@ -42,7 +42,7 @@ namespace Rallato.Perio.Common
 
 			try
 			{
-				using (StreamReader actionReader = (StreamReader)actionFileInfo.OpenText())
+				using (StreamReader actionReader = actionFileInfo.OpenText())
 				{
 				// Skips to the section header. If the header is missing, line ends null and the
 				// second loop never runs.
@@ -132,7 +132,7 @@ namespace Rallato.Perio.Common
 
          try
          {
-			 using (StreamReader actionReader = (StreamReader)actionFileInfo.OpenText())
+			 using (StreamReader actionReader = actionFileInfo.OpenText())
 			 {
 				while((line != null) && (!line.Contains("[FURCGRADE]")))
 				{

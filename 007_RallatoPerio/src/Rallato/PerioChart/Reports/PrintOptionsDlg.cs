@@ -577,9 +577,9 @@ namespace Rallato.PerioChart.Reports
 		/// </summary>
 		public void PopulateOtherOptionsWithChecks( IReportOption reportOption )
 		{
-			this.PrintLetterAutomaticallyCB.Checked = reportOption.GetOtherOptions( (OtherOptions)OtherOptions.PrintLetter );
-			this.CoverPageCB.Checked = reportOption.GetOtherOptions( (OtherOptions)OtherOptions.CoverPage );
-			this.PrintPreviewCB.Checked = reportOption.GetOtherOptions( (OtherOptions)OtherOptions.PrintPreview );
+			this.PrintLetterAutomaticallyCB.Checked = reportOption.GetOtherOptions( OtherOptions.PrintLetter );
+			this.CoverPageCB.Checked = reportOption.GetOtherOptions( OtherOptions.CoverPage );
+			this.PrintPreviewCB.Checked = reportOption.GetOtherOptions( OtherOptions.PrintPreview );
 		}
 		public int GetOtherOptions()
 		{	// using flag value. First flag is 1 (not 0). they will be bitwise ORed to form the final one
