@@ -523,8 +523,7 @@ namespace Rallato.Perio.Business
 
         public IPerioExam CreateEmptyExam()
         {
-            IPerioExam perioExam = new PerioExam();
-            return perioExam;
+            return new PerioExam();
         }
 
         public event ExamChangedEventHandler CurrentExamChanged;

@@ -196,8 +196,7 @@ namespace Rallato.Perio.Facades
 		private ISite GetSite(DateTime date, Laterality laterality, ToothSide side,
 		                      byte toothPosition)
 		{
-			ISite s = Patient.Exams[date][toothPosition].GetSite(side, laterality);
-			return s;
+			return Patient.Exams[date][toothPosition].GetSite(side, laterality);
 		}
 
 		/// <summary>

@@ -59,8 +59,7 @@ namespace Rallato.Perio.Preferences
 		{
 			// Packs as R*65536 + G*256 + B, ignoring alpha; for example (128,128,0) gives 8421376.
 			long colorAsLong = color.B + color.G * 256 + color.R * 256 * 256;
-			string colorAsString = colorAsLong.ToString( );
-			return colorAsString;
+			return colorAsLong.ToString( );
 		}
 		public string GetResourceString( )
 		{
