@@ -196,8 +196,7 @@ namespace Rallato.Perio.Facades
 		private ISite GetSite(DateTime date, Laterality laterality, ToothSide side,
 		                      byte toothPosition)
 		{
-			ISite s = Patient.Exams[date][toothPosition].GetSite(side, laterality);
-			return s;
+			return Patient.Exams[date][toothPosition].GetSite(side, laterality);
 		}
 
 		/// <summary>
@@ -212,9 +211,9 @@ namespace Rallato.Perio.Facades
 				case Measure.PocketDepth:
 					return s.PocketDepth;
 				case Measure.Bleeding:
-					return s.Bleeding ? (int) 1: (int)0;
+					return s.Bleeding ? 1: 0;
 				case Measure.Suppuration:
-					return s.Suppuration ? (int) 1: (int)0;
+					return s.Suppuration ? 1: 0;
 				case Measure.GingivalMargin:
 					return s.GingivalMargin;
 				case Measure.ClinicalAttachment:
