@@ -9,7 +9,7 @@ namespace Rallato.Perio.Preferences
 
         /// <summary>
         /// Writes each field on its own, so a failure partway leaves the earlier values already
-        /// saved. Nothing in this class reads them back.
+        /// saved; LoadPrintDetails reads them back.
         /// </summary>
         public void StorePrintDetails(IPrintPerioOptionsDetails details)
         {
