@@ -14,7 +14,7 @@ using Rallato.Shared.Nondb;
 
 
 namespace Rallato.Presenter {
-	// public delegate void ItemClicked(object sender, pe_args args);  // one declaration each: patientedu.2.cs, with the signatures the handlers take
+	// public delegate void ItemClicked(object sender, pe_args args);  // one declaration each: patientedu.Delegates.cs, with the signatures the handlers take
 	// public delegate void ItemDoubleClicked(object sender, pe_args args);
 	// public delegate void RemoveItem(pe_args args);
 
