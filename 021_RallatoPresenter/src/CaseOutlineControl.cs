@@ -35,7 +35,7 @@ using Rallato.Shared.Nondb;
 namespace Rallato.Presenter
 {
 	#region delegates
-	// public delegate void PictureChartViewClicked(object sender, pe_args e);  // one declaration each: CaseOutlineControl.2.cs / patientedu.2.cs, with the signatures the handlers take
+	// public delegate void PictureChartViewClicked(object sender, pe_args e);  // one declaration each: CaseOutlineControl.Delegates.cs / patientedu.Delegates.cs, with the signatures the handlers take
 	// public delegate void PictureChartArchViewClicked(object sender, pe_args e);
 	// public delegate void PictureChartMouthViewClicked(object sender, pe_args e);
 	// public delegate void CaseDetailsClicked(object sender, TxCase txcase);
