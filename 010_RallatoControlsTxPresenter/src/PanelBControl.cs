@@ -1065,12 +1065,11 @@ namespace Rallato.Controls.TxPresenter
 
                     //
                     // When every procedure/row is completed, we need to suppress displation of the
-                    // placeholder that's shown for the Case Totals, Estimated Totals, and Estimators Help Text sections 
-                    // because of Bugs #33274 and #33285.
+                    // placeholder that's shown for the Case Totals, Estimated Totals, and Estimators Help Text sections.
                     //
                     if (haveCompletedNonCompleted)
                     {
-                        // bugs #33274 and #33285 resolved by suppressing the placeholders.
+                        // The placeholders are suppressed here.
 
                         xmlTextWriter.WriteElementString("txPlanCaseTotal", "");
                         xmlTextWriter.WriteElementString("estDeductApplied", "");
