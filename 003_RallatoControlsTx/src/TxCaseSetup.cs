@@ -8,7 +8,6 @@ using System.Resources;
 
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win;
-using ToolsCollectionBase = Infragistics.Win.UltraWinToolbars.ToolsCollectionBase;
 
 using Rallato.RptArchitect.TxPlanner;
 using Rallato.Shared.Legacy;
@@ -1214,26 +1213,26 @@ namespace Rallato.Controls.Tx
 
 			if (hasSelectedCase && selectedCase != null)
 			{
-				((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Move Up"].SharedProps.Enabled = !selectedCase.IsFirstCase;
-				((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Move Down"].SharedProps.Enabled = !selectedCase.IsLastCase;
+				this.ultraToolbarsManager1.Tools["Move Up"].SharedProps.Enabled = !selectedCase.IsFirstCase;
+				this.ultraToolbarsManager1.Tools["Move Down"].SharedProps.Enabled = !selectedCase.IsLastCase;
 				
 				AlternateCaseSet acs = selectedCase.AlternateCaseSet;
 				if (acs != null)
 				{
 					unlinkCasePopupMenuItem.Enabled = true;
-					((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Clear Selected Link"].SharedProps.Enabled = true;
+					this.ultraToolbarsManager1.Tools["Clear Selected Link"].SharedProps.Enabled = true;
 
 					// A rejected case can be unlinked but cannot be made the recommended case.
 					setRecommendedPopupMenuItem.Enabled = selectedCase.Status != ECaseStatus.Rejected;
-					((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Set as Recommended Case"].SharedProps.Enabled = selectedCase.Status != ECaseStatus.Rejected;
+					this.ultraToolbarsManager1.Tools["Set as Recommended Case"].SharedProps.Enabled = selectedCase.Status != ECaseStatus.Rejected;
 				}
 				else
 				{
 					setRecommendedPopupMenuItem.Enabled = false;
-					((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Set as Recommended Case"].SharedProps.Enabled = false;
+					this.ultraToolbarsManager1.Tools["Set as Recommended Case"].SharedProps.Enabled = false;
 
 					unlinkCasePopupMenuItem.Enabled = false;
-					((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Clear Selected Link"].SharedProps.Enabled = false;
+					this.ultraToolbarsManager1.Tools["Clear Selected Link"].SharedProps.Enabled = false;
 				}
 
 				// A case cannot be linked further if it, or any alternate in its set, is already
@@ -1241,32 +1240,32 @@ namespace Rallato.Controls.Tx
 				if (selectedCase.Status == ECaseStatus.Completed || selectedCase.FindAlternateCaseWithStatusOf(ECaseStatus.Completed).Length > 0)
 				{
 					linkCasesPopupMenuItem.Enabled = false;
-					((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Link Selected Cases"].SharedProps.Enabled = false;
+					this.ultraToolbarsManager1.Tools["Link Selected Cases"].SharedProps.Enabled = false;
 				}
 				else
 				{
 					linkCasesPopupMenuItem.Enabled = true;
-					((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Link Selected Cases"].SharedProps.Enabled = true;
+					this.ultraToolbarsManager1.Tools["Link Selected Cases"].SharedProps.Enabled = true;
 				}
 
 			}
 			else
 			{
 				linkCasesPopupMenuItem.Enabled = false;
-				((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Move Up"].SharedProps.Enabled = false;
-				((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Move Down"].SharedProps.Enabled = false;
-				((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Clear Selected Link"].SharedProps.Enabled = false;
+				this.ultraToolbarsManager1.Tools["Move Up"].SharedProps.Enabled = false;
+				this.ultraToolbarsManager1.Tools["Move Down"].SharedProps.Enabled = false;
+				this.ultraToolbarsManager1.Tools["Clear Selected Link"].SharedProps.Enabled = false;
 				setRecommendedPopupMenuItem.Enabled = false;
-				((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Set as Recommended Case"].SharedProps.Enabled = false;
+				this.ultraToolbarsManager1.Tools["Set as Recommended Case"].SharedProps.Enabled = false;
 				unlinkCasePopupMenuItem.Enabled = false;
-				((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Clear Selected Link"].SharedProps.Enabled = false;
-				((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Link Selected Cases"].SharedProps.Enabled = false;
+				this.ultraToolbarsManager1.Tools["Clear Selected Link"].SharedProps.Enabled = false;
+				this.ultraToolbarsManager1.Tools["Link Selected Cases"].SharedProps.Enabled = false;
 			}
 
-			((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["CaseStatusMenu"].SharedProps.Enabled = hasSelectedCase;
-			((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Set Case Priority"].SharedProps.Enabled = hasSelectedCase;
-			((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Link Cases"].SharedProps.Enabled = hasSelectedCase;
-			((ToolsCollectionBase)(this.ultraToolbarsManager1.Tools))["Delete Case"].SharedProps.Enabled = hasSelectedCase;
+			this.ultraToolbarsManager1.Tools["CaseStatusMenu"].SharedProps.Enabled = hasSelectedCase;
+			this.ultraToolbarsManager1.Tools["Set Case Priority"].SharedProps.Enabled = hasSelectedCase;
+			this.ultraToolbarsManager1.Tools["Link Cases"].SharedProps.Enabled = hasSelectedCase;
+			this.ultraToolbarsManager1.Tools["Delete Case"].SharedProps.Enabled = hasSelectedCase;
 
 			if (hasSelectedProc)
 			{

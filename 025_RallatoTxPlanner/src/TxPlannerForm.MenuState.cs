@@ -170,7 +170,7 @@ namespace Rallato.TxPlanner
             ultraToolbarsManager1.Tools["View_View Treatment Plan Case Estimated Totals"].SharedProps.Enabled = patientSelected;
 			ultraToolbarsManager1.Tools["View_Procedure Information"].SharedProps.Enabled = patientSelected;
 		
-			((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["PatientNameToolbarItem"].SharedProps).Caption = "Patient Name";
+			ultraToolbarsManager1.Tools["PatientNameToolbarItem"].SharedProps.Caption = "Patient Name";
 	
 			ultraToolbarsManager1.Tools["CurrentCase"].SharedProps.Enabled = patientSelected;
 			ultraToolbarsManager1.Tools["Patient Case"].SharedProps.Enabled = patientSelected;
@@ -184,7 +184,7 @@ namespace Rallato.TxPlanner
 				ultraToolbarsManager1.Tools["Needed"].SharedProps.Enabled = patientSelected & m_selectedPatient.HasPrimaryDentalIns;
 				ultraToolbarsManager1.Tools["Clear"].SharedProps.Enabled = patientSelected & m_selectedPatient.HasPrimaryDentalIns;
 
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["PatientNameToolbarItem"].SharedProps).Caption = m_selectedPatient.Name_LFMP;
+				ultraToolbarsManager1.Tools["PatientNameToolbarItem"].SharedProps.Caption = m_selectedPatient.Name_LFMP;
 			}
 
 
@@ -260,12 +260,12 @@ namespace Rallato.TxPlanner
 		{
 			if (updateInfo.HasMedicalAlerts)
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["MedAlertsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[0];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["MedAlertsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[0];
+				ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[0];
+				ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[0];
                 return;
 			}
-			((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["MedAlertsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[1];
-			((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["MedAlertsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[1];
+			ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[1];
+			ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[1];
 		}
 
 		private void ResetPatientAlertIcons (POAssist.Patient updateInfo)
@@ -273,13 +273,13 @@ namespace Rallato.TxPlanner
 			//reset Patient Alert Buttons
             if (updateInfo.PatientAlert != Rallato.Common.Patient.EPatientAlert.None)
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[2];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[2];
+				ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[2];
+				ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[2];
 			}
 			else
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[3];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[3];
+				ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[3];
+				ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[3];
 			}
 		}
 
@@ -290,13 +290,13 @@ namespace Rallato.TxPlanner
 			Image PatImg = updateInfo.GetPatientPicture(32, 32);
 			if (PatImg != null)
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatPictMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = PatImg;
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatPictMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = PatImg;
+				ultraToolbarsManager1.Tools["SwitchToPatPictMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = PatImg;
+				ultraToolbarsManager1.Tools["SwitchToPatPictMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = PatImg;
 			}
 			else
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatPictMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[4];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatPictMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[4];
+				ultraToolbarsManager1.Tools["SwitchToPatPictMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[4];
+				ultraToolbarsManager1.Tools["SwitchToPatPictMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[4];
 			}
 		}
 
@@ -304,25 +304,25 @@ namespace Rallato.TxPlanner
 		{
 			if (hasthem)
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToRxMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[9];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToRxMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[9];
+				ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[9];
+				ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[9];
                 return;
 			}
-			((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToRxMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[10];
-			((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToRxMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[10];
+			ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[10];
+			ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[10];
 		}
 
 		private void ResetReferralIcons(bool hasthem)
 		{
 			if (hasthem)
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatRefsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[5];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatRefsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[5];
+				ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[5];
+				ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[5];
 			}
 			else
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatRefsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[6];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatRefsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[6];
+				ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[6];
+				ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[6];
 			}
 		}
 
@@ -330,13 +330,13 @@ namespace Rallato.TxPlanner
 		{
 			if (hasthem)
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatQuestMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[7];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatQuestMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[7];
+				ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[7];
+				ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[7];
 			}
 			else
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatQuestMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[8];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToPatQuestMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[8];
+				ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[8];
+				ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[8];
 			}
 		}
 
@@ -344,13 +344,13 @@ namespace Rallato.TxPlanner
 		{
 			if (hasthem)
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToDocCenterMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[12];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToDocCenterMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[12];
+				ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[12];
+				ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[12];
 			}
 			else
 			{
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToDocCenterMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = m_ImagesSmall[13];
-				((ToolPropsBase)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["SwitchToDocCenterMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = m_ImagesLarge[13];
+				ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[13];
+				ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[13];
 			}
 		}
 
@@ -451,7 +451,7 @@ namespace Rallato.TxPlanner
 
 		private void SetOtherFeeScheduleMenuItemData(int feeId)
 		{
-			ButtonTool otherFeeButton = ((ButtonTool)((ToolsCollectionBase)ultraToolbarsManager1.Tools)["View_Procedure Information_Other Fee"]);
+			ButtonTool otherFeeButton = ((ButtonTool)ultraToolbarsManager1.Tools["View_Procedure Information_Other Fee"]);
 			// feeId is narrowed to short, so values above 32767 wrap around.
 			FeeScheduleNamesRecord feeInfo = new Rallato.PORep.Finance.FeeScheduleNamesRecord((short)feeId);
 			// save the setting
