@@ -226,8 +226,8 @@ namespace Rallato.Controls.Tx
                 templateRecord.Description = this.TemplateNameTextBox.Text;
                 templateRecord.Save();
 
-                NotesTxTemplateRecord notesRecord = new NotesTxTemplateRecord((int)templateRecord.NoteTemplateId);
-                notesRecord.NoteID = (int)templateRecord.NoteTemplateId;
+                NotesTxTemplateRecord notesRecord = new NotesTxTemplateRecord(templateRecord.NoteTemplateId);
+                notesRecord.NoteID = templateRecord.NoteTemplateId;
                 notesRecord.Text = this.TemplateTextBox.Text;
                 notesRecord.Save();
 
@@ -284,7 +284,7 @@ namespace Rallato.Controls.Tx
                 templateRecord.Description = this.TemplateNameTextBox.Text;
                 templateRecord.Update();
 
-                NotesTxTemplateRecord notesRecord = new NotesTxTemplateRecord((int)templateRecord.NoteTemplateId);
+                NotesTxTemplateRecord notesRecord = new NotesTxTemplateRecord(templateRecord.NoteTemplateId);
                 notesRecord.Text = this.TemplateTextBox.Text;
                 notesRecord.Update();
 
@@ -319,7 +319,7 @@ namespace Rallato.Controls.Tx
 
                     // The notes record is deleted before the name record it is keyed by, while
                     // templateRecord still holds the id.
-                    NotesTxTemplateRecord notesRecord = new NotesTxTemplateRecord((int)templateRecord.NoteTemplateId);
+                    NotesTxTemplateRecord notesRecord = new NotesTxTemplateRecord(templateRecord.NoteTemplateId);
                     notesRecord.Delete();
 
                     templateRecord.Delete();
@@ -362,7 +362,7 @@ namespace Rallato.Controls.Tx
                     TxTemplateNameRecord nameRecord = (TxTemplateNameRecord) this.TemplateListBox.SelectedItem;
                     this.TemplateNameTextBox.Text = nameRecord.Description; 
 
-                    NotesTxTemplateRecord notesRecord = new NotesTxTemplateRecord((int)nameRecord.NoteTemplateId);
+                    NotesTxTemplateRecord notesRecord = new NotesTxTemplateRecord(nameRecord.NoteTemplateId);
                     this.TemplateTextBox.Text = notesRecord.Text; 
 
                     this.DeleteButton.Enabled = true;

@@ -362,7 +362,7 @@ namespace Rallato.Controls.Tx
 						this.CSStatusCombo.Text = TxCaseStatusRecord.CaseStatusStrLookup[this.CSStatusCombo.SelectedIndex];
 					else
 						this.CSStatusCombo.Text = TxCaseStatusRecord.CaseStatusStrLookup[0];
-					DisplayCollection dc = new DisplayCollection((IList)m_case.StatusHistory);
+					DisplayCollection dc = new DisplayCollection(m_case.StatusHistory);
 					this.dugCaseStatusHistory.UltraGrid.DataSource = dc;
 				}
 			}

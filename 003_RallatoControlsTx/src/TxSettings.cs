@@ -351,14 +351,14 @@ namespace Rallato.Controls.Tx
 			{
 				// Each change writes to DTXDATA.INF in the database path at once. This includes
 				// changes made while values are loaded, so there is no separate save step.
-				Rallato.Shared.Nondb.RegFuncs.WriteIniString("TxPlanner", "Printed", "1", (String) Rallato.Shared.Nondb.RegFuncs.GetDatabasePath() + "\\DTXDATA.INF");
+				Rallato.Shared.Nondb.RegFuncs.WriteIniString("TxPlanner", "Printed", "1", Rallato.Shared.Nondb.RegFuncs.GetDatabasePath() + "\\DTXDATA.INF");
 				// The trailing blank lines separate this text from the Proposed text when the two
 				// are shown together.
 				m_Printed = "Printed: A selected Case will be updated with this status when the Case is printed.\r\n\r\n";
 			}
 			else
 			{
-				Rallato.Shared.Nondb.RegFuncs.WriteIniString("TxPlanner", "Printed", "0", (String) Rallato.Shared.Nondb.RegFuncs.GetDatabasePath() + "\\DTXDATA.INF");
+				Rallato.Shared.Nondb.RegFuncs.WriteIniString("TxPlanner", "Printed", "0", Rallato.Shared.Nondb.RegFuncs.GetDatabasePath() + "\\DTXDATA.INF");
 				m_Printed = null;
 			}
 			CheckedChanged();
@@ -368,12 +368,12 @@ namespace Rallato.Controls.Tx
 		{
 			if (ProposedUltraChk.Checked)
 			{
-				Rallato.Shared.Nondb.RegFuncs.WriteIniString("TxPlanner", "Proposed", "1", (String) Rallato.Shared.Nondb.RegFuncs.GetDatabasePath() + "\\DTXDATA.INF");
+				Rallato.Shared.Nondb.RegFuncs.WriteIniString("TxPlanner", "Proposed", "1", Rallato.Shared.Nondb.RegFuncs.GetDatabasePath() + "\\DTXDATA.INF");
 				m_Proposed = "Proposed: A selected Case will be updated with this status when the user selects the Presenter icon to present/propose the Case.";
 			}
 			else
 			{
-				Rallato.Shared.Nondb.RegFuncs.WriteIniString("TxPlanner", "Proposed", "0", (String) Rallato.Shared.Nondb.RegFuncs.GetDatabasePath() + "\\DTXDATA.INF");
+				Rallato.Shared.Nondb.RegFuncs.WriteIniString("TxPlanner", "Proposed", "0", Rallato.Shared.Nondb.RegFuncs.GetDatabasePath() + "\\DTXDATA.INF");
 				m_Proposed = null;
 			}
 			CheckedChanged();

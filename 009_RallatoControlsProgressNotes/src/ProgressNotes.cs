@@ -984,7 +984,7 @@ namespace Rallato.Controls.ProgressNotes
             if (((StateButtonTool)this.ProgressNotesToolbarsManager.Tools[VIEW_REFERRALS]).Checked)
             {
                 this._referrals = ReferralActsRecord.LoadAllReferralForPatientByType(
-                    (Rallato.Persist.Core.Connection)null,
+                    null,
                     this._selectedPatient.PatientId,
                     EProviderReferralType.Referral);
             }
@@ -1013,7 +1013,7 @@ namespace Rallato.Controls.ProgressNotes
             {
                 // if not pulling from existing tx plan we should default the tx plan date
                 // to the date of the procedure, if they choose to set it to complete
-                this.SaveTxPlannedProcDateToTpDate((((ProgressNotesDisplayItem)item) as ProgressNotesDisplayItem)?.ContainerClass as ProcedureContainer);
+                this.SaveTxPlannedProcDateToTpDate(((ProgressNotesDisplayItem)item)?.ContainerClass as ProcedureContainer);
 
                 procedureList.Add((ProcedureContainer)((ProgressNotesDisplayItem)item).ContainerClass);
             }
@@ -1384,7 +1384,7 @@ namespace Rallato.Controls.ProgressNotes
 
             // One connection serves every reassignment in the batch and is disposed when the loop
             // ends.
-            using (Connection conn = (Connection)Manager.GetNewConnection())
+            using (Connection conn = Manager.GetNewConnection())
             {
                 foreach (IProgressItemContainer item in applyToProcedures)
                 {
@@ -1888,7 +1888,7 @@ namespace Rallato.Controls.ProgressNotes
                                                     && e.ModifiedObjects != null
                                                     && e.Specifics == EPOAEventSpecifics.UpdateSpecific)
                         {
-                            foreach (IProgressItemContainer item in (Object[])e.ModifiedObjects)
+                            foreach (IProgressItemContainer item in e.ModifiedObjects)
                             {
                                 // Added items that the current filter would hide are not put into
                                 // the grid.
@@ -1902,7 +1902,7 @@ namespace Rallato.Controls.ProgressNotes
                             //Hack to have the order out front until the reference count stuff gets fixed.
                             this.rallatoUltraGrid1.UltraGrid.Rows.Refresh(RefreshRow.ReloadData, false, true);
 
-                            foreach (IProgressItemContainer item in (Object[])e.ModifiedObjects)
+                            foreach (IProgressItemContainer item in e.ModifiedObjects)
                             {
                                 // Each added row is selected without clearing earlier selections,
                                 // so several added items end up selected together.

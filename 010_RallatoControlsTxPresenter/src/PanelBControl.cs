@@ -1173,7 +1173,7 @@ namespace Rallato.Controls.TxPresenter
 
             foreach (IProgressItemContainer proc in caseRec.FilteredProcedures)
             {
-                _vistNumbers.Add((int)((ProcedureContainer)proc).TxCaseVistNumber);
+                _vistNumbers.Add(((ProcedureContainer)proc).TxCaseVistNumber);
             }
         }
 

@@ -223,8 +223,8 @@ namespace Rallato.Controls.TxPresenter
 
 				// The note record is keyed by the name record's NoteTemplateId, read only after
 				// templateName.Save(), so the name must be saved before the note.
-				NotesTxTemplateRecord noteTemplate = new NotesTxTemplateRecord((int)templateName.NoteTemplateId);
-				noteTemplate.NoteID = (int)templateName.NoteTemplateId;
+				NotesTxTemplateRecord noteTemplate = new NotesTxTemplateRecord(templateName.NoteTemplateId);
+				noteTemplate.NoteID = templateName.NoteTemplateId;
 				noteTemplate.Text = TemplateTextBox.Text;
 				noteTemplate.Save();
 
@@ -278,7 +278,7 @@ namespace Rallato.Controls.TxPresenter
 				textTemplateNameRecord.Description = TemplateNameTextBox.Text;
 				textTemplateNameRecord.Update();
 
-				NotesTxTemplateRecord textTemplateRecord = new NotesTxTemplateRecord((int)textTemplateNameRecord.NoteTemplateId);
+				NotesTxTemplateRecord textTemplateRecord = new NotesTxTemplateRecord(textTemplateNameRecord.NoteTemplateId);
 				textTemplateRecord.Text = TemplateTextBox.Text;
 				textTemplateRecord.Update();
 
@@ -316,7 +316,7 @@ namespace Rallato.Controls.TxPresenter
 
 					// The note text is removed before its name record, the reverse of the order
 					// Add creates them in.
-					NotesTxTemplateRecord noteTemplate = new NotesTxTemplateRecord((int)templateName.NoteTemplateId);
+					NotesTxTemplateRecord noteTemplate = new NotesTxTemplateRecord(templateName.NoteTemplateId);
 					noteTemplate.Delete();
 					templateName.Delete();
 
@@ -364,7 +364,7 @@ namespace Rallato.Controls.TxPresenter
 					TxTemplateNameRecord templateName = (TxTemplateNameRecord)TemplateListBox.SelectedItem;
 					TemplateNameTextBox.Text = templateName.Description;
 
-					NotesTxTemplateRecord noteTemplate = new NotesTxTemplateRecord((int)templateName.NoteTemplateId);
+					NotesTxTemplateRecord noteTemplate = new NotesTxTemplateRecord(templateName.NoteTemplateId);
 					TemplateTextBox.Text = noteTemplate.Text;
 					// Only Delete is enabled here. Modify waits until one of the text boxes
 					// receives focus.

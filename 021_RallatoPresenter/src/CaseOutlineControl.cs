@@ -1178,11 +1178,11 @@ namespace Rallato.Presenter
 				case EInfoChangedReason.CompositeListChanged:
 					if (e.Specifics == EPOAEventSpecifics.Added)
 					{
-						AddPlayerItems((object[])e.ModifiedObjects);		
+						AddPlayerItems(e.ModifiedObjects);		
 					}
 					else if (e.Specifics == EPOAEventSpecifics.Removed)
 					{
-						RemoveItemsFromExplorerBar((object[])e.ModifiedObjects);
+						RemoveItemsFromExplorerBar(e.ModifiedObjects);
 					}
 					break;
 				default:
@@ -2142,7 +2142,7 @@ namespace Rallato.Presenter
 				node.AppendChild( insCompany2 );
 				insCompany2.AppendChild( insCompany2_value );
 
-				InsuranceEstimator insEstimator = new InsuranceEstimator((int)Patient.PatientId);
+				InsuranceEstimator insEstimator = new InsuranceEstimator(Patient.PatientId);
 				// Currency amounts are formatted with en-US so the output does not depend on the
 				// workstation's locale. For example, 1500 becomes "$1,500.00".
 				System.Globalization.NumberFormatInfo nmi = new System.Globalization.CultureInfo("en-US", false).NumberFormat;

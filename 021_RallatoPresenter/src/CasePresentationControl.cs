@@ -269,7 +269,7 @@ namespace Rallato.Presenter
 
 		private void PictureBoxMouseLeave(object sender, System.EventArgs e)
 		{
-			(sender as UltraPictureBox).BackColor = Color.FromArgb(((System.Byte)(173)), ((System.Byte)(203)), ((System.Byte)(239)));
+			(sender as UltraPictureBox).BackColor = Color.FromArgb(173, 203, 239);
 			(sender as UltraPictureBox).BorderStyle = Infragistics.Win.UIElementBorderStyle.Default;
 		}
 
@@ -492,7 +492,7 @@ namespace Rallato.Presenter
 				// The mouth filter is handed to the chart first. The filter is then put in its
 				// default charting state with the treatment plan visible, and only after that is
 				// the chart rendered.
-				chart.Mouth = (IChartMouthFilter)filter.MouthFilter;
+				chart.Mouth = filter.MouthFilter;
 				filter.SetToDefaultChartingState();
 				// Save chart.JPG to the data folder
 				chart.PaintToBitmap(bitmap);

@@ -2234,7 +2234,7 @@ namespace Rallato.Presenter
 				{
 				 	// The first case in AllCases becomes the presented case. Nothing is chosen
 				 	// when the patient has no cases.
-				 	TxCase txc = (TxCase) Patient.Progress.TreatmentCases.AllCases[0];
+				 	TxCase txc = Patient.Progress.TreatmentCases.AllCases[0];
 					presentcontrol1.CasePresentationControl.CurrentCase = txc;
 				}
 				this.Text = GetTitleString();
@@ -2574,12 +2574,12 @@ namespace Rallato.Presenter
 				case CurrentWindow.ThreeDChart :
 					
 					ptr = ((UserControl)m_chartingControl).Handle;
-					m_presenterNotation = new Notation(this, (Control) (m_chartingControl as UserControl), 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, m_chartingControl as UserControl, 0.65f, patientID, true, true);
 					break;
                           
 				case CurrentWindow.CaseDetails :
 					
-					m_presenterNotation = new Notation(this, (Control) axWebBrowser1, 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, axWebBrowser1, 0.65f, patientID, true, true);
 
 					break;                          
 
@@ -2605,7 +2605,7 @@ namespace Rallato.Presenter
 						player.Pause();
 					}
 					ptr = MPplayercontrol1.Handle;
-					m_presenterNotation = new Notation(this, (Control) MPplayercontrol1, 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, MPplayercontrol1, 0.65f, patientID, true, true);
 			
 
 					break;

@@ -83,7 +83,7 @@ namespace Rallato.Presenter
           // Loaded from the file on first use and cached. Later calls return the same instance.
           picture = new Bitmap (temp);
         }
-        return (Image) picture;
+        return picture;
       }
       set
       {

@@ -94,7 +94,7 @@ namespace Rallato.RptArchitect
                 SaveCurrentOptionsForm dlg = new SaveCurrentOptionsForm();
                 // The dialog works on a deep copy, so deletes and renames touch only this copy
                 // until RemoveDeletedItems carries them into the caller's collection.
-                dlg.m_displayCollection = (SaveOptionsCollection)currentItems.DeepClone();
+                dlg.m_displayCollection = currentItems.DeepClone();
 
                 dlg.m_selectedThemeName = newOptions.Title;
                 dlg.PopulateListBox();

@@ -335,7 +335,7 @@ namespace RptTreatmentCase
 
 				((Rallato2DTeethControl)chart).SetTeethImageSet(m_treatmentCaseDialog.TeethStyle);
 
-				chart.Mouth = (IChartMouthFilter)filter.MouthFilter;
+				chart.Mouth = filter.MouthFilter;
 				
 				chart.PaintToBitmap( bitmap );
 				bitmap.SetResolution(300f, 300f);
@@ -807,7 +807,7 @@ namespace RptTreatmentCase
 		private Bitmap ResizeBitmap(Bitmap bmp, int nWidth, int nHeight)
 		{
 			Bitmap result = new Bitmap(nWidth, nHeight);
-			using (Graphics g = Graphics.FromImage((Image)result))
+			using (Graphics g = Graphics.FromImage(result))
 			{
 				g.DrawImage(bmp, 0, 0, nWidth, nHeight);
 			}

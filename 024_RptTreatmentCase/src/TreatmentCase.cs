@@ -230,7 +230,7 @@ namespace RptTreatmentCase
 
 					// The document is registered with the preview form first. Report data is then
 					// added and processed before the dialog is shown.
-					m_previewForm.AddDocument((IPreviewableDoc)m_txCaseFlashControl);
+					m_previewForm.AddDocument(m_txCaseFlashControl);
 					
 					// Add the information and process the report
 					m_txCaseFlashControl.AddReportData(xmlFormattedData);
@@ -246,7 +246,7 @@ namespace RptTreatmentCase
 				else
 				{
 					// Print Without Preview
-					RallatoPrint.PrintWithoutPreview m_withOutPreviewForm = new RallatoPrint.PrintWithoutPreview((IPreviewableDoc)m_txCaseFlashControl, xmlFormattedData);	
+					RallatoPrint.PrintWithoutPreview m_withOutPreviewForm = new RallatoPrint.PrintWithoutPreview(m_txCaseFlashControl, xmlFormattedData);	
 					m_withOutPreviewForm.ShowDialog();
 					printSuccessful = m_withOutPreviewForm.CurrentDocumentPrinted();
 					m_withOutPreviewForm.Dispose();

@@ -223,7 +223,7 @@ namespace Rallato.TxPlanner
 		    ResetPatientPictureIcons(updateInfo);
 
 		    //reset patient detail icons
-            long StatusFlag = (long)updateInfo.GetPatientIconsStatus;
+            long StatusFlag = updateInfo.GetPatientIconsStatus;
             // Each flag is tested by masking its single bit. A status of 0x21 sets the
             // prescription and document-center icons and clears the referral and questionnaire
             // ones. HASTREATMENTPLAN and HASPERIO are not shown here.
@@ -416,13 +416,13 @@ namespace Rallato.TxPlanner
 		/// </summary>
 		private void Rx_Exited(object sender, EventArgs e)
 		{
-            long StatusFlag = (long)m_selectedPatient.GetPatientIconsStatus;
+            long StatusFlag = m_selectedPatient.GetPatientIconsStatus;
             ResetRxIcons(!((StatusFlag & (long)EPatientIconsStatus.HASPRESCRIPTION) == 0));
         }
 
         private void Questionaire_Exited(object sender, EventArgs e)
 	    {
-            long StatusFlag = (long)m_selectedPatient.GetPatientIconsStatus;
+            long StatusFlag = m_selectedPatient.GetPatientIconsStatus;
             ResetQuestionaireIcons(!((StatusFlag & (long)EPatientIconsStatus.HASQUESTIONAIRE) == 0));
         }
 

@@ -182,7 +182,7 @@ namespace Rallato.Controls.Tx.Helper_Forms
 			// A missing background image only shows a message. The note is still displayed.
 			try
 			{
-				this.BackgroundImage = (Image) this.m_Images[0];
+				this.BackgroundImage = this.m_Images[0];
 			}
 			catch(Exception ex)
 			{

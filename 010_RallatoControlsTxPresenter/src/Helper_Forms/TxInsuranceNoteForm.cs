@@ -196,7 +196,7 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 			{
 				// If the image fails to load, the error is shown and the dialog still opens
 				// without a background.
-				BackgroundImage = (Image)m_Images[0];
+				BackgroundImage = m_Images[0];
 			}
 				
 			catch(Exception exp)

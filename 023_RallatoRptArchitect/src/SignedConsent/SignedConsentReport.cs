@@ -90,7 +90,7 @@ namespace Rallato.RptArchitect.SignedConsent
 
 				// The handler is attached only for this print call so the dialog can rebuild the
 				// report when the printer changes.
-				m_printDlg = new PrintPreviewDlg ((DataSet) m_signedConsentDataset, m_report);
+				m_printDlg = new PrintPreviewDlg (m_signedConsentDataset, m_report);
 				m_printDlg.OnRebuildReport += new Rallato.crPrint.RebuildReport(printDlg_OnRebuildReport);
 				m_printDlg.PrintToPrinter(0, 0, 0);
 				m_printDlg.OnRebuildReport -= new Rallato.crPrint.RebuildReport(printDlg_OnRebuildReport);

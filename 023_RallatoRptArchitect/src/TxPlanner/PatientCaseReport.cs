@@ -1278,7 +1278,7 @@ namespace Rallato.RptArchitect.TxPlanner
             customValues.AddControl("PAT_CHART_NUMBER", this.CheckBoxPatChartNumber);
             customValues.AddControl("PAT_BIRTHDAY", this.CheckBoxPatientBirthday);
             customValues.AddControl("PRINT_PREVIEW", this.CheckBoxPrintPreview);
-            customValues.AddItem("COLUMNS", (object)m_columnMetaData);
+            customValues.AddItem("COLUMNS", m_columnMetaData);
              
             return customValues;
         }

@@ -264,7 +264,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			patRow["SSNum"]				= m_pat.SSN;			
 			m_patientDataTable.Rows.Add(patRow);						
 
-			TreatmentCases	tcs = (TreatmentCases)m_pat.Progress.TreatmentCases;
+			TreatmentCases	tcs = m_pat.Progress.TreatmentCases;
 			tcs.Refresh();
 			m_CaseDataTable				= m_patTxCaseDataset.Tables["CaseData"];
 			m_procedureDataTable			= m_patTxCaseDataset.Tables["ProcedureData"];
@@ -451,7 +451,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			// aging buckets.
 			if (m_patCaseReportDlg.FamilyBalance == true && m_agingRecCollection != null && m_agingRecCollection.Count>0)
 			{
-				AgingRecord agingRec = (AgingRecord)m_agingRecCollection[0] as AgingRecord;
+				AgingRecord agingRec = (AgingRecord)m_agingRecCollection[0];
 				totalsRow["FamBalance"]		= agingRec.Aging0to30 +  
 					agingRec.Aging31to60 + 
 					agingRec.Aging61to90 + 

@@ -1379,7 +1379,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			if (CheckBoxSaveAsDefault.Checked
 				&& DialogResult == DialogResult.OK)
 			{
-				Customization.Save("", (ICustomizable) this);
+				Customization.Save("", this);
 			}
 		}
 
@@ -1387,7 +1387,7 @@ namespace Rallato.RptArchitect.TxPlanner
 		{
 			// Runs after the constructor, so saved values replace the constructor's defaults, such
 			// as the All boxes and the Entry Date choice.
-			Customization.Apply("", (ICustomizable) this);
+			Customization.Apply("", this);
 		}
 
 		private void CheckBoxIncludeProcsForTxCase_CheckedChanged(object sender, System.EventArgs e)

@@ -183,7 +183,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			{
 				if (value != null)
 				{
-					this.m_columnMetaData = (DUGMetaData) value.DeepClone();
+					this.m_columnMetaData = value.DeepClone();
 					this.selectColumns.Refresh(this.m_columnMetaData);
 				}
 			}

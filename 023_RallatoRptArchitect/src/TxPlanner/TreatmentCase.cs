@@ -1002,13 +1002,13 @@ namespace Rallato.RptArchitect.TxPlanner
 		private void TreatmentCase_Load(object sender, System.EventArgs e)
 		{
 			//*** Load the saved settings from the resx file, if they exist
-			Customization.Apply("", (ICustomizable)this);
+			Customization.Apply("", this);
 		}
 
 		private void TreatmentCase_Closed(object sender, System.EventArgs e)
 		{
 			//*** Save out the settings to the resx file
-			Customization.Save ("", (ICustomizable)this);
+			Customization.Save ("", this);
 		}
 
         private void comboPrintOptions_SelectedIndexChanged(object sender, System.EventArgs e)

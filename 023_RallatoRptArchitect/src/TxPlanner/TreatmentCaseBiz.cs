@@ -198,14 +198,14 @@ namespace Rallato.RptArchitect.TxPlanner
 
             // Each stage must return the exact status that allows the next one; any other value
             // ends the run.
-            reportStatus = (ReportBase.EReportStatus)m_report.GatherReportData(m_report.GetDataForGathering());
+            reportStatus = m_report.GatherReportData(m_report.GetDataForGathering());
             if (reportStatus != ReportBase.EReportStatus.rscFormatDataSetupComplete)
             {
               return returnVal;
             }
 
             //4.  Format Data
-            reportStatus = (ReportBase.EReportStatus)m_report.FormatData(m_report.GetDataForFormatting());
+            reportStatus = m_report.FormatData(m_report.GetDataForFormatting());
             if (reportStatus != ReportBase.EReportStatus.rscDataDestinationSetupComplete)
             {
               return returnVal;
@@ -214,7 +214,7 @@ namespace Rallato.RptArchitect.TxPlanner
             //5.  Setup data destination object
             object dataToBePrinted = m_report.GetFormattedData();
 
-            reportStatus = (ReportBase.EReportStatus)m_report.SetupDataDestinationObject(dataToBePrinted);
+            reportStatus = m_report.SetupDataDestinationObject(dataToBePrinted);
             if (reportStatus != ReportBase.EReportStatus.rscDataDestinationObjectSetupComplete)
             {
               return returnVal;
@@ -222,7 +222,7 @@ namespace Rallato.RptArchitect.TxPlanner
             
             //6.  Send report to destination
             object dataDestObject = m_report.GetDataDestinationObject();
-            reportStatus = (ReportBase.EReportStatus)m_report.SendReportToDestination(dataToBePrinted, dataDestObject);
+            reportStatus = m_report.SendReportToDestination(dataToBePrinted, dataDestObject);
             
             // Displaying to the user maps to psPrinted and sending to the printer maps to
             // psReprinted; any other outcome counts as cancelled.

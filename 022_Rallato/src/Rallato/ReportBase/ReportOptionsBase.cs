@@ -134,7 +134,7 @@ namespace Rallato.ReportBase
 		{
 			get
 			{
-				return ((object)(m_themes[index]));
+				return m_themes[index];
 			}
 		}
 
@@ -163,7 +163,7 @@ namespace Rallato.ReportBase
 		{
 			get
 			{
-				return ((object)(m_themes[index]));
+				return m_themes[index];
 			}
 			set{m_themes[index] = value;}
 		}

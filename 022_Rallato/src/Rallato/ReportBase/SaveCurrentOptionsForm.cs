@@ -101,7 +101,7 @@ namespace Rallato.ReportBase
                 // through RemoveDeletedItems, and the renamed packages added back are these
                 // copies.
                 optionsForm.m_displayCollection = currentItems.DeepClone();
-                optionsForm.m_selectedThemeName = (string) newOptions.Title;
+                optionsForm.m_selectedThemeName = newOptions.Title;
 
                 optionsForm.PopulateListBox();
                 optionsForm.CallingDlgSelectedIndex = -1;   // clears any previous selections.
@@ -121,7 +121,7 @@ namespace Rallato.ReportBase
                 optionsForm.textEditOptionName.Text = newOptionName;
                 if (optionsForm.ShowDialog() == DialogResult.OK)
                 {
-                    newOptions.Title = (string) optionsForm.textEditOptionName.Text.Trim();
+                    newOptions.Title = optionsForm.textEditOptionName.Text.Trim();
                     RemoveDeletedItems(ref currentItems, optionsForm.m_displayCollection);
                     // Must follow RemoveDeletedItems. newOptions is not in the display collection,
                     // so a merge run after this Add would remove it again.
