@@ -140,9 +140,6 @@ namespace Rallato.Controls.TxPresenter
         {
             HtmlStream.Seek(0, SeekOrigin.Begin);
 
-            string     InetTempFolderPath;
-            InetTempFolderPath = Environment.GetFolderPath( Environment.SpecialFolder.InternetCache );
-
             string m_PelneroExePath    = RegFuncs.GetPelneroExePath();
 
             string HTMLFileName;

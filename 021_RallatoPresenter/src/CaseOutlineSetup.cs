@@ -460,8 +460,6 @@ namespace Rallato.Presenter
 			}
 			XmlTextReader reader = new XmlTextReader(path);
 			reader.GetAttribute("PromptUserToPrint");
-			XmlNodeList promptList = xmlDoc.GetElementsByTagName("PromptUserToPrint");
-			XmlNode promptNode = promptList[0];
 
 			XmlNodeList promptNodeList = xmlDoc.GetElementsByTagName("PromptUserToPrint");
 			if (promptNodeList != null)

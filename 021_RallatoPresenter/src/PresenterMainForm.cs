@@ -2342,7 +2342,6 @@ namespace Rallato.Presenter
 			//Find current position:
 			if (activeGroupPlayerItem != null && ia.Contains(activeGroupPlayerItem))
 			{
-				int index = ia.IndexOf(activeGroupPlayerItem);
 				int currentVisiblePosition = activeGroupPlayerItem.VisiblePosition;
 
 				//Case Outline
@@ -2371,7 +2370,6 @@ namespace Rallato.Presenter
 			//Find current position:
 			if (activeGroupPlayerItem != null && ia.Contains(activeGroupPlayerItem))
 			{
-				int index = ia.IndexOf(activeGroupPlayerItem);
 				int currentVisiblePosition = activeGroupPlayerItem.VisiblePosition;
 
 				//Case Outline
@@ -2402,7 +2400,6 @@ namespace Rallato.Presenter
 			//Find current position:
 			if (activeGroupPlayerItem != null && ia.Contains(activeGroupPlayerItem))
 			{
-				int index = ia.IndexOf(activeGroupPlayerItem);
 				int currentVisiblePosition = activeGroupPlayerItem.VisiblePosition;
 
 				//Case Outline
@@ -2453,7 +2450,6 @@ namespace Rallato.Presenter
 			//Find current position:
 			if (activeGroupPlayerItem != null && ia.Contains(activeGroupPlayerItem))
 			{
-				int index = ia.IndexOf(activeGroupPlayerItem);
 				int currentVisiblePosition = activeGroupPlayerItem.VisiblePosition;
 
 				//Case Outline

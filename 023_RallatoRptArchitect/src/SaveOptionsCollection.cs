@@ -39,7 +39,6 @@ namespace Rallato.RptArchitect
 			SerializationInfoEnumerator i=info.GetEnumerator();
 			while(i.MoveNext())
 			{
-				string s=i.Name;
 				CurrentOptionsBase to=(CurrentOptionsBase)i.Value;
 				Add(to);
 			}

@@ -214,9 +214,8 @@ namespace Rallato.RptArchitect
 				
 
 			}
-			catch (System.Exception exc)
+			catch (System.Exception)
 			{
-				string strMsg = exc.Message;
 			}
 
 			// Range is checked only after both dates parse as valid, so at most one message box is
@@ -285,9 +284,8 @@ namespace Rallato.RptArchitect
 				}
 
 			}
-			catch (System.Exception exc)
+			catch (System.Exception)
 			{
-				string strMsg = exc.Message;
 			}
 
 			if ( !RangeOk)
@@ -403,9 +401,8 @@ namespace Rallato.RptArchitect
 					}
 				}
 			}
-			catch (System.Exception exc)
+			catch (System.Exception)
 			{
-				string strMsg = exc.Message;
 			}
 
 			return dday;
@@ -432,9 +429,8 @@ namespace Rallato.RptArchitect
 					}
 				}
 			}
-			catch (System.Exception exc)
+			catch (System.Exception)
 			{
-				string strMsg = exc.Message;
 			}
 
 			return dmonth;
@@ -463,9 +459,8 @@ namespace Rallato.RptArchitect
 					}
 				}
 			}
-			catch (System.Exception exc)
+			catch (System.Exception)
 			{
-				string strMsg = exc.Message;
 			}
 
 			return dyear;

@@ -198,7 +198,6 @@ namespace Rallato.ReportBase
         protected void AddParagraphNode(XmlElement parentNode, String nodeName, String EntireText, 
 			bool RemoveNewLineChar)
 		{
-            ArrayList paragraphs = new ArrayList();
 			String nodeValue;
 			nodeValue = "\u00A0"; //init to nonbreaking space
 			XmlElement newNode = m_xmlDoc.CreateElement(nodeName);

@@ -102,7 +102,6 @@ namespace Rallato.ReportBase
 			SerializationInfoEnumerator enumerator = info.GetEnumerator();
 			while(enumerator.MoveNext()) 
 			{
-				String theme = enumerator.Name;
                 curOption = (CurrentOptionsBase)enumerator.Value;
 				this.Add(curOption);
 			}
