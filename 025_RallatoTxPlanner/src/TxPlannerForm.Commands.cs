@@ -155,9 +155,7 @@ namespace Rallato.TxPlanner
         private void ultraToolbarsManager1_ToolClick(object sender, Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e)
         {
             // Dispatch is by tool key. A key with no case here does nothing.
-            string cmdKey = e.Tool.Key;
-            
-            switch(cmdKey)
+            switch(e.Tool.Key)
             {
                 case "SelectPatient" : 
                 {
@@ -234,8 +232,7 @@ namespace Rallato.TxPlanner
 
                 case "Contents":
                 {
-                    HelpNavigator	navigator	= HelpNavigator.TableOfContents;
-                    Help.ShowHelp(this, helpfile, navigator);
+                    Help.ShowHelp(this, helpfile, HelpNavigator.TableOfContents);
                     break;
                 }
                 
