@@ -1253,10 +1253,10 @@ namespace Rallato.TxPlanner
             {
                 pc.CalculateAmount(patient);
                 
-                DBOpResult ins2003Dbo = pc.DbUpdate(patient);
+                DBOpResult updateResult = pc.DbUpdate(patient);
                 // Any other result leaves the case without a note and returns false.
-                if( ins2003Dbo.Result == EDBResult.Inserted ||
-                    ins2003Dbo.Result == EDBResult.Updated )
+                if( updateResult.Result == EDBResult.Inserted ||
+                    updateResult.Result == EDBResult.Updated )
                 {
                     ret = true;
 
