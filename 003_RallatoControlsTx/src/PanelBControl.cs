@@ -108,7 +108,7 @@ namespace Rallato.Controls.Tx
             // The process id keeps files from separate running copies from clashing in the shared
             // folder.
             filePathName += pid + "_txcd" + m_htmlFileNum + ".txp";
-            if (m_htmlFileNum >= 20)
+            if (m_htmlFileNum >= TxCaseHelper.MAXALLOWED_FILES)
             {
                 m_htmlFileNum = 0;
             }

@@ -154,7 +154,7 @@ namespace Rallato.Controls.TxPresenter
                 // The file goes into the program folder, named with the process id so that
                 // separate running copies do not overwrite each other's files.
                 HTMLFileName = m_PelneroExePath + CurProcessId + "_txcd" + m_htmlFileNum.ToString() + ".txp";
-                if ( m_htmlFileNum >= 20 )
+                if ( m_htmlFileNum >= TxCaseHelper.MAXALLOWED_FILES )
                 {
                     m_htmlFileNum = 0;
                 }

@@ -100,7 +100,7 @@ namespace Rallato.TxPlanner
                 string MyPrcsID = myProcess.Id.ToString();
                 // A missing file is not an error for File.Delete. Any exception ends the loop, so
                 // later slots are left on disk, and the message is shown.
-                for (int i = 0; i <= 20; i++)
+                for (int i = 0; i <= TxCaseHelper.MAXALLOWED_FILES; i++)
                 {
                     System.IO.File.Delete(string.Concat(new string[] { PelneroPath, MyPrcsID, "_txcd", i.ToString(), ".txp" }));
                 }
