@@ -809,7 +809,7 @@ namespace Rallato.Presenter
 					pi1.Description = "Patient Chart (Charting View)";
 					// Using Count as the position appends the item at the end of the outline.
 					pi1.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
-					pi1.ImageIndex = 0;					
+					pi1.ImageIndex = (int)EPlayerItemImageIndex.Charting;					
 					PlayerItems.Add(pi1);
 
 					//add the default pated topics to the player list.
@@ -823,7 +823,7 @@ namespace Rallato.Presenter
 						pi1.PlayerItemType = EPlayerItemType.CaseDetial;
 						pi1.Description = "Case Detail";
 						pi1.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
-						pi1.ImageIndex = 5;
+						pi1.ImageIndex = (int)EPlayerItemImageIndex.CaseDetial;
 						PlayerItems.Add(pi1);
 					}
 
@@ -832,7 +832,7 @@ namespace Rallato.Presenter
 					pi1.PlayerItemType = EPlayerItemType.InformedConsent;
 					pi1.Description = "Informed Consent Form(s)";
 					pi1.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
-					pi1.ImageIndex = 4;
+					pi1.ImageIndex = (int)EPlayerItemImageIndex.InformedConsent;
 					PlayerItems.Add(pi1);
 					return;
 				}
@@ -871,7 +871,7 @@ namespace Rallato.Presenter
 											pi1.PlayerItemType = EPlayerItemType.Charting;
 											pi1.Description = "Patient Chart (Charting View)";
 											pi1.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
-											pi1.ImageIndex = 0;					
+											pi1.ImageIndex = (int)EPlayerItemImageIndex.Charting;					
 											PlayerItems.Add(pi1);
 											break;											
 										case "Patient Chart (Arch View)":
@@ -880,7 +880,7 @@ namespace Rallato.Presenter
 											pi2.PlayerItemType = EPlayerItemType.ChartArch;
 											pi2.Description = "Patient Chart (Arch View)";
 											pi2.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
-											pi2.ImageIndex = 1;					
+											pi2.ImageIndex = (int)EPlayerItemImageIndex.ChartArch;					
 											PlayerItems.Add(pi2);											
 											break;
 										case "Patient Chart (Model View)":
@@ -889,7 +889,7 @@ namespace Rallato.Presenter
 											pi3.PlayerItemType = EPlayerItemType.ChartArch3;
 											pi3.Description = "Patient Chart (Model View)";
 											pi3.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
-											pi3.ImageIndex = 2;					
+											pi3.ImageIndex = (int)EPlayerItemImageIndex.ChartArch3;					
 											PlayerItems.Add(pi3);															
 											break;
 										case "Informed Consent Form(s)":
@@ -898,7 +898,7 @@ namespace Rallato.Presenter
 											pi4.PlayerItemType = EPlayerItemType.InformedConsent;
 											pi4.Description = "Informed Consent Form(s)";
 											pi4.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
-											pi4.ImageIndex = 4;					
+											pi4.ImageIndex = (int)EPlayerItemImageIndex.InformedConsent;					
 											PlayerItems.Add(pi4);											
 											break;
 										case "Insurance Benefit Information":
@@ -907,7 +907,7 @@ namespace Rallato.Presenter
 											pi5.PlayerItemType = EPlayerItemType.InsuranceBenefits;
 											pi5.Description = "Insurance Benefit Information";
 											pi5.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
-											pi5.ImageIndex = 3;					
+											pi5.ImageIndex = (int)EPlayerItemImageIndex.InsuranceBenefits;					
 											PlayerItems.Add(pi5);												
 											break;
 										case "Case Detail":
@@ -922,7 +922,7 @@ namespace Rallato.Presenter
 											pi6.PlayerItemType = EPlayerItemType.CaseDetial;
 											pi6.Description = "Case Detail";
 											pi6.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
-											pi6.ImageIndex = 5;					
+											pi6.ImageIndex = (int)EPlayerItemImageIndex.CaseDetial;					
 											PlayerItems.Add(pi6);											
 											break;
 										case "Patient Education Topics":
@@ -967,7 +967,7 @@ namespace Rallato.Presenter
 																pi.Description = dateTime;
 																pi.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
 																pi.PlayerItemOrigin = EPlayerItemOrigin.CaseOutline;
-																pi.ImageIndex = 6;
+																pi.ImageIndex = (int)EPlayerItemImageIndex.Image;
 																PlayerItems.Add(pi);
 															}															
 															break;
@@ -1365,7 +1365,7 @@ namespace Rallato.Presenter
 					pi1.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
 					pi1.PlayerItemType = EPlayerItemType.Charting;
 					pi1.Description = "Patient Chart (Charting View)";
-					pi1.ImageIndex = 0;
+					pi1.ImageIndex = (int)EPlayerItemImageIndex.Charting;
 					PlayerItems.Add(pi1);
 					break;
 				case 1:
@@ -1373,7 +1373,7 @@ namespace Rallato.Presenter
 					pi2.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
 					pi2.PlayerItemType = EPlayerItemType.ChartArch;
 					pi2.Description = "Patient Chart (Arch View)";
-					pi2.ImageIndex = 1;
+					pi2.ImageIndex = (int)EPlayerItemImageIndex.ChartArch;
 					PlayerItems.Add(pi2);
 					break;
 				case 2:
@@ -1381,7 +1381,7 @@ namespace Rallato.Presenter
 					pi3.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
 					pi3.PlayerItemType = EPlayerItemType.ChartArch3;
 					pi3.Description = "Patient Chart (Model View)";
-					pi3.ImageIndex = 2;
+					pi3.ImageIndex = (int)EPlayerItemImageIndex.ChartArch3;
 					PlayerItems.Add(pi3);
 					break;
 				case 3:
@@ -1389,7 +1389,7 @@ namespace Rallato.Presenter
 					pi4.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
 					pi4.PlayerItemType = EPlayerItemType.InformedConsent;
 					pi4.Description = "Informed Consent Form(s)";
-					pi4.ImageIndex = 4;
+					pi4.ImageIndex = (int)EPlayerItemImageIndex.InformedConsent;
 					PlayerItems.Add(pi4);
 					break;
 				case 4:
@@ -1397,7 +1397,7 @@ namespace Rallato.Presenter
 					pi5.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
 					pi5.PlayerItemType = EPlayerItemType.InsuranceBenefits;
 					pi5.Description = "Insurance Benefit Information";
-					pi5.ImageIndex = 3;
+					pi5.ImageIndex = (int)EPlayerItemImageIndex.InsuranceBenefits;
 					PlayerItems.Add(pi5);
 					break;
 				case 5:
@@ -1405,7 +1405,7 @@ namespace Rallato.Presenter
 					pi6.VisiblePosition = (PlayerItems != null) ? PlayerItems.Count : 0;
 					pi6.PlayerItemType = EPlayerItemType.CaseDetial;
 					pi6.Description = "Case Detail";
-					pi6.ImageIndex = 5;
+					pi6.ImageIndex = (int)EPlayerItemImageIndex.CaseDetial;
 					PlayerItems.Add(pi6);
 					break;
 				case 6:
@@ -1661,7 +1661,7 @@ namespace Rallato.Presenter
 				item.VisiblePosition = visPos;
 				item.PlayerItemType = EPlayerItemType.Topic;
 				item.TopicID = ptr.TopicId;
-				item.ImageIndex = 8;
+				item.ImageIndex = (int)EPlayerItemImageIndex.Topic;
 				PlayerItems.Add(item);
 				visPos++;
 			}						

@@ -862,7 +862,7 @@ namespace Rallato.Presenter
 							newItem.PlayerItemOrigin = EPlayerItemOrigin.CaseOutline;
 						else
 							newItem.PlayerItemOrigin = EPlayerItemOrigin.Image;
-						newItem.ImageIndex =6;
+						newItem.ImageIndex =(int)EPlayerItemImageIndex.Image;
 						ia.Add(newItem);
 						break;
 					case Img.Image.RallatoImage.ImageType.DirectCaptureMovie:

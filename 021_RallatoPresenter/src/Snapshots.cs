@@ -616,7 +616,7 @@ namespace Rallato.Presenter
 			old2.File = snapshot.Name + "." + ImageFormat.Jpeg.ToString();
 			old2.Description = snapshot.Name;
 			old2.PlayerItemOrigin = EPlayerItemOrigin.SnapShot;
-			old2.ImageIndex = 7;
+			old2.ImageIndex = (int)EPlayerItemImageIndex.SnapShot;
 			// Appends the new item at the end. With 3 items already in the outline, it gets
 			// position 3.
 			old2.VisiblePosition = PlayerItems != null ? PlayerItems.Count : 0;
