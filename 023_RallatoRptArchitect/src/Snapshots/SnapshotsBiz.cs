@@ -160,15 +160,15 @@ namespace Rallato.RptArchitect.Snapshots
 		
 		void AddPatientToDataSet(Rallato.PORep.Misc.SelectPatient.SelectPatientRecord patRecord)
 		{
-			patientientDataTable = m_snapshotDataset.Tables["PatientData"];
+			patientDataTable = m_snapshotDataset.Tables["PatientData"];
 			DataRow drow;
-			drow = patientientDataTable.NewRow();
+			drow = patientDataTable.NewRow();
 			drow["PatName"]		= Rallato.PORep.Misc.SelectPatient.SelectPatientRecord.Name_FML(patRecord);
 			drow["ChartNum"]	= patRecord.ChartNumber;
 			drow["SSNum"]		= patRecord.SSN;
 			drow["Birthday"]	= Utilities.GetDateString(patRecord.BirthDate);
 			
-			patientientDataTable.Rows.Add(drow);
+			patientDataTable.Rows.Add(drow);
 		}
 		
 		void FillCaseData(TxCase caseRecord)
@@ -285,7 +285,7 @@ namespace Rallato.RptArchitect.Snapshots
 		SnapshotsDataset m_snapshotDataset;
 		
 		private DataTable m_snapshotsDataTable;
-		private DataTable patientientDataTable;
+		private DataTable patientDataTable;
 		private DataTable m_reportDataTable;
 		private DataTable m_CaseDataTable;
 		
