@@ -140,9 +140,6 @@ namespace Rallato.Controls.TxPresenter
         {
             HtmlStream.Seek(0, SeekOrigin.Begin);
 
-            string     InetTempFolderPath;
-            InetTempFolderPath = Environment.GetFolderPath( Environment.SpecialFolder.InternetCache );
-
             string m_PelneroExePath    = RegFuncs.GetPelneroExePath();
 
             string HTMLFileName;
@@ -157,7 +154,7 @@ namespace Rallato.Controls.TxPresenter
                 // The file goes into the program folder, named with the process id so that
                 // separate running copies do not overwrite each other's files.
                 HTMLFileName = m_PelneroExePath + CurProcessId + "_txcd" + m_htmlFileNum.ToString() + ".txp";
-                if ( m_htmlFileNum >= 20 )
+                if ( m_htmlFileNum >= TxCaseHelper.MAXALLOWED_FILES )
                 {
                     m_htmlFileNum = 0;
                 }
@@ -1065,12 +1062,11 @@ namespace Rallato.Controls.TxPresenter
 
                     //
                     // When every procedure/row is completed, we need to suppress displation of the
-                    // placeholder that's shown for the Case Totals, Estimated Totals, and Estimators Help Text sections 
-                    // because of Bugs #33274 and #33285.
+                    // placeholder that's shown for the Case Totals, Estimated Totals, and Estimators Help Text sections.
                     //
                     if (haveCompletedNonCompleted)
                     {
-                        // bugs #33274 and #33285 resolved by suppressing the placeholders.
+                        // The placeholders are suppressed here.
 
                         xmlTextWriter.WriteElementString("txPlanCaseTotal", "");
                         xmlTextWriter.WriteElementString("estDeductApplied", "");
@@ -1174,7 +1170,7 @@ namespace Rallato.Controls.TxPresenter
 
             foreach (IProgressItemContainer proc in caseRec.FilteredProcedures)
             {
-                _vistNumbers.Add((int)((ProcedureContainer)proc).TxCaseVistNumber);
+                _vistNumbers.Add(((ProcedureContainer)proc).TxCaseVistNumber);
             }
         }
 

@@ -862,7 +862,7 @@ namespace Rallato.Presenter
 							newItem.PlayerItemOrigin = EPlayerItemOrigin.CaseOutline;
 						else
 							newItem.PlayerItemOrigin = EPlayerItemOrigin.Image;
-						newItem.ImageIndex =6;
+						newItem.ImageIndex =(int)EPlayerItemImageIndex.Image;
 						ia.Add(newItem);
 						break;
 					case Img.Image.RallatoImage.ImageType.DirectCaptureMovie:
@@ -2234,7 +2234,7 @@ namespace Rallato.Presenter
 				{
 				 	// The first case in AllCases becomes the presented case. Nothing is chosen
 				 	// when the patient has no cases.
-				 	TxCase txc = (TxCase) Patient.Progress.TreatmentCases.AllCases[0];
+				 	TxCase txc = Patient.Progress.TreatmentCases.AllCases[0];
 					presentcontrol1.CasePresentationControl.CurrentCase = txc;
 				}
 				this.Text = GetTitleString();
@@ -2342,7 +2342,6 @@ namespace Rallato.Presenter
 			//Find current position:
 			if (activeGroupPlayerItem != null && ia.Contains(activeGroupPlayerItem))
 			{
-				int index = ia.IndexOf(activeGroupPlayerItem);
 				int currentVisiblePosition = activeGroupPlayerItem.VisiblePosition;
 
 				//Case Outline
@@ -2371,7 +2370,6 @@ namespace Rallato.Presenter
 			//Find current position:
 			if (activeGroupPlayerItem != null && ia.Contains(activeGroupPlayerItem))
 			{
-				int index = ia.IndexOf(activeGroupPlayerItem);
 				int currentVisiblePosition = activeGroupPlayerItem.VisiblePosition;
 
 				//Case Outline
@@ -2402,7 +2400,6 @@ namespace Rallato.Presenter
 			//Find current position:
 			if (activeGroupPlayerItem != null && ia.Contains(activeGroupPlayerItem))
 			{
-				int index = ia.IndexOf(activeGroupPlayerItem);
 				int currentVisiblePosition = activeGroupPlayerItem.VisiblePosition;
 
 				//Case Outline
@@ -2453,7 +2450,6 @@ namespace Rallato.Presenter
 			//Find current position:
 			if (activeGroupPlayerItem != null && ia.Contains(activeGroupPlayerItem))
 			{
-				int index = ia.IndexOf(activeGroupPlayerItem);
 				int currentVisiblePosition = activeGroupPlayerItem.VisiblePosition;
 
 				//Case Outline
@@ -2574,12 +2570,12 @@ namespace Rallato.Presenter
 				case CurrentWindow.ThreeDChart :
 					
 					ptr = ((UserControl)m_chartingControl).Handle;
-					m_presenterNotation = new Notation(this, (Control) (m_chartingControl as UserControl), 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, m_chartingControl as UserControl, 0.65f, patientID, true, true);
 					break;
                           
 				case CurrentWindow.CaseDetails :
 					
-					m_presenterNotation = new Notation(this, (Control) axWebBrowser1, 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, axWebBrowser1, 0.65f, patientID, true, true);
 
 					break;                          
 
@@ -2605,7 +2601,7 @@ namespace Rallato.Presenter
 						player.Pause();
 					}
 					ptr = MPplayercontrol1.Handle;
-					m_presenterNotation = new Notation(this, (Control) MPplayercontrol1, 0.65f, patientID, true, true);
+					m_presenterNotation = new Notation(this, MPplayercontrol1, 0.65f, patientID, true, true);
 			
 
 					break;

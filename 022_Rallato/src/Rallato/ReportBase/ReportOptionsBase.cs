@@ -102,7 +102,6 @@ namespace Rallato.ReportBase
 			SerializationInfoEnumerator enumerator = info.GetEnumerator();
 			while(enumerator.MoveNext()) 
 			{
-				String theme = enumerator.Name;
                 curOption = (CurrentOptionsBase)enumerator.Value;
 				this.Add(curOption);
 			}
@@ -134,7 +133,7 @@ namespace Rallato.ReportBase
 		{
 			get
 			{
-				return ((object)(m_themes[index]));
+				return m_themes[index];
 			}
 		}
 
@@ -163,7 +162,7 @@ namespace Rallato.ReportBase
 		{
 			get
 			{
-				return ((object)(m_themes[index]));
+				return m_themes[index];
 			}
 			set{m_themes[index] = value;}
 		}
