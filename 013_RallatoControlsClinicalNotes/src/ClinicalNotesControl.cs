@@ -1549,7 +1549,6 @@ namespace Rallato.Controls.ClinicalNotes
 		}
 
 
-		//to fix 5214 (same pre-fix issue as 4111)
 		private void Patient_InfoChangingEvent(object sender, POAssistCancelEventArgs e)
 		{
 			// The selected note is saved before patient data changes if it has pending changes or

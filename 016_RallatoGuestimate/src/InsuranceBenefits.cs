@@ -154,7 +154,7 @@ namespace Rallato.Guestimate
 			{
 				//protect from overflow errors in some of the calculations.
 				if(this.m_annualPlanBenefits>Constants.UnlimitedBenefits/2)			
-				{	//EST-48
+				{
 					return 0;
 				}
 				return this.m_annualPlanBenefits;
@@ -210,7 +210,7 @@ namespace Rallato.Guestimate
 			{
 				//protect from overflow errors in some of the calculations.
 				if(this.m_StandardDeductibleOwedYTD>Constants.UnlimitedDeductible/2)
-				{	//EST-48
+				{
 					return 0;
 				}
 				return this.m_StandardDeductibleOwedYTD;
@@ -222,7 +222,7 @@ namespace Rallato.Guestimate
 			{
 				//protect from overflow errors in some of the calculations.
 				if(this.m_PreventiveDeductibleOwedYTD>Constants.UnlimitedDeductible/2)
-				{	//EST-48
+				{
 					return 0;
 				}
 				return this.m_PreventiveDeductibleOwedYTD;
@@ -234,7 +234,7 @@ namespace Rallato.Guestimate
 			{
 				//protect from overflow errors in some of the calculations.
 				if(this.m_OtherDeductibleOwedYTD>Constants.UnlimitedDeductible/2)
-				{	//EST-48
+				{
 					return 0;
 				}
 				return this.m_OtherDeductibleOwedYTD;
@@ -246,7 +246,7 @@ namespace Rallato.Guestimate
 			{
 				//protect from overflow errors in some of the calculations. ##CELDISC##
 				if(this.m_policyStandardDeductibleYTD>Constants.UnlimitedDeductible/2)
-				{	//EST-48
+				{
 					return 0;
 				}
 				return this.m_policyStandardDeductibleYTD;
@@ -258,7 +258,7 @@ namespace Rallato.Guestimate
 			{
 				//protect from overflow errors in some of the calculations.
 				if(this.m_policyPreventiveDeductibleYTD>Constants.UnlimitedDeductible/2)
-				{	//EST-48
+				{
 					return 0;
 				}
 				return this.m_policyPreventiveDeductibleYTD;
@@ -270,7 +270,7 @@ namespace Rallato.Guestimate
 			{
 				//protect from overflow errors in some of the calculations.
 				if(this.m_policyOtherDeductibleYTD>Constants.UnlimitedDeductible/2)
-				{	//EST-48
+				{
 					return 0;
 				}
 				return this.m_policyOtherDeductibleYTD;

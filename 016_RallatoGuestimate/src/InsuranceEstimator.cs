@@ -416,7 +416,7 @@ namespace  Rallato.Guestimate
 		private bool				m_CalculateTxPlanProcedures;
 
 		/// <summary>
-		/// Only the EST-88 constructor and the caseId constructor set this. The other constructors
+		/// Only the two constructors that take a caseId set this. The other constructors
 		/// leave it 0.
 		/// </summary>
 		private int				  m_caseId;	//used when estimates are need for once specific case ie. Waiting Room.
@@ -450,7 +450,7 @@ namespace  Rallato.Guestimate
 			constructorLogic(dataAccess, patId);
 		}
 
-		// New constructor as per EST-88.
+		// New constructor, taking the estimate options.
 		public InsuranceEstimator(IDataAccess dataAccess, int patId, int caseId, GuesEnums.GuestimateOptions guesOptions)
 		{
 			// m_CalculateTxPlanProcedures must be set before constructorLogic, because that call

@@ -257,7 +257,7 @@ namespace Rallato.POAssist.Appointments
         /// <summary>
         /// Return the mobile phone for a new Patient
         /// </summary>
-        public string GetMobilePhoneForNewPat()//fixes bug 45610
+        public string GetMobilePhoneForNewPat()
         {
             string mobilephone = string.Empty;
             // The combined field is expected to start with a ten-digit phone number followed by

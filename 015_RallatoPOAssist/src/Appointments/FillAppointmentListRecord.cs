@@ -53,7 +53,7 @@ namespace Rallato.POAssist.Appointments
                 if (GetFillListType == FillListType.CC)
                     return RecallPendingRecordApptDateStr();
 
-                // Adding this exception to handle bug #19321, where they select an appointment with no date data.
+                // Adding this exception to handle the selection of an appointment with no date data.
                 if (GetApptDate.Year > System.DateTime.Now.Year + 100 || GetApptDate.Year < System.DateTime.Now.Year - 100)
                     return "";
 
@@ -174,7 +174,7 @@ namespace Rallato.POAssist.Appointments
                 // Ids come ordered ascending, so adding only ids greater than the last one kept
                 // skips duplicates and stops Add from throwing; ids of zero or below are never
                 // added.
-                int keyCount = 0; //Bug 33300 Work around to solve duplicate keys problem
+                int keyCount = 0; //Work around to solve duplicate keys problem
                 foreach (RecallTypeRecord record in listOfRecallNames)
                 {
                     if (record.RecallId > keyCount)

@@ -37,7 +37,6 @@ namespace Rallato.POAssist.POACollection
 		/// This data member is used to determine if procedure codes are currently being loaded.
 		/// </summary>
 		private bool _isLoading = false;
-		// see case 15797
 		public const int MISSING_CODE_ID = -1234321;
 		public const int ADACODE_LENGTH = 5;
 

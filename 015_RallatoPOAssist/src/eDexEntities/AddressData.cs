@@ -45,7 +45,7 @@ namespace Rallato.POAssist.eDexEntities
            Street2 = street2;
            City = city;
            State = state;
-           //RALLATO-110028:adding zip checking before adding dash to avoid INVALIDARGUMENT crash
+           //adding zip checking before adding dash to avoid INVALIDARGUMENT crash
            if( !string.IsNullOrWhiteSpace(zip) && zip.Length > 5 && !zip.Contains('-'))
            {
                // A dash goes after the fifth character of a longer zip that has none, so
