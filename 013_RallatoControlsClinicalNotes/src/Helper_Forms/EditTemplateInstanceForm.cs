@@ -120,17 +120,17 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 		/// </summary>
 		private bool ApplyFormSettings()
 		{
-			bool flag = false;
+			bool saved = false;
 			RallatoSysCache.ClinicalNoteTemplates.SuspendEvents();
 			try
 			{
-				bool flag2 = false;
+				bool isNewTemplate = false;
 				// After a failed save of a new template, _template is no longer null. A later OK
 				// then updates that record instead of creating another one.
 				if (_template == null)
 				{
 					_template = RallatoSysCache.ClinicalNoteTemplates.CreateNewTemplate(templateNameTextBox.Text.Trim(), ((categoryComboBox.SelectedItem as CNCategory)).Id);
-					flag2 = true;
+					isNewTemplate = true;
 				}
 				if (_template != null)
 				{
@@ -140,7 +140,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 					// A template moved into a different category goes to the end of it, 10 past
 					// the last position. For example, a last position of 40 gives 50. New
 					// templates skip this because CreateNewTemplate already received the category.
-					if (cNCategory.Id != _template.CategoryId && ! flag2)
+					if (cNCategory.Id != _template.CategoryId && ! isNewTemplate)
 					{
 						_template.Position = (short)(cNCategory.GetLastTemplatePosition() + 10);
 					}
@@ -153,7 +153,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 					{
 					case EDBResult.SUCCESS:
 					case EDBResult.SUCCESS_UPDATED_RECORDS:
-						flag = true;
+						saved = true;
 						break;
 					case EDBResult.MAX_RECORDS:
 						MessageBox.Show("You have already added the max number of templates, no new templates may be added without first deleting existing one.", "Practice Office Suite", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -172,7 +172,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 				Console.WriteLine("Error creating/updating template" + ex.Message);
 			}
 			RallatoSysCache.ClinicalNoteTemplates.ResumeEvents();
-			return flag;
+			return saved;
 		}
 
 		private void PopulateComboBox()

@@ -145,9 +145,9 @@ public class PromptForm : Form
         if (_promptGroupBox.Text.Length > 250 && Width < 400) Width = 400;
         var graphics = _promptGroupBox.CreateGraphics();
         var size = graphics.MeasureString("W", _promptGroupBox.Font, _promptGroupBox.Width);
-        var num = size.ToSize().Width;
-        var size2 = graphics.MeasureString(_promptGroupBox.Text, _promptGroupBox.Font, _promptGroupBox.Width - num);
-        Height += size2.ToSize().Height;
+        var marginWidth = size.ToSize().Width;
+        var textSize = graphics.MeasureString(_promptGroupBox.Text, _promptGroupBox.Font, _promptGroupBox.Width - marginWidth);
+        Height += textSize.ToSize().Height;
     }
 
     /// <summary>
@@ -157,28 +157,28 @@ public class PromptForm : Form
     /// </summary>
     private void AutoSizeListControl(string[] values, ListBox control)
     {
-        var num = 90;
-        var num2 = 24;
+        var width = 90;
+        var height = 24;
         var graphics = control.CreateGraphics();
-        num2 = values.Length <= 10 ? values.Length : 10;
+        height = values.Length <= 10 ? values.Length : 10;
         var size = graphics.MeasureString("Wp", control.Font);
-        num2 *= size.ToSize().Height + 2;
-        foreach (var text in values)
+        height *= size.ToSize().Height + 2;
+        foreach (var value in values)
         {
-            size = graphics.MeasureString(text, control.Font);
-            var num3 = size.ToSize().Width + text.Length;
-            if (num >= num3) continue;
+            size = graphics.MeasureString(value, control.Font);
+            var itemWidth = size.ToSize().Width + value.Length;
+            if (width >= itemWidth) continue;
             // At 810 pixels or more the width is capped at 810. Height grows by two lines to make
             // room for the horizontal scrollbar, and scanning stops because no wider item can
             // change the result.
-            if (num3 < 810)
+            if (itemWidth < 810)
             {
-                num = num3;
+                width = itemWidth;
             }
             else
             {
-                num = 810;
-                num2 += size.ToSize().Height * 2;
+                width = 810;
+                height += size.ToSize().Height * 2;
                 control.HorizontalScrollbar = true;
                 break;
             }
@@ -187,8 +187,8 @@ public class PromptForm : Form
         graphics.Dispose();
         // Extra room for the check glyphs, added only when no horizontal scrollbar was needed.
         if (!control.HorizontalScrollbar && control is CheckedListBox)
-            num += 30;
-        control.Size = new Size(num, num2);
+            width += 30;
+        control.Size = new Size(width, height);
     }
 
     private void AddControls(CNPrompt tp, Patient patient)
@@ -217,14 +217,14 @@ public class PromptForm : Form
                     "Voice_SingleSelectionMoveDownCnt"));
                 _voiceCmdLst.Add(new Command(new VocabItem(406L, "Page Up"), "Voice_SingleSelectionPageUp"));
                 _voiceCmdLst.Add(new Command(new VocabItem(407L, "Page Down"), "Voice_SingleSelectionPageDown"));
-                var num = 20;
+                var idOffset = 20;
                 // Each list value becomes its own voice command. The counter advances even for
                 // skipped values, so value i (zero-based) always gets id 421 + i. For example, the
                 // third value gets 423.
-                foreach (var text in values)
+                foreach (var value in values)
                 {
-                    num++;
-                    var keep = false;
+                    idOffset++;
+                    var alreadyListed = false;
                     foreach (Command command in _voiceCmdLst)
                     {
                         // A value is skipped when it exactly matches, case included, the first
@@ -232,13 +232,13 @@ public class PromptForm : Form
                         // Cancel, the navigation words and earlier values. A list item called
                         // "Top" therefore triggers navigation, and a repeated value gets no second
                         // command.
-                        if (text != command.TItm.ArrRecogText[0]) continue;
-                        keep = true;
+                        if (value != command.TItm.ArrRecogText[0]) continue;
+                        alreadyListed = true;
                         break;
                     }
 
-                    if (!keep)
-                        _voiceCmdLst.Add(new Command(new VocabItem(400L + num, text), "Voice_MultiSelection"));
+                    if (!alreadyListed)
+                        _voiceCmdLst.Add(new Command(new VocabItem(400L + idOffset, value), "Voice_MultiSelection"));
                 }
 
                 break;
@@ -260,21 +260,21 @@ public class PromptForm : Form
                     "Voice_SingleSelectionMoveDownCnt"));
                 _voiceCmdLst.Add(new Command(new VocabItem(506L, "Page Up"), "Voice_SingleSelectionPageUp"));
                 _voiceCmdLst.Add(new Command(new VocabItem(507L, "Page Down"), "Voice_SingleSelectionPageDown"));
-                var num2 = 20;
+                var idOffset = 20;
                 // Same scheme as the checked list, with values mapped to ids 521 + index.
-                foreach (var text2 in values)
+                foreach (var value in values)
                 {
-                    num2++;
-                    var keep2 = false;
-                    foreach (Command command2 in _voiceCmdLst)
+                    idOffset++;
+                    var alreadyListed = false;
+                    foreach (Command command in _voiceCmdLst)
                     {
-                        if (text2 != command2.TItm.ArrRecogText[0]) continue;
-                        keep2 = true;
+                        if (value != command.TItm.ArrRecogText[0]) continue;
+                        alreadyListed = true;
                         break;
                     }
 
-                    if (!keep2)
-                        _voiceCmdLst.Add(new Command(new VocabItem(500L + num2, text2), "Voice_SingleSelection"));
+                    if (!alreadyListed)
+                        _voiceCmdLst.Add(new Command(new VocabItem(500L + idOffset, value), "Voice_SingleSelection"));
                 }
 
                 break;
@@ -620,31 +620,31 @@ public class PromptForm : Form
     /// </summary>
     private string GetReturnString()
     {
-        var array = "None";
+        var returnString = "None";
         if (_runTimeControl is ComboBox)
-            array = (_runTimeControl as ComboBox).SelectedItem
+            returnString = (_runTimeControl as ComboBox).SelectedItem
                 .ToString();
         else if (_runTimeControl is CheckedListBox)
-            array = GetCheckedListBoxText((CheckedListBox)_runTimeControl);
+            returnString = GetCheckedListBoxText((CheckedListBox)_runTimeControl);
         else if (_runTimeControl is ListBox)
-            array = GetListBoxSelection((ListBox)_runTimeControl);
+            returnString = GetListBoxSelection((ListBox)_runTimeControl);
         else if (_runTimeControl is UltraDateTimeEditor)
-            array = ((System.DateTime)(_runTimeControl as UltraDateTimeEditor).Value).ToLongDateString();
+            returnString = ((System.DateTime)(_runTimeControl as UltraDateTimeEditor).Value).ToLongDateString();
         else if (_runTimeControl is NumberPadControl)
-            array = (_runTimeControl as NumberPadControl).Text;
+            returnString = (_runTimeControl as NumberPadControl).Text;
         else if (_runTimeControl is RichTextBox)
-            array = (_runTimeControl as RichTextBox).Text;
+            returnString = (_runTimeControl as RichTextBox).Text;
         else if (_runTimeControl is QuadrantSelectionControl)
-            array = GetQuadrantSelection((QuadrantSelectionControl)_runTimeControl);
+            returnString = GetQuadrantSelection((QuadrantSelectionControl)_runTimeControl);
         else if (_runTimeControl is Rallato2DTeethControl)
-            array = GetToothSelectionString((Rallato2DTeethControl)_runTimeControl);
+            returnString = GetToothSelectionString((Rallato2DTeethControl)_runTimeControl);
         else if (_runTimeControl is SextantSelectionControl)
-            array = GetSextantString((SextantSelectionControl)_runTimeControl);
+            returnString = GetSextantString((SextantSelectionControl)_runTimeControl);
         else if (_runTimeControl is SurfaceSelectionControl)
-            array = (_runTimeControl as SurfaceSelectionControl).SurfacesString;
-        else if (_runTimeControl is ArchSelectionControl) array = GetArchSelection((ArchSelectionControl)_runTimeControl);
+            returnString = (_runTimeControl as SurfaceSelectionControl).SurfacesString;
+        else if (_runTimeControl is ArchSelectionControl) returnString = GetArchSelection((ArchSelectionControl)_runTimeControl);
 
-        return array;
+        return returnString;
     }
 
     /// <summary>
@@ -654,12 +654,12 @@ public class PromptForm : Form
     private string GetCheckedListBoxText(CheckedListBox control)
     {
         var text = string.Empty;
-        var flag = true;
+        var isFirst = true;
         var count = control.CheckedItems.Count;
-        foreach (string text2 in control.CheckedItems)
+        foreach (string item in control.CheckedItems)
         {
             count--;
-            if (!flag)
+            if (!isFirst)
             {
                 if (count == 0)
                     text += " and ";
@@ -668,10 +668,10 @@ public class PromptForm : Form
             }
             else
             {
-                flag = false;
+                isFirst = false;
             }
 
-            text += text2;
+            text += item;
         }
 
         return text;
@@ -684,12 +684,12 @@ public class PromptForm : Form
     private string GetListBoxSelection(ListBox control)
     {
         var text = string.Empty;
-        var flag = true;
+        var isFirst = true;
         var count = control.SelectedItems.Count;
-        foreach (string text2 in control.SelectedItems)
+        foreach (string item in control.SelectedItems)
         {
             count--;
-            if (!flag)
+            if (!isFirst)
             {
                 if (count == 0)
                     text += " and ";
@@ -698,10 +698,10 @@ public class PromptForm : Form
             }
             else
             {
-                flag = false;
+                isFirst = false;
             }
 
-            text += text2;
+            text += item;
         }
 
         if (text == "")
@@ -712,7 +712,7 @@ public class PromptForm : Form
     private string GetQuadrantSelection(QuadrantSelectionControl control)
     {
         var text = string.Empty;
-        var flag = true;
+        var isFirst = true;
         var selectedQuadrants = control.SelectedQuadrants;
         if (selectedQuadrants.Length == 0)
         {
@@ -720,20 +720,20 @@ public class PromptForm : Form
         }
         else
         {
-            var num = selectedQuadrants.Length;
+            var remaining = selectedQuadrants.Length;
             foreach (var quadrant in selectedQuadrants)
             {
-                num--;
-                if (!flag)
+                remaining--;
+                if (!isFirst)
                 {
-                    if (num == 0)
+                    if (remaining == 0)
                         text += " and ";
                     else
                         text += ", ";
                 }
                 else
                 {
-                    flag = false;
+                    isFirst = false;
                 }
 
                 text += MouthFilter.GetQuadrantString(quadrant);
@@ -746,7 +746,7 @@ public class PromptForm : Form
     private string GetArchSelection(ArchSelectionControl control)
     {
         var text = string.Empty;
-        var flag = true;
+        var isFirst = true;
         var selectedArches = control.SelectedArches;
         if (selectedArches.Length == 0)
         {
@@ -754,20 +754,20 @@ public class PromptForm : Form
         }
         else
         {
-            var num = selectedArches.Length;
+            var remaining = selectedArches.Length;
             foreach (var arch in selectedArches)
             {
-                num--;
-                if (!flag)
+                remaining--;
+                if (!isFirst)
                 {
-                    if (num == 0)
+                    if (remaining == 0)
                         text += " and ";
                     else
                         text += ", ";
                 }
                 else
                 {
-                    flag = false;
+                    isFirst = false;
                 }
 
                 text += MouthFilter.GetArchStringLong(arch);
@@ -785,7 +785,7 @@ public class PromptForm : Form
     private string GetToothSelectionString(Rallato2DTeethControl rallato2dControl)
     {
         var text = string.Empty;
-        var flag = true;
+        var isFirst = true;
         var selectedToothPositions = rallato2dControl.SelectedToothPositions;
         if (selectedToothPositions.Length == 0)
         {
@@ -793,28 +793,28 @@ public class PromptForm : Form
         }
         else
         {
-            var num = selectedToothPositions.Length;
+            var remaining = selectedToothPositions.Length;
             foreach (var eToothPosition in selectedToothPositions)
             {
                 var eToothPosition2 = (short)eToothPosition;
-                num--;
-                if (!flag)
+                remaining--;
+                if (!isFirst)
                 {
-                    if (num == 0)
+                    if (remaining == 0)
                         text += " and ";
                     else
                         text += ", ";
                 }
                 else
                 {
-                    flag = false;
+                    isFirst = false;
                 }
 
                 if (rallato2dControl.Mouth != null)
                 {
                     var state = ((MouthFilter)rallato2dControl.Mouth).DentitionState((EToothPosition)eToothPosition2);
-                    var num2 = MouthEnumExtensionHelper.RallatoToothNumber((EToothPosition)eToothPosition2, state);
-                    text += MouthFilter.GetToothString(num2);
+                    var toothNumber = MouthEnumExtensionHelper.RallatoToothNumber((EToothPosition)eToothPosition2, state);
+                    text += MouthFilter.GetToothString(toothNumber);
                 }
                 else
                 {
@@ -829,10 +829,10 @@ public class PromptForm : Form
     private string GetSextantString(SextantSelectionControl control)
     {
         var text = string.Empty;
-        var flag = true;
+        var isFirst = true;
         var selectedSextants = control.SelectedSextants;
-        var num = selectedSextants.Length;
-        if (num == 0)
+        var remaining = selectedSextants.Length;
+        if (remaining == 0)
         {
             text = "None";
         }
@@ -840,17 +840,17 @@ public class PromptForm : Form
         {
             foreach (var sextant in selectedSextants)
             {
-                num--;
-                if (!flag)
+                remaining--;
+                if (!isFirst)
                 {
-                    if (num == 0)
+                    if (remaining == 0)
                         text += " and ";
                     else
                         text += ", ";
                 }
                 else
                 {
-                    flag = false;
+                    isFirst = false;
                 }
 
                 text += MouthFilter.GetSextantString(sextant);

@@ -367,10 +367,10 @@ namespace Rallato.POAssist.eDexEntities
         // text is kept only on the patient's own rows.
         public static EntityCollection<EntityLinkRecord> GetEmergencyContactsForPatientByFamily(IConnection con, int patId, int guarId)
         {
-            bool flag = false;
+            bool ownsConnection = false;
             if (con == null)
             {
-                flag = true;
+                ownsConnection = true;
                 con = new Manager().CreateConnection();
             }
 
@@ -391,17 +391,17 @@ namespace Rallato.POAssist.eDexEntities
             {
                 if (item2.Patientid != patId)
                 {
-                    bool flag2 = false;
+                    bool alreadyListed = false;
                     foreach (EntityLinkRecord item3 in entityCollection)
                     {
                         if (item3.Entityid == item2.Entityid)
                         {
-                            flag2 = true;
+                            alreadyListed = true;
                             break;
                         }
                     }
 
-                    if (!flag2)
+                    if (!alreadyListed)
                     {
                         entityCollection.Add(item2);
                     }
@@ -410,7 +410,7 @@ namespace Rallato.POAssist.eDexEntities
 
             // Only a connection opened here is disposed; a connection passed in by the caller is
             // left open. An exception before this point leaks the new connection.
-            if (flag)
+            if (ownsConnection)
             {
                 ((IDisposable)con).Dispose();
             }
@@ -420,10 +420,10 @@ namespace Rallato.POAssist.eDexEntities
 
         public static EntityCollection<EntityLinkRecord> GetEmergencyContactsByFamily(IConnection con, int guarId)
         {
-            bool flag = false;
+            bool ownsConnection = false;
             if (con == null)
             {
-                flag = true;
+                ownsConnection = true;
                 con = new Manager().CreateConnection();
             }
 
@@ -431,7 +431,7 @@ namespace Rallato.POAssist.eDexEntities
             string sql = "select  entitylinkid, linktype, entityid, patientid, guarid, relationship " + $"  from admin.entitylink WHERE linktype = 1 AND guarId = {guarId} ";
             List<EntityLinkRecord> collection = con.ExecuteSQLQuerySelect<EntityLinkRecord>(sql);
             entityCollection.AddRange(collection);
-            if (flag)
+            if (ownsConnection)
             {
                 ((IDisposable)con).Dispose();
             }

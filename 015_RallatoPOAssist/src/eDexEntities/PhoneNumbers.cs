@@ -34,10 +34,10 @@ namespace Rallato.POAssist.eDexEntities
                 // "(555)123-4567". Anything else is stored as given, and a null value throws.
                 if (value.IndexOf("(") == -1 && value.Length == 10)
                 {
-                    string text = value.Substring(0, 3);
-                    string text2 = value.Substring(3, 3);
-                    string text3 = value.Substring(6, 4);
-                    _num = "(" + text + ")" + text2 + "-" + text3;
+                    string areaCode = value.Substring(0, 3);
+                    string exchange = value.Substring(3, 3);
+                    string lineNumber = value.Substring(6, 4);
+                    _num = "(" + areaCode + ")" + exchange + "-" + lineNumber;
                 }
                 else
                 {

@@ -233,30 +233,30 @@ namespace Rallato.POAssist.eDexEntities
             // there is no entry changes nothing.
             set
             {
-                bool flag = false;
+                bool found = false;
                 EnsureRecordLoaded();
                 if (Numbers?.Numbers != null)
                 {
                     // The lambda reads t.PhoneType with no null check, so a null entry in the list
                     // throws here.
-                    int num = Numbers.Numbers.FindIndex((PhoneData t) => t.PhoneType == PhoneType.Preferred);
-                    if (num != -1)
+                    int index = Numbers.Numbers.FindIndex((PhoneData t) => t.PhoneType == PhoneType.Preferred);
+                    if (index != -1)
                     {
                         if (value == null)
                         {
-                            Numbers.Numbers.RemoveAt(num);
+                            Numbers.Numbers.RemoveAt(index);
                         }
                         else
                         {
-                            Numbers.Numbers[num] = value;
+                            Numbers.Numbers[index] = value;
                         }
 
-                        flag = true;
+                        found = true;
                         Contact.Phones = PackNumbers();
                     }
                 }
 
-                if (!flag && value != null)
+                if (!found && value != null)
                 {
                     Numbers.Numbers.Add(value);
                     Contact.Phones = PackNumbers();
@@ -284,28 +284,28 @@ namespace Rallato.POAssist.eDexEntities
             }
             set
             {
-                bool flag = false;
+                bool found = false;
                 EnsureRecordLoaded();
                 if (Numbers?.Numbers != null)
                 {
-                    int num = Numbers.Numbers.FindIndex((PhoneData t) => t.PhoneType == PhoneType.Work);
-                    if (num != -1)
+                    int index = Numbers.Numbers.FindIndex((PhoneData t) => t.PhoneType == PhoneType.Work);
+                    if (index != -1)
                     {
                         if (value == null)
                         {
-                            Numbers.Numbers.RemoveAt(num);
+                            Numbers.Numbers.RemoveAt(index);
                         }
                         else
                         {
-                            Numbers.Numbers[num] = value;
+                            Numbers.Numbers[index] = value;
                         }
 
-                        flag = true;
+                        found = true;
                         Contact.Phones = PackNumbers();
                     }
                 }
 
-                if (!flag && value != null)
+                if (!found && value != null)
                 {
                     Numbers.Numbers.Add(value);
                     Contact.Phones = PackNumbers();
@@ -333,28 +333,28 @@ namespace Rallato.POAssist.eDexEntities
             }
             set
             {
-                bool flag = false;
+                bool found = false;
                 EnsureRecordLoaded();
                 if (Numbers?.Numbers != null)
                 {
-                    int num = Numbers.Numbers.FindIndex((PhoneData t) => t.PhoneType == PhoneType.Fax);
-                    if (num != -1)
+                    int index = Numbers.Numbers.FindIndex((PhoneData t) => t.PhoneType == PhoneType.Fax);
+                    if (index != -1)
                     {
                         if (value == null)
                         {
-                            Numbers.Numbers.RemoveAt(num);
+                            Numbers.Numbers.RemoveAt(index);
                         }
                         else
                         {
-                            Numbers.Numbers[num] = value;
+                            Numbers.Numbers[index] = value;
                         }
 
-                        flag = true;
+                        found = true;
                         Contact.Phones = PackNumbers();
                     }
                 }
 
-                if (!flag && value != null)
+                if (!found && value != null)
                 {
                     Numbers.Numbers.Add(value);
                     Contact.Phones = PackNumbers();
@@ -382,28 +382,28 @@ namespace Rallato.POAssist.eDexEntities
             }
             set
             {
-                bool flag = false;
+                bool found = false;
                 EnsureRecordLoaded();
                 if (Numbers?.Numbers != null)
                 {
-                    int num = Numbers.Numbers.FindIndex((PhoneData t) => t.PhoneType == PhoneType.Mobile);
-                    if (num != -1)
+                    int index = Numbers.Numbers.FindIndex((PhoneData t) => t.PhoneType == PhoneType.Mobile);
+                    if (index != -1)
                     {
                         if (value == null)
                         {
-                            Numbers.Numbers.RemoveAt(num);
+                            Numbers.Numbers.RemoveAt(index);
                         }
                         else
                         {
-                            Numbers.Numbers[num] = value;
+                            Numbers.Numbers[index] = value;
                         }
 
-                        flag = true;
+                        found = true;
                         Contact.Phones = PackNumbers();
                     }
                 }
 
-                if (!flag && value != null)
+                if (!found && value != null)
                 {
                     Numbers.Numbers.Add(value);
                     Contact.Phones = PackNumbers();

@@ -343,9 +343,9 @@ namespace Rallato.POAssist.Progress.Mouth
 						case EPaintType.LegendNoGoSurface:
 						case EPaintType.RTNoGoSurface:
 							{
-								string text = ",";
-								string text2 = "OI";
-								string text3 = "BF";
+								string separator = ",";
+								string occlusalLetters = "OI";
+								string facialLetters = "BF";
 								// Surfaces are never painted on a tooth already marked extracted,
 								// because of the Missing entries painted earlier in the sort
 								// order.
@@ -355,21 +355,21 @@ namespace Rallato.POAssist.Progress.Mouth
 								}
 								if (item.GetProcedureCode().RemoveTooth == 0)
 								{
-									string[] array = item.SurfaceActualData.Split(text.ToCharArray(), 10);
-									foreach (string text4 in array)
+									string[] surfaceGroups = item.SurfaceActualData.Split(separator.ToCharArray(), 10);
+									foreach (string surfaceGroup in surfaceGroups)
 									{
-										if (text4.Length != 0)
+										if (surfaceGroup.Length != 0)
 										{
 											PaintInformation paintInformation2 = new PaintInformation();
 											paintInformation2.PaintType = paintInformation.PaintType;
 											paintInformation2.ToothNumber = paintInformation.ToothNumber;
 											paintInformation2.ChartStatus = paintInformation.ChartStatus;
-											paintInformation2.Mesial = text4.IndexOf('M', 0) != -1;
-											paintInformation2.Occulsal = text4.IndexOfAny(text2.ToCharArray(), 0) != -1;
-											paintInformation2.Distal = text4.IndexOf('D', 0) != -1;
-											paintInformation2.Lingual = text4.IndexOf('L', 0) != -1;
-											paintInformation2.Facial = text4.IndexOfAny(text3.ToCharArray(), 0) != -1;
-											paintInformation2.Classfive = text4.IndexOf('5', 0) != -1;
+											paintInformation2.Mesial = surfaceGroup.IndexOf('M', 0) != -1;
+											paintInformation2.Occulsal = surfaceGroup.IndexOfAny(occlusalLetters.ToCharArray(), 0) != -1;
+											paintInformation2.Distal = surfaceGroup.IndexOf('D', 0) != -1;
+											paintInformation2.Lingual = surfaceGroup.IndexOf('L', 0) != -1;
+											paintInformation2.Facial = surfaceGroup.IndexOfAny(facialLetters.ToCharArray(), 0) != -1;
+											paintInformation2.Classfive = surfaceGroup.IndexOf('5', 0) != -1;
 											paintInformation2.SurfaceRestorationFlag = item.SurfaceRestorationCustomizationFlags;
 											displayTooth2.AddPaintInfo(paintInformation2);
 										}
@@ -859,12 +859,12 @@ namespace Rallato.POAssist.Progress.Mouth
 		/// </summary>
 		private void FilterModifiedEvent(ProgressFilter filter, POAEventArgs e)
 		{
-			bool flag = true;
-			bool flag2 = false;
+			bool rebuild = true;
+			bool toothChanged = false;
 			if (e.Reason == EInfoChangedReason.SpecificDataModified && e.ModifiedObjects != null && e.ModifiedObjects.Length != 0)
 			{
 				List<object> list = new List<object>();
-				flag = false;
+				rebuild = false;
 				Object[] modifiedObjects = e.ModifiedObjects;
 				foreach (object obj in modifiedObjects)
 				{
@@ -875,39 +875,39 @@ namespace Rallato.POAssist.Progress.Mouth
 						case EProcedureTreatmentArea.Tooth:
 						case EProcedureTreatmentArea.ArchUpper:
 						case EProcedureTreatmentArea.ArchLower:
-							flag2 = true;
+							toothChanged = true;
 							break;
 						case EProcedureTreatmentArea.Surface:
 							if (procedureContainer.GetProcedureCode().AdditionalCodesFlag == EAdditionalCodesFlag.SmallPitNotExtensive || procedureContainer.GetProcedureCode().AdditionalCodesFlag == EAdditionalCodesFlag.SmallPitInvasive)
 							{
-								flag2 = true;
+								toothChanged = true;
 							}
 							// The tooth-with-surfaces codes (ToothBased) the chart posts with their
 							// surfaces come here too; a painted one changes its tooth.
 							else if (procedureContainer.PaintType != EPaintType.None)
 							{
-								flag2 = true;
+								toothChanged = true;
 							}
 							break;
 						}
-						if (flag2)
+						if (toothChanged)
 						{
 							EToothPosition eToothPosition = procedureContainer.RangeStart.ToothPosition();
 							if (!list.Contains(eToothPosition))
 							{
 								list.Add(eToothPosition);
 							}
-							flag = true;
+							rebuild = true;
 						}
 					}
 				}
-				if (flag2)
+				if (toothChanged)
 				{
 					e = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.ToothInMouthChanged);
 					e.ModifiedObjects = list.ToArray();
 				}
 			}
-			if (flag)
+			if (rebuild)
 			{
 				UpdateTeethInfo();
 				OnInfoChanged(e);
