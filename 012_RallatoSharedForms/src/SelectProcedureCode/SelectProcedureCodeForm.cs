@@ -37,8 +37,7 @@ namespace Rallato.Shared.Forms.SelectProcedureCode
         {
             // The key is the boxed short from IndividualGroupKeyGetterDelegate, so the cast to
             // short must match that type exactly or it throws.
-            string strGroupKey = LookupCategoryByID((short)groupKey);
-            return strGroupKey;
+            return LookupCategoryByID((short)groupKey);
         }
 
         internal object IndividualGroupKeyGetterDelegate(object rowObj)

@@ -866,11 +866,10 @@ public class PromptForm : Form
     /// </summary>
     private bool SelectionValid()
     {
-        var result = true;
         if (_runTimeControl is SurfaceSelectionControl &&
             (_runTimeControl as SurfaceSelectionControl).SurfacesString.Length == 0)
             (_runTimeControl as SurfaceSelectionControl).AddSelectedSurfacesToString();
-        return result;
+        return true;
     }
 
     private void InitializeComponent()

@@ -338,8 +338,7 @@ namespace Rallato.POAssist.Progress.TxCases
             get
             {
                 XLMGenerator generator = new XLMGenerator();
-                string xmlString = generator.ToXML(this);
-                return xmlString;
+                return generator.ToXML(this);
             }
         }
 	}
