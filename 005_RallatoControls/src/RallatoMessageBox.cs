@@ -327,21 +327,21 @@ namespace Rallato.Controls
 					{
 						case MessageBoxIcon.Hand :
 							// Draw the icon
-							icon_display.Image = (Image)SystemIcons.Hand.ToBitmap();
+							icon_display.Image = SystemIcons.Hand.ToBitmap();
 							break;
 
 						case MessageBoxIcon.Question :
 							// Draw the icon
-							icon_display.Image = (Image)SystemIcons.Question.ToBitmap();
+							icon_display.Image = SystemIcons.Question.ToBitmap();
 							break;
 
 						case MessageBoxIcon.Exclamation :
 							// Draw the icon
-							icon_display.Image = (Image)SystemIcons.Exclamation.ToBitmap();
+							icon_display.Image = SystemIcons.Exclamation.ToBitmap();
 							break;
 
 						case MessageBoxIcon.Asterisk :
-							icon_display.Image = (Image)SystemIcons.Information.ToBitmap();
+							icon_display.Image = SystemIcons.Information.ToBitmap();
 							break;
 
 						case MessageBoxIcon.None : break;

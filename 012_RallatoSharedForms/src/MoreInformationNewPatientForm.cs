@@ -194,7 +194,7 @@ namespace Rallato.Shared.Forms
 		{
 			if (Password.CheckRights((EPermission)EPermission.MiscTelephoneUse, (short)1))
 			{
-				LegacyFuncs.LaunchAutoDial((System.IntPtr)this.Handle, ((LinkLabel)sender).Text, "");
+				LegacyFuncs.LaunchAutoDial(this.Handle, ((LinkLabel)sender).Text, "");
 			}
 		}
 
@@ -205,7 +205,7 @@ namespace Rallato.Shared.Forms
 		private void PersonalInfoClick(object sender, System.EventArgs e)
 		{
 			this.Close();
-			RallatoLauncherFuncs.LaunchPelneroApp((string)"FamFile.exe", (string)null);
+			RallatoLauncherFuncs.LaunchPelneroApp("FamFile.exe", null);
 
 		}
 
@@ -273,7 +273,7 @@ namespace Rallato.Shared.Forms
 			num = num.Replace('Z', '9');
 			if (Password.CheckRights((EPermission)EPermission.MiscTelephoneUse, (short)1))
 			{
-				LegacyFuncs.LaunchAutoDial((System.IntPtr)this.Handle, num, "");
+				LegacyFuncs.LaunchAutoDial(this.Handle, num, "");
 			}
 		}
 

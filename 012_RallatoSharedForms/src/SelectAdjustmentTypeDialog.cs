@@ -77,7 +77,7 @@ namespace Rallato.Shared.Forms
 
 			form.CustomSorter += delegate(OLVColumn column, SortOrder order)
 			{
-				((ColumnHeader) column).ListView.ListViewItemSorter = new AdjustmentDefinitionSorter(column, order);
+				column.ListView.ListViewItemSorter = new AdjustmentDefinitionSorter(column, order);
 			};
 
 			if (form.ShowForListDataProvider(window, this) == DialogResult.OK)

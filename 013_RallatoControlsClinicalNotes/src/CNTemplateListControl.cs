@@ -586,7 +586,7 @@ namespace Rallato.Controls.ClinicalNotes
 				{
 					case Rallato.POAssist.EPOAEventSpecifics.ItemsInserted:
 					{
-						foreach(object dataItem in (object[])e.ModifiedObjects)
+						foreach(object dataItem in e.ModifiedObjects)
 						{
 							if(dataItem is Rallato.POAssist.CNSupport.CNCategory)
 							{
@@ -603,7 +603,7 @@ namespace Rallato.Controls.ClinicalNotes
 					}
 					case Rallato.POAssist.EPOAEventSpecifics.ItemsDeleted:
 					{
-						foreach(object dataItem in (object[])e.ModifiedObjects)
+						foreach(object dataItem in e.ModifiedObjects)
 						{
 							if(dataItem is Rallato.POAssist.CNSupport.CNCategory)
 							{

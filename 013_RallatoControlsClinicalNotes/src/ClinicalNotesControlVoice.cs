@@ -100,7 +100,7 @@ namespace Rallato.Controls.ClinicalNotes
 
             bool showEditAndDictationModes = false;
             //Get whether the selected node is a note and is not locked.
-            if ((_ViewControl.clinicalTree1 != null) && ( _ViewControl.clinicalTree1.SelectedNote != null) && ( !((ClinicalNoteContainer)_ViewControl.clinicalTree1.SelectedNote).NoteIsLocked))
+            if ((_ViewControl.clinicalTree1 != null) && ( _ViewControl.clinicalTree1.SelectedNote != null) && ( !_ViewControl.clinicalTree1.SelectedNote.NoteIsLocked))
             {
                 showEditAndDictationModes = true; //show
             }
@@ -123,7 +123,7 @@ namespace Rallato.Controls.ClinicalNotes
             // commands.
             bool curNoteIsLocked_State = true;
             //Get whether the selected node is a note and is not locked.
-            if ((_ViewControl.clinicalTree1 != null) && (_ViewControl.clinicalTree1.SelectedNote != null) && (!((ClinicalNoteContainer)_ViewControl.clinicalTree1.SelectedNote).NoteIsLocked))
+            if ((_ViewControl.clinicalTree1 != null) && (_ViewControl.clinicalTree1.SelectedNote != null) && (!_ViewControl.clinicalTree1.SelectedNote.NoteIsLocked))
             {
                 curNoteIsLocked_State = false;
             }
@@ -141,7 +141,7 @@ namespace Rallato.Controls.ClinicalNotes
             // or unlock it without the selection moving, so the check is repeated here.
             bool curNoteIsLocked_State = true;
             //Get whether the selected node is a note and is not locked.
-            if ((_ViewControl.clinicalTree1 != null) && (_ViewControl.clinicalTree1.SelectedNote != null) && (!((ClinicalNoteContainer)_ViewControl.clinicalTree1.SelectedNote).NoteIsLocked))
+            if ((_ViewControl.clinicalTree1 != null) && (_ViewControl.clinicalTree1.SelectedNote != null) && (!_ViewControl.clinicalTree1.SelectedNote.NoteIsLocked))
             {
                 curNoteIsLocked_State = false;
             }

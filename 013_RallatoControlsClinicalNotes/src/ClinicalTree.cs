@@ -39,7 +39,7 @@ namespace Rallato.Controls.ClinicalNotes
             _ultraTree.FullRowSelect = true;
             _ultraTree.HideSelection = false;
             // Makes Compare the order for every level of the tree.
-            _ultraTree.Override.SortComparer = (System.Collections.IComparer)this;
+            _ultraTree.Override.SortComparer = this;
             // Single selection means SelectedNodes[0] is the whole selection everywhere below.
             _ultraTree.Override.SelectionType = SelectType.Single;
             _ultraTree.Override.Sort = SortType.Ascending;

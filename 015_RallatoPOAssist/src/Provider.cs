@@ -395,7 +395,7 @@ namespace Rallato.POAssist
         {
             get
             {
-                return (short) ( (short) _providerRecord.FeeSchedule + 1 );
+                return (short) ( _providerRecord.FeeSchedule + 1 );
             }
         }
 

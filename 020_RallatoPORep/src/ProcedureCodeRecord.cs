@@ -641,7 +641,7 @@ namespace Rallato.PORep
 			// Each loader makes its own Manager and connection, so calls share no connection
 			// state.
 			Manager lcl_Manager = new Manager();
-			Connection lcl_Connection = (Connection) lcl_Manager.CreateConnection();
+			Connection lcl_Connection = lcl_Manager.CreateConnection();
 			// Runs the SearchProcCodesByCategory filter declared on the class, with CatId filling
 			// the single ? placeholder.
 			return lcl_Connection.GetEntities( typeof( ProcedureCodeRecord), "SearchProcCodesByCategory", CatId);
@@ -653,7 +653,7 @@ namespace Rallato.PORep
 		public static EntityCollection LoadByADACode( string ADACodeString)
 		{
 			Manager lcl_Manager = new Manager();
-			Connection lcl_Connection = (Connection) lcl_Manager.CreateConnection();
+			Connection lcl_Connection = lcl_Manager.CreateConnection();
 			// Exact match on ADACode through the SearchProcCodesByADACode filter, so a truncated
 			// code only finds rows stored without a suffix.
 			return lcl_Connection.GetEntities( typeof(ProcedureCodeRecord), "SearchProcCodesByADACode", ADACodeString);
@@ -668,7 +668,7 @@ namespace Rallato.PORep
 		public static EntityCollection<ProcedureCodeRecord> Load()
 		{
 			Manager lcl_Manager = new Manager();
-			Connection lcl_Connection = (Connection)lcl_Manager.CreateConnection();
+			Connection lcl_Connection = lcl_Manager.CreateConnection();
 			// No filter is applied, so every row in Proc_Co2_dat is returned.
 			return lcl_Connection.GetEntities<ProcedureCodeRecord>();
 		}

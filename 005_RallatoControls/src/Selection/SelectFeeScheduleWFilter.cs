@@ -64,7 +64,7 @@ namespace Rallato.Controls.Selection
                 foreach (DataGridViewRow selectedRow in FeeScheduleList.SelectedRows)
                 {
                     // Each ID goes through Int16, so a value outside the Int16 range throws here.
-                    selections.Add((Int16)(Convert.ToInt16(selectedRow.Cells[FeeScheduleListViewModel.Column1.Item1].Value))); }
+                    selections.Add(Convert.ToInt16(selectedRow.Cells[FeeScheduleListViewModel.Column1.Item1].Value)); }
                 return selections;
             }
         }

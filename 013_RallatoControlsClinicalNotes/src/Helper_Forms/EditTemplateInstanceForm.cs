@@ -61,7 +61,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 			bool visible = false;
 			// The voice command controls are shown and enabled only when the voice provider is
 			// initialised.
-			if (((IVoiceProvider)VoiceDynLoad.vp).VoiceIsInitialized())
+			if (VoiceDynLoad.vp.VoiceIsInitialized())
 			{
 				visible = true;
 			}

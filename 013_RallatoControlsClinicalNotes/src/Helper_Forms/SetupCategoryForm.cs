@@ -298,7 +298,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms {
 					case EPOAEventSpecifics.Insert:
 						// Each inserted category is selected in turn, so when several arrive, the
 						// last one stays selected.
-						foreach (var obj in (object[])e.ModifiedObjects) {
+						foreach (var obj in e.ModifiedObjects) {
 							if (obj is CNCategory) {
 								AddItem((CNCategory)obj);
 								SelectedCategory = (CNCategory)obj;
@@ -306,7 +306,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms {
 						}
 						return;
 					case EPOAEventSpecifics.Delete:
-						foreach (var obj in (object[])e.ModifiedObjects) {
+						foreach (var obj in e.ModifiedObjects) {
 							if (obj is CNCategory) {
 								categoryListBox.Items.Remove(obj);
 							}

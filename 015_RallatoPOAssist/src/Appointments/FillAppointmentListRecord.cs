@@ -170,7 +170,7 @@ namespace Rallato.POAssist.Appointments
             string sqlCmd = "SELECT * from admin.recalltype order by recallid";
             using (Connection con = new Manager().CreateConnection())
             {
-                listOfRecallNames = (List<RecallTypeRecord>)con.ExecuteSQLQuerySelect<RecallTypeRecord>(sqlCmd);
+                listOfRecallNames = con.ExecuteSQLQuerySelect<RecallTypeRecord>(sqlCmd);
                 // Ids come ordered ascending, so adding only ids greater than the last one kept
                 // skips duplicates and stops Add from throwing; ids of zero or below are never
                 // added.
@@ -193,7 +193,7 @@ namespace Rallato.POAssist.Appointments
         public string RecallPendingRecordApptDateStr()
         {
             // This record is built but not used by the date text below.
-            Rallato.PORep.RecallPendingRecord recallpending = new Rallato.PORep.RecallPendingRecord((short)GetRecallPendingId, (int)GetPatientId);
+            Rallato.PORep.RecallPendingRecord recallpending = new Rallato.PORep.RecallPendingRecord(GetRecallPendingId, GetPatientId);
             System.String strdatetime = null;
             // Recalls with no linked appointment show a placeholder instead of a date.
             if (GetAppointmentId == 0)

@@ -142,7 +142,7 @@ namespace Rallato.POAssist.Documents
                 }
 
                 List<DCDocumentRecord> loadedDocuments =
-                    (List<DCDocumentRecord>) DCDocumentRecord.LoadAllForCategory(cat.Key);
+                    DCDocumentRecord.LoadAllForCategory(cat.Key);
 
                 foreach (var item in loadedDocuments)
                 {

@@ -821,7 +821,7 @@ namespace Rallato.POAssist.Finance
 
                 // The divisor is rounded to two places before dividing, so the result matches a
                 // table rounded the same way.
-                fDivisor = Math.Round(fDivisor,(int) 2);
+                fDivisor = Math.Round(fDivisor,2);
                 fRet = fPV/fDivisor;
                 // The payment is rounded up to the next cent so it never falls short of the exact
                 // annuity.
@@ -854,7 +854,7 @@ namespace Rallato.POAssist.Finance
                 }
                 
                 // Need to recalculate the number of payments when our payment is bumped up
-                dPmt = (decimal) Math.Round(fRet,(int) 2);
+                dPmt = (decimal) Math.Round(fRet,2);
                 // When the minimum payment applies, the count no longer matches what the caller
                 // asked for. The count is recomputed from the balance and the minimum is returned.
                 if (bMinPmt == true)

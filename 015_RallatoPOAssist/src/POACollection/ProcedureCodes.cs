@@ -196,7 +196,7 @@ namespace Rallato.POAssist.POACollection
 			} else {
 				CurrentIndex = procedureCodeId;
 			}
-			ProcedureCodeRecord PCR = (ProcedureCodeRecord)ListBinarySearcher.FastFind(this._procedureCodes, new ListBinarySearcher.Comparer(this.FindByProcedureId), procedureCodeId, CurrentIndex);
+			ProcedureCodeRecord PCR = ListBinarySearcher.FastFind(this._procedureCodes, new ListBinarySearcher.Comparer(this.FindByProcedureId), procedureCodeId, CurrentIndex);
 			if (PCR != null) {
 				return PCR;
 			}
@@ -215,7 +215,7 @@ namespace Rallato.POAssist.POACollection
             // We will perform a binary search on the sorted clone list, since SortByADA
             // never has the rebuilding problem that SortByPC has. Otherwise in the future
             // we would have to call SortByADA any time we wanted this kind of lookup.
-            ProcedureCodeRecord pc = (ProcedureCodeRecord)
+            ProcedureCodeRecord pc =
 				ListBinarySearcher.FastFind(_adaSortedCloneCollection, new ListBinarySearcher.Comparer(this.FindByProcedureAda), adaCode);
 
 			// Lets try again, but with D's this time
@@ -366,10 +366,10 @@ namespace Rallato.POAssist.POACollection
 			private static ProcedureCodeRecord FindIt(Comparer cmpfunc) {
 				// This search state is static too and shared by all callers, so concurrent lookups
 				// are unsafe here as well.
-				int compareResult = cmpfunc((ProcedureCodeRecord)_sortedCollection[_currentPosition], _key);
+				int compareResult = cmpfunc(_sortedCollection[_currentPosition], _key);
 				if (compareResult == 0) {
 					// We found it! return the value
-					return (ProcedureCodeRecord)_sortedCollection[_currentPosition];
+					return _sortedCollection[_currentPosition];
 				} else if (compareResult < 0) {
 					// The value at the current position is too low in terms of alphanumeric order, 
 					// so search toward the end of the ArrayList.

@@ -412,7 +412,7 @@ namespace Rallato.POAssist.eDexEntities
             // left open. An exception before this point leaks the new connection.
             if (ownsConnection)
             {
-                ((IDisposable)con).Dispose();
+                con.Dispose();
             }
 
             return entityCollection;
@@ -433,7 +433,7 @@ namespace Rallato.POAssist.eDexEntities
             entityCollection.AddRange(collection);
             if (ownsConnection)
             {
-                ((IDisposable)con).Dispose();
+                con.Dispose();
             }
 
             return entityCollection;

@@ -120,7 +120,7 @@ namespace Rallato.PORep.Finance
             Manager m = new Manager();
             con = m.CreateConnection();
          }
-         return (EntityCollection) con.GetEntities( typeof( BalInitRecord ),
+         return con.GetEntities( typeof( BalInitRecord ),
             "SelectByPatId", patId );
       }
       #endregion Public Methods

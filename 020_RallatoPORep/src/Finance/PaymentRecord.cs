@@ -201,7 +201,7 @@ namespace Rallato.PORep.Finance
             Manager m = new Manager();
             con = m.CreateConnection();
          }
-         return (EntityCollection) con.GetEntities( typeof( PaymentRecord ),
+         return con.GetEntities( typeof( PaymentRecord ),
                   "SelectByPatId", patId );
       }
 
@@ -218,7 +218,7 @@ namespace Rallato.PORep.Finance
 				Manager m = new Manager();
 				con = m.CreateConnection();
 			}
-			return (EntityCollection) con.GetEntities( typeof( PaymentRecord ),
+			return con.GetEntities( typeof( PaymentRecord ),
                   "SelectByGuarId", guarId );
       }
 
@@ -230,7 +230,7 @@ namespace Rallato.PORep.Finance
             Manager m = new Manager();
             con = m.CreateConnection();
          }
-         return (EntityCollection) con.GetEntities( typeof( PaymentRecord ),
+         return con.GetEntities( typeof( PaymentRecord ),
             "SelectByPatPaymentId", new object[] { patPaymentId, guarId } );
 		}
       #endregion Public Methods

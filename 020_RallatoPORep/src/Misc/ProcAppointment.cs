@@ -378,7 +378,7 @@ namespace Rallato.PORep.Misc
       {
          Manager m = new Manager();
          Connection con = m.CreateConnection();
-         return (EntityCollection) con.GetEntities( typeof( ProcAppointment ),
+         return con.GetEntities( typeof( ProcAppointment ),
                     "SelectByPatId", patId );
       }
 

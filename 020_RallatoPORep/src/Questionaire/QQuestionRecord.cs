@@ -234,7 +234,7 @@ namespace Rallato.PORep.Questionaire
             {
                 // QuestionType is used directly as an index into TYPE_STRINGS. A value below 0 or
                 // at or past the array length throws.
-                return TYPE_STRINGS[(short)QuestionType];
+                return TYPE_STRINGS[QuestionType];
             }
         }
 

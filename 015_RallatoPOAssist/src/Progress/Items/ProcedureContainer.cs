@@ -223,7 +223,7 @@ namespace Rallato.POAssist.Progress.Items
 		/// <summary>
 		/// Gets or sets TxCaseVistNumber
 		/// </summary>
-		public short TxCaseVistNumber { get { return (short)_procedure.TxCaseVistNumber; } set { _procedure.TxCaseVistNumber = (byte)value; } }
+		public short TxCaseVistNumber { get { return _procedure.TxCaseVistNumber; } set { _procedure.TxCaseVistNumber = (byte)value; } }
 
 		/// <summary>
 		/// Gets ProviderId
@@ -629,7 +629,7 @@ namespace Rallato.POAssist.Progress.Items
 		/// <summary>
 		/// Gets or sets the Whether the procedure involves the Mesial surface of the tooth.
 		/// </summary>
-		public short Mesial { get { return (short)_procedure.Mesial; } set { _procedure.Mesial = (byte)value; } }
+		public short Mesial { get { return _procedure.Mesial; } set { _procedure.Mesial = (byte)value; } }
 
 		/// <summary>
 		/// Gets or sets the Whether the procedure involves the Occlusal surface of the tooth.

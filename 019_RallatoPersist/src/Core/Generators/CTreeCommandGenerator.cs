@@ -57,7 +57,7 @@ namespace Rallato.Persist.Core.Generators {
                 ForeignColumnAttribute attr = ((ForeignColumnAttribute[])memberInfo.GetCustomAttributes(typeof(ForeignColumnAttribute), true))[0];
                 string[] keys = attr.ForeignKeyColumnNames;
                 for (int j = 0; j < keys.Length; j++) {
-                    string columnName = (string)keys[j];
+                    string columnName = keys[j];
                     foreach (MemberInfo mi in eis.m_foriegnKeys) {
                         ForeignKeyAttribute foreignKeyAttr = ((ForeignKeyAttribute[])mi.GetCustomAttributes(typeof(ForeignKeyAttribute), true))[0];
                         string foreignColumn = foreignKeyAttr.ForeignColumnName;

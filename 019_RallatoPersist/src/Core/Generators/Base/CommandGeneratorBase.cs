@@ -452,7 +452,7 @@ namespace Rallato.Persist.Core.Generators.Base {
             {
                 case MemberTypes.Property:
                     // This would generally be stupid, but I don't want to pass it another param
-                    pi = (PropertyInfo) memberInfo.DeclaringType.GetProperty(memberInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
+                    pi = memberInfo.DeclaringType.GetProperty(memberInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
                     param.DbType = ConvertSystemTypeToDbType(pi.PropertyType);
                     break;
                 default:
