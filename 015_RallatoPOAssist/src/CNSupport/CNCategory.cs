@@ -217,7 +217,7 @@ namespace Rallato.POAssist.CNSupport
                 if (this._templates.Count <= 1)
                 {
                     // The only template in the category simply gets position 10.
-                    moveMe.Position = 10;
+                    moveMe.Position = CNTemplateArray.PLACEMENTSPACER;
                 }
                 else
                 {
@@ -234,7 +234,7 @@ namespace Rallato.POAssist.CNSupport
                 // 1. is insertAfter the last template
                 if(this.IsLastTemplate(insertAfter))
                 {
-                    moveMe.Position = (short) (insertAfter.Position + 10);
+                    moveMe.Position = (short) (insertAfter.Position + CNTemplateArray.PLACEMENTSPACER);
                 }
                 else
                 {

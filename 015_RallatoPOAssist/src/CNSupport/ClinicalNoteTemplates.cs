@@ -285,9 +285,9 @@ namespace Rallato.POAssist.CNSupport
             ctr.Description = description;
             ctr.CategoryId = categoryId;
             if(cc != null)
-                ctr.Position = (int) ((short) (cc.GetLastTemplatePosition() + 10));
+                ctr.Position = (int) ((short) (cc.GetLastTemplatePosition() + CNTemplateArray.PLACEMENTSPACER));
             else
-                ctr.Position = 10;
+                ctr.Position = CNTemplateArray.PLACEMENTSPACER;
 
             newCT = new CNTemplate(ctr);
 

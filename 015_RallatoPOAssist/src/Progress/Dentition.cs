@@ -15,8 +15,8 @@ namespace Rallato.POAssist.Progress
     /// </summary>
     public class Dentition : IPOAssist, IPOAssistInfoChanged, IPOAssistInfoChanging
     {
-        private const EToothPosition FirstToothPosition = (EToothPosition)1;
-        private const EToothPosition LastToothPosition = (EToothPosition)32;
+        private const EToothPosition FirstToothPosition = EToothPosition.UR1;
+        private const EToothPosition LastToothPosition = EToothPosition.LR32;
 
         private EntityCollection<DentitionRecord> _dentitionRecords;
         private Patient _linkedPatient;
