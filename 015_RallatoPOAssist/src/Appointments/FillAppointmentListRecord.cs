@@ -53,7 +53,7 @@ namespace Rallato.POAssist.Appointments
                 if (GetFillListType == FillListType.CC)
                     return RecallPendingRecordApptDateStr();
 
-                // Adding this exception to handle bug #19321, where they select an appointment with no date data.
+                // Adding this exception to handle the selection of an appointment with no date data.
                 if (GetApptDate.Year > System.DateTime.Now.Year + 100 || GetApptDate.Year < System.DateTime.Now.Year - 100)
                     return "";
 
@@ -170,11 +170,11 @@ namespace Rallato.POAssist.Appointments
             string sqlCmd = "SELECT * from admin.recalltype order by recallid";
             using (Connection con = new Manager().CreateConnection())
             {
-                listOfRecallNames = (List<RecallTypeRecord>)con.ExecuteSQLQuerySelect<RecallTypeRecord>(sqlCmd);
+                listOfRecallNames = con.ExecuteSQLQuerySelect<RecallTypeRecord>(sqlCmd);
                 // Ids come ordered ascending, so adding only ids greater than the last one kept
                 // skips duplicates and stops Add from throwing; ids of zero or below are never
                 // added.
-                int keyCount = 0; //Bug 33300 Work around to solve duplicate keys problem
+                int keyCount = 0; //Work around to solve duplicate keys problem
                 foreach (RecallTypeRecord record in listOfRecallNames)
                 {
                     if (record.RecallId > keyCount)
@@ -193,7 +193,7 @@ namespace Rallato.POAssist.Appointments
         public string RecallPendingRecordApptDateStr()
         {
             // This record is built but not used by the date text below.
-            Rallato.PORep.RecallPendingRecord recallpending = new Rallato.PORep.RecallPendingRecord((short)GetRecallPendingId, (int)GetPatientId);
+            Rallato.PORep.RecallPendingRecord recallpending = new Rallato.PORep.RecallPendingRecord(GetRecallPendingId, GetPatientId);
             System.String strdatetime = null;
             // Recalls with no linked appointment show a placeholder instead of a date.
             if (GetAppointmentId == 0)
