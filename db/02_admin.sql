@@ -28,7 +28,7 @@ CREATE OPERATOR <> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = bool_ne_in
 -- The tables under the names the raw SQL uses.
 CREATE VIEW patient AS SELECT p.*, p.addressid AS addrid, p.familyid AS famid,
   NULL::timestamp AS automodifiedtimestamp FROM pat_dat p;
--- Perio exams: PerioRecord (020) and PerioExamRecord (007) name the same table.
+-- Perio exams: PerioRecord (Rallato.PORep) and PerioExamRecord (Rallato.Perio) name the same table.
 CREATE VIEW peromouth_dat AS SELECT patid AS patientid, periodate AS date, provid AS providerid, casetype,
   patstatus AS patientstatus, periostatus, notes, examdata FROM periomouth;
 CREATE VIEW address AS SELECT a.*, a.addressid AS addrid FROM address_dat a;

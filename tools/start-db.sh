@@ -64,7 +64,7 @@ UnknownSizes=2
 MaxVarcharSize=8190
 UseServerSidePrepare=1
 "
-# 019's connection string names SERVER=NotTheServer, which the driver takes as the host: that name is
+# Rallato.Persist's connection string names SERVER=NotTheServer, which the driver takes as the host: that name is
 # this machine.
 if ! grep -qiE '^[^#]*[[:space:]]NotTheServer([[:space:]]|$)' /etc/hosts; then
   if [ -w /etc/hosts ]; then echo "127.0.0.1 NotTheServer" >> /etc/hosts

@@ -1,5 +1,5 @@
 // Stand-in for the host's attachment plug-in API (the contract an attachment broker, e.g. a claim,
-// loads its providers through): only the members the clinical-note (013) and perio (007) providers
+// loads its providers through): only the members the clinical-note (Rallato.Controls.ClinicalNotes) and perio (Rallato.Perio) providers
 // use. A provider is handed a broker, asks it for data by key and method ("TargetData"/"Query",
 // "Attachment"/"Add", ...), and returns the attachment image from GetData(key). No broker lives in
 // this repository; a host or a test supplies one.

@@ -1,6 +1,6 @@
 // Stand-in for the outside claims program that loads the claim-attachment providers (IAttachmentProvider,
 // stubs/AttachmentAPI), an example of the host's part and no more: for a claim of the patient given as
-// /ID<n>, it creates each provider (013 clinical notes, 007 perio), hands it a broker, lets the user pick
+// /ID<n>, it creates each provider (Rallato.Controls.ClinicalNotes, Rallato.Perio), hands it a broker, lets the user pick
 // in the provider's own select form and receives the attachments the provider adds, with each one's
 // data (an image, saved to the temp folder). Run: mono bin/AttachmentHost.exe /ID1
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the customer-information web service (operation getCustomerID, namespace
-// http://services/, SOAP 1.1 document/literal) that 014's CustomerInfo client calls. It listens on
+// http://services/, SOAP 1.1 document/literal) that the CustomerInfo client in Rallato/ calls. It listens on
 // this machine only and answers from its own data (customers.txt beside it): the customer id of a
 // known serial number, or not-found. Usage: CustomerInfoService.exe [prefix], by default
 // http://127.0.0.1:18080/PMReg/CustomerInfo/ .

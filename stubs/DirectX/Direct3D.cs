@@ -1,6 +1,6 @@
 // Stand-in for Managed DirectX 1.1 (Microsoft.DirectX.Direct3D): a plain renderer. The device keeps
 // the states, transforms, lights and buffers it is given and draws nothing; the manager reports one
-// windowed adapter with a hardware device whose capabilities the 3D chart engine (002) accepts.
+// windowed adapter with a hardware device whose capabilities the 3D chart engine (Rallato.Chart.Engine3D) accepts.
 using System;
 using System.ComponentModel;
 using System.Drawing;

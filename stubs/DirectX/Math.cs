@@ -1,6 +1,6 @@
 // Stand-in for Managed DirectX 1.1 (Microsoft.DirectX): the math types. They do real math with the
 // Direct3D conventions (row vectors, v * M, left-handed view and projection), since the 3D chart
-// engine (002) computes picking and placement with them.
+// engine (Rallato.Chart.Engine3D) computes picking and placement with them.
 using System;
 
 namespace Microsoft.DirectX

@@ -1,8 +1,8 @@
-// Stand-in for Microsoft Word's interop types (Microsoft.Office.Interop.Word) that 014's embedded
-// interop files (014_Rallato/src/Microsoft/Office/Interop/Word) name but do not hold: the
+// Stand-in for Microsoft Word's interop types (Microsoft.Office.Interop.Word) that the embedded
+// interop files (Rallato/src/Microsoft/Office/Interop/Word) name but do not hold: the
 // Application and Document coclass interfaces and _Document, with the members the letter merge
 // (Rallato.Shared.QueryLetterMerge) calls, under Word's GUIDs and dispatch ids. Source compiled by
-// 015 beside 014's files (it extends their _Application and returns their MailMerge). Word itself
+// Rallato.POAssist beside those files (it extends their _Application and returns their MailMerge). Word itself
 // is a Windows COM server: under Mono creating it from its class id fails, the case the merge
 // answers with "MS Word not found".
 namespace Microsoft.Office.Interop.Word

@@ -32,7 +32,7 @@ using Xunit;
 namespace Rallato.Tests
 {
 	/// <summary>
-	/// The business layer (015 Rallato.POAssist, 014 Rallato.Shared, 016 Rallato.Guestimate) against the
+	/// The business layer (Rallato.POAssist, the shared code in Rallato/, Rallato.Guestimate) against the
 	/// seeded database that tools/start-db.sh loads.
 	/// </summary>
 	public class BusinessTests

@@ -25,7 +25,7 @@ using static Rallato.Tests.Ui;
 namespace Rallato.Tests
 {
 	/// <summary>
-	/// Claims (015 Claim) and the attachment providers a claim loads (007 perio, 013 clinical notes).
+	/// Claims (Rallato.POAssist's Claim) and the attachment providers a claim loads (perio, clinical notes).
 	/// </summary>
 	public class ClaimsTests
 	{

@@ -13,7 +13,7 @@ using static Rallato.Tests.Ui;
 namespace Rallato.Tests
 {
 	/// <summary>
-	/// The controls and dialogs of 005 and 012, driven as their callers drive them (under Xvfb, the
+	/// The controls and dialogs of Rallato.Controls and Rallato.Shared.Forms, driven as their callers drive them (under Xvfb, the
 	/// dialogs on the seeded database).
 	/// </summary>
 	[Collection("Controls")]

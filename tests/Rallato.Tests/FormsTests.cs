@@ -13,7 +13,7 @@ using static Rallato.Tests.Ui;
 namespace Rallato.Tests
 {
 	/// <summary>
-	/// The shared dialogs of 012 (patient and provider selection, More Information),
+	/// The shared dialogs of Rallato.Shared.Forms (patient and provider selection, More Information),
 	/// driven through their own methods on the seeded database under Xvfb.
 	/// </summary>
 	[Collection("Controls")]

@@ -21,7 +21,7 @@ using static Rallato.Tests.Ui;
 namespace Rallato.Tests
 {
 	/// <summary>
-	/// Progress notes (009), clinical notes (013) and the procedure-code pickers (005), driven as
+	/// Progress notes, clinical notes and the procedure-code pickers (Rallato.Controls), driven as
 	/// the chart drives them, on the seeded database (patient 1, John Smith: D0120 and D1110
 	/// completed on 2026-01-15, D2391 and D2740 planned).
 	/// </summary>

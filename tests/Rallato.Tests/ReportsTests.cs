@@ -19,7 +19,7 @@ using Xunit;
 namespace Rallato.Tests
 {
 	/// <summary>
-	/// Jobs of the report parts (022, 023, 024): the data each report hands to its engine, and the
+	/// Jobs of the report parts (Rallato.ReportBase, Rallato.RptArchitect, RptTreatmentCase): the data each report hands to its engine, and the
 	/// named report options. Dialogs are answered as a user would, by the controls they show.
 	/// </summary>
 	public class ReportsTests

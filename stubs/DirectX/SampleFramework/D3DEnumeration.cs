@@ -1,6 +1,6 @@
 // Stand-in for the DirectX SDK sample framework (D3DEnumeration, D3DSettings, DeviceCombo,
-// BehaviorFlags) that the 3D chart engine (002) compiles with. It is source, not a library: it uses
-// 002's own GraphicsAdapterInfo, GraphicsDeviceInfo and VertexProcessingType, so 002's project
+// BehaviorFlags) that the 3D chart engine (Rallato.Chart.Engine3D) compiles with. It is source, not a library: it uses
+// the engine's own GraphicsAdapterInfo, GraphicsDeviceInfo and VertexProcessingType, so the engine's project
 // compiles these files (Compile Include="../stubs/DirectX/SampleFramework/*.cs"). Enumerate lists the
 // adapters and devices of the Direct3D stand-in and keeps the combos the confirm callback accepts.
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in for the DirectX SDK sample framework's GraphicsUtility (D3DUtil), of which the 3D chart
-// engine's trackball (002 MyTrackBall) uses the quaternion that turns one axis onto another.
+// engine's trackball (MyTrackBall) uses the quaternion that turns one axis onto another.
 using Microsoft.DirectX;
 
 public static class GraphicsUtility
