@@ -35,7 +35,7 @@ namespace Rallato.Controls.Tx
 		private BindableBoolElement m_View_ProcedureInformation_PreEst = new BindableBoolElement(false);
 		private BindableBoolElement m_View_ProcedureInformation_UsePatientFriendlyDescriptions = new BindableBoolElement(false);
 
-		//CR84710689 - Use Alternate fee schedule when estimating with patient friendly descriptions
+		// Use Alternate fee schedule when estimating with patient friendly descriptions
 		private BindableSettingElement m_FeeScheduleId = new BindableSettingElement(true);
 		private BindableSettingElement m_FeeScheduleName = new BindableSettingElement(true);
 
@@ -44,8 +44,8 @@ namespace Rallato.Controls.Tx
 			// The fee schedule getters cast Value to int and string. Seeding 0 and "" here gives
 			// those casts values of the right type before any load; it must be an int, since
 			// unboxing any other numeric type throws.
-			m_FeeScheduleId.Value = 0;	//CR84710689			
-			m_FeeScheduleName.Value = "";	//CR84710689			
+			m_FeeScheduleId.Value = 0;
+			m_FeeScheduleName.Value = "";
 		}
 
 		/// <summary>
@@ -94,7 +94,7 @@ namespace Rallato.Controls.Tx
 			m_View_ProcedureInformation_PreEst.ManualNotifyBoundObjectItem();
 			m_View_ProcedureInformation_UsePatientFriendlyDescriptions.ManualNotifyBoundObjectItem();
 
-			//CR84710689 - Use Alternate fee schedule when estimating with patient friendly descriptions
+			// Use Alternate fee schedule when estimating with patient friendly descriptions
 			m_FeeScheduleId.ManualNotifyBoundObjectItem();
 			m_FeeScheduleName.ManualNotifyBoundObjectItem();
 		}
@@ -289,7 +289,7 @@ namespace Rallato.Controls.Tx
 			get { return m_View_ProcedureInformation_UsePatientFriendlyDescriptions; }
 		}
 
-		//CR84710689 - Use Alternate fee schedule when estimating with patient friendly descriptions
+		// Use Alternate fee schedule when estimating with patient friendly descriptions
 		//Fee Schedule Id
 		public int FeeScheduleId
 		{
@@ -350,7 +350,7 @@ namespace Rallato.Controls.Tx
 				this.View_ProcedureInformation_PreEst = (bool)cSettings.GetItem("View_Procedure Information_Pre-Est");
 				this.View_ProcedureInformation_UsePatientFriendlyDescriptions = (bool)cSettings.GetItem("View_Procedure Information_Use Patient-Friendly Descriptions");
 
-				//CR84710689 - Use Alternate fee schedule when estimating with patient friendly descriptions
+				// Use Alternate fee schedule when estimating with patient friendly descriptions
 				this.FeeScheduleId = (int)cSettings.GetItem("OFSID");
 				// When OFSName is absent the name keeps its current value, which after
 				// construction is the empty string, while FeeScheduleId is still taken from the
@@ -388,7 +388,7 @@ namespace Rallato.Controls.Tx
             cSettings.AddItem("View_Procedure Information_Pre-Est", this.View_ProcedureInformation_PreEst);
 			cSettings.AddItem("View_Procedure Information_Use Patient-Friendly Descriptions", this.View_ProcedureInformation_UsePatientFriendlyDescriptions);
 
-			//CR84710689 - Use Alternate fee schedule when estimating with patient friendly descriptions
+			// Use Alternate fee schedule when estimating with patient friendly descriptions
 			cSettings.AddItem("OFSID", this.FeeScheduleId);
 			//doing this check for backward compatability - because this is the name on the UI element
 			if (FeeScheduleName != null)

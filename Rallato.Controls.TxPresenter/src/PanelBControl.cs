@@ -492,7 +492,7 @@ namespace Rallato.Controls.TxPresenter
                                                     }
                                                     else
                                                     {
-                                                        // Fox case 25916 - We just need to get any future appt.
+                                                        // We just need to get any future appt.
                                                         //
                                                         DateTime nextFuturApptDate = DateTime.MaxValue;
                                                         // Because the date starts at MaxValue, the helper

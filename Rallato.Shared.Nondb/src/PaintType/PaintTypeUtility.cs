@@ -703,7 +703,6 @@ namespace Rallato.Shared.Nondb.PaintType
             FileStream fs = new FileStream(GetInstallDir() + "PaintTypesBitmap.idx", FileMode.Open, FileAccess.Read, FileShare.None);
             Hashtable paintTypeDI;
 
-            //added for scopecase #134538
             BinaryFormatter deserializer = new BinaryFormatter();
             // The binder limits which types the formatter may load from the index file; any other
             // type aborts the read with SerializationException.
@@ -711,7 +710,6 @@ namespace Rallato.Shared.Nondb.PaintType
 
             try
             {
-                // added for scopecase #134538
                 paintTypeDI = (Hashtable)deserializer.Deserialize(fs);
             }
             catch (System.Runtime.Serialization.SerializationException ex)
@@ -1110,7 +1108,6 @@ namespace Rallato.Shared.Nondb.PaintType
             // ".png" are used below.
             string[] dirtyFiles = Directory.GetFiles(@"F:\3D\AllPaintTypes");
             
-            //added for scopecase #134736
             PaintTypeUtility.KeyComparer sortComparer = new PaintTypeUtility.KeyComparer();
             // The natural sort fixes the record order, and with it each record's Index and offset.
             // Sorting differently rewrites every offset, so the .dat and .idx files must always be
@@ -1408,7 +1405,7 @@ namespace Rallato.Shared.Nondb.PaintType
                 }
             }
 
-            // added for scopecase #134538 -- Using BinaryFormatter for serialize and deserialize
+            // Using BinaryFormatter for serialize and deserialize
             BinaryFormatter serializer = new BinaryFormatter();
             
             try
