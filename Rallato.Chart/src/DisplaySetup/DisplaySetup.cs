@@ -465,6 +465,8 @@ namespace Rallato.Chart.DisplaySetup
          {
             MessageBox.Show("A Theme name must be entered", "Sample Clinic Suite", 
                MessageBoxButtons.OK, MessageBoxIcon.Exclamation);  
+            this.themeNameEditor.Focus();
+            this.DialogResult = DialogResult.None;
          }
          else
          {
@@ -714,6 +716,8 @@ namespace Rallato.Chart.DisplaySetup
 
 		private void themesListBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			if(this.themesListBox.SelectedItem == null)
+				return;
 			this.themeNameEditor.Text = this.themesListBox.SelectedItem.ToString();
 		}
 
