@@ -979,6 +979,8 @@ namespace Rallato.Chart.DisplaySetup
             DisplayTheme theme;
             // Only a theme found in m_themeCollection is applied. An unknown name leaves the
             // current controls as they are.
+            if ( this.displayThemeComboBox.SelectedItem == null )
+                return;
             string name = this.displayThemeComboBox.SelectedItem.ToString();
             if ( FindThemeByName( out theme, name ) == true )
             {
