@@ -147,6 +147,7 @@ namespace Rallato.Chart.SelectForms
 								bool bRetry = false;
 								do
 								{
+											bRetry = false;
 											if(ToothRangeSelectForm.Select(true, adaCode, out teethRange) == ToothRangeSelectForm.ReturnValue.Cancel)
 											{
 												break;
@@ -381,6 +382,8 @@ namespace Rallato.Chart.SelectForms
 
 							proc.DbAdd(patient, chartProviderId);						
 
+							procs.Add(proc);
+
 							// Removing the front keeps index 0 as the next lowest tooth.
 							remainingTeeth.RemoveAt(0);
 						}
@@ -393,6 +396,7 @@ namespace Rallato.Chart.SelectForms
 							proc = ProcedureContainer.SetupCreateContainer(patient, 
 								pr.CodeId, esubmitStatus, (ERallatoToothNumber)Info.Quad, (ERallatoToothNumber)Info.Quad);
 							proc.SetSurfaces((short)Info.Quad, false, false, false, false, false);
+							procs.Add(proc);
 							proc.DbAdd(patient, chartProviderId);
 						}
 						else
@@ -409,6 +413,7 @@ namespace Rallato.Chart.SelectForms
 									pr.CodeId, esubmitStatus, (ERallatoToothNumber)quad, (ERallatoToothNumber)quad);
 								//stores as a short.
 								proc.SetSurfaces((short)quad, false, false, false, false, false);
+								procs.Add(proc);
 								proc.DbAdd(patient, chartProviderId);						
 							}
 						}
@@ -419,6 +424,7 @@ namespace Rallato.Chart.SelectForms
 							proc = ProcedureContainer.SetupCreateContainer(patient, 
 								pr.CodeId, esubmitStatus, (ERallatoToothNumber)Info.Sextant, (ERallatoToothNumber)Info.Sextant);
 							proc.SetSurfaces((short)Info.Sextant, false, false, false, false, false);
+							procs.Add(proc);
 							proc.DbAdd(patient, chartProviderId);	
 						}
 						else
@@ -433,6 +439,7 @@ namespace Rallato.Chart.SelectForms
 									pr.CodeId, esubmitStatus, (ERallatoToothNumber)sext, (ERallatoToothNumber)sext);
 								//stores as a short.
 								proc.SetSurfaces((short)sext, false, false, false, false, false);
+								procs.Add(proc);
 								proc.DbAdd(patient, chartProviderId);						
 							}
 						}
@@ -459,6 +466,7 @@ namespace Rallato.Chart.SelectForms
 									amp = ProcedureContainer.SetupCreateContainer(patient, 
 										pr.CodeId, esubmitStatus, BeginningTooth, EndingTooth);
 									amp.AffectedTeeth = selectedToothNumbers;
+									procs.Add(amp);
 									amp.DbAdd(patient, chartProviderId);
 								}
 								else
@@ -473,6 +481,7 @@ namespace Rallato.Chart.SelectForms
 							// The range comes from the code record, not from any selection.
 							amp = ProcedureContainer.SetupCreateContainer(patient, pr.CodeId, esubmitStatus, ((ERallatoToothNumber)pr.RangeStart),
 								((ERallatoToothNumber)pr.RangeEnd));
+							procs.Add(amp);
 							amp.DbAdd(patient, chartProviderId);						
 						}
 						else
@@ -480,6 +489,7 @@ namespace Rallato.Chart.SelectForms
 							// No selection has to be made, and no special settings apply.  So just create the procedure
 							amp = ProcedureContainer.SetupCreateContainer(patient, pr.CodeId, esubmitStatus, ((ERallatoToothNumber)0),
 								((ERallatoToothNumber)0));
+							procs.Add(amp);
 							amp.DbAdd(patient, chartProviderId);						
 						}
 						break;
