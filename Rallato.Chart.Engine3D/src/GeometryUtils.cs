@@ -184,31 +184,31 @@ namespace Rallato.Chart.Engine3D
 
         /// <summary>
         /// IDs 33 to 52 continue after the permanent IDs, so the two groups never share an ID. Each
-        /// tooth takes the position at the same index of linearPerms, indices 0 to 19.
+        /// tooth takes the position at the same index of linearPrimarys, indices 0 to 19.
         /// </summary>
         private void LoadPrimaryTeeth()
         {
             primarytoothlist = new MeshGroup(D3Ddevice);
-            primarytoothlist.Add(new MeshObject(33, D3Ddevice, linearPerms[0]));
-            primarytoothlist.Add(new MeshObject(34, D3Ddevice, linearPerms[1]));
-            primarytoothlist.Add(new MeshObject(35, D3Ddevice, linearPerms[2]));
-            primarytoothlist.Add(new MeshObject(36, D3Ddevice, linearPerms[3]));
-            primarytoothlist.Add(new MeshObject(37, D3Ddevice, linearPerms[4]));
-            primarytoothlist.Add(new MeshObject(38, D3Ddevice, linearPerms[5]));
-            primarytoothlist.Add(new MeshObject(39, D3Ddevice, linearPerms[6]));
-            primarytoothlist.Add(new MeshObject(40, D3Ddevice, linearPerms[7]));
-            primarytoothlist.Add(new MeshObject(41, D3Ddevice, linearPerms[8]));
-            primarytoothlist.Add(new MeshObject(42, D3Ddevice, linearPerms[9]));
-            primarytoothlist.Add(new MeshObject(43, D3Ddevice, linearPerms[10]));
-            primarytoothlist.Add(new MeshObject(44, D3Ddevice, linearPerms[11]));
-            primarytoothlist.Add(new MeshObject(45, D3Ddevice, linearPerms[12]));
-            primarytoothlist.Add(new MeshObject(46, D3Ddevice, linearPerms[13]));
-            primarytoothlist.Add(new MeshObject(47, D3Ddevice, linearPerms[14]));
-            primarytoothlist.Add(new MeshObject(48, D3Ddevice, linearPerms[15]));
-            primarytoothlist.Add(new MeshObject(49, D3Ddevice, linearPerms[16]));
-            primarytoothlist.Add(new MeshObject(50, D3Ddevice, linearPerms[17]));
-            primarytoothlist.Add(new MeshObject(51, D3Ddevice, linearPerms[18]));
-            primarytoothlist.Add(new MeshObject(52, D3Ddevice, linearPerms[19]));
+            primarytoothlist.Add(new MeshObject(33, D3Ddevice, linearPrimarys[0]));
+            primarytoothlist.Add(new MeshObject(34, D3Ddevice, linearPrimarys[1]));
+            primarytoothlist.Add(new MeshObject(35, D3Ddevice, linearPrimarys[2]));
+            primarytoothlist.Add(new MeshObject(36, D3Ddevice, linearPrimarys[3]));
+            primarytoothlist.Add(new MeshObject(37, D3Ddevice, linearPrimarys[4]));
+            primarytoothlist.Add(new MeshObject(38, D3Ddevice, linearPrimarys[5]));
+            primarytoothlist.Add(new MeshObject(39, D3Ddevice, linearPrimarys[6]));
+            primarytoothlist.Add(new MeshObject(40, D3Ddevice, linearPrimarys[7]));
+            primarytoothlist.Add(new MeshObject(41, D3Ddevice, linearPrimarys[8]));
+            primarytoothlist.Add(new MeshObject(42, D3Ddevice, linearPrimarys[9]));
+            primarytoothlist.Add(new MeshObject(43, D3Ddevice, linearPrimarys[10]));
+            primarytoothlist.Add(new MeshObject(44, D3Ddevice, linearPrimarys[11]));
+            primarytoothlist.Add(new MeshObject(45, D3Ddevice, linearPrimarys[12]));
+            primarytoothlist.Add(new MeshObject(46, D3Ddevice, linearPrimarys[13]));
+            primarytoothlist.Add(new MeshObject(47, D3Ddevice, linearPrimarys[14]));
+            primarytoothlist.Add(new MeshObject(48, D3Ddevice, linearPrimarys[15]));
+            primarytoothlist.Add(new MeshObject(49, D3Ddevice, linearPrimarys[16]));
+            primarytoothlist.Add(new MeshObject(50, D3Ddevice, linearPrimarys[17]));
+            primarytoothlist.Add(new MeshObject(51, D3Ddevice, linearPrimarys[18]));
+            primarytoothlist.Add(new MeshObject(52, D3Ddevice, linearPrimarys[19]));
         }
 
         #region Helper functions
@@ -272,7 +272,7 @@ namespace Rallato.Chart.Engine3D
                     string[] strTextureFilename = extendedMaterials[i].TextureFilename.Split(
                         new char[] { '.' }, 2);
                     object texobj = Resourcer.GetObject(strTextureFilename[0]);
-                    textures[i] = Texture.FromBitmap(device, texobj as Bitmap, Usage.Dynamic, Pool.SystemMemory);
+                    textures[i] = Texture.FromBitmap(device, texobj as Bitmap, Usage.None, Pool.Managed);
                 }
             }
 
