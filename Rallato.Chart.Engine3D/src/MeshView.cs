@@ -34,7 +34,10 @@ namespace Rallato.Chart.Engine3D
 		{
 			if (m_FillType != TreatmentFillType.None)
 			{
-				g.FillPath(DrawBrush, m_Path);
+				if (m_Path != null)
+					g.FillPath(DrawBrush, m_Path);
+				else
+					g.FillPolygon(DrawBrush, m_Points);
 			}			
 		}
 
