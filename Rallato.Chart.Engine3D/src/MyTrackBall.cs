@@ -96,7 +96,7 @@ namespace Rallato.Chart.Engine3D
         {
             saveMouseX = e.X;
             saveMouseY = e.Y;
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Right)
             {
                 internaldragging = true;
                 internalvectorDown = ScreenToVector(e.X, e.Y);
@@ -106,7 +106,7 @@ namespace Rallato.Chart.Engine3D
 
         void OnContainerMouseUp(object sender, MouseEventArgs  e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Right)
                 internaldragging = false;
         }
 
