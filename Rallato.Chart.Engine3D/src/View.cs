@@ -544,7 +544,7 @@ public class ArchView : View
 			for(i = 0; i < height; i++)
 			{
                 row = ((byte*)pPixel);
-				for(j = 0; j < width; j++)
+				for(j = 0; j < width; )
 				{
 					if(!(isOpaque ^ (*pPixel == transparency))) {
 						j0 = j;
