@@ -770,7 +770,7 @@ namespace Rallato.Chart.Engine3D
                                                                     (theView.m_sceneGraph[0] as toothGroup)[j][0].ToothRemoved = true;
                                                                     (theView.m_sceneGraph[0] as toothGroup)[j][1].ToothRemoved = true;
                                                                     (theView.m_sceneGraph[0] as toothGroup)[j][0].Hide = false;
-                                                                    (theView.m_sceneGraph[0] as toothGroup)[id][0].Type = Etooth_Adornments.CROWN;
+                                                                    (theView.m_sceneGraph[0] as toothGroup)[j][0].Type = Etooth_Adornments.CROWN;
                                                                     (theView.m_sceneGraph[0] as toothGroup)[j][1].Hide = true;
                                                                 }
                                                             }
@@ -892,7 +892,7 @@ namespace Rallato.Chart.Engine3D
                                                                     (theView.m_sceneGraph[0] as toothGroup)[j][0].ToothRemoved = true;
                                                                     (theView.m_sceneGraph[0] as toothGroup)[j][1].ToothRemoved = true;
                                                                     (theView.m_sceneGraph[0] as toothGroup)[j][0].Hide = false;
-                                                                    (theView.m_sceneGraph[0] as toothGroup)[id][0].Type = Etooth_Adornments.CROWN;
+                                                                    (theView.m_sceneGraph[0] as toothGroup)[j][0].Type = Etooth_Adornments.CROWN;
                                                                     (theView.m_sceneGraph[0] as toothGroup)[j][1].Hide = true;
                                                                 }
                                                             }
