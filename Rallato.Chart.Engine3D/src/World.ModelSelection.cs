@@ -40,8 +40,8 @@ namespace Rallato.Chart.Engine3D
                 {
                     tooth = (threeDview.m_sceneGraph[0] as toothGroup)[i][0] as MeshObject;
                     tooth.RestoreDefaultRotation();
+                    i++;
                 }
-                i++;
             }
             else if (theLevel == ELevel.ArchView)
             {
@@ -50,8 +50,8 @@ namespace Rallato.Chart.Engine3D
                 {
                     tooth = (archView.m_sceneGraph[0] as toothGroup)[i][0] as MeshObject;
                     tooth.RestoreDefaultRotation();
+                    i++;
                 }
-                i++;
             }
         }//SetDefaultRotations
 
