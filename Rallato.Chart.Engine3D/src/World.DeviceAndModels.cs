@@ -34,7 +34,7 @@ namespace Rallato.Chart.Engine3D
 
 
 			// A value of -1 for MaxActiveLights is treated as an unlimited number of lights.
-			if (device.DeviceCaps.MaxActiveLights > 1 || device.DeviceCaps.MaxActiveLights == -1/*infinite*/)
+			if (device.DeviceCaps.MaxActiveLights >= 5 || device.DeviceCaps.MaxActiveLights == -1/*infinite*/)
 			{
 				// The sun
 				device.Lights[0].Type = LightType.Directional;
