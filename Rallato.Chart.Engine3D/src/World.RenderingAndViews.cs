@@ -59,6 +59,8 @@ namespace Rallato.Chart.Engine3D
 			CustomVertex.PositionNormalTextured[] BackStop = new CustomVertex.PositionNormalTextured[4];
 
 			FillPNT(ref BackStop, size, basePosition);
+			if(m_backVerts != null)
+				m_backVerts.Dispose();
 			m_backVerts = new VertexBuffer(typeof(CustomVertex.PositionNormalTextured), 4, 
 				device, Usage.WriteOnly, CustomVertex.PositionNormalTextured.Format, Pool.Default);
 			m_backVerts.SetData(BackStop, 0, LockFlags.None);
@@ -101,6 +103,8 @@ namespace Rallato.Chart.Engine3D
 			device.Transform.World = Matrix.Identity;
 			device.RenderState.AlphaTestEnable = false;	// alpha testing
 			device.RenderState.AlphaBlendEnable = false;
+			device.SetTexture(0, null);
+			tex.Dispose();
 		}
 
 		#region draw 3D scene
