@@ -313,9 +313,9 @@ namespace Rallato.Chart.Engine3D
 							else if ( toothCounter > NUM_PERM_TEETH )
 							{
 								// save our position and rotation parameters
-								tpr.X = ( m_toothPositions[ toothCounter - NUM_PERM_TEETH + 1 ] as toothPos ).Loc.X ;
-								tpr.Y = ( m_toothPositions[ toothCounter - NUM_PERM_TEETH + 1 ] as toothPos ).Loc.Y ;
-								tpr.Z = ( m_toothPositions[ toothCounter - NUM_PERM_TEETH + 1 ] as toothPos ).Loc.Z ;
+								tpr.X = ( m_toothPositions[ toothCounter - 33 ] as toothPos ).Loc.X ;
+								tpr.Y = ( m_toothPositions[ toothCounter - 33 ] as toothPos ).Loc.Y ;
+								tpr.Z = ( m_toothPositions[ toothCounter - 33 ] as toothPos ).Loc.Z ;
 								tpr.I = ( m_toothPositions[ toothCounter - 33 ] as toothPos ).Rot.X ;
 								tpr.J = ( m_toothPositions[ toothCounter - 33 ] as toothPos ).Rot.Y ;
 								tpr.K = ( m_toothPositions[ toothCounter - 33 ] as toothPos ).Rot.Z ;
@@ -544,7 +544,7 @@ namespace Rallato.Chart.Engine3D
 					}
 				}
 			}
-			else if ( m_rotationRestored.Count > 0 )
+			if ( m_rotationRestored.Count > 0 )
 			{
 				// Reset to the global default for these teeth
 				foreach( int toothCounter in m_rotationRestored )
@@ -556,9 +556,9 @@ namespace Rallato.Chart.Engine3D
 						{
 							// The restore writes the default arch location and the identity
 							// rotation, so the stored record matches a tooth that was never moved.
-							tpr.X = ArchPerms[toothCounter].X ;
-							tpr.Y = ArchPerms[toothCounter].Y ;
-							tpr.Z = ArchPerms[toothCounter].Z ;
+							tpr.X = ArchPerms[toothCounter - 1].X ;
+							tpr.Y = ArchPerms[toothCounter - 1].Y ;
+							tpr.Z = ArchPerms[toothCounter - 1].Z ;
 							tpr.I = 0 ;
 							tpr.J = 0 ;
 							tpr.K = 0 ;
