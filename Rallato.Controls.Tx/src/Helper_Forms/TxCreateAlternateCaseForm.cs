@@ -374,8 +374,15 @@ namespace Rallato.Controls.Tx.Helper_Forms
 				}
 				catch(System.Exception exception)
 				{
-					// Failures are only written to the console, and the dialog stays open.
+					// Failures are written to the console and shown to the user. If the case was already created,
+					// the dialog closes and returns it.
 					Console.WriteLine("Error in AddProcsToNewAlternateCase :" +  exception.Message);
+					MessageBox.Show("Error creating alternate case: " + exception.Message, "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					if (m_newCase != null)
+					{
+						DialogResult = DialogResult.OK;
+						Close();
+					}
 				}
 
 				m_treatmentCases.ResumeEvents();
