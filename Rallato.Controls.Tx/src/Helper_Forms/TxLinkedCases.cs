@@ -285,6 +285,7 @@ namespace Rallato.Controls.Tx.Helper_Forms {
 				|| this.LinkedCasesCheckedListBox.CheckedItems.Count > 4) 
 			{
 				MessageBox.Show("You must select 2 to 4 cases to be linked","Treatment Planner", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				this.DialogResult = DialogResult.None;
 			} 
 			else 
 			{
@@ -309,6 +310,7 @@ namespace Rallato.Controls.Tx.Helper_Forms {
 					if (alternates == null) 
 					{
 						MessageBox.Show("Unable to create links","Pelnero Dental Systems");
+						this.m_treatments.ResumeEvents();
 						return;
 					}
 					// Set members that are no longer checked are dropped first. Then the next loop
