@@ -417,8 +417,8 @@ namespace Rallato.Controls.Tx
 		public static bool CreateNewDefaultCase( Rallato.POAssist.Progress.TxCases.TreatmentCases treatmentCases )
 		{
 			// The method returns false for a patient that is not valid. For a valid patient it
-			// starts true, so it still returns true when CreateNewDefaultCase returns null.
-			bool retStatus = treatmentCases.Progress.Patient.IsValidPatient;
+			// returns true only when CreateNewDefaultCase returns a case.
+			bool retStatus = false;
 
 			if (treatmentCases.Progress.Patient.IsValidPatient)
 			{
@@ -492,8 +492,7 @@ namespace Rallato.Controls.Tx
 					case Rallato.PORep.EFutureDateRange.BeginningOfNextCalenderYear:
 						int year = curDate.Year + 1;
 						// DateTime.Parse reads the string with the current culture. "1/1/" is the
-						// same in either order, but the month/day strings below assume month-first
-						// parsing.
+						// same in either order.
 						futureDate = DateTime.Parse("1/1/" + year);
 						break;
 					case Rallato.PORep.EFutureDateRange.BeginningOfNextFiscalYear:
@@ -503,19 +502,19 @@ namespace Rallato.Controls.Tx
 						// FiscalMonth 7 on 2024-03-10 gives 7/1/2024. FiscalMonth 3 on the same
 						// date gives 3/1/2025, because an equal month counts as passed.
 						if (month > curDate.Month)
-							futureDate = DateTime.Parse(month + "/1/" + curDate.Year);
+							futureDate = new DateTime(curDate.Year, month, 1);
 						else
 						{
 							// They crossed into a new fiscal year, add a year
 							int fiscal = curDate.Year + 1;
-							futureDate = DateTime.Parse(month + "/1/" + fiscal);	
+							futureDate = new DateTime(fiscal, month, 1);
 						}
 						break;
 					case Rallato.PORep.EFutureDateRange.BeginningOfNextMonth:
 						futureDate = curDate.AddMonths(1);
 						// This gives the first day of the following month. For example, 2024-01-31
 						// becomes 2024-02-29, then 2024-02-01.
-						futureDate = DateTime.Parse(futureDate.Month + "/1/" + futureDate.Year);
+						futureDate = new DateTime(futureDate.Year, futureDate.Month, 1);
 						break;
 					case Rallato.PORep.EFutureDateRange.PrimInsBenRenewalMonth:
 						Rallato.POAssist.Patient pat;
@@ -529,11 +528,11 @@ namespace Rallato.Controls.Tx
 							if (renewal == 0)
 								futureDate = curDate.AddYears(1);
 							else if (renewal > curDate.Month)
-								futureDate = DateTime.Parse(renewal + "/1/" + curDate.Year);
+								futureDate = new DateTime(curDate.Year, renewal, 1);
 							else
 							{
 								int nr = curDate.Year + 1;
-								futureDate = DateTime.Parse(renewal + "/1/" + nr);
+								futureDate = new DateTime(nr, renewal, 1);
 							}
 						}
 						else futureDate = curDate.AddYears(1);
@@ -608,8 +607,8 @@ namespace Rallato.Controls.Tx
 			if (BoundObject != null && BoundObject is Infragistics.Win.UltraWinToolbars.ToolBase
 				&& string.Compare( this.BoundProperityName , "Checked" , true)==0)
 			{
-				(BoundObject as Infragistics.Win.UltraWinToolbars.StateButtonTool).ToolValueChanged -= 
-					new Infragistics.Win.UltraWinToolbars.ToolEventHandler(InfragisticToolBase_ValueChanged);
+				(BoundObject as Infragistics.Win.UltraWinToolbars.ToolBase).SubObjectPropChanged -= 
+					new Infragistics.Shared.SubObjectPropChangeEventHandler(BindableSettingElement_SubObjectPropChanged);
 
 			}
 		
