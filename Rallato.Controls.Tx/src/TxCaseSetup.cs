@@ -110,6 +110,7 @@ namespace Rallato.Controls.Tx
 		{
 			if( disposing )
 			{
+				Application.Idle -= new EventHandler(OnIdle);
 				if(components != null)
 				{
 					components.Dispose();
