@@ -399,6 +399,8 @@ namespace Rallato.Controls.Tx
 				catch(Exception exc)
 				{
 					Console.WriteLine("error changing preauths: " + exc.Message);
+					MessageBox.Show("Error changing pre-treatment estimates; some procedures may not have been changed: " + exc.Message,
+						"PELNERO Treatment Planner", System.Windows.Forms.MessageBoxButtons.OK);
 				}
 				SelectedPatient.Progress.Items.ResumeEvents();
 			}
