@@ -70,8 +70,8 @@ namespace Rallato.Controls.Tx
 				if (!options.FileLoadHasOccurred)
 					options.LoadFromCustFile();
 
-				// These handlers hold this control in the shared settings object and are never
-				// removed in Dispose. Every instance created stays subscribed.
+				// These handlers hold this control in the shared settings object until they are
+				// removed in Dispose.
 				TxCaseHelper.PaneBSettingOptions.View_UseDentalPlanMaximums_Element.ValueChanged += new System.EventHandler(this.View_UseDentalPlanMaximums_Element_ValueChanged);
 
 				TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseTotals_Element.ValueChanged += new System.EventHandler(this.Element_ValueChanged);
@@ -94,6 +94,12 @@ namespace Rallato.Controls.Tx
 		{
 			if( disposing )
 			{
+				if (!this.DesignMode)
+				{
+					TxCaseHelper.PaneBSettingOptions.View_UseDentalPlanMaximums_Element.ValueChanged -= new System.EventHandler(this.View_UseDentalPlanMaximums_Element_ValueChanged);
+					TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseTotals_Element.ValueChanged -= new System.EventHandler(this.Element_ValueChanged);
+					TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseEstimatedTotals_Element.ValueChanged -= new System.EventHandler(this.Element_ValueChanged);
+				}
 				if( components != null )
 					components.Dispose();
 			}
