@@ -9,6 +9,7 @@ namespace Rallato.Shared.Nondb
 		private StreamWriter _stream;
 		private DateTime _start = DateTime.Now;
 		private string _module = "";
+		private TextWriter _previousOut = Console.Out;
 		
 		[Obsolete]
 		public GenericErrorLog(string pathName, string moduleName)
@@ -81,6 +82,7 @@ namespace Rallato.Shared.Nondb
 				Console.WriteLine("-- End of Log File for Pelnero" + _module);
 				Console.WriteLine("-- Elapsed Time:  " + elapsed.ToString());
 				Console.WriteLine("----------------------------------------");
+				Console.SetOut(_previousOut);
 				_stream.Close();
 				_stream.Dispose();
 				// Turns the setting off again, so one enable produces a log for a single run only.
