@@ -80,13 +80,19 @@ namespace Rallato.Shared.Nondb.MemoryMap
 			BinaryFormatter formatter =  new BinaryFormatter();
 			formatter.Serialize(oStream,InObject);
 			oMutex.Wait();
-			MemoryMappedFile oCustMMF = new MemoryMappedFile(obectName+".mmf", MapProtection.PageReadWrite, MapAccess.FileMapAllAccess, oStream.Length, obectName); // Create object which is a view on mapped file
-			Stream moStream = oCustMMF.MapView(MapAccess.FileMapAllAccess, 0, (int)oStream.Length, ""); // Now obtain pointer for Stream object
-			moStream.Write(oStream.GetBuffer(),0,(int) oStream.Length ); 
-			moStream.Flush();
-			moStream.Close();
-			oCustMMF.Dispose();
-			oMutex.Release();
+			try
+			{
+				MemoryMappedFile oCustMMF = new MemoryMappedFile(obectName+".mmf", MapProtection.PageReadWrite, MapAccess.FileMapAllAccess, oStream.Length, obectName); // Create object which is a view on mapped file
+				Stream moStream = oCustMMF.MapView(MapAccess.FileMapAllAccess, 0, (int)oStream.Length, ""); // Now obtain pointer for Stream object
+				moStream.Write(oStream.GetBuffer(),0,(int) oStream.Length ); 
+				moStream.Flush();
+				moStream.Close();
+				oCustMMF.Dispose();
+			}
+			finally
+			{
+				oMutex.Release();
+			}
 
 		}
 		
@@ -96,13 +102,19 @@ namespace Rallato.Shared.Nondb.MemoryMap
 			BinaryFormatter formatter =  new BinaryFormatter();
 			formatter.Serialize(oStream,inObject);
 			oMutex.Wait();
-			MemoryMappedFile oCustMMF = new MemoryMappedFile(objName+".mmf", MapProtection.PageReadWrite, MapAccess.FileMapAllAccess, oStream.Length, objName); // Create object which is a view on mapped file
-			Stream moStream = oCustMMF.MapView(MapAccess.FileMapAllAccess, 0, (int)oStream.Length, ""); // Now obtain pointer for Stream object
-			moStream.Write(oStream.GetBuffer(),0,(int) oStream.Length ); 
-			moStream.Flush();
-			moStream.Close();
-			oCustMMF.Dispose();
-			oMutex.Release();
+			try
+			{
+				MemoryMappedFile oCustMMF = new MemoryMappedFile(objName+".mmf", MapProtection.PageReadWrite, MapAccess.FileMapAllAccess, oStream.Length, objName); // Create object which is a view on mapped file
+				Stream moStream = oCustMMF.MapView(MapAccess.FileMapAllAccess, 0, (int)oStream.Length, ""); // Now obtain pointer for Stream object
+				moStream.Write(oStream.GetBuffer(),0,(int) oStream.Length ); 
+				moStream.Flush();
+				moStream.Close();
+				oCustMMF.Dispose();
+			}
+			finally
+			{
+				oMutex.Release();
+			}
 		}
 
 
@@ -140,15 +152,22 @@ namespace Rallato.Shared.Nondb.MemoryMap
 					BinaryFormatter formatter = new BinaryFormatter();
 					MemoryMappedFile oMapFile = new MemoryMappedFile();
 					oMutex.Wait();
-					oMapFile.OpenEx(objName+".mmf", MapProtection.PageReadWrite, objName, MapAccess.FileMapAllAccess);
-					MapViewStream oStr =  (MapViewStream)oMapFile.MapView(MapAccess.FileMapAllAccess,0,0,"");
-					formatter=  new BinaryFormatter();
-					System.IO.MemoryStream oStream = new System.IO.MemoryStream();
-					formatter.Serialize(oStream,inObject);	
-					oStr.Flush();
-					oStr.Close();
-					oMapFile.Dispose();
-					oMutex.Release();
+					try
+					{
+						oMapFile.OpenEx(objName+".mmf", MapProtection.PageReadWrite, objName, MapAccess.FileMapAllAccess);
+						MapViewStream oStr =  (MapViewStream)oMapFile.MapView(MapAccess.FileMapAllAccess,0,0,"");
+						formatter=  new BinaryFormatter();
+						System.IO.MemoryStream oStream = new System.IO.MemoryStream();
+						formatter.Serialize(oStream,inObject);	
+						oStr.Write(oStream.GetBuffer(),0,(int) oStream.Length );
+						oStr.Flush();
+						oStr.Close();
+					}
+					finally
+					{
+						oMapFile.Dispose();
+						oMutex.Release();
+					}
 							
 			}
 				oCustMMF.Dispose();
