@@ -74,6 +74,10 @@ namespace Rallato.Shared.Nondb.PaintType
 
         public object Item(object key)
         {
+            if (m_instance == null)
+            {
+                MODCodes loaded = Instance;
+            }
             return m_instance.Item(key);
         }
 
