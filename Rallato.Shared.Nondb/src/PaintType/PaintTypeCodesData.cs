@@ -45,6 +45,7 @@ namespace Rallato.Shared.Nondb.PaintType
 		public static RecordLayout_23K FromBinaryReaderBlock(BinaryReader br)
 		{
 			byte[] buffer = br.ReadBytes(TSSize.Size);
+			if (buffer.Length < TSSize.Size) Array.Resize(ref buffer, TSSize.Size);
 			System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.Alloc(buffer, System.Runtime.InteropServices.GCHandleType.Pinned);
 			RecordLayout_23K ts = (RecordLayout_23K)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(RecordLayout_23K));
 			handle.Free();
