@@ -63,6 +63,8 @@ namespace Rallato.Shared.Nondb.PaintType
 		public static RecordLayout_20K FromBinaryReaderBlock(System.IO.BinaryReader br)
 		{
 			Byte[] bytes = br.ReadBytes(TSSize.Size);
+			if(bytes.Length < TSSize.Size)
+				throw new EndOfStreamException();
 			GCHandle gcbytes = GCHandle.Alloc(bytes, GCHandleType.Pinned);
 			RecordLayout_20K buff = (RecordLayout_20K) Marshal.PtrToStructure(gcbytes.AddrOfPinnedObject(), typeof(RecordLayout_20K));
 			gcbytes.Free();
@@ -91,7 +93,12 @@ namespace Rallato.Shared.Nondb.PaintType
 		{
 			Byte[] bytes = new Byte[TSSize.Size];
 			for(int p = 0; p < bytes.Length; )
-				p += fs.Read(bytes,p,bytes.Length - p);
+			{
+				int n = fs.Read(bytes,p,bytes.Length - p);
+				if(n == 0)
+					throw new EndOfStreamException();
+				p += n;
+			}
 
 			GCHandle gcbytes = GCHandle.Alloc(bytes, GCHandleType.Pinned);
 			RecordLayout_20K buff = (RecordLayout_20K) Marshal.PtrToStructure(gcbytes.AddrOfPinnedObject(), typeof(RecordLayout_20K));
@@ -533,6 +540,8 @@ namespace Rallato.Shared.Nondb.PaintType
 			m_instance.Save();
 		}
 		public object Item(object key){
+			if(m_instance == null)
+				return Instance.Item(key);
 			return m_instance.Item(key);
 		}
 
@@ -593,6 +602,8 @@ namespace Rallato.Shared.Nondb.PaintType
 		public static RecordLayout_21K FromBinaryReaderBlock(System.IO.BinaryReader br)
 		{
 			Byte[] bytes = br.ReadBytes(TSSize.Size);
+			if(bytes.Length < TSSize.Size)
+				throw new EndOfStreamException();
 			GCHandle gcbytes = GCHandle.Alloc(bytes, GCHandleType.Pinned);
 			RecordLayout_21K buff = (RecordLayout_21K) Marshal.PtrToStructure(gcbytes.AddrOfPinnedObject(), typeof(RecordLayout_21K));
 			gcbytes.Free();
@@ -619,7 +630,12 @@ namespace Rallato.Shared.Nondb.PaintType
 		{
 			Byte[] bytes = new Byte[TSSize.Size];
 			for(int p = 0; p < bytes.Length; )
-				p += fs.Read(bytes,p,bytes.Length - p);
+			{
+				int n = fs.Read(bytes,p,bytes.Length - p);
+				if(n == 0)
+					throw new EndOfStreamException();
+				p += n;
+			}
 
 			GCHandle gcbytes = GCHandle.Alloc(bytes, GCHandleType.Pinned);
 			RecordLayout_21K buff = (RecordLayout_21K) Marshal.PtrToStructure(gcbytes.AddrOfPinnedObject(), typeof(RecordLayout_21K));
