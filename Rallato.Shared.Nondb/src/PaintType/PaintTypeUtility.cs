@@ -1171,10 +1171,11 @@ namespace Rallato.Shared.Nondb.PaintType
                         // computed before this record's own size is added.
                         AddIndexRecord(indexKey, indexValue, ref paintTypeDI);
 
-                        // The file length picks the fixed-size record layout. Bounds are strict on
-                        // both sides, so the smallest layout whose range holds the length is used,
+                        // The file length picks the fixed-size record layout. Lower bounds are
+                        // strict and upper bounds inclusive, as RecordLayoutStructReader.Read reads
+                        // them, so the smallest layout whose range holds the length is used,
                         // and offset advances by that layout's size, not by the PNG's size.
-                        if (dirtyBR.BaseStream.Length > 0 && dirtyBR.BaseStream.Length < _1K)
+                        if (dirtyBR.BaseStream.Length > 0 && dirtyBR.BaseStream.Length <= _1K)
                         {
                             RecordLayout_1K oneK = new RecordLayout_1K();
                             oneK.CopyBytes(ref nextdata);
@@ -1187,7 +1188,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             oneK.RecToNextPtr = offset;
                             oneK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _1K && dirtyBR.BaseStream.Length < _3K)
+                        else if (dirtyBR.BaseStream.Length > _1K && dirtyBR.BaseStream.Length <= _3K)
                         {
                             RecordLayout_3K threeK = new RecordLayout_3K();
                             threeK.CopyBytes(ref nextdata);
@@ -1198,7 +1199,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             threeK.RecToNextPtr = offset;
                             threeK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _3K && dirtyBR.BaseStream.Length < _4K)
+                        else if (dirtyBR.BaseStream.Length > _3K && dirtyBR.BaseStream.Length <= _4K)
                         {
                             RecordLayout_4K fourK = new RecordLayout_4K();
                             fourK.CopyBytes(ref nextdata);
@@ -1209,7 +1210,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             fourK.RecToNextPtr = offset;
                             fourK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _4K && dirtyBR.BaseStream.Length < _5K)
+                        else if (dirtyBR.BaseStream.Length > _4K && dirtyBR.BaseStream.Length <= _5K)
                         {
                             RecordLayout_5K fiveK = new RecordLayout_5K();
                             fiveK.CopyBytes(ref nextdata);
@@ -1220,7 +1221,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             fiveK.RecToNextPtr = offset;
                             fiveK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _5K && dirtyBR.BaseStream.Length < _7K)
+                        else if (dirtyBR.BaseStream.Length > _5K && dirtyBR.BaseStream.Length <= _7K)
                         {
                             RecordLayout_7K sevenK = new RecordLayout_7K();
                             sevenK.CopyBytes(ref nextdata);
@@ -1231,7 +1232,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             sevenK.RecToNextPtr = offset;
                             sevenK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _7K && dirtyBR.BaseStream.Length < _8K)
+                        else if (dirtyBR.BaseStream.Length > _7K && dirtyBR.BaseStream.Length <= _8K)
                         {
                             RecordLayout_8K eightK = new RecordLayout_8K();
                             eightK.CopyBytes(ref nextdata);
@@ -1242,7 +1243,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             eightK.RecToNextPtr = offset;
                             eightK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _8K && dirtyBR.BaseStream.Length < _15K)
+                        else if (dirtyBR.BaseStream.Length > _8K && dirtyBR.BaseStream.Length <= _15K)
                         {
                             RecordLayout_15K fifteenK = new RecordLayout_15K();
                             fifteenK.CopyBytes(ref nextdata);
@@ -1253,7 +1254,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             fifteenK.RecToNextPtr = offset;
                             fifteenK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _15K && dirtyBR.BaseStream.Length < _17K)
+                        else if (dirtyBR.BaseStream.Length > _15K && dirtyBR.BaseStream.Length <= _17K)
                         {
                             RecordLayout_17K seventeenK = new RecordLayout_17K();
                             seventeenK.CopyBytes(ref nextdata);
@@ -1264,7 +1265,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             seventeenK.RecToNextPtr = offset;
                             seventeenK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _17K && dirtyBR.BaseStream.Length < _18K)
+                        else if (dirtyBR.BaseStream.Length > _17K && dirtyBR.BaseStream.Length <= _18K)
                         {
                             RecordLayout_18K eighteenK = new RecordLayout_18K();
                             eighteenK.CopyBytes(ref nextdata);
@@ -1275,7 +1276,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             eighteenK.RecToNextPtr = offset;
                             eighteenK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _18K && dirtyBR.BaseStream.Length < _19K)
+                        else if (dirtyBR.BaseStream.Length > _18K && dirtyBR.BaseStream.Length <= _19K)
                         {
                             RecordLayout_19K nineteenK = new RecordLayout_19K();
                             nineteenK.CopyBytes(ref nextdata);
@@ -1286,7 +1287,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             nineteenK.RecToNextPtr = offset;
                             nineteenK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _19K && dirtyBR.BaseStream.Length < _20K)
+                        else if (dirtyBR.BaseStream.Length > _19K && dirtyBR.BaseStream.Length <= _20K)
                         {
                             RecordLayout_20K twentyK = new RecordLayout_20K();
                             twentyK.CopyBytes(ref nextdata);
@@ -1297,7 +1298,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             twentyK.RecToNextPtr = offset;
                             twentyK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _20K && dirtyBR.BaseStream.Length < _21K)
+                        else if (dirtyBR.BaseStream.Length > _20K && dirtyBR.BaseStream.Length <= _21K)
                         {
                             RecordLayout_21K twentyOneK = new RecordLayout_21K();
                             twentyOneK.CopyBytes(ref nextdata);
@@ -1308,7 +1309,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             twentyOneK.RecToNextPtr = offset;
                             twentyOneK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _21K && dirtyBR.BaseStream.Length < _22K)
+                        else if (dirtyBR.BaseStream.Length > _21K && dirtyBR.BaseStream.Length <= _22K)
                         {
                             RecordLayout_22K twentyTwoK = new RecordLayout_22K();
                             twentyTwoK.CopyBytes(ref nextdata);
@@ -1319,7 +1320,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             twentyTwoK.RecToNextPtr = offset;
                             twentyTwoK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _22K && dirtyBR.BaseStream.Length < _23K)
+                        else if (dirtyBR.BaseStream.Length > _22K && dirtyBR.BaseStream.Length <= _23K)
                         {
                             RecordLayout_23K twentyThreeK = new RecordLayout_23K();
                             twentyThreeK.CopyBytes(ref nextdata);
@@ -1330,7 +1331,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             twentyThreeK.RecToNextPtr = offset;
                             twentyThreeK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _23K && dirtyBR.BaseStream.Length < _24K)
+                        else if (dirtyBR.BaseStream.Length > _23K && dirtyBR.BaseStream.Length <= _24K)
                         {
                             RecordLayout_24K twentyFourK = new RecordLayout_24K();
                             twentyFourK.CopyBytes(ref nextdata);
@@ -1341,7 +1342,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             twentyFourK.RecToNextPtr = offset;
                             twentyFourK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _24K && dirtyBR.BaseStream.Length < _25K)
+                        else if (dirtyBR.BaseStream.Length > _24K && dirtyBR.BaseStream.Length <= _25K)
                         {
                             RecordLayout_25K twentyFiveK = new RecordLayout_25K();
                             twentyFiveK.CopyBytes(ref nextdata);
@@ -1352,7 +1353,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             twentyFiveK.RecToNextPtr = offset;
                             twentyFiveK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _25K && dirtyBR.BaseStream.Length < _26K)
+                        else if (dirtyBR.BaseStream.Length > _25K && dirtyBR.BaseStream.Length <= _26K)
                         {
                             RecordLayout_26K twentySixK = new RecordLayout_26K();
                             twentySixK.CopyBytes(ref nextdata);
@@ -1363,7 +1364,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             twentySixK.RecToNextPtr = offset;
                             twentySixK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _26K && dirtyBR.BaseStream.Length < _27K)
+                        else if (dirtyBR.BaseStream.Length > _26K && dirtyBR.BaseStream.Length <= _27K)
                         {
                             RecordLayout_27K twentySevenK = new RecordLayout_27K();
                             twentySevenK.CopyBytes(ref nextdata);
@@ -1374,7 +1375,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             twentySevenK.RecToNextPtr = offset;
                             twentySevenK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _27K && dirtyBR.BaseStream.Length < _35K)
+                        else if (dirtyBR.BaseStream.Length > _27K && dirtyBR.BaseStream.Length <= _35K)
                         {
                             RecordLayout_35K thirtyFiveK = new RecordLayout_35K();
                             thirtyFiveK.CopyBytes(ref nextdata);
@@ -1385,7 +1386,7 @@ namespace Rallato.Shared.Nondb.PaintType
                             thirtyFiveK.RecToNextPtr = offset;
                             thirtyFiveK.Write(fs, indexValue.offset);
                         }
-                        else if (dirtyBR.BaseStream.Length > _35K && dirtyBR.BaseStream.Length < _37K)
+                        else if (dirtyBR.BaseStream.Length > _35K && dirtyBR.BaseStream.Length <= _37K)
                         {
                             RecordLayout_37K thirtySevenK = new RecordLayout_37K();
                             thirtySevenK.CopyBytes(ref nextdata);
@@ -1395,6 +1396,10 @@ namespace Rallato.Shared.Nondb.PaintType
                             offset = offset + (uint)thirtySevenK.ObjectSize;
                             thirtySevenK.RecToNextPtr = offset;
                             thirtySevenK.Write(fs, indexValue.offset);
+                        }
+                        else
+                        {
+                            throw new Exception("No record layout holds the bitmap " + dirtyFiles[count]);
                         }
 
                         // These readers are closed only on this path, after a key was built for
