@@ -62,9 +62,10 @@ namespace Rallato.Shared.Nondb.PaintType
 
         public static RecordLayout_5K FromBinaryReaderBlock(BinaryReader br)
         {
-           // ReadBytes returns fewer bytes at end of stream. The whole record size must be
-           // available before this call.
+           // ReadBytes returns fewer bytes at end of stream; a short record throws.
            byte[] buffer = br.ReadBytes(TSSize.Size);
+           if (buffer.Length < TSSize.Size)
+              throw new EndOfStreamException();
             
            GCHandle pinned = GCHandle.Alloc(buffer, GCHandleType.Pinned);
            RecordLayout_5K obj = (RecordLayout_5K)Marshal.PtrToStructure(pinned.AddrOfPinnedObject(), typeof(RecordLayout_5K));
@@ -99,7 +100,10 @@ namespace Rallato.Shared.Nondb.PaintType
             {
                // A single Read may return fewer bytes than asked, so this keeps reading until the
                // whole record is filled.
-               nBytesRead += fs.Read(buffer, nBytesRead, (buffer.Length - nBytesRead));
+               int nRead = fs.Read(buffer, nBytesRead, (buffer.Length - nBytesRead));
+               if (nRead == 0)
+                  throw new EndOfStreamException();
+               nBytesRead += nRead;
                if (nBytesRead >= buffer.Length)
                   break;
             }
