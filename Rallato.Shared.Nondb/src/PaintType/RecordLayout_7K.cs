@@ -58,8 +58,11 @@ namespace Rallato.Shared.Nondb.PaintType
 
         public static RecordLayout_7K FromBinaryReaderBlock(BinaryReader br)
         {
-           // At end of stream ReadBytes returns a short array. The full 7012 bytes must remain.
+           // At end of stream ReadBytes returns a short array; a record shorter than 7012 bytes
+           // throws.
            byte[] buffer = br.ReadBytes(TSSize.Size);
+           if (buffer.Length < TSSize.Size)
+              throw new EndOfStreamException();
             
            GCHandle pinned = GCHandle.Alloc(buffer, GCHandleType.Pinned);
            RecordLayout_7K obj = (RecordLayout_7K)Marshal.PtrToStructure(pinned.AddrOfPinnedObject(), typeof(RecordLayout_7K));
@@ -92,7 +95,10 @@ namespace Rallato.Shared.Nondb.PaintType
             while (true) 
             {
                // Partial reads are accumulated until the buffer holds a whole record.
-               nBytesRead += fs.Read(buffer, nBytesRead, (buffer.Length - nBytesRead));
+               int nRead = fs.Read(buffer, nBytesRead, (buffer.Length - nBytesRead));
+               if (nRead == 0)
+                  throw new EndOfStreamException();
+               nBytesRead += nRead;
                if (nBytesRead >= buffer.Length)
                   break;
             }
