@@ -55,8 +55,10 @@ namespace Rallato.Shared.Nondb.PaintType
 
         public static RecordLayout_8K FromBinaryReaderBlock(BinaryReader br)
         {
-           // A short read at end of stream yields fewer than 8012 bytes.
+           // A short read at end of stream (fewer than 8012 bytes) throws.
            byte[] buffer = br.ReadBytes(TSSize.Size);
+           if (buffer.Length < TSSize.Size)
+              throw new EndOfStreamException();
             
            GCHandle pinned = GCHandle.Alloc(buffer, GCHandleType.Pinned);
            RecordLayout_8K obj = (RecordLayout_8K)Marshal.PtrToStructure(pinned.AddrOfPinnedObject(), typeof(RecordLayout_8K));
@@ -88,7 +90,10 @@ namespace Rallato.Shared.Nondb.PaintType
             {
                // Keeps reading until the full record is buffered, since Read may return partial
                // counts.
-               nBytesRead += fs.Read(buffer, nBytesRead, (buffer.Length - nBytesRead));
+               int nRead = fs.Read(buffer, nBytesRead, (buffer.Length - nBytesRead));
+               if (nRead == 0)
+                  throw new EndOfStreamException();
+               nBytesRead += nRead;
                if (nBytesRead >= buffer.Length)
                   break;
             }
