@@ -80,6 +80,10 @@ namespace Rallato.Shared.Nondb.PaintType
         /// </summary>
         public object Item(object key)
         {
+            if (m_instance == null)
+            {
+                return Instance.Item(key);
+            }
             return m_instance.Item(key);
         }
 
