@@ -217,9 +217,9 @@ namespace Rallato.Shared.Nondb
 				CurSubKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(PELNERO_SUBKEYPATH+ strSection, true);
 				if (CurSubKey != null) 
 				{
-					// DeleteSubKey throws if the key has children or does not exist. The message
+					// DeleteSubKeyTree throws if the key does not exist. The message
 					// then goes into strLastError and nothing is thrown to the caller.
-					CurSubKey.DeleteSubKey(subKey);
+					CurSubKey.DeleteSubKeyTree(subKey);
 				}
 			} 
 			catch(Exception ex) 
@@ -240,7 +240,7 @@ namespace Rallato.Shared.Nondb
 			}
 			else
 			{
-				return "";
+				return strDefault;
 			}
 		}
 
