@@ -323,6 +323,8 @@ namespace Rallato.Controls.DUG
         private void ButtonShow_Click(object sender, EventArgs e)
         {
             int index = _listBoxColumns.SelectedIndex;
+            if (index < 0)
+                return;
             // SetItemChecked raises ItemCheck, which also sets Show/Hide. The explicit settings
             // below come after it and decide the final state.
             _listBoxColumns.SetItemChecked(index, true);
@@ -334,6 +336,8 @@ namespace Rallato.Controls.DUG
         private void ButtonHide_Click(object sender, EventArgs e)
         {
             int index = _listBoxColumns.SelectedIndex;
+            if (index < 0)
+                return;
             _listBoxColumns.SetItemChecked(index, false);
             buttonHide.Enabled = false;
             buttonShow.Enabled = true;
