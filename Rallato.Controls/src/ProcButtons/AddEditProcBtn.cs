@@ -609,15 +609,15 @@ namespace Rallato.Controls.ProcButtons
 					ImageSelectButton.Appearance.Image = m_ParentDlg.ImageList[m_ImageIndex];
 
 				FontNameCombo.Text = m_EditButtonInfo.FontName;
+				// Edit needs both a current image and the lock. New only needs the lock.
+				if (m_ImageIndex == -1 || _fileLockedBySomeoneElse)
+					ImageSelectButtonToolbarsManager.Tools["EditImageMenuItem"].SharedProps.Enabled = false;
+                if (_fileLockedBySomeoneElse)
+                    ImageSelectButtonToolbarsManager.Tools["New Image..."].SharedProps.Enabled = false;
 				if (m_EditButtonInfo.FaceType == ProcButtonFaceType.ImageButtonFaceType)
 				{
 					ImageFaceRadioButton.Checked = true;
-					// Edit needs both a current image and the lock. New only needs the lock.
-					if (m_ImageIndex == -1 || _fileLockedBySomeoneElse)
-						ImageSelectButtonToolbarsManager.Tools["EditImageMenuItem"].SharedProps.Enabled = false;
 					FontNameCombo.Enabled = false;
-                    if (_fileLockedBySomeoneElse)
-                        ImageSelectButtonToolbarsManager.Tools["New Image..."].SharedProps.Enabled = false;
 				}
 				else
 				{
@@ -667,7 +667,7 @@ namespace Rallato.Controls.ProcButtons
 				imageEditor.ShowDialog(this);
 				if (imageEditor.IsModified)
 				{
-					if (e.Tool.Key == "New Image...")
+					if (e.Tool.Key == "New Image..." || m_ImageIndex == -1)
 					{
 						if (MessageBox.Show(this, Rallato.Controls.Properties.Resources.SaveNewImage, Rallato.Controls.Properties.Resources.ErrorMessageBoxTitle, MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
@@ -726,7 +726,7 @@ namespace Rallato.Controls.ProcButtons
 			if (m_ImageSelector.SelectedIndex != -1)
 			{
 				m_ImageIndex = m_ImageSelector.SelectedIndex;
-				ImageSelectButtonToolbarsManager.Tools["EditImageMenuItem"].SharedProps.Enabled = true;
+				ImageSelectButtonToolbarsManager.Tools["EditImageMenuItem"].SharedProps.Enabled = !_fileLockedBySomeoneElse;
 			}
 			//Close the popup, since we've chosen an image
 			((ImageSelectButtonToolbarsManager.Tools["ChooseImage"] as PopupControlContainerTool)).ClosePopup();
