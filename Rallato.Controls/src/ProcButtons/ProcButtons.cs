@@ -79,6 +79,11 @@ namespace Rallato.Controls.ProcButtons
             {
                 customButtonSet = (ButtonSetTheme) new Rallato.XMLEngine.XLMGenerator().ToClass(typeof(ButtonSetTheme), buttonSetData);
             }
+            if (customButtonSet == null)
+            {
+                this.LoadDefaultButtons(false);
+                return;
+            }
             this._buttonSetManager.CurrentTheme = customButtonSet;
             this.PopulateControl();
             base.Enabled = true;
