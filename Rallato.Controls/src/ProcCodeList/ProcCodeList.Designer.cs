@@ -732,8 +732,6 @@ namespace Rallato.Controls.ProcCodeList
 
         private void InitializeDictionary()
         {
-            if (_procedures.Count != 0) return;
-
             _procedures = new Dictionary<int, List<UltraExplorerBarItem>>();
             foreach (var group in this.ProcCodesExplorerBar.Groups)
             {
@@ -926,8 +924,8 @@ namespace Rallato.Controls.ProcCodeList
                     break;
 
                 case SEARCH_PROCEDURE_CODES:
-                    SearchProcedures();
-                    LoadProceduresIntoProcCodesExplorerBarFiltered();
+                    if (SearchProcedures())
+                        LoadProceduresIntoProcCodesExplorerBarFiltered();
                     break;
 
                 default:
