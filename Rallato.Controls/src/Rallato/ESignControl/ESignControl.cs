@@ -366,10 +366,14 @@ namespace Rallato.ESignControl
 				{
 					_inkData = (InkData)value;
 					SetStrokes();
+					_signatureType = ESignReturnObjectType.INK_DATA;
+					HasSignature = _inkOverlay.Ink.Strokes.Count > 0;
 				}
 				else if(value is System.Drawing.Bitmap)
 				{
 					_signaturePictureBox.Image = (System.Drawing.Bitmap) value;
+					_signatureType = ESignReturnObjectType.SIGNATURE_IMAGE;
+					HasSignature = true;
 				}
 			}
 		}
