@@ -22,6 +22,7 @@ namespace Rallato.Controls
 		{
 			// allows the background color of the control to change to be transparent and take the colors of the form
 			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+			SetStyle(ControlStyles.ResizeRedraw, true);
             
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
