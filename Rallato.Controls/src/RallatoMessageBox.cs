@@ -397,6 +397,8 @@ namespace Rallato.Controls
 					default_button_text = default_button.Text;
 
 					t.Start();
+					// The countdown ends with the box, however it is closed
+					FormClosed += delegate { t.Stop(); t.Dispose(); };
 					// Initial intervals
 					default_button.Text =  default_button_text + " - " + Convert.ToString(TimeoutPeriod - timeout, 10);
 				}//__try
