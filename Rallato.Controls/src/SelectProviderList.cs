@@ -658,9 +658,10 @@ namespace Rallato.Controls
             if (rowCount == 0)
                 return false;
 
-            // ActiveRow must be set when rows exist. The target index is clamped to the visible
+            // With no active row the move starts from the first row. The target index is clamped to the visible
             // range, e.g. active 3, movement -10 gives 0, and movement +10 with 6 rows gives 5.
-            int newIndex = selectProviderGrid.ActiveRow.Index + movement;
+            int activeIndex = selectProviderGrid.ActiveRow != null ? selectProviderGrid.ActiveRow.Index : 0;
+            int newIndex = activeIndex + movement;
 
             //bounds check
             if (newIndex < 0)
@@ -724,10 +725,11 @@ namespace Rallato.Controls
 
             // The top row of the first scroll region is checked before the visible rows are
             // collected. When its LastName is null the result is an empty list.
-            Provider firstProvider = this.selectProviderGrid.DisplayLayout.RowScrollRegions[0].FirstRow.ListObject as Provider;
+            UltraGridRow firstRow = this.selectProviderGrid.DisplayLayout.RowScrollRegions[0].FirstRow;
+            Provider firstProvider = firstRow != null ? firstRow.ListObject as Provider : null;
 
             //Validates firstProvider
-            if (firstProvider.LastName != null)
+            if (firstProvider != null && firstProvider.LastName != null)
             {
                 string tstring = firstProvider.Name_LFM;
                 Infragistics.Win.UltraWinGrid.VisibleRowsCollection rows = this.selectProviderGrid.DisplayLayout.RowScrollRegions[0].VisibleRows;
