@@ -73,6 +73,7 @@ public class SelectProviderListEx : UserControl
 					case EProvListMultiSelect.AddAllString:
 						checkBoxAll.Visible = false;
 						checkBoxAll.Enabled = false;
+						this.dataGridProviders.MultiSelect = false;
 						// Switching to AddAllString rebinds so the combined row is added. Leaving
 						// it for MultipleSelection rebinds so the row is removed.
 						if (value == EProvListMultiSelect.AddAllString) repopulate = true;
@@ -81,6 +82,7 @@ public class SelectProviderListEx : UserControl
 					case EProvListMultiSelect.MultipleSelection:
 						checkBoxAll.Visible = true;
 						checkBoxAll.Enabled = true;
+						this.dataGridProviders.MultiSelect = true;
 						if (this._multiSelectType == EProvListMultiSelect.AddAllString) repopulate = true;
 						break;
 					default:
@@ -139,8 +141,8 @@ public class SelectProviderListEx : UserControl
 				_filter = value;
 				if (_filter != null) _filter.FilterModifiedEvent += new UsersFilter.UserFilterModifed(Filter_FilterModifiedEvent);
 
-				this.checkBoxListInactive.Visible = _filter.IncludeInactived;
-				this.checkBoxListInactive.Enabled = _filter.IncludeInactived;
+				this.checkBoxListInactive.Visible = _filter != null && _filter.IncludeInactived;
+				this.checkBoxListInactive.Enabled = _filter != null && _filter.IncludeInactived;
 
 				RepopulateButRetainSelections();
 			}
@@ -489,11 +491,11 @@ public class SelectProviderListEx : UserControl
 
 	private void DataGridProviders_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
 	{
-		if (e.RowIndex == -1)
+		if (e.RowIndex == -1 && this.dataGridProviders.SelectedRows.Count > 0)
 		{
 			// A click on a column header (row -1) saves the selected provider's ID.
-			// DataBindingComplete uses it to select that provider again after a Reset. This
-			// expects a row to be selected already.
+			// DataBindingComplete uses it to select that provider again after a Reset. Nothing
+			// is saved when no row is selected.
 			this._providerId = this.dataGridProviders.SelectedRows[0].Cells["ProviderId"].Value.ToString();
 		}
 	}
