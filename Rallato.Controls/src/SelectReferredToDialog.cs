@@ -120,6 +120,11 @@ namespace Rallato.Controls
 		{
 			// Requires a selected row in the grid.
 			TxReferralRecord itemSelected = (TxReferralRecord)dugRefferedTo.SelectedItem;
+			if (itemSelected == null)
+			{
+				this.DialogResult = DialogResult.None;
+				return;
+			}
 			// For example, "Smith, John Q". A SpecialtyId of 3 gives "Smith, John Q (3)", while 0
 			// adds nothing.
 			ReferredToNameString = itemSelected.LastName + ", " + itemSelected.FirstName + " " + itemSelected.MI;
