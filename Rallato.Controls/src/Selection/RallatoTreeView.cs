@@ -173,6 +173,8 @@ namespace Rallato.Controls.Selection
                     this.SelectSubNode(select, root);
                 }
             }
+
+            this.SelectedValue = this.SelectedNode == null ? null : this.SelectedNode.Tag;
         }
 
         /// <summary>
