@@ -120,12 +120,12 @@ namespace Rallato.Controls.Selection
 
         /// <summary>
         /// For ID 12 named "Standard" the text reads "12. Standard". The view model is written
-        /// directly, so ViewModel must be set before the list can raise DataChanged.
+        /// directly, and only while a ViewModel is set.
         /// </summary>
         void selectFeeScheduleControl_DataChanged(object sender, EventArgs e)
         {
             this.dropMenu.SetText(string.Format("{0}. {1}", this.selectFeeScheduleControl.SelectedScheduleID, this.selectFeeScheduleControl.SelectedScheduleName));
-            _viewModel.FeeScheduleId = this.selectFeeScheduleControl.SelectedScheduleID;
+            if (_viewModel != null) _viewModel.FeeScheduleId = this.selectFeeScheduleControl.SelectedScheduleID;
             if (PropertyChanged != null) PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("SelectedScheduleID"));
         }
 
