@@ -164,7 +164,7 @@ namespace Rallato.Controls.Selection
                 if (FeeScheduleList.Rows.Count > oldIndex)
                 {
                     FeeScheduleList.CurrentCell = FeeScheduleList.Rows[oldIndex].Cells[oldColIndex];
-                    FeeScheduleList.FirstDisplayedScrollingRowIndex = oldScrolledPos;
+                    FeeScheduleList.FirstDisplayedScrollingRowIndex = Math.Min(oldScrolledPos, FeeScheduleList.Rows.Count - 1);
                 }
                 _refreshing = false;
             }
