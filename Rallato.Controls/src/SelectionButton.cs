@@ -138,9 +138,10 @@ namespace Rallato.Controls
         protected override void OnPaint(PaintEventArgs pevent)
         {
             // The full button face is drawn only when focused, the form's accept button or under
-            // the mouse; otherwise just the background, giving a flat look. FindForm must return a
-            // form here.
-            if (this.Focused || FindForm().AcceptButton == this || this.ClientRectangle.Contains(this.PointToClient(Cursor.Position)))
+            // the mouse; otherwise just the background, giving a flat look. FindForm may return
+            // null when the button is not hosted on a form.
+            Form parentForm = FindForm();
+            if (this.Focused || (parentForm != null && parentForm.AcceptButton == this) || this.ClientRectangle.Contains(this.PointToClient(Cursor.Position)))
                 base.OnPaint(pevent);
             else
                 base.OnPaintBackground(pevent);
