@@ -110,7 +110,18 @@ namespace Rallato.Controls
 					_comparers.Add(new PropertyComparer<T>(typeProperty, s.SortDirection));
 			}
 
-			(Items as List<T>).Sort(CompareValuesByProperties);
+			var itemsList = Items as List<T>;
+			if (itemsList != null)
+			{
+				itemsList.Sort(CompareValuesByProperties);
+			}
+			else
+			{
+				var sorted = new List<T>(Items);
+				sorted.Sort(CompareValuesByProperties);
+				for (int i = 0; i < sorted.Count; i++)
+					Items[i] = sorted[i];
+			}
 		}
 
 		#endregion // [ Property Sorting Methods ]
