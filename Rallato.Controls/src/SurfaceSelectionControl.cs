@@ -329,7 +329,7 @@ namespace Rallato.Controls
 					this.ProcPostOptionSet.Visible = false;
 					// Widens the text box to fill the group box, leaving a matching margin on each
 					// side.
-					this.surfaceTextBox.Width = this.SurfacesGroupBox.Width - (surfaceTextBox.Location.X - (this.SurfacesGroupBox.Location.X - this.Location.X)) * 2; 
+					this.surfaceTextBox.Width = this.SurfacesGroupBox.Width - surfaceTextBox.Location.X * 2; 
 
 				}
 				this.m_ShowPostingOptions = value;
