@@ -453,6 +453,7 @@ namespace Rallato.Controls.ToothSelectTextBox
 				if (leftTooth == (ERallatoToothNumber)0)
 				{
 					MarkSubstringAsError(tokens[0], ref ToothSLTxb);
+					ToothTxbError = true;
 				}
 				else
 				{
@@ -470,6 +471,7 @@ namespace Rallato.Controls.ToothSelectTextBox
 				if (rightTooth == 0)
 				{
 					MarkSubstringAsError(tokens[1], ref ToothSRTxb);
+					ToothTxbError = true;
 				}
 				else
 				{
@@ -525,7 +527,12 @@ namespace Rallato.Controls.ToothSelectTextBox
 					if (i == 0)
 					{
 						currentTokenIdx = 0;
-						break;
+						if (this.ToothTxb.TextLength == 0)
+							break;
+						currentTokenEndIdx = 1;
+						MarkSubstringAsError(this.ToothTxb.Text.Substring(0, 1), 0, ref ToothTxb);
+						ToothTxbError = true;
+						continue;
 					}
 					// Moves to the character just after the previous token, searching from the end
 					// of the last gap found.
@@ -843,6 +850,8 @@ namespace Rallato.Controls.ToothSelectTextBox
 				b_TestMode = true;
 				processingTextBox = true;
 				var tokens = new string[100];
+				tokens[0] = "";
+				tokens[1] = "";
 				errorTokens.Clear();
 				this.ParseToothText(ref tokens);
 				this.ValidateTeeth(ref tokens);
