@@ -432,9 +432,9 @@ namespace Rallato.Perio.ChooseExam
 		}
 		private void RecomputeEnableDisableStates(int idx)
 		{
-			// Non-compare kinds need one highlighted item; Delete further refuses exams in history
+			// Single-select kinds need one highlighted item; Delete further refuses exams in history
 			// or on a claim.
-			if(ChooseExamDialogKind.SelectCompareExams != this._dlgKind)
+			if(!SupportsMutliSelect)
 			{
 				if( ExamsListBox.SelectedItems.Count > 0 )
 				{
@@ -480,7 +480,7 @@ namespace Rallato.Perio.ChooseExam
 			}
 			else
 			{
-				//We are in the ChooseExamDialogKind.SelectCompareExams mode. 
+				//We are in a multi-select mode (SelectCompareExams or SelectPerioExams). 
 				//CheckedExamsCount identifies:
 				// The number of exams currently checked. 
 				// If index is not -1, then it means there is a change in the state
@@ -500,8 +500,9 @@ namespace Rallato.Perio.ChooseExam
 						checkedExamsCount++;
 				}
 
-				// Comparison requires two to five exams, matching the message shown in InvokeOk.
-				if(checkedExamsCount >= 2 && checkedExamsCount <= 5)
+				// Comparison requires two to five exams and perio selection at least one, matching the messages shown in InvokeOk.
+				int minCount = (ChooseExamDialogKind.SelectPerioExams == this._dlgKind) ? 1 : 2;
+				if(checkedExamsCount >= minCount && checkedExamsCount <= 5)
 				{
 					this._oKButton.Enabled = true;
 				}
