@@ -3695,6 +3695,11 @@ namespace Rallato.Perio.DataEntryPane
 		}
 		private void SetFurcationBackground()
 		{
+			if(_VPProvider == null || _VPProvider.VisualPreferences == null
+				|| _VPProvider.VisualPreferences.DataEntryPrefs == null)
+			{
+				return;
+			}
 			SetFurcationBackground(
 				_VPProvider.VisualPreferences.DataEntryPrefs.DE_SelectedFocusColor,
 				_VPProvider.VisualPreferences.DataEntryPrefs.DE_SelectedDataColor);
