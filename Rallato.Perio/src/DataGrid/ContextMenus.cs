@@ -286,7 +286,7 @@ namespace Rallato.Perio.DataGrid
 		private void button1_Click(object sender, System.EventArgs e)
 		{
 			// The point is taken relative to the control passed as the first argument.
-			ContextMenuFurcation.Show(null, new System.Drawing.Point(23,100));
+			ContextMenuFurcation.Show(this, new System.Drawing.Point(23,100));
 		}
 	}
 }
