@@ -32,7 +32,7 @@ namespace Rallato.Perio.DataGrid {
 			//    a smaller font size
 			//
 			//	get area (which we did with orgFont, and store in myRect)
-			Graphics g = label1.CreateGraphics();
+			using (Graphics g = label1.CreateGraphics())
 			// Adding 0.9999999 and truncating rounds a positive size up, so 37.2 becomes 38 and
 			// 37.0 stays 37.
 			return new Rectangle(0,0,(int)(g.MeasureString(str,orgFont).Width + 0.9999999f),(int)(g.MeasureString(str, orgFont).Height + 0.9999999f));
@@ -54,13 +54,14 @@ namespace Rallato.Perio.DataGrid {
 			minLoopFontSize = 0;
 			try {
 				Font testFont = new Font(orgFont.Name, orgFont.Size, orgFont.Style);
-				Graphics g = label1.CreateGraphics();
+				using (Graphics g = label1.CreateGraphics()) {
 				if ((rect.Width - g.MeasureString(str, testFont).Width) > 0 && 
 					(rect.Height - g.MeasureString(str, testFont).Height) > 0) {
 					// We have to make string bigger
 					finalFontSize = currentFontSize;
 					// Start with sizes that are bigger than current
 					for (int i = (currentFontSize+1); i <= maxLoopFontSize; i++) {
+						testFont.Dispose();
 						testFont = new Font(orgFont.Name, i, orgFont.Style);
 						if (((rect.Width - g.MeasureString(str, testFont).Width) <= 0) || 
 									((rect.Height - g.MeasureString(str, testFont).Height) <= 0)) {
@@ -78,6 +79,7 @@ namespace Rallato.Perio.DataGrid {
 					// Shrinking stops at 1. If nothing fits, finalFontSize stays 0 and is raised
 					// to 1 below.
 					for (int i = currentFontSize-1; i > minLoopFontSize; i--) {
+						testFont.Dispose();
 						testFont = new Font(orgFont.Name, i, orgFont.Style);
 						if ((rect.Width - g.MeasureString(str, testFont).Width) > 0 && 
 									(rect.Height - g.MeasureString(str, testFont).Height) > 0) {
@@ -86,6 +88,8 @@ namespace Rallato.Perio.DataGrid {
 						}
 					}
 				}
+				}
+				testFont.Dispose();
 				if (finalFontSize < 1) finalFontSize = 1; // set a very tiny font
 			}
 			catch (Exception) {
@@ -121,7 +125,7 @@ namespace Rallato.Perio.DataGrid {
 			minLoopFontSize = 0;
 			try {
 				Font testFont = new Font(orgFont.Name, orgFont.Size, orgFont.Style);
-				Graphics g = label1.CreateGraphics();
+				using (Graphics g = label1.CreateGraphics()) {
 				// A measured height of 20 counts as fitting any cell taller than 14.
 				if ((rectF.Width - g.MeasureString(str, testFont).Width) > 0 && 
 					(rectF.Height - (g.MeasureString(str, testFont).Height*.7)) > 0) {   // P11796
@@ -129,6 +133,7 @@ namespace Rallato.Perio.DataGrid {
 					finalFontSize = currentFontSize;
 					// Start with sizes that are bigger than current
 					for (int i = (currentFontSize+1); i <= maxLoopFontSize; i++) {
+						testFont.Dispose();
 						testFont = new Font(orgFont.Name, i, orgFont.Style);
 						if (((rectF.Width - g.MeasureString(str, testFont).Width) <= 0) || 
 									((rectF.Height -(g.MeasureString(str, testFont).Height*.7)) <= 0)) {  // P11796
@@ -144,6 +149,7 @@ namespace Rallato.Perio.DataGrid {
 					// String is too Big here. We have to shrink.
 				else {  //start with current font size and shrink to fit rect
 					for (int i = currentFontSize-1; i > minLoopFontSize; i--) {
+						testFont.Dispose();
 						testFont = new Font(orgFont.Name, i, orgFont.Style);
 						if ((rectF.Width - g.MeasureString(str, testFont).Width) > 0 && 
 									(rectF.Height - (g.MeasureString(str, testFont).Height)*.7) > 0) {  // P11796
@@ -152,6 +158,8 @@ namespace Rallato.Perio.DataGrid {
 						}
 					}
 				}
+				}
+				testFont.Dispose();
 				if (finalFontSize < 1) finalFontSize = 1; // set a very tiny font
 			}
 			catch (Exception) {
