@@ -668,19 +668,13 @@ namespace Rallato.Perio.DataNavigator
 		}
 
 		/// <summary>
-		/// Reads the value before the null check, so a null CurrentPosition throws here and never
-		/// reaches GoToScriptBegin below.
+		/// Moves to the script start when no position exists yet, then stores the value raised
+		/// by one.
 		/// </summary>
 		public void IncrementCurrentMeasurement()
 		{
 			int prevVal;
 			
-			prevVal = _gridData.GetValue(CurrentPosition.Measurement,
-				CurrentPosition.ToothPosition,
-				CurrentPosition.Laterality, 
-				CurrentPosition.Side, true);
-			prevVal ++;
-
 			if (CurrentPosition == null)
 			{
 				GoToScriptBegin();
@@ -690,6 +684,12 @@ namespace Rallato.Perio.DataNavigator
 
 			if (null == _gridData)
 				throw new Exception("Set GridData in MainNavigator.");
+
+			prevVal = _gridData.GetValue(CurrentPosition.Measurement,
+				CurrentPosition.ToothPosition,
+				CurrentPosition.Laterality, 
+				CurrentPosition.Side, true);
+			prevVal ++;
 			try
 			{
 				// The stored value already advances the cursor to the next script position; the
@@ -710,12 +710,6 @@ namespace Rallato.Perio.DataNavigator
 		{
 			int prevVal;
 
-			prevVal = _gridData.GetValue(CurrentPosition.Measurement,
-				CurrentPosition.ToothPosition,
-				CurrentPosition.Laterality, 
-				CurrentPosition.Side, true);
-			prevVal --;
-
 			if (CurrentPosition == null)
 			{
 				GoToScriptBegin();
@@ -725,6 +719,12 @@ namespace Rallato.Perio.DataNavigator
 
 			if (null == _gridData)
 				throw new Exception("Set GridData in MainNavigator.");
+
+			prevVal = _gridData.GetValue(CurrentPosition.Measurement,
+				CurrentPosition.ToothPosition,
+				CurrentPosition.Laterality, 
+				CurrentPosition.Side, true);
+			prevVal --;
 			try
 			{
 				InputNumberToCurrentMeasurement(prevVal);
