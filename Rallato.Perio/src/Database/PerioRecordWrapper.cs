@@ -481,8 +481,10 @@ namespace Rallato.Perio.Database
 			// removed.
 			DateTime date = Date;
 			Date = newDate;
-			Save();
-			DeleteIfExists(PatientId, date);
+			if (Save() && date != newDate)
+			{
+				DeleteIfExists(PatientId, date);
+			}
 		}
 
 		public void ForceDirty()
