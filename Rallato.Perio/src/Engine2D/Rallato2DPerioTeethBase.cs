@@ -519,7 +519,6 @@ namespace Rallato.Perio.Engine2D
       {
         Init(m_DataView);
         ResizeTeethWindows();
-        return;
       }
 
       m_CurrentToothSet = eToothSet;
