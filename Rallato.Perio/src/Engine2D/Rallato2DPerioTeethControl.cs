@@ -373,7 +373,7 @@ namespace Rallato.Perio.Engine2D
 				
 				if (fontSize < 1f)
 					fontSize = 1;
-				SolidBrush drawBrush = new SolidBrush(m_VirtualDraw ? 
+				SolidBrush drawBrush = new SolidBrush((m_VirtualDraw || VP == null) ? 
 					Color.Black : VP.GetColor(ColorPreference.MobilityColor));
 				try
 				{
@@ -2385,7 +2385,7 @@ namespace Rallato.Perio.Engine2D
 		}
 		/// <summary>
 		/// Draws all 32 teeth before the perio overlay, so curves and bars sit on top of the tooth
-		/// images. It needs graphicalPerioData and VP to be set.
+		/// images. It needs VP to be set.
 		/// </summary>
 		protected void PaintTeeth(Graphics WindowGraphics)
 		{
@@ -2393,7 +2393,7 @@ namespace Rallato.Perio.Engine2D
 			{
 				this.m_ToothCollection[i].ToothVisualPreferences = this.VP;
 				m_ToothCollection[i].DrawTooth(WindowGraphics, 
-					m_VirtualDraw, this.graphicalPerioData.InternationalNumbers,
+					m_VirtualDraw, this.graphicalPerioData != null ? this.graphicalPerioData.InternationalNumbers : UIToothNumberingSystem.US,
 					this.VP.GraphicalChartPrefs, m_DataView);
 			}
 			PaintPerio(WindowGraphics);
