@@ -868,20 +868,20 @@ namespace Rallato.Perio.Engine2D
             // pixels.
             float pocketDepthOffset = 10f * xTrans;
             
-            // A missing reading is treated as 0, so the line still passes the site at the tooth's
-            // base offset.
-            if (left == -100)
+            // Without inputCheck, a missing reading is treated as 0, so the line still passes the
+            // site at the tooth's base offset.
+            if (left == -100 && !inputCheck)
             {
                 mjLeft = 0;
                 left = 0;
             }
-            if (center == -100)
+            if (center == -100 && !inputCheck)
             {
                 center = 0;
                 mjCenter = 0;
             }
 
-            if (right == -100)
+            if (right == -100 && !inputCheck)
             {
                 right = 0;
                 mjRight = 0;
@@ -1236,8 +1236,8 @@ namespace Rallato.Perio.Engine2D
 
                         //Point Calculation for Connecting Line
                         int toothn = idx + 1;
-                        // Exams 1–5 in order, with dates taken from the comparison view. Exams 3–5
-                        // are drawn only when their ShowData flag is set.
+                        // Exams 1–5 in order, with dates taken from the comparison view. Each exam
+                        // is drawn only when its ShowData flag is set.
                         for (int j = 1; j <= 5; j++)
                         {
                             Rallato.Perio.Common.Measure ptmeasure;
@@ -1264,6 +1264,8 @@ namespace Rallato.Perio.Engine2D
                                 case 1:
                                     {
                                         aLine = firstLine;
+                                        if (!this.m_ShowData1)
+                                            data_switch = false;
                                         break;
                                     }
                                 case 2:
@@ -1271,6 +1273,8 @@ namespace Rallato.Perio.Engine2D
                                         aLine = secondLine;
                                         tempPoint = secondGingivalFacialHitPosition;
                                         tempPoint1 = secondGingivalLingualHitPosition;
+                                        if (!this.m_ShowData2)
+                                            data_switch = false;
                                         break;
                                     }
                                 case 3:
@@ -1581,14 +1585,17 @@ namespace Rallato.Perio.Engine2D
         #region Utility
         /// <summary>
         /// Renders the chart into bmp in print mode. The control is moved to (0,0) and resized to
-        /// the bitmap, and those changes are not undone. m_VirtualDraw and m_VirtualClientSize are
-        /// restored, and the tooth windows are recomputed, even if drawing throws.
-        /// m_ExcludeBackground is left true.
+        /// the bitmap while drawing. Its location and size, m_VirtualDraw, m_VirtualClientSize and
+        /// m_ExcludeBackground are restored, and the tooth windows are recomputed, even if drawing
+        /// throws.
         /// </summary>
         public bool PaintToBitmap(System.Drawing.Bitmap bmp)
         {
             bool saveDraw = m_VirtualDraw;
             System.Drawing.Size sizeSave = m_VirtualClientSize;
+            bool saveExclude = m_ExcludeBackground;
+            System.Drawing.Point locationSave = this.Location;
+            System.Drawing.Size controlSizeSave = this.Size;
 
             m_VirtualDraw = true;
 
@@ -1624,6 +1631,9 @@ namespace Rallato.Perio.Engine2D
             {
                 m_VirtualDraw = saveDraw;
                 m_VirtualClientSize = sizeSave;
+                m_ExcludeBackground = saveExclude;
+                this.Location = locationSave;
+                this.Size = controlSizeSave;
 
                 // Rebuilds the layout from the restored virtual size so the screen view matches
                 // again.
