@@ -237,7 +237,7 @@ namespace Rallato.Perio.ExamComparison
             // On a Graphics made from a bitmap, this is the whole bitmap.
             RectangleF clipBounds = g.VisibleClipBounds;
             RectangleF gradientRect;           
-            if (_ExamComparisonView.VisualPreferenceData.VisualPreferences.GradientOnBackground)
+            if (_ExamComparisonView != null && _ExamComparisonView.VisualPreferenceData.VisualPreferences.GradientOnBackground)
             {
                 // Two mirrored gradients: start to end colour down the top half, then end to start
                 // down the bottom half, so the end colour meets itself at the middle.
@@ -390,7 +390,7 @@ namespace Rallato.Perio.ExamComparison
                             // Skips all fills when the bar has no width or no height.
                             if (width != 0 && height != 0)
                             {
-                                if (_ExamComparisonView.VisualPreferenceData.VisualPreferences.GradientOnBackground)
+                                if (_ExamComparisonView != null && _ExamComparisonView.VisualPreferenceData.VisualPreferences.GradientOnBackground)
                                 {
                                     g.FillRectangle(barBrushDown, facialRect);
                                     g.FillRectangle(barBrushUp, lingualRect);
