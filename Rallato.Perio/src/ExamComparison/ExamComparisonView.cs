@@ -122,6 +122,17 @@ namespace Rallato.Perio.ExamComparison
 		{
 			if( disposing )
 			{
+				AllPreferences.OnVisualPreferenceChanged -= new SomethingChanged(ChangeVisualPreferences);
+				timer1.Stop();
+				timer1.Dispose();
+				if (VisualPreferenceData != null) {
+					VisualPreferenceData.VisualPreferenceChanged -= new VisualPreferenceChangedEventHandler(VisualPreferencesProvider_VisualPreferenceChanged);
+				}
+				if (ExamComparisonData != null) {
+					ExamComparisonData.Update -= new SomethingChanged(ExamComparisonData_Update);
+					ExamComparisonData.ToothChanged -= new ToothChangedHandler(ExamComparisonData_ToothChanged);
+					ExamComparisonData.TimeToClose -= new SomethingChanged(PatientChangedSoClose);
+				}
 				if(components != null)
 					components.Dispose();
 			}
