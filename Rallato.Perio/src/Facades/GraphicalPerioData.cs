@@ -17,6 +17,7 @@ namespace Rallato.Perio.Facades
         PerioClasses.TitleBarManager        titleBarManager;
         IVisualDisplayOptions               _gcVisualDisplayOptions;
         UIToothNumberingSystem              _internationalNumbers;
+        IPerioExam                          _subscribedExam;
 
         #endregion
 
@@ -45,14 +46,15 @@ namespace Rallato.Perio.Facades
 
 		/// <summary>
 		/// Only the exam that is current at this moment gets the tooth-changed handler; when the
-		/// current exam changes, the new exam is not subscribed here.
+		/// current exam changes, the handler moves to the new exam in CurrentExamChanged.
 		/// </summary>
 		private void SetExamProvider(ICurrentExamProvider examProvider)
 		{
 			_examProvider = examProvider;
 			_examProvider.CurrentExamChanged += new ExamChangedEventHandler(CurrentExamChanged);
 
-			_examProvider.CurrentExam.ExamToothChanged += new ToothChangedHandler(ASingleToothChanged);
+			_subscribedExam = _examProvider.CurrentExam;
+			_subscribedExam.ExamToothChanged += new ToothChangedHandler(ASingleToothChanged);
 		}
 
 
@@ -264,6 +266,11 @@ namespace Rallato.Perio.Facades
         /// </summary>
         private void CurrentExamChanged(IPerioExam newExam)
         {
+            if (_subscribedExam != null)
+                _subscribedExam.ExamToothChanged -= new ToothChangedHandler(ASingleToothChanged);
+            _subscribedExam = newExam;
+            if (_subscribedExam != null)
+                _subscribedExam.ExamToothChanged += new ToothChangedHandler(ASingleToothChanged);
             titleBarManager = new Rallato.Perio.PerioClasses.TitleBarManager(_patientProvider.Patient);
             if (DataChanged != null)
                 DataChanged();
