@@ -74,7 +74,7 @@ namespace Rallato.Perio.Facades
             ISite siteUnderTest = GetSiteOrNull( lateralness, measurement, side, toothUnderTest );
 			// Site lookups return null for tooth-level measures (mobility, plaque, bone loss).
 			// Those cases read the tooth instead.
-			ISite previousSite = GetSiteOrNull( lateralness, measurement, side, PreviousExam[toothPosition] );
+			ISite previousSite = GetSiteOrNull( lateralness, measurement, side, GetPreviousTooth( toothUnderTest, toothPosition ) );
             switch( measurement )
             {
                 case Measure.PocketDepth:
@@ -123,19 +123,19 @@ namespace Rallato.Perio.Facades
                     if( !toothUnderTest.MobilityBlank )
                         retVal = false;
                     else if( useOldData && !_examProvider.CurrentExam.HasExamBeenSaved ) 
-                        retVal = PreviousExam[toothPosition].MobilityBlank;
+                        retVal = GetPreviousTooth( toothUnderTest, toothPosition ).MobilityBlank;
                     break;
                 case Measure.Plaque:
                     if( !toothUnderTest.PlaqueBlank )
                         retVal = false;
                     else if( useOldData && !_examProvider.CurrentExam.HasExamBeenSaved ) 
-                        retVal = PreviousExam[toothPosition].PlaqueBlank;
+                        retVal = GetPreviousTooth( toothUnderTest, toothPosition ).PlaqueBlank;
                     break;
                 case Measure.BoneLoss:
                     if( !toothUnderTest.BoneLossBlank )
                         retVal = false;
                     else if( useOldData && !_examProvider.CurrentExam.HasExamBeenSaved ) 
-                        retVal = PreviousExam[toothPosition].BoneLossBlank;
+                        retVal = GetPreviousTooth( toothUnderTest, toothPosition ).BoneLossBlank;
                     break;
                 // Measures not listed, such as labels or tooth numbers, are never reported as
                 // blank.
@@ -190,14 +190,14 @@ namespace Rallato.Perio.Facades
                 case Measure.Bleeding:
                 case Measure.BleedingMarginal:
                     if( ( Exam[toothPosition].GetSite( side, lat ).BleedingBlank ) && ( !_examProvider.CurrentExam.HasExamBeenSaved ) & useOldData )
-                        value = _examProvider.PreviousExam[toothPosition].GetSite( side, lat ).Bleeding;
+                        value = GetPreviousTooth( Exam[toothPosition], toothPosition ).GetSite( side, lat ).Bleeding;
                     else
                         value = Exam[toothPosition].GetSite( side, lat ).Bleeding;
                     break;
                 case Measure.Suppuration:
                 case Measure.SuppurationMarginal:
                     if( ( Exam[toothPosition].GetSite( side, lat ).SuppurationBlank ) && ( !_examProvider.CurrentExam.HasExamBeenSaved ) & useOldData )
-                        value = _examProvider.PreviousExam[toothPosition].GetSite( side, lat ).Suppuration;
+                        value = GetPreviousTooth( Exam[toothPosition], toothPosition ).GetSite( side, lat ).Suppuration;
                     else
                         value = Exam[toothPosition].GetSite( side, lat ).Suppuration;
                     break;
@@ -494,15 +494,18 @@ namespace Rallato.Perio.Facades
             // Tooth-level undo entries take the tooth position from the last site visited. Its lat
             // and side are recorded but don't affect tooth measures.
             this.SaveUndoData( cursorPos, Measure.BoneLoss, site, eFlag.BLANK, Int32.MaxValue );
-            // These fields are zeroed directly, without touching the Blank flags. The undo entries
-            // above record them as BLANK.
+            // These fields are zeroed and flagged blank, matching the BLANK state recorded in the
+            // undo entries.
             tooth.BoneLoss = 0;
+            tooth.BoneLossBlank = true;
 
             this.SaveUndoData( cursorPos, Measure.Mobility, site, eFlag.BLANK, Int32.MaxValue );
             tooth.Mobility = 0;
+            tooth.MobilityBlank = true;
 
             this.SaveUndoData( cursorPos, Measure.Plaque, site, eFlag.BLANK, Int32.MaxValue );
             tooth.Plaque = 0;
+            tooth.PlaqueBlank = true;
 
             this._history.EndCompoundDo();
         }
@@ -568,11 +571,11 @@ namespace Rallato.Perio.Facades
             switch( measurement )
             {
                 case Measure.Bleeding:
-                    SaveUndoData( CursorPos, Exam[toothPosition].GetSite( side, lat ), (newValue ? eFlag.SET : eFlag.RESET) );
+                    SaveUndoData( CursorPos, measurement, Exam[toothPosition].GetSite( side, lat ), (newValue ? eFlag.SET : eFlag.RESET), Int32.MaxValue );
                     Exam[toothPosition].GetSite( side, lat).Bleeding=newValue;
                     break;
                 case Measure.Suppuration:
-                    SaveUndoData( CursorPos, Exam[toothPosition].GetSite( side, lat ), (newValue ? eFlag.SET : eFlag.RESET) );
+                    SaveUndoData( CursorPos, measurement, Exam[toothPosition].GetSite( side, lat ), (newValue ? eFlag.SET : eFlag.RESET), Int32.MaxValue );
                     Exam[toothPosition].GetSite( side, lat).Suppuration=newValue;
                     break;
                 case Measure.PocketDepth:
