@@ -178,8 +178,8 @@ namespace Rallato.Perio.GUISettings
         private static bool m_RootDirection = false;
 
         /// <summary>
-        /// SelectedPaintTypes and SelectedShowMeasurements are read by their getters but are never
-        /// loaded from the store by LoadSettings, so they start at these initialisers each run.
+        /// SelectedPaintTypes and SelectedShowMeasurements are loaded from the store by LoadSettings;
+        /// these initialisers are the defaults when a key is missing.
         /// </summary>
         private static int m_SelectedPaintTypes = 0;
 
@@ -194,7 +194,7 @@ namespace Rallato.Perio.GUISettings
         private static bool m_ShowAllRedFlag = true;
 
         /// <summary>
-        /// ExamComparison and ExamHistory are likewise never loaded by LoadSettings.
+        /// ExamComparison and ExamHistory are likewise loaded by LoadSettings.
         /// </summary>
         private static int m_ExamComparison = 4;
 
@@ -251,13 +251,17 @@ namespace Rallato.Perio.GUISettings
 				// value as it was.
 				m_ClinicalAttachmentLevelWarning = m_AppSettings.GetAppSettingsInt(PERIOKEY, CLINICAL_ATTACHMENT_LEVEL_WARNING, 5);
 				m_ShowAllRedFlag = m_AppSettings.GetAppSettingsBool(PERIOKEY, SHOW_ALL_RED_FLAG, m_ShowAllRedFlag);
+				m_SelectedPaintTypes = m_AppSettings.GetAppSettingsInt(PERIOKEY, SELECTED_PAINT_TYPES, m_SelectedPaintTypes);
+				m_SelectedShowMeasurements = m_AppSettings.GetAppSettingsInt(PERIOKEY, SELECTED_SHOW_MEASUREMENTS, m_SelectedShowMeasurements);
+				m_ExamComparison = m_AppSettings.GetAppSettingsInt(PERIOKEY, EXAM_COMPARISON, m_ExamComparison);
+				m_ExamHistory = m_AppSettings.GetAppSettingsInt(PERIOKEY, EXAM_HISTORY, m_ExamHistory);
 				// The section is spelled "GENERAL" here but "General" in the NumberSystem setter;
 				// the two only meet if the settings store matches section names without regard to
 				// case.
 				m_eNumberSystem = (UIToothNumberingSystem)m_AppSettings.GetAppSettingsInt("GENERAL", TOOTH_NSYSTEM, (int)m_eNumberSystem);
 				// A missing key gives an empty string, so PrintDirectory is never null once
 				// settings have loaded.
-				m_PrintDirectory = m_AppSettings.GetAppSettingsString(PERIOKEY, PRINT_DIRECTORY, String.Empty);
+				m_PrintDirectory = m_AppSettings.GetAppSettingsString("Print", PRINT_DIRECTORY, String.Empty);
 
 				// Set only after every read has succeeded, so an exception part way through leaves
 				// the flag false and the next getter tries the whole load again.
@@ -948,8 +952,7 @@ namespace Rallato.Perio.GUISettings
 			{
 				const string PRINT_DIRECTORY = @"Print\PrintDirectory";
 				// String inequality compares by value, so assigning an equal string does not
-				// write. The value is saved under section "Print", but LoadSettings reads it from
-				// section "Perio", so a saved directory is not found on the next load.
+				// write. The value is saved under section "Print", where LoadSettings reads it.
 				if (m_PrintDirectory != value)
 				{
                     m_AppSettings.WriteAppSettingsString("Print", PRINT_DIRECTORY, value);
