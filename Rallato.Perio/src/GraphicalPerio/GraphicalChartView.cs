@@ -2419,10 +2419,11 @@ namespace Rallato.Perio.GraphicalPerio
 			tempTeeth2DControl.Mouth = (IChartMouthFilter)this.m_teeth2dControl.GraphicalPerioData.Exam.MouthState;
 
 			// Get rid of gradients
+			EToothSets existingToothStyle = m_prefProvider.VisualPreferences.ToothStyle;
 			m_prefProvider.VisualPreferences.ToothStyle = EToothSets.Flat;
 
 			// The temporary control shares this window's provider, so the Flat tooth style set
-			// just above also applies to the on-screen chart.
+			// just above also applies to the on-screen chart until it is put back below.
 			tempTeeth2DControl.InjectVisualPreferencesProvider(VPProvider);
 
 			tempTeeth2DControl.PerioView = perioView;
@@ -2449,6 +2450,7 @@ namespace Rallato.Perio.GraphicalPerio
 			}
 			finally
 			{
+				m_prefProvider.VisualPreferences.ToothStyle = existingToothStyle;
 				tempTeeth2DControl.Dispose();
 			}
 			return combined;
