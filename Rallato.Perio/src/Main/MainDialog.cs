@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 using Rallato;
@@ -140,8 +141,8 @@ namespace Rallato.Perio.Main
 
       private void SelectInitialExam()
       {
-         // "0" is the default meaning no /DATE argument was given; any other value must be
-         // parseable by DateTime.Parse or the constructor fails.
+         // "0" is the default meaning no /DATE argument was given; any other value must be an
+         // eight-digit MMddyyyy date or parseable by DateTime.Parse or the constructor fails.
          if (this._initialExamDate != "0")
          {
             // The exam is opened only if the save prompt was not cancelled.
@@ -149,7 +150,12 @@ namespace Rallato.Perio.Main
             if (save != (int)SaveExamStates.e_cancel)
             {
                //Support Exam Date
-               this.Commands.OpenExam((DateTime.Parse(this._initialExamDate)));
+               DateTime examDate;
+               if (!DateTime.TryParseExact(this._initialExamDate, "MMddyyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out examDate))
+               {
+                  examDate = DateTime.Parse(this._initialExamDate);
+               }
+               this.Commands.OpenExam(examDate);
             }
          }
       }
