@@ -30,7 +30,7 @@ namespace Rallato.Perio.Preferences
 				{
 					// Drops the leading "PATH", e.g. "PATH12" becomes "P12".
 					string newPathStringKeyName = "P" + oldPathStringKeyName.Substring(4);
-					String oldPathString = RegFuncs.GetAppSettingsString("PERIOPATH", string.Empty, string.Empty);
+					String oldPathString = RegFuncs.GetAppSettingsString(@"PERIOPATH\" + oldPathStringKeyName, string.Empty, string.Empty);
 					String newPathString = ConvertOldPathStringToNewFormat(oldPathString);
 					RegFuncs.WriteAppSettings(@"PERIO\NAMEDPERIOPATHS", newPathStringKeyName, newPathString);
 				}
