@@ -572,7 +572,7 @@ namespace Rallato.Perio.Preferences
             {
                 return _vp;
             }
-            // Replacing the whole set notifies listeners once, unlike CurrentTheme.
+            // Replacing the whole set notifies listeners once, like CurrentTheme.
             set
             {
                 _vp = value;
@@ -595,10 +595,11 @@ namespace Rallato.Perio.Preferences
             }
             set
             {
-                // Setting the theme through ISettingsManager does not raise
+                // Setting the theme through ISettingsManager raises
                 // VisualPreferenceChanged. A value that is not an IVisualPreferences throws
                 // InvalidCastException here.
                 _vp = (IVisualPreferences)value;
+                OnVPChanged();
             }
         }
 
