@@ -187,7 +187,7 @@ namespace Rallato.PerioChart.Reports
 
 		/// <summary>
 		/// OKBtn carries DialogResult.OK, so the form closes with OK after this handler on every
-		/// path, including a blank name or a No answer.
+		/// path except a blank name, including a No answer.
 		/// </summary>
 		private void OKBtn_Click(object sender, System.EventArgs e)
 		{
@@ -224,6 +224,7 @@ namespace Rallato.PerioChart.Reports
 			else
 			{
 				RallatoMessageBox.Show( "Report print option name can't be blank", "Confirm", MessageBoxButtons.OK );
+				this.DialogResult = DialogResult.None;
 				ReportsNameTB.Focus();
 			}
 		}
