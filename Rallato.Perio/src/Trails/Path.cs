@@ -97,9 +97,8 @@ namespace Rallato.Perio.Trails {
 
         public int Length {
             get {
-                // Counts entries by re-serializing and splitting on commas, so an empty path still
-                // reports 1: splitting "" gives one empty element.
-                return LegacyPathString.Split(new char[] { ',' }).Length;
+                // Counts the stored measurements, so an empty path reports 0.
+                return _path.Count;
             }
         }
 
