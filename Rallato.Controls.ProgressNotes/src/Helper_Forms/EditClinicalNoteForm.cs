@@ -60,6 +60,10 @@ namespace Rallato.Controls.ProgressNotes.Helper_Forms
 
 			// launch
 			editForm.ShowDialog();
+
+			// release events, the note control's too
+			selectedPatient.Progress.Items.InfoChangedEvent -= new InfoChanged(editForm.Items_InfoChangedEvent);
+			editForm.clinicalNotesControl1.PatientProgressItems = null;
 		}
 
 		private void SetTitleBar(ClinicalNoteContainer cr)
