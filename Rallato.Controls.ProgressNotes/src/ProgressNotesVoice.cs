@@ -301,7 +301,7 @@ namespace Rallato.Controls.ProgressNotes
 		public bool Voice_PageUp		(Command vri,string Context,string RecogTxt)	{LBPageMove(-1);	return true;}
 		public bool Voice_PageDown		(Command vri,string Context,string RecogTxt)	{LBPageMove(+1);	return true;}
 
-		public bool Voice_Top		(Command vri,string Context,string RecogTxt)	{_ViewControl.rallatoUltraGrid1.ActiveRow = _ViewControl.rallatoUltraGrid1.DisplayLayout.Rows.FirstVisibleCardRow;	return true;}
+		public bool Voice_Top		(Command vri,string Context,string RecogTxt)	{if(_ViewControl.rallatoUltraGrid1.DisplayLayout.Rows.FirstVisibleCardRow!=null)	_ViewControl.rallatoUltraGrid1.ActiveRow = _ViewControl.rallatoUltraGrid1.DisplayLayout.Rows.FirstVisibleCardRow;	else if(_ViewControl.rallatoUltraGrid1.Rows.Count>0)	_ViewControl.rallatoUltraGrid1.ActiveRow = _ViewControl.rallatoUltraGrid1.DisplayLayout.Rows[0];	return true;}
 		/// <summary>
 		/// On an empty grid this leaves the active row unchanged.
 		/// </summary>
