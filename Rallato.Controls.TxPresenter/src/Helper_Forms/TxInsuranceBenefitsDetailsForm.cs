@@ -191,6 +191,8 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 			txInsuranceBenefitsDetailsForm = new TxInsuranceBenefitsDetailsForm(patient);
 			txInsuranceBenefitsDetailsForm.Patient = patient;
 			txInsuranceBenefitsDetailsForm.ShowDialog();
+			// A closed modal form is not disposed, so its handler is taken off the patient here.
+			txInsuranceBenefitsDetailsForm.m_Patient.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(txInsuranceBenefitsDetailsForm.Patient_InfoChangedEvent);
 		}
 		/// <summary>
 		/// Call this only after LaunchModal has run, because the static field is null until then.
@@ -211,6 +213,10 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 				// Clearing the flag here, when the form is disposed, is what allows Launch to open
 				// the form again.
 				bAlreadyRunning = false;
+				if (m_Patient != null)
+				{
+					m_Patient.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(Patient_InfoChangedEvent);
+				}
 				if (components != null) 
 				{
 					components.Dispose();
