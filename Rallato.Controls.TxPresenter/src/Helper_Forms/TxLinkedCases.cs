@@ -322,6 +322,7 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 			else if(LinkedCasesCheckedListBox.CheckedItems.Count < 2 || LinkedCasesCheckedListBox.CheckedItems.Count > 4)
 			{
 				MessageBox.Show("You must select 2 to 4 cases to be linked", "Treatment Planner", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				this.DialogResult = System.Windows.Forms.DialogResult.None;
 				return;
 			}
 
@@ -347,6 +348,7 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 				if(alternate == null)
 				{	
 					MessageBox.Show("Unable to create links", "Example Practice Software");
+					m_treatments.ResumeEvents();
 					return;
 				}
 
