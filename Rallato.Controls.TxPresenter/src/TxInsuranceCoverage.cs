@@ -150,6 +150,9 @@ namespace Rallato.Controls.TxPresenter
         {
             if (disposing)
             {
+                TxCaseHelper.PaneBSettingOptions.View_UseDentalPlanMaximums_Element.ValueChanged -= new EventHandler(View_UseDentalPlanMaximums_Element_ValueChanged);
+                TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseTotals_Element.ValueChanged -= new EventHandler(Element_ValueChanged);
+                TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseEstimatedTotals_Element.ValueChanged -= new EventHandler(Element_ValueChanged);
                 if (components != null)
                 {
                     components.Dispose();
