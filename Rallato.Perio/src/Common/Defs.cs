@@ -251,9 +251,10 @@ namespace Rallato.Perio.Common {
          try {
             if ((object)x == null && (object)y == null) {
                return false;
+            } else if ((object)x == null || (object)y == null) {
+               // When only one operand is null, the operands are unequal.
+               return true;
             } else {
-               // When only one operand is null, x.Value throws, and the catch returns false, so
-               // null != non-null gives false.
                return x.Value != y.Value;
             }
          } catch (System.NullReferenceException) {
