@@ -260,6 +260,10 @@ namespace Rallato.Perio.Common
 		{
 			//Tooth range has one digit meaning that person is choosing certain tooth.
 			//Returning tooth number in international notation at certain index.
+			if(toothArray[0].Length == 0)
+			{
+				return string.Empty;
+			}
 			int firstTooth = int.Parse(toothArray[0]);
 			// A single tooth is a direct table lookup.
 			if(toothArray.Length < 2)
