@@ -276,7 +276,7 @@ namespace Rallato.Perio.Engine2D
                         m_OffsetArray[7] = new PerioToothOffset(89, _e, 148, _e, 207, _e,
                             89, _b, 148, _b, 207, _b, _b, _b, _b);
                         m_OffsetArray[8] = new PerioToothOffset(104, _e, 155, _e, 207, _e,
-                            104, _b, 155, _b, 207, _b, _b, _b, _e);
+                            104, _b, 155, _b, 207, _b, _b, _b, _b);
                         m_OffsetArray[9] = new PerioToothOffset(86, _e, 145, _e, 204, _e,
                             86, _b, 145, _b, 204, _b, _b, _b, _b);
                         m_OffsetArray[10] = new PerioToothOffset(89, _e, 157, _e, 225, _e,
