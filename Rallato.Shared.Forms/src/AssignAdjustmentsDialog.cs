@@ -50,7 +50,9 @@ namespace Rallato.Shared.Forms
             }
 
             // Only an OK result counts as success; Cancel or closing the window returns false.
-            return assignAdjustmentForm.ShowDialog(parent) == DialogResult.OK;
+            var result = assignAdjustmentForm.ShowDialog(parent) == DialogResult.OK;
+            assignAdjustmentForm.Dispose();
+            return result;
         }
     }
 }
