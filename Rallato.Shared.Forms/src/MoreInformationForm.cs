@@ -1847,9 +1847,9 @@ namespace Rallato.Shared.Forms
 				{
 					patientRecalls = RecallPendingRecord.GetPendingRecallsForPatient(selectedPatRecord.PatientId);
 					patientAppointments = ApptRecord.GetAppointmentsForPatient(selectedPatRecord.PatientId);
-					this.SelectButton1.Enabled = true;
+					this.SelectButton1.Enabled = displaySelectButton;
 					this.LedgerBtn.Enabled = true;
-					this.AddJrnlEntryBtn.Enabled = true;
+					this.AddJrnlEntryBtn.Enabled = displayAddJournalEntryButton;
 				}
 				else
 				{
