@@ -31,7 +31,7 @@ namespace Rallato.Shared.Forms.Pacifiers
             var action = new Action(() =>
             {
                 // execute the caller's action
-                doThis(null); 
+                doThis(gp.ReportProgressPercentage); 
             });            
             var t = new Task(action);
             // start the task asynchronously
@@ -52,7 +52,14 @@ namespace Rallato.Shared.Forms.Pacifiers
         // This method just starts our pacifier window
         private void DoWork( object sender, DoWorkEventArgs e )
         {
-            _pForm.ShowDialog();
+            try
+            {
+                ( (PacifierForm)e.Argument ).ShowDialog();
+            }
+            finally
+            {
+                _dialogDone = true;
+            }
         }
 
         public void Start()
@@ -82,7 +89,8 @@ namespace Rallato.Shared.Forms.Pacifiers
                 // Hide the abort button if there is no call back to report it to
                 _pForm.ShowHideAbortButton( false );
             }
-            _bg.RunWorkerAsync();
+            _dialogDone = false;
+            _bg.RunWorkerAsync( _pForm );
         }
 
         public event EventHandler AbortCallBack;
@@ -100,8 +108,11 @@ namespace Rallato.Shared.Forms.Pacifiers
         /// </summary>
         public void End()
         {
-            if ( _pForm != null && !_pForm.IsDisposed )
+            var form = _pForm;
+            if ( form != null && !form.IsDisposed )
             {
+                // Wait for the dialog's window so the close is sent to its own thread.
+                SpinWait.SpinUntil( () => form.IsHandleCreated || form.IsDisposed || _dialogDone );
                 if ( _pForm.InvokeRequired )
                 {
                     _pForm.Invoke( new Action( () => CloseForm() ) );
@@ -148,6 +159,7 @@ namespace Rallato.Shared.Forms.Pacifiers
 
         private PacifierForm _pForm;
         private BackgroundWorker _bg;
+        private volatile bool _dialogDone;
         private readonly string _dlgText;
         private readonly string _labelText;
     }
