@@ -46,12 +46,11 @@ namespace Rallato.NewPatientSetup
                 if (localGuarantorID == 0) return false;
             }
 
-            BuildPatient(ref patient, apptDate, localGuarantorID, newPatientType);
+            bool built = BuildPatient(ref patient, apptDate, localGuarantorID, newPatientType);
             
-            // Success is judged from the patient object itself, not from BuildPatient's return
-            // value, so a build that failed part way can still report true if the patient is
-            // valid.
-            return patient.IsValid;
+            // Success needs both BuildPatient's return value and a valid patient object, so a
+            // build that failed part way reports false.
+            return built && patient.IsValid;
         }
         
         static private bool BuildPatient(ref Patient patient, DateTime apptDate, int guarantorID, ENewPatientType type)
@@ -128,16 +127,19 @@ namespace Rallato.NewPatientSetup
                 // A head of household is also marked as its own guarantor.
                 patient.GuarFlag = true;
                 patient.HeadHFlag = true;              
-                patient.DbAdd();
+                DBOpResult added = patient.DbAdd();
+                if (added.Result != EDBResult.Success && added.Result != EDBResult.SuccessWithInfo)
+                    throw new Exception(added.AdditionalInfoText);
                 
             }
             catch (Exception ex)
             {
                 RallatoMessageBox.Show(ex.StackTrace, "Error : Creating a new patient");
+                throw;
             }
             
-            // This block still runs if the patient insert above failed, because that error is only
-            // shown and not rethrown.
+            // This block runs only if the patient insert above succeeded, because that error is
+            // shown and then rethrown.
             try
             {
                 AgingRecord ar = new AgingRecord(patient.GuarantorId);
