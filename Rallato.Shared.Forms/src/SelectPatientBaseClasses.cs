@@ -475,8 +475,7 @@ namespace Rallato.Shared.Forms
                             new SPParamTuple("@firstName", searchStr));
 
                         // Same-name overflow for first names reruns with no TOP limit, using LIKE
-                        // on the bare search text, so it is an exact match unless the user typed a
-                        // wildcard.
+                        // on the shared first name, so every patient with that name is returned.
                         if ((patientsUpper.Count > 0) &&
                             (patientsUpper[0].FirstName == patientsUpper[patientsUpper.Count - 1].FirstName))
                         {
@@ -496,7 +495,7 @@ namespace Rallato.Shared.Forms
                             baseStringUpper.Append(baseSQLFirstWild);
                             patientsUpper = oConn.ExecuteSQLQuerySelect<SelectPatientRecord>(
                                 baseStringUpper.ToString(),
-                                new SPParamTuple("@firstName", searchStr));
+                                new SPParamTuple("@firstName", patientsUpper[0].FirstName));
 
                             CriteriaMatchesFirstRecordInDBContinued = true;
                         }
