@@ -456,12 +456,11 @@ namespace Rallato.Shared.Forms
 			// a stray 'r'.
 			RecogTxt = RecogTxt.Replace("X ray", "X-ray");
 			// Example: "Alpha Bravo" gives "AB", echoed back as "'A' 'B' ".
-			string[] alph = RecogTxt.Split(' ');
+			string[] alph = RecogTxt.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			string mess = String.Empty;
 			foreach (string s in alph)
 			{
-				// Splitting on single spaces can yield empty words, and s[0] throws on an empty
-				// word.
+				// The split drops empty words, so every word has a first character for s[0].
 				mess += s[0];
 			}
 			_ViewForm.SendVoiceKey(mess);
