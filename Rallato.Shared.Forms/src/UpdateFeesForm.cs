@@ -1299,6 +1299,7 @@ namespace Rallato.Shared.Forms
 					_waitForm.Show();
 					// The all-patients run is asynchronous, so UpdateButton_Click returns and sets
 					// m_UpdateWasRan before any patient has been processed.
+					this.DialogResult = DialogResult.None;
 					backgroundWorker1.RunWorkerAsync();
 				}
 			}
@@ -1347,8 +1348,11 @@ namespace Rallato.Shared.Forms
 					worker.ReportProgress(percent);
 
 					Patient patient = new Patient(record);
-					ProcessPatient(patient, useCaseFiltering);
-					System.Windows.Forms.Application.DoEvents();
+					this.Invoke((MethodInvoker)delegate
+					{
+						ProcessPatient(patient, useCaseFiltering);
+						System.Windows.Forms.Application.DoEvents();
+					});
 				}
 			}
 
@@ -1364,6 +1368,11 @@ namespace Rallato.Shared.Forms
 		private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			_waitForm.Close();
+			if (e.Error != null)
+			{
+				MessageBox.Show(e.Error.Message, "Pelnero Dental Systems, Inc.");
+			}
+			this.DialogResult = DialogResult.OK;
 		}
 
 
