@@ -124,9 +124,9 @@ namespace Rallato.Shared.Forms.ViewModels
         // This event handler deals with the results of the background operation
         private void CustomerIDThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // If the worker threw, reading e.Result rethrows that exception here instead of
-            // returning null.
-            var customerID = (string)e.Result;
+            // If the worker threw, e.Result is not read, since reading it would rethrow that
+            // exception here; the lookup then counts as a null result.
+            var customerID = e.Error == null ? (string)e.Result : null;
             // A null, empty or whitespace result shows "<UNABLE TO READ>".
             this.CustomerID = string.IsNullOrWhiteSpace(customerID) ? "<UNABLE TO READ>" : customerID;
             OnPropertyChanged("CustomerID");
