@@ -51,6 +51,7 @@ namespace Rallato.Controls.ClinicalNotes
 		{
 			if( disposing )
 			{
+				Rallato.POAssist.RallatoSysCache.ClinicalNoteTemplates.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(ClinicalCNTemplates_InfoChangedEvent);
 				if(components != null)
 				{
 					components.Dispose();
@@ -440,6 +441,7 @@ namespace Rallato.Controls.ClinicalNotes
 			}
 			catch
 			{
+				return string.Empty;
 			}
 			return WorkingText;
 		}
