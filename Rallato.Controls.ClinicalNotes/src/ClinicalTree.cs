@@ -144,14 +144,11 @@ namespace Rallato.Controls.ClinicalNotes
             {
                 if (_patientProgress != value)
                 {
-                    if (value == null)
+                    if (_patientProgress != null)
                     {
-                        if (_patientProgress != null)
-                        {
-                            _patientProgress.InfoChangedEvent -= new InfoChanged(PatientProgress_InfoChangedEvent);
-                        }
+                        _patientProgress.InfoChangedEvent -= new InfoChanged(PatientProgress_InfoChangedEvent);
                     }
-                    else
+                    if (value != null)
                     {
                         value.InfoChangedEvent += new InfoChanged(PatientProgress_InfoChangedEvent);
                     }
@@ -446,7 +443,6 @@ namespace Rallato.Controls.ClinicalNotes
                 if ((DateTime)rootNode.Tag != cnc.Date.Date)
                 {
                     bool selected = utn.Selected;
-                    ClinicalNoteContainer oldNote = (ClinicalNoteContainer)utn.Tag;
                     rootNode.Nodes.Remove(utn);
                     if (rootNode.Nodes.Count == 0)
                     {
@@ -454,7 +450,7 @@ namespace Rallato.Controls.ClinicalNotes
                     }
 
                     utn.Tag = null;
-                    UltraTreeNode newNode = AddNode(oldNote);
+                    UltraTreeNode newNode = AddNode(cnc);
                     newNode.Selected = selected;
                     if (newNode.Selected)
                     {
