@@ -83,6 +83,13 @@ internal class OneResponseFromListControl : System.Windows.Forms.UserControl
         {
             valuesTextBox.Text = string.Empty;
 
+            // TEXT is stored whole, so it is shown as is with no trailing line break.
+            if (_eType == EPromptControlTypes.TEXT)
+            {
+                valuesTextBox.Text = string.Join("\r\n", value);
+                return;
+            }
+
             foreach (string val in value)
             {
                 // Every entry gets a trailing CRLF, which the getter trims away, so the values
