@@ -403,8 +403,8 @@ public class PromptSetupControl : System.Windows.Forms.UserControl
             // the three list-style types brings them back.
             if (_control.Type == EPromptControlTypes.ONE_FROM_LIST || _control.Type == EPromptControlTypes.CHECK_BOX || _control.Type == EPromptControlTypes.TEXT)
             {
-                // Stores _control.Values as last set, not the live text in the sub-control.
-                _savedValueList = _control.Values;
+                // Stores the live text in the sub-control, read through Values.
+                _savedValueList = this.Values;
             }
 
             LoadCorrectSubControl((this.controlTypeComboBox.SelectedItem as PromptComboBoxTuple).Type);
