@@ -51,8 +51,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
         #region Methods
 
         /// <summary>
-        /// Returns the reference passed in. For a new prompt (null) the result stays null even when
-        /// a prompt was created.
+        /// Returns the prompt held by the form. For a new prompt (null) the result is the created
+        /// prompt, or null when none was created.
         /// </summary>
         public static CNPrompt Launch(CNPrompt tempPrompt)
         {
@@ -66,6 +66,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
                 EditPromptForm frm = new EditPromptForm();
                 frm.Setup(tempPrompt);
                 frm.ShowDialog();
+                tempPrompt = frm._prompt;
             }
 
             return tempPrompt;
