@@ -459,11 +459,9 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
             // The flag is on only for the length of this call, so the shared routine replaces the
             // selection rather than adding to it.
             bSingleTooth = true; 
-            bool RetVal = Voice_SelectMultiToothInternational(vri, Context, RecogTxt);
-            // The flag is reset only on normal return; if the inner call throws on a bad tooth, it
-            // stays set for later multi-tooth commands.
-            bSingleTooth = false; 
-            return RetVal;
+            try { return Voice_SelectMultiToothInternational(vri, Context, RecogTxt); }
+            // The flag is reset even if the inner call throws on a bad tooth.
+            finally { bSingleTooth = false; }
         }
         
         public bool Voice_SelectMultiToothInternational(Command vri, String Context, string RecogTxt)
@@ -547,9 +545,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
         public bool Voice_SelectSingleTooth(Command vri, String Context, string RecogTxt)
         {
             bSingleTooth = true; 
-            bool RetVal = Voice_SelectMultiTooth(vri, Context, RecogTxt);
-            bSingleTooth = false; 
-            return RetVal;
+            try { return Voice_SelectMultiTooth(vri, Context, RecogTxt); }
+            finally { bSingleTooth = false; }
         }
 
         public bool Voice_SelectMultiTooth(Command vri, String Context, string RecogTxt)
