@@ -267,6 +267,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms {
 		private void SetupCategoryForm_Load(object sender, System.EventArgs e) {
 			Populate();
 			RallatoSysCache.ClinicalNoteTemplates.InfoChangedEvent += new InfoChanged(ClinicalNoteTemplates_InfoChangedEvent);
+			this.FormClosed += (s, args) => RallatoSysCache.ClinicalNoteTemplates.InfoChangedEvent -= new InfoChanged(ClinicalNoteTemplates_InfoChangedEvent);
 		}
 
 		private void categoryListBox_SelectedIndexChanged(object sender, System.EventArgs e) {
