@@ -78,8 +78,8 @@ namespace Rallato.Shared.DswInfrastructure
                 if (propInfo != null)
                     value = propInfo.GetValue(entity, null);
 
-                // A null value is stored into the DataRow as is.
-                row[column.Name] = value;
+                // A null value is stored into the DataRow as DBNull.
+                row[column.Name] = value ?? DBNull.Value;
             }
 
             _dataTable.Rows.Add(row);
@@ -92,12 +92,16 @@ namespace Rallato.Shared.DswInfrastructure
         public void SaveData()
         {
             SQLiteHelper.Connection.Open();
-
-            var sda = new SQLiteDataAdapter("select * from " + _dataTable.TableName, SQLiteHelper.Connection);
-            var builder = new SQLiteCommandBuilder(sda);
-            sda.Update(_dataTable);
-
-            SQLiteHelper.Connection.Close();
+            try
+            {
+                var sda = new SQLiteDataAdapter("select * from " + _dataTable.TableName, SQLiteHelper.Connection);
+                var builder = new SQLiteCommandBuilder(sda);
+                sda.Update(_dataTable);
+            }
+            finally
+            {
+                SQLiteHelper.Connection.Close();
+            }
         }
 
         public void ResetData()
@@ -169,6 +173,8 @@ namespace Rallato.Shared.DswInfrastructure
                 if (prop == null)
                     continue;
                 var tmpObj = row[column.Name];
+                if (tmpObj is DBNull)
+                    continue;
                 if (prop.PropertyType.IsEnum)
                     tmpObj = Enum.Parse(prop.PropertyType, tmpObj.ToString());
                 prop.SetValue(entity, tmpObj);
@@ -221,8 +227,7 @@ namespace Rallato.Shared.DswInfrastructure
             // Two properties mapped to the same column name make Add throw a duplicate key error.
             foreach (var prop in allProps)
             {
-                // Keys are lowercased but looked up by schema caption, so names only match when
-                // the caption is already lowercase.
+                // Keys are lowercased and looked up by the lowercased schema caption.
                 attribNames.Add(GetColumnMappingattribute(prop).Name.ToLower(), prop.Name);
             }
 
@@ -233,13 +238,15 @@ namespace Rallato.Shared.DswInfrastructure
                 var column = new DbColumn();
                 column.Name = dataColumn.Caption;
                 column.ClassType = dataColumn.DataType;
-                // A column type missing from _dataTypes throws KeyNotFoundException, unlike
-                // CreateColumnsFromType, which falls back to the type name.
-                column.LiteType = _dataTypes[dataColumn.DataType.FullName];
+                // A column type missing from _dataTypes falls back to the type name, as in
+                // CreateColumnsFromType.
+                column.LiteType = _dataTypes.ContainsKey(dataColumn.DataType.FullName)
+                    ? _dataTypes[dataColumn.DataType.FullName]
+                    : dataColumn.DataType.Name;
 
-                if (attribNames.ContainsKey(column.Name))
+                if (attribNames.ContainsKey(column.Name.ToLower()))
                 {
-                    column.PropName = attribNames[column.Name];
+                    column.PropName = attribNames[column.Name.ToLower()];
                 }
 
                 if (dataColumn.DataType.IsArray)
