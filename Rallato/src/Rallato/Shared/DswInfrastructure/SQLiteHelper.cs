@@ -264,12 +264,14 @@ namespace Rallato.Shared.DswInfrastructure
                 var sda = new SQLiteDataAdapter("select * from " + DT.TableName, Connection);
                 var builder = new SQLiteCommandBuilder(sda);
                 sda.Update(DT);
-
-                Connection.Close();
             }
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+            }
+            finally
+            {
+                Connection.Close();
             }
         }
     }
