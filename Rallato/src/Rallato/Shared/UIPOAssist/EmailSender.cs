@@ -141,8 +141,8 @@ namespace Rallato.Shared.UIPOAssist
 
             // Subject and body are only added after the mailto prefix is set; the body uses & when
             // a subject has already added ?.
-            if(!string.IsNullOrWhiteSpace(subject)) sMailTo = sMailTo + "?subject=" + Uri.EscapeUriString(subject);
-            if (!string.IsNullOrWhiteSpace(body)) sMailTo = sMailTo + (sMailTo.Contains("?") ? "&body=" : "?body=") + Uri.EscapeUriString(body);
+            if(!string.IsNullOrWhiteSpace(subject)) sMailTo = sMailTo + "?subject=" + Uri.EscapeDataString(subject);
+            if (!string.IsNullOrWhiteSpace(body)) sMailTo = sMailTo + (sMailTo.Contains("?") ? "&body=" : "?body=") + Uri.EscapeDataString(body);
 
             return sMailTo;
         }
