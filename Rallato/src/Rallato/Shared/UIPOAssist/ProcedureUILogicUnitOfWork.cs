@@ -122,8 +122,8 @@ namespace Rallato.Shared.UIPOAssist
 
 
         /// <summary>
-        /// Whatever the result, the finally block commits any transaction begun here. After a
-        /// rollback in the catch, Commit then runs on a transaction that has already ended.
+        /// The finally block commits any transaction begun here on success and rolls it back
+        /// on failure or exception.
         /// </summary>
         public static bool CreateProcedures(List<ProcedureContainer> itemsToAdd, int referralIdNumType, string szReferralIdNumber, IConnection connection)
         {
@@ -176,16 +176,20 @@ namespace Rallato.Shared.UIPOAssist
             catch (Exception Err)
             {
                 Console.WriteLine($"[E] An error occured creating procedures: {Err.Message}");
-                if (beginTransaction)
-                {
-                    connection.Rollback();
-                }
+                result = false;
             }
             finally
             {
                 if (beginTransaction)
                 {
-                    connection.Commit();
+                    if (!result)
+                    {
+                        connection.Rollback();
+                    }
+                    else
+                    {
+                        connection.Commit();
+                    }
                 }
 
                 if (manageConnectionState)
@@ -279,7 +283,7 @@ namespace Rallato.Shared.UIPOAssist
 
                 var vm = new ProcedureUILogicVeiwModel(view, dao, connection);
 
-                // If SetTxComplete throws, result stays true and the transaction is committed.
+                // If SetTxComplete throws, result is set to false and the transaction is rolled back.
                 result = vm.SetTxComplete(procWithUpdates);
 
 
@@ -287,6 +291,7 @@ namespace Rallato.Shared.UIPOAssist
             catch (Exception Err)
             {
                 Console.WriteLine($"[E] An error occured setting procedure complete: {Err.Message}");
+                result = false;
             }
             finally
             {
