@@ -296,6 +296,7 @@ namespace Rallato.POAssist
                 }
                 else
                 {
+                    _addressId = _addressRec.AddressId;
                     POAEventArgs e = new POAEventArgs( EInfoChangedReason.SpecificDataModified,
                                                        EPOAEventSpecifics.NewItemsAdded );
                     e.ModifiedObjects = new object[] { this };
