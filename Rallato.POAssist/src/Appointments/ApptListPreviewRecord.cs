@@ -391,7 +391,7 @@ namespace Rallato.POAssist.Appointments
         /// 
         /// This is a boolean word , 0 for no and 1 for yes.
         /// </summary>
-        public bool GetEligibility => Eligibility != 1;
+        public bool GetEligibility => Eligibility == 1;
 
         /// <summary>
         /// Property Bag Member
