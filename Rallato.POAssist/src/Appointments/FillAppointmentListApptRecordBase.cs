@@ -236,8 +236,8 @@ namespace Rallato.POAssist.Appointments
 
                     _patientName += FirstName;
 
-                    // MiddleName must not be null here.
-                    if (MiddleName.Length > 0)
+                    // A null or empty MiddleName adds nothing.
+                    if (!string.IsNullOrEmpty(MiddleName))
                         _patientName = _patientName + " " + MiddleName;
                 }
                 else
@@ -289,8 +289,8 @@ namespace Rallato.POAssist.Appointments
                 if ((this.PatientId == 0) || (this.IsNewPatient == true))
                 {
                     // Prevents a doubled prefix when the stored name already has it; a null stored
-                    // name for a new patient fails here.
-                    if (!_newPatName.StartsWith("NP- "))
+                    // name is treated as empty.
+                    if (!(_newPatName ?? string.Empty).StartsWith("NP- "))
                     {
                         return "NP- " + _newPatName;
                     }
