@@ -224,12 +224,12 @@ namespace Rallato.POAssist.Appointments
             get
             {
                 // Unlike the appointment base, there is no empty-last-name check, so a missing
-                // last name still yields ", First"; MiddleName must not be null.
+                // last name still yields ", First"; a null or empty MiddleName is skipped.
                 _patientName = LastName + ", ";
 
                 _patientName += FirstName;
 
-                if (MiddleName.Length > 0)
+                if (!string.IsNullOrEmpty(MiddleName))
                     _patientName = _patientName + " " + MiddleName;
 
                 return _patientName;
