@@ -56,7 +56,7 @@ namespace Rallato.POAssist.CNSupport
             get
             {
                 // The prompt list is parsed from the record's XML on first read.
-                if (_promptsList == null)
+                if (_promptsList == null && _rawText == null)
                 {
                     XMLParseMonkey.Parse(this);
                 }
@@ -174,7 +174,7 @@ namespace Rallato.POAssist.CNSupport
         /// <returns></returns>
         public bool ContiansPrompt(CNPrompt findMe)
         {
-            return _promptsList.Contains(findMe);
+            return Prompts.Length > 0 && _promptsList.Contains(findMe);
         }
         /// <summary>
         /// Formats the string for display for a particular prompt.
@@ -386,6 +386,10 @@ namespace Rallato.POAssist.CNSupport
                         }
                         RallatoSysCache.ClinicalNoteTemplates.OnInfoChanged(args);
                     }
+                    else
+                    {
+                        returnVal.Result = EDBResult.GenericOperationFailure;
+                    }
                 }
             }
             return returnVal;
@@ -525,9 +529,10 @@ namespace Rallato.POAssist.CNSupport
                     // Load refreshes the record fields from the database by key.
                     if (_clinicalTemplateRecord.Load<CNTemplateRecord>(_clinicalTemplateRecord.Key, (IConnection)con))
                     {
-                        // Clearing the raw text forces a new parse of the reloaded XML on the next
-                        // access to RawText or VoiceCommand.
+                        // Clearing the raw text and prompts forces a new parse of the reloaded XML
+                        // on the next access to RawText, VoiceCommand or Prompts.
                         _rawText = null;
+                        _promptsList = null;
                         POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.ExistingItemModified);
                         args.ModifiedObjects = new object[] { this };
                         RallatoSysCache.ClinicalNoteTemplates.OnInfoChanged(args);
@@ -749,7 +754,7 @@ namespace Rallato.POAssist.CNSupport
         {
             // DecodeName reverses the _xHHHH_ escapes written by GenerateXMLTag before the XML is
             // read.
-            System.IO.StringReader stringReader = new System.IO.StringReader(System.Xml.XmlConvert.DecodeName(parseSource.PromptXLM));
+            System.IO.StringReader stringReader = new System.IO.StringReader(System.Xml.XmlConvert.DecodeName(parseSource.PromptXLM).Replace("&", "&amp;"));
             System.Data.DataSet ds = new System.Data.DataSet();
             // The DataSet makes one table per element name, with the VALUE attribute as a column.
             // The code depends on that layout.
