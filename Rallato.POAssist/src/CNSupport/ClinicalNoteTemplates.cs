@@ -60,8 +60,9 @@ namespace Rallato.POAssist.CNSupport
         {
             Rallato.POAssist.CNSupport.CNCategory cc = 
                 new CNCategory(new CNCategoryRecord());
-            // This reads the field directly, so Categories must have been read at least once
-            // before this call.
+            // The cached category list is built here if it has not been loaded yet.
+            if (this._templateCategories == null)
+                this._templateCategories = new CNCategoryArray(this.Templates);
             cc.Position = (short) (this._templateCategories.GetLastCategoryPosition() + 10);
             cc.Description = categoryName.Trim();
             cc.ImageIndex = -1;
