@@ -915,7 +915,7 @@ namespace Rallato.POAssist
                     }
                 }
 
-                if (_claimRecord.Update() == false)
+                if (_claimRecord.Update(con) == false)
                 {
                     resulty.Result = EDBResult.GenericOperationFailure;
                     resulty.AdditionalInfoText = "Validation OK. Update failed.";
