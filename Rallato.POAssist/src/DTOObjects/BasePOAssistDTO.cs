@@ -35,9 +35,8 @@ using Rallato.Common.Helpers;
 
                 using var ms = new MemoryStream();
 
-                // ASCII encoding means characters outside that range cannot appear as-is in the
-                // output.
-                using (var writer = new XmlTextWriter(ms, Encoding.ASCII))
+                // UTF-8 encoding keeps all characters as-is in the output.
+                using (var writer = new XmlTextWriter(ms, new UTF8Encoding(false)))
                 {
                     if (writer.Settings != null)
                     {
