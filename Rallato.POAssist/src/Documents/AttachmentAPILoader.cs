@@ -71,18 +71,25 @@ namespace Rallato.POAssist.Documents
                     // Any entry for the same attachment is removed first, so adding again replaces
                     // the image rather than duplicating it.
                     DeleteItemFromOpenedZip(attachRecord, zip);
-                    zip.AppendOneFileOrDir(filePath, false);
+                    if (!zip.AppendOneFileOrDir(filePath, false))
+                    {
+                        throw new SI.IOException(zip.LastErrorText);
+                    }
                     // The archive is written before the temp file is deleted, because the appended
                     // entry refers to that file on disk.
-                    zip.WriteZipAndClose();
+                    if (!zip.WriteZipAndClose())
+                    {
+                        throw new SI.IOException(zip.LastErrorText);
+                    }
                     SI.File.Delete(filePath);
                     SetInheritPermissions(zip.FileName);
 
                 }
                 catch (Exception ex)
                 {
-                    // Failures are only logged. The caller is not told the image was not stored.
+                    // Failures are logged and passed on to the caller.
                     Console.WriteLine(String.Format("[E]CreateTempFileAndAddItToZIp() failed : {0}", ex));
+                    throw;
                 }
             }
         }
