@@ -50,7 +50,7 @@ namespace Rallato.POAssist.Documents
         public int GetKeyIdFileName(string fileName)
         {
             int ret = 0;
-            fileName = fileName.Substring(2, 7);
+            fileName = SI.Path.GetFileNameWithoutExtension(fileName).Substring(2);
 
             if ((fileName != null) && (fileName.Length >= 10))
             {
