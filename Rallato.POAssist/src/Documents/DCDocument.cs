@@ -162,9 +162,9 @@ namespace Rallato.POAssist.Documents
                 // it is compared.
                 if(Category != value)
                 {
-                    // Checks the category being replaced, not the new value: a document currently
-                    // in the reserved missing-category cannot be moved by this setter.
-                    if (DCDocumentCategory.IsMissingCategory(Category.Name))
+                    // Checks the new value: the reserved missing-category cannot be assigned by
+                    // this setter.
+                    if (DCDocumentCategory.IsMissingCategory(value.Name))
                         throw new InvalidOperationException("Reserved category may not be assigned to a normal document.");
                     _documentRecord.CategoryId = value.Key;
                     _docCategory = value;
@@ -412,7 +412,11 @@ namespace Rallato.POAssist.Documents
                     // its own.
                     result = DbUpdate();
                     LockPageFile();
-                    SavePageFile();
+                    if (!SavePageFile())
+                    {
+                        result.Result = EDBResult.GenericOperationFailure;
+                        result.AdditionalInfoText = "The page data couldn't be saved.";
+                    }
                     UnlockPageFile();
                     if (result.Result == EDBResult.SuccessWithInfo || result.Result == EDBResult.Success)
                     {
@@ -644,8 +648,8 @@ namespace Rallato.POAssist.Documents
         /// <summary>
         /// Moves the document to the unfiled area. The first attachment is reassigned to the
         /// unfiled entity, or an unfiled attachment is created if there is none, and every other
-        /// attachment is deleted. Exceptions are swallowed, and the result then reflects only the
-        /// validation or the last delete.
+        /// attachment is deleted. An exception makes the result a generic failure; otherwise the
+        /// result reflects only the validation or the last delete.
         /// </summary>
         public DBOpResult Unfile()
         {
@@ -676,9 +680,11 @@ namespace Rallato.POAssist.Documents
                     }
 
                 }
-                catch
+                catch (Exception e)
                 {
                     Console.WriteLine("Exception moving an document to unfiled");
+                    result.Result = EDBResult.GenericOperationFailure;
+                    result.AdditionalInfoText = e.Message;
                 }
                 _theMan.ResumeEvents();
             }
@@ -808,6 +814,8 @@ namespace Rallato.POAssist.Documents
                     bool result2 = DCDocumentLoader.GetStaticInstance.DeleteFile(_documentRecord.DocId);
                     _theMan.RemoveDocumentFromCache(this);
                 }
+                else
+                    result.Result = EDBResult.GenericOperationFailure;
             }
             return result;
         }
@@ -940,16 +948,25 @@ namespace Rallato.POAssist.Documents
                     // The page file is held open with a write handle, so the lock is released
                     // while the loader writes it. The nested lock depth is restored afterwards.
                     _locker.SuspendLock();
-                    done = _theMan.DocumentPageLoader.SavePageDocuments(this);
-                    // Keeps the stored page count in step with the file as soon as the file is
-                    // written.
-                    if (_documentRecord.Pages != _pagesInfo.Pages.Count)
+                    try
                     {
-                        _documentRecord.Pages = _pagesInfo.Pages.Count;
-                        _documentRecord.Update();
+                        done = _theMan.DocumentPageLoader.SavePageDocuments(this);
+                        // Keeps the stored page count in step with the file as soon as the file is
+                        // written.
+                        if (done)
+                        {
+                            if (_documentRecord.Pages != _pagesInfo.Pages.Count)
+                            {
+                                _documentRecord.Pages = _pagesInfo.Pages.Count;
+                                _documentRecord.Update();
+                            }
+                            _pagesInfo.Modified = false;
+                        }
                     }
-                    _pagesInfo.Modified = false;
-                    _locker.ResumeLock();
+                    finally
+                    {
+                        _locker.ResumeLock();
+                    }
                 }
             }
             catch (Exception e)
