@@ -78,11 +78,15 @@ namespace Rallato.POAssist.Documents
                 returnValue=Document.Diverge( out newDocument );
                 if( returnValue.Result==EDBResult.Success || returnValue.Result==EDBResult.SuccessWithInfo)
                 {
+                    var oldDocumentId=_attachmentRecord.DocumentId;
                     _attachmentRecord.DocumentId=newDocument.DocumentId;
                     returnValue=DbUpdate();
 
                     if(returnValue.Result!=EDBResult.Success && returnValue.Result!=EDBResult.SuccessWithInfo)
+                    {
                         newDocument.DbDelete();
+                        _attachmentRecord.DocumentId=oldDocumentId;
+                    }
                 }
             }
             catch( Exception e )
@@ -280,7 +284,7 @@ namespace Rallato.POAssist.Documents
         /// <summary>
         /// Signing locks the document at the signature date and then stores the signature id.
         /// Signing is refused when no signature is given or one is already present; the result then
-        /// stays Undefined. Exceptions are only logged and do not change the returned result.
+        /// stays Undefined. Exceptions are logged and returned as GenericOperationFailure.
         /// </summary>
         public DBOpResult SignAttachment( SignatureRecord signature )
         {
@@ -296,14 +300,22 @@ namespace Rallato.POAssist.Documents
                 {
                     // A document that is already locked is not updated again, and the earlier
                     // Success from Validate carries through so the attachment is still signed.
-                    if( Document.IsLocked == false && Document.Validate( EValidationOperation.UpdateRecord ).Result == EDBResult.Success )
+                    if( Document.IsLocked == false )
+                        returnValue = Document.Validate( EValidationOperation.UpdateRecord );
+                    if( Document.IsLocked == false && returnValue.Result == EDBResult.Success )
                     {
                         Document.LockedDate = signature.SignedDate;
                         // The update flag is raised only around this one DbUpdate so the lock date
                         // can be written to a document that is otherwise treated as locked.
                         Document.AllowUpdateEvenIfLocked = true;
-                        returnValue = Document.DbUpdate();
-                        Document.AllowUpdateEvenIfLocked = false;
+                        try
+                        {
+                            returnValue = Document.DbUpdate();
+                        }
+                        finally
+                        {
+                            Document.AllowUpdateEvenIfLocked = false;
+                        }
                     }
                     if( returnValue.Result == EDBResult.Success )
                     {
@@ -320,6 +332,8 @@ namespace Rallato.POAssist.Documents
             catch( Exception intException )
             {
                 System.Console.WriteLine( "An error occured while updating the signature : "+intException.Message );
+                returnValue.Result = EDBResult.GenericOperationFailure;
+                returnValue.AdditionalInfoText = intException.Message;
             }                
 
             _theMan.ResumeEvents();
@@ -414,7 +428,9 @@ namespace Rallato.POAssist.Documents
                     _theMan.SuspendEvents();
                     try
                     {
-                        if( _attachmentRecord.Delete(con) )
+                        if( !_attachmentRecord.Delete(con) )
+                            returnValue.Result = EDBResult.GenericOperationFailure;
+                        else
                         {
                             _theMan.RemoveAttachmentFromCache( this );                         
                             if(doc == null)
@@ -509,7 +525,7 @@ namespace Rallato.POAssist.Documents
                         returnValue.AdditionalInfoText = "A document cannot be deleted while the page file is locked.";
                         returnValue.Result = EDBResult.NotInValidStateForDeletion;
                     }                    
-                    else if (Entity.AttachmentKey.Type == EAttachmentEntityType.Patient && Document.HasElectronicAttachments)
+                    else if (Document != null && Entity.AttachmentKey.Type == EAttachmentEntityType.Patient && Document.HasElectronicAttachments)
                     {                      
                         returnValue.AdditionalInfoText = "Unable to delete document because is attached to one or more insurance claims.\nAll attachments must be removed before deleting a document.";
                         returnValue.Result = EDBResult.NotInValidStateForDeletion;
