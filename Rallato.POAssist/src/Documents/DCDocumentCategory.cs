@@ -168,8 +168,7 @@ namespace Rallato.POAssist.Documents
         }
 
         /// <summary>
-        /// Errors from the insert are logged but not reflected in the result, so a thrown insert
-        /// can still return the validation result.
+        /// Errors from the insert are logged and reported as a failed result.
         /// </summary>
         public DBOpResult DbAdd(Connection con)
         {
@@ -193,6 +192,8 @@ namespace Rallato.POAssist.Documents
             catch (System.Exception ex)
             {
                 Console.WriteLine("Error, Adding new document category :" + ex.Message);
+                retVal.Result = EDBResult.GenericOperationFailure;
+                retVal.AdditionalInfoText = "Document Category could not be added";
             }
             return retVal;
         }
@@ -269,10 +270,16 @@ namespace Rallato.POAssist.Documents
                         retVal.AdditionalInfoText = Name + " is a reserved name and may not be used";
                         break;
                     }
+                    else if (_theMan.IsCategoryNameInUse(Name, this))
+                    {
+                        retVal.AdditionalInformation = EDBAdditionalInformation.DatabaseConstraintFailed;
+                        retVal.AdditionalInfoText = "The category name " + Name + " is already in use";
+                        break;
+                    }
                     retVal.Result = EDBResult.Success;
                     break;
                 case EValidationOperation.UpdateRecord:
-                    // Update checks the name for duplicates, but add does not.
+                    // Update checks the name for duplicates, as add does.
                     if (_theMan.IsCategoryNameInUse(Name, this))
                     {
                         retVal.AdditionalInformation = EDBAdditionalInformation.DatabaseConstraintFailed;
