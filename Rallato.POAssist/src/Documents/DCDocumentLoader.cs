@@ -177,14 +177,18 @@ namespace Rallato.POAssist.Documents
             List<DCPage> pages = pagesData.Pages;
             // The list can grow during the loop when a TIFF is split, so the count is read on
             // every pass.
+            int splitOffset = 0;
             for (int pageIndex = 0; pageIndex < pages.Count; pageIndex++)
             {
                 DCPage pageInfo = pages[pageIndex];
                 ZipEntry pageEntry;
                 string pagefileName;
-                // The entry can be null when a page is missing; only the text formats below use it
-                // without a null check.
-                pageEntry = GetEntryForPageNumber(zip, pageIndex + 1, out pagefileName);
+                // The entry can be null when a page is missing; such a page is skipped.
+                pageEntry = GetEntryForPageNumber(zip, pageIndex + 1 - splitOffset, out pagefileName);
+                if (pageEntry == null)
+                {
+                    continue;
+                }
 
                 switch (pageInfo.Type)
                 {
@@ -201,6 +205,7 @@ namespace Rallato.POAssist.Documents
                                 // Skips past the inserted pages so that the split pages are not
                                 // treated as TIFFs again.
                                 pageIndex = pageIndex + (newPages.Count - 1);
+                                splitOffset += newPages.Count - 1;
                             }
                         }
                         break;
@@ -438,8 +443,8 @@ namespace Rallato.POAssist.Documents
         }
 
         /// <summary>
-        /// Writes every page into a fresh archive. Note that the metadata is written from
-        /// document.Pages before deduplication, while the page entries come from the prepared list.
+        /// Writes every page into a fresh archive. Both the metadata and the page entries come
+        /// from the prepared list.
         /// </summary>
         public bool SavePageDocuments(DCDocument document)
         {
@@ -457,6 +462,7 @@ namespace Rallato.POAssist.Documents
                     DCXML pagesData = new DCXML();
                     pagesData.Pages = document.Pages;
                     List<DCPage> pagesForMetaData = PrepDocumentPagesBeforeWrite(document);
+                    pagesData.Pages = pagesForMetaData;
                     AddMetaDataFileToZip(zip, pagesData);
 
                     int pageNumber = 1;
@@ -541,12 +547,12 @@ namespace Rallato.POAssist.Documents
             }
             File.Copy(page.PageData as string, originalFileName, true);
             zip.AppendFiles(originalFileName, false);
-            // Re-copies the page to a fresh unpacked name. Only the first page's PageData is
-            // repointed, whichever page was written.
-            string unpackedFile = GenerateNewPageFileName(document.Pages[0], pagefileName);
+            // Re-copies the page to a fresh unpacked name and repoints the written page's
+            // PageData to it.
+            string unpackedFile = GenerateNewPageFileName(page, pagefileName);
             File.Copy(originalFileName, unpackedFile, true);
 
-            document.Pages[0].PageData = unpackedFile;
+            page.PageData = unpackedFile;
         }
 
         /// <summary>
