@@ -167,6 +167,11 @@ namespace Rallato.POAssist.Documents
             catch (Exception ex)
             {
                 Console.WriteLine("An error occurred loading the documents for the category : " + ex.Message);
+                if (cat == null || !cat.IsReservedCategory)
+                {
+                    ResumeEvents();
+                    throw;
+                }
             }
 
             // The exception for a reserved category is caught above, so events are always resumed
@@ -238,7 +243,7 @@ namespace Rallato.POAssist.Documents
                 }
 
                 // If none of the files were usable, no document or attachment is written.
-                if (dc.Pages == null || dc.Pages.Count == 0) return new DBOpResult(EDBResult.GenericOperationFailure);
+                if (dc.Pages == null || dc.Pages.Count == 0) { ResumeEvents(); return new DBOpResult(EDBResult.GenericOperationFailure); }
 
                 ret = dc.DbAdd();
 
@@ -767,16 +772,13 @@ namespace Rallato.POAssist.Documents
                 {
                     DocCategoryRecord rec = new DocCategoryRecord();
 
-                    // The loaded record is used only to test that the category exists. The reload
-                    // and Refresh that follow clear all caches, so this call still returns null,
-                    // and the category is found in the reloaded cache on a later call.
+                    // The loaded record is used to build the category, which is added to the
+                    // category cache and returned.
                     if (rec.Load<DocCategoryRecord>(categoryId))
                     {
-                        // Loaded a category only, repopulate the category cache
-                        this.PopulateCategoryCache();
-                        // Refresh clears every cache, documents and attachments included, not just
-                        // categories.
-                        this.Refresh();
+                        // Loaded a category only, add it to the category cache
+                        retCat = new DCDocumentCategory(this, rec);
+                        AddCategoryToCache(retCat);
                     }
                     else
                     {
@@ -910,7 +912,7 @@ namespace Rallato.POAssist.Documents
                 {
                     // The found or created category is kept in a field that PurgeCaches does not
                     // reset, so it survives Clear and Refresh.
-                    _econsentCategory = _cachedCategories.FirstOrDefault(x => string.Compare(x.Name, "Treatment Planner Consent Forms") == 0);
+                    _econsentCategory = Categories.FirstOrDefault(x => string.Compare(x.Name, "Treatment Planner Consent Forms") == 0);
                     if(_econsentCategory == null)
                     {
                         // The category is created as reserved, so it never appears among the
