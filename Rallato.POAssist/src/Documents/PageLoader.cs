@@ -92,8 +92,8 @@ namespace Rallato.POAssist.Documents
 
         /// <summary>
         /// Tries the given password first and then alternate passwords at positions 0, 1 and so on
-        /// until one validates. Throws when the alternates run out. When OpenZip fails, the archive
-        /// is returned unvalidated.
+        /// until one validates. Throws when the alternates run out. Throws when OpenZip fails on an
+        /// existing file; a missing file gives the archive unopened.
         /// </summary>
         protected Zip OpenZipForRead(string fileName, string password)
         {
@@ -115,6 +115,11 @@ namespace Rallato.POAssist.Documents
                 }
                 // The current password counts as used only when no alternate password was needed.
                 LastOpenedFileUsedCurrentPassword = num == 0;
+            }
+            else if (File.Exists(fileName))
+            {
+                zip.Dispose();
+                throw new Exception("Unable to open " + fileName);
             }
             return zip;
         }
