@@ -224,9 +224,8 @@ namespace Rallato.POAssist.EOB
 
         public DBOpResult Reload(Connection con)
         {
-            // Calls Refresh() with no arguments, so the con passed in is not used and the refresh
-            // runs with a null connection.
-            this.Refresh();
+            // Passes the given con on to Refresh, so the refresh runs on the caller's connection.
+            this.Refresh(con);
             return new DBOpResult(EDBResult.Success);
         }
 
