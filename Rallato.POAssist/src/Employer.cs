@@ -568,7 +568,7 @@ namespace Rallato.POAssist
                     if (_patient != null && _patient.EmployerId != 0)
                         result = _employerRecord.Load<Rallato.PORep.EmployerRecord>(_patient.EmployerId, con);
                     else
-                        if (_employerRecord.EmployerId != 0)
+                        if (_patient == null && _employerRecord.EmployerId != 0)
                             result = _employerRecord.Load<Rallato.PORep.EmployerRecord>(_employerRecord.EmployerId, con);
                         else
                             this._employerRecord = new EmployerRecord();
