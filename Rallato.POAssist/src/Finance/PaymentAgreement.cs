@@ -137,7 +137,8 @@ namespace Rallato.POAssist.Finance
         /// </summary>
         public void AppendToTodaysNote(string noteToAdd, bool bAddCRLFifNeeded)
         {
-            _todaysNote = PaymentAgreementNotesRecord.GetPmtAgreementNoteForGuar(_pmtAgreement.GuarId, DateTime.Now);
+            if (_todaysNote == null)
+                _todaysNote = PaymentAgreementNotesRecord.GetPmtAgreementNoteForGuar(_pmtAgreement.GuarId, DateTime.Now);
             if (_todaysNote == null)
             {
                 _todaysNote = new PaymentAgreementNotesRecord();
@@ -220,6 +221,7 @@ namespace Rallato.POAssist.Finance
                     // sent as 0.
                     int bal = (int) Math.Truncate(PABalance*100);
                     PaymentAgreement.DTXUTIL_Total_UpdatePmtAgreement(Patient.PrimaryProviderId, bal,0);
+                    _originalBalance = PABalance;
                 }
             }
             return result;
@@ -252,6 +254,7 @@ namespace Rallato.POAssist.Finance
                     _pmtAgreement.RefreshPaymentAgreementInfo();
                     int newbal  = (int) (RemainingBalance*100);
                     PaymentAgreement.DTXUTIL_Total_UpdatePmtAgreement(Patient.PrimaryProviderId, newbal, origbal);
+                    _originalBalance = RemainingBalance;
                 }
             }
             return result;
@@ -358,7 +361,7 @@ namespace Rallato.POAssist.Finance
                         Result.AdditionalInfoText       = PaymentAgreement.PAYMENT_AGREEMENT_ERROR_PAYMENT_AMOUNT.ToString() + ":"  + "Payment amount is more that what is owed.";
 
                     // A single payment may include the finance charge
-                    else if (PmtCount == 1 && PmtAmount > (PABalance + PaymentAgreementHelper.CalcInterest((PABalance), FinanceCharge / 12)))
+                    else if (PmtCount == 1 && PmtAmount > (PABalance + PaymentAgreementHelper.CalcInterest((PABalance), FinanceCharge)))
                         Result.AdditionalInfoText = PaymentAgreement.PAYMENT_AGREEMENT_ERROR_PAYMENT_AMOUNT.ToString() + ":" + "Payment amount is more that what will be owed.";
 
                     else
