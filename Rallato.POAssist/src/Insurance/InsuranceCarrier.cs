@@ -762,7 +762,7 @@ namespace Rallato.POAssist.Insurance
         }
 
         /// <summary>
-        /// The record's Update is called without the con argument. Events are raised only when the
+        /// The record's Update is called with the con argument. Events are raised only when the
         /// update succeeds.
         /// </summary>
         public DBOpResult DbUpdate(Connection con)
@@ -770,7 +770,7 @@ namespace Rallato.POAssist.Insurance
             DBOpResult result = Validate(EValidationOperation.UpdateRecord);
             if (result.Result == EDBResult.Success || result.Result == EDBResult.SuccessWithInfo)
             {
-                if (!_record.Update())
+                if (!_record.Update(con))
                 {
                     result.Result = EDBResult.GenericOperationFailure;
                 }
