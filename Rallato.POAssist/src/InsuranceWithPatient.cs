@@ -630,8 +630,8 @@ namespace Rallato.POAssist
         }
 
         /// <summary>
-        /// The related data is saved before the patient row is inserted, and its result is ignored
-        /// here, so a failed carrier save does not stop the insert. A new GUID is assigned on every
+        /// The related data is saved before the patient row is inserted, and a failed carrier save
+        /// stops the insert and its result is returned. A new GUID is assigned on every
         /// call, and the changed event fires only when the insert succeeds.
         /// </summary>
         public DBOpResult DbAdd(Connection con)
@@ -639,7 +639,9 @@ namespace Rallato.POAssist
             DBOpResult dr = this.Validate(EValidationOperation.AddRecord);
             if (dr.Result == EDBResult.Success || dr.Result == EDBResult.SuccessWithInfo)
             {
-                this.SaveRelatedData(con);
+                dr = this.SaveRelatedData(con);
+                if (dr.Result != EDBResult.Success && dr.Result != EDBResult.SuccessWithInfo)
+                    return dr;
                 
                 _patient.GuidId = Guid.NewGuid().ToString();
                 
@@ -700,8 +702,8 @@ namespace Rallato.POAssist
 
 		/// <summary>
 		/// Only add and update are checked. The rules are a last name, then a first name, then a
-		/// primary provider, and only the first missing one is reported. Any other operation, such
-		/// as ReloadRecord, falls through and returns ValidationFailed. A null name or provider is
+		/// primary provider, and only the first missing one is reported. ReloadRecord always
+		/// succeeds. Any other operation falls through and returns ValidationFailed. A null name or provider is
 		/// not equal to String.Empty, so it passes.
 		/// </summary>
 		public DBOpResult Validate(EValidationOperation eOperation)
@@ -734,6 +736,9 @@ namespace Rallato.POAssist
 						dres.AdditionalInfoText = "Patient doesn't have last name";
 					}
 					break;
+				case EValidationOperation.ReloadRecord:
+					dres.Result = EDBResult.Success;
+					break;
 			}
 			return dres;
 		}
@@ -744,8 +749,7 @@ namespace Rallato.POAssist
 		}
 		public DBOpResult Reload(Connection con)
 		{
-			// Validate never returns success for ReloadRecord, so this Refresh call is not reached
-			// and the ValidationFailed result is always returned.
+			// Validate always returns success for ReloadRecord, so the data is refreshed.
 			DBOpResult dr = this.Validate(EValidationOperation.ReloadRecord);
 			if (dr.Result == EDBResult.Success || dr.Result == EDBResult.SuccessWithInfo)
 			{
