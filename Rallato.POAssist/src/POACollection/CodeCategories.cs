@@ -94,9 +94,11 @@ namespace Rallato.POAssist.POACollection {
 			} else {
 				CurrentIndex = categoryId;
 			}
-			// The result is null when no category matches, and the Description access below then
-			// throws, so callers must pass an id that exists.
+			// The result is null when no category matches, and an empty name is returned then.
 			object obj = CodeCategories.ListBinarySearcher.FastFind(CatsCollection, new ListBinarySearcher.Comparer(this.FindByCategoryId), categoryId, CurrentIndex);
+			if (obj == null) {
+				return string.Empty;
+			}
 
 			if (eType == ECategoryType.Procedure) {
 				return ((obj as ProcCodeCatRecord).Description);
