@@ -44,10 +44,12 @@ namespace Rallato.POAssist.POACollection
 
 		private bool _updateFamilyMembers;
 		internal Family(Patient loader, bool updateFamilyMembers)
-			: this(loader) {
-				// This runs after the chained constructor has already loaded the family, so the
-				// flag has no effect on that load.
+			: this() {
+				// The flag is set before the family is loaded, so it applies to that load.
 				_updateFamilyMembers = updateFamilyMembers;
+				this._loader = loader;
+				this.LoadFamily(loader.GuarantorId);
+				this.UpdateMemberReference(loader);
 			}
 		/// <summary>
 		/// Private constructor used to create a new class without information.
@@ -121,8 +123,8 @@ namespace Rallato.POAssist.POACollection
 			EntityCollection<PatientRecord> family = PatientRecord.LoadFamily(guarantorId);
 			_familyArray = new List<Patient>();
 			foreach (PatientRecord pr in family) {
-				// This flag is always false while LoadFamily runs from the constructors, so the
-				// one-argument Patient constructor is used.
+				// When this flag is set, members are built with a reference to this family;
+				// otherwise the one-argument Patient constructor is used.
 				if (_updateFamilyMembers) {
 					_familyArray.Add(new Patient(pr, this));
 				}
