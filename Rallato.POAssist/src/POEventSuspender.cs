@@ -116,6 +116,10 @@ namespace Rallato.POAssist
 					default:
 						_eventInfo.Reason = e.Reason;
 						_eventInfo.Specifics = e.Specifics;
+						_modifiedItems.Clear();
+						if ( e.ModifiedObjects != null )
+							foreach ( object o in e.ModifiedObjects )
+								_modifiedItems.Add( o );
 						break;
 
 					case EInfoChangedReason.SpecificDataModified:
