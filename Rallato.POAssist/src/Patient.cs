@@ -336,6 +336,7 @@ namespace Rallato.POAssist
             if (_byReferralPatientMostRecent != null) { _byReferralPatientMostRecent = null; }
             if (_byReferralDrOtherMostRecent != null) { _byReferralDrOtherMostRecent = null; }
             if (_toReferrals != null) { _toReferrals.Clear(FireClearEvent); }
+            _toReferralMostRecent = null;
             if (_address != null) { _address = null; }
             if (_appointments != null) { _appointments.Clear(FireClearEvent); }
             if (_medAlertNote != null) { _medAlertNote = null; }
@@ -492,6 +493,7 @@ namespace Rallato.POAssist
             _byReferralPatientMostRecent = null;
             _byReferralDrOtherMostRecent = null;
             _toReferrals = null;
+            _toReferralMostRecent = null;
 
             _address = null;
             _employer = null;
@@ -1240,7 +1242,7 @@ namespace Rallato.POAssist
             var klugedPatient = new Rallato.POAssist.Patient(PatientId);
             if (klugedPatient.MedicalAlertMask != this.MedicalAlertMask)
             {
-                _patient.MedicalAlertMask = klugedPatient.MedicalAlertMask;
+                this.MedicalAlertMask = klugedPatient.MedicalAlertMask;
                 OnInfoChanged(new POAEventArgs(EInfoChangedReason.SpecificDataModified));
             }
         }
@@ -2044,7 +2046,7 @@ namespace Rallato.POAssist
         {
             get
             {
-                if (ChartNum.Length > 0) { return string.Format("{0} [{1}]", this.Name_LFMP, this._patient.ChartNum); }
+                if (!string.IsNullOrEmpty(ChartNum)) { return string.Format("{0} [{1}]", this.Name_LFMP, this._patient.ChartNum); }
                 return this.Name_LFMP;
             }
         }
@@ -2674,7 +2676,11 @@ namespace Rallato.POAssist
             DBOpResult rv = Validate(EValidationOperation.AddRecord);
             if (rv.Result == EDBResult.Success || rv.Result == EDBResult.SuccessWithInfo)
             {
-                SaveRelatedData(con);
+                rv = SaveRelatedData(con);
+                if (rv.Result != EDBResult.Success && rv.Result != EDBResult.SuccessWithInfo)
+                {
+                    return rv;
+                }
 
                 // Every add stamps a new GUID, overwriting any identifier set earlier.
                 _patient.GuidId = Guid.NewGuid().ToString();
@@ -2757,8 +2763,8 @@ namespace Rallato.POAssist
         /// <param name="eOperation"></param>
         public DBOpResult Validate(EValidationOperation eOperation)
         {
-            // Only AddRecord and UpdateRecord can succeed. Any other operation returns
-            // ValidationFailed.
+            // Only AddRecord, UpdateRecord and ReloadRecord can succeed. Any other operation
+            // returns ValidationFailed.
             DBOpResult rv = new DBOpResult(EDBResult.ValidationFailed);
 
             if (eOperation == EValidationOperation.AddRecord || eOperation == EValidationOperation.UpdateRecord)
@@ -2768,6 +2774,8 @@ namespace Rallato.POAssist
                 {
                     return rv;
                 }
+
+                rv.Result = EDBResult.ValidationFailed;
 
                 // Checks run in the order last name, first name, provider, and only the first
                 // missing field is reported.
@@ -2793,6 +2801,10 @@ namespace Rallato.POAssist
                 {
                     rv.AdditionalInfoText = "Patient doesn't have last name";
                 }
+            }
+            else if (eOperation == EValidationOperation.ReloadRecord)
+            {
+                rv.Result = EDBResult.Success;
             }
 
             return rv;
