@@ -117,6 +117,14 @@ namespace Rallato.POAssist.Progress
             bool bToothChanged;
             ChangeInfo = null;
 
+            POAssistCancelEventArgs ebe = new POAssistCancelEventArgs(this, EPOAEventSpecifics.PrimPermChange);
+            if (bFireEvent)
+            {
+                this.OnInfoChanging(ebe);
+                if (ebe.Cancel)
+                    return bUpdateSuccessfull;
+            }
+
             if (rec.ChangeDate.Date.ToShortDateString() == Connection.GetTheServerTime().ToShortDateString())
             {
                 // this must be the current date record, update it
@@ -140,28 +148,19 @@ namespace Rallato.POAssist.Progress
             {
                 if (bUpdateSuccessfull)
                 {
-                    if (bFireEvent)
+                    if (!ebe.Cancel)
                     {
-                        POAssistCancelEventArgs ebe = new POAssistCancelEventArgs(this, EPOAEventSpecifics.PrimPermChange);
+                        // this function may have been called to force a refresh so only report changed
+                        // teeth if there were some
+                        POAEventArgs ev = new POAEventArgs(EInfoChangedReason.SpecificDataModified,
+                                  EPOAEventSpecifics.PrimPermChange);
+                        ev.ModifiedObjects = new object[] {
+                        new ToothChangeInfo(toothPosition, GetDentitionState(toothPosition)  == EDentitionState.Permanent ?
+                        EDentitionState.Permanent : EDentitionState.Primary)};
+                        ChangeInfo = ev.ModifiedObjects[0] as ToothChangeInfo;
                         if (bFireEvent)
                         {
-                            this.OnInfoChanging(ebe);
-                        }
-
-                        if (!ebe.Cancel)
-                        {
-                            // this function may have been called to force a refresh so only report changed
-                            // teeth if there were some
-                            POAEventArgs ev = new POAEventArgs(EInfoChangedReason.SpecificDataModified,
-                                      EPOAEventSpecifics.PrimPermChange);
-                            ev.ModifiedObjects = new object[] {
-                            new ToothChangeInfo(toothPosition, GetDentitionState(toothPosition)  == EDentitionState.Permanent ?
-                            EDentitionState.Permanent : EDentitionState.Primary)};
-                            ChangeInfo = ev.ModifiedObjects[0] as ToothChangeInfo;
-                            if (bFireEvent)
-                            {
-                                OnInfoChanged(ev);
-                            }
+                            OnInfoChanged(ev);
                         }
                     }
                 }
@@ -270,8 +269,8 @@ namespace Rallato.POAssist.Progress
 
         private DentitionRecord GetDentitionRecordForDate(DateTime asofDate)
         {
-            // asofDate is cut to midnight while stored ChangeDates keep their time, so a record
-            // saved later on that same day is not matched.
+            // asofDate and the stored ChangeDates are compared by date only, so a record saved
+            // later on that same day is matched.
             asofDate = asofDate.Date;
 
             if (null == _dentitionRecords)
@@ -287,7 +286,7 @@ namespace Rallato.POAssist.Progress
             // first change returns record 0.
             while (i-- > 0)
             {
-                if (_dentitionRecords[i].ChangeDate <= asofDate)
+                if (_dentitionRecords[i].ChangeDate.Date <= asofDate)
                     break;
             }
             if (-1 == i)
