@@ -2170,6 +2170,7 @@ namespace Rallato.POAssist.Progress.Items
 					if (this.DoesSomeoneWantToPreventThis(patient, EPOAEventSpecifics.ExistingItemModified))
 					{
 						retVal.Result = EDBResult.OperationCanceled;
+						patient.Progress.Items.ResumeEvents();
 						return retVal;
 					}
 
@@ -2188,6 +2189,7 @@ namespace Rallato.POAssist.Progress.Items
 					}
 					catch (Exception E)
 					{
+						retVal.Result = EDBResult.GenericOperationFailure;
 						Console.WriteLine(string.Format("Error setting procedure[{0}] status to complete : {1} ", this.Procedure.ProcedureId, E.Message));
                     }
 
