@@ -18,12 +18,12 @@ namespace Rallato.POAssist.Progress.Items
     {
         internal ProgressItemContainerArray() { }
         /// <summary>
-        /// Both constructors forward to AddEntityCollectionElements; List&lt;T&gt; implements
-        /// IList, so this one calls the same IList overload.
+        /// The container-list constructor adds its containers directly; the IList constructor
+        /// forwards to AddEntityCollectionElements to build containers from records.
         /// </summary>
         internal ProgressItemContainerArray(List<IProgressItemContainer> ec)
         {
-            this.AddEntityCollectionElements(ec);
+            this.AddRange(ec);
         }
         internal ProgressItemContainerArray(IList ec)
         {
