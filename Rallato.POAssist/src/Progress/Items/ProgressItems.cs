@@ -115,10 +115,10 @@ namespace Rallato.POAssist.Progress.Items
 
             foreach (IProgressItemContainer pic in newItems)
             {
-                if (pic is ProcedureContainer)
+                if (pic is ProcedureContainer && _loadedProcedures != null)
                 {
-                    // Unlike AddRange, this has no null check. Removing a procedure or a note
-                    // before its category has loaded throws NullReferenceException.
+                    // As in AddRange, a procedure or a note is skipped here when its category has
+                    // not loaded yet.
                     if (_loadedProcedures.Contains(pic))
                     {
                         _loadedProcedures.Remove(pic);
@@ -141,7 +141,7 @@ namespace Rallato.POAssist.Progress.Items
                         }
                     }
                 }
-                if (pic is ClinicalNoteContainer)
+                if (pic is ClinicalNoteContainer && _clinicalNotes != null)
                 {
                     if (_clinicalNotes.Contains(pic))
                     {
@@ -193,10 +193,8 @@ namespace Rallato.POAssist.Progress.Items
             get
             {
                 //Load
-                this.Load(null, EProgressFilterMask.PerioExams);
-                // When the patient id is zero, Load skips loading, so _perioExams stays null and
-                // ToArray throws.
-                return _perioExams.ToArray();
+                // When the patient id is zero, Load skips loading and an empty array is returned.
+                return this.LoadByFilter(EProgressFilterMask.PerioExams).ToArray();
             }
         }
         /// <summary>
@@ -452,10 +450,24 @@ namespace Rallato.POAssist.Progress.Items
                             else
                                 _loadedProcedures.AddEntityCollectionElements(pprs);
                         }
+
+                    //If we need to load pre-authorizations...
+                    if ((emask & EProgressFilterMask.PreAuth) != EProgressFilterMask.None)
+                        //If we've not already loaded them...
+                        if ((_emask & EProgressFilterMask.PreAuth) == EProgressFilterMask.None)
+                        {
+                            EntityCollection<PORep.Progress.ProcedureRecord> pprs = PORep.Progress.ProcedureRecord.LoadByChartStatusForPatient(con, patId, EChartStatus.PreAuth);
+                            if ((emask & EProgressFilterMask.ProgressNotes) != EProgressFilterMask.None)
+                                PORep.Progress.ProcedureRecord.LoadProgressNotes(con, pprs);
+                            if (_loadedProcedures == null)
+                                _loadedProcedures = new ProgressItemContainerArray(pprs);
+                            else
+                                _loadedProcedures.AddEntityCollectionElements(pprs);
+                        }
                 }
             }
-            // The merge happens even when nothing was loaded. For example, a PreAuth request with
-            // no PreAuth load step still sets that bit.
+            // The merge happens even when nothing was loaded, for example when the patient id is
+            // zero.
             _emask |= emask;
         }
 
