@@ -66,6 +66,10 @@ namespace Rallato.POAssist.Progress.Mouth
 						case EPaintType.EgressionPerformed:
 						case EPaintType.NotReplanted:
 						case EPaintType.RootReimplant:
+							if (IsRootOrLesionType(b.PaintType))
+							{
+								break;
+							}
 							return 1;
 						}
 					}
@@ -171,6 +175,29 @@ namespace Rallato.POAssist.Progress.Mouth
 					return 1;
 				}
 				return 0;
+			}
+
+			private static bool IsRootOrLesionType(EPaintType paintType)
+			{
+				switch (paintType)
+				{
+				case EPaintType.NonPulpSoftTissueGrowth:
+				case EPaintType.ImpactedDistal:
+				case EPaintType.ImpactedMesial:
+				case EPaintType.PeriapicalLesion:
+				case EPaintType.RootPerioLesion:
+				case EPaintType.PerioPostSurgery:
+				case EPaintType.InternalResorption:
+				case EPaintType.ExternalResorption:
+				case EPaintType.Dens_Evagin:
+				case EPaintType.Dens_Invagin:
+				case EPaintType.EgressionPerformed:
+				case EPaintType.NotReplanted:
+				case EPaintType.RootReimplant:
+					return true;
+				default:
+					return false;
+				}
 			}
 		}
 
@@ -533,27 +560,27 @@ namespace Rallato.POAssist.Progress.Mouth
 		/// </summary>
 		public static short GetPositionFromString(string positionString)
 		{
-			if (positionString.ToUpper().CompareTo("UR") == 0 || positionString.ToUpper().CompareTo("10") == 0 || positionString.ToUpper().CompareTo("UP") == 0 || positionString.ToUpper().CompareTo("01") == 0 || positionString.ToUpper().CompareTo("S1") == 0)
+			if (positionString.ToUpper().CompareTo("UR") == 0 || positionString.ToUpper().CompareTo("10") == 0 || positionString.ToUpper().CompareTo("UP") == 0 || positionString.ToUpper().CompareTo("01") == 0 || positionString.ToUpper().CompareTo("03") == 0 || positionString.ToUpper().CompareTo("S1") == 0)
 			{
 				return 1;
 			}
-			if (positionString.ToUpper().CompareTo("UL") == 0 || positionString.ToUpper().CompareTo("20") == 0 || positionString.ToUpper().CompareTo("LO") == 0 || positionString.ToUpper().CompareTo("02") == 0 || positionString.ToUpper().CompareTo("S2") == 0)
+			if (positionString.ToUpper().CompareTo("UL") == 0 || positionString.ToUpper().CompareTo("20") == 0 || positionString.ToUpper().CompareTo("LO") == 0 || positionString.ToUpper().CompareTo("02") == 0 || positionString.ToUpper().CompareTo("04") == 0 || positionString.ToUpper().CompareTo("S2") == 0)
 			{
 				return 2;
 			}
-			if (positionString.ToUpper().CompareTo("LL") == 0 || positionString.ToUpper().CompareTo("30") == 0 || positionString.ToUpper().CompareTo("03") == 0 || positionString.ToUpper().CompareTo("S3") == 0)
+			if (positionString.ToUpper().CompareTo("LL") == 0 || positionString.ToUpper().CompareTo("30") == 0 || positionString.ToUpper().CompareTo("05") == 0 || positionString.ToUpper().CompareTo("S3") == 0)
 			{
 				return 3;
 			}
-			if (positionString.ToUpper().CompareTo("LR") == 0 || positionString.ToUpper().CompareTo("40") == 0 || positionString.ToUpper().CompareTo("04") == 0 || positionString.ToUpper().CompareTo("S4") == 0)
+			if (positionString.ToUpper().CompareTo("LR") == 0 || positionString.ToUpper().CompareTo("40") == 0 || positionString.ToUpper().CompareTo("06") == 0 || positionString.ToUpper().CompareTo("S4") == 0)
 			{
 				return 4;
 			}
-			if (positionString.ToUpper().CompareTo("S5") == 0 || positionString.ToUpper().CompareTo("05") == 0)
+			if (positionString.ToUpper().CompareTo("S5") == 0 || positionString.ToUpper().CompareTo("07") == 0)
 			{
 				return 5;
 			}
-			if (positionString.ToUpper().CompareTo("S6") == 0 || positionString.ToUpper().CompareTo("06") == 0)
+			if (positionString.ToUpper().CompareTo("S6") == 0 || positionString.ToUpper().CompareTo("08") == 0)
 			{
 				return 6;
 			}
@@ -868,7 +895,7 @@ namespace Rallato.POAssist.Progress.Mouth
 				Object[] modifiedObjects = e.ModifiedObjects;
 				foreach (object obj in modifiedObjects)
 				{
-					if (obj is ProcedureContainer procedureContainer)
+					if (obj is ProcedureContainer procedureContainer && procedureContainer.GetProcedureCode() != null)
 					{
 						switch (procedureContainer.GetProcedureCode().TreatmentArea)
 						{
