@@ -58,13 +58,12 @@ namespace Rallato.POAssist.Progress {
         // Raises a change only when the new info differs memberwise, so assigning equal data fires
         // no event.
         if (!_relatedReffalInfo.CompareMemberwise(value)) {
-          // The claim record is updated from the referral info held before the assignment below,
-          // read through the patient rather than this field.
-          if (_linkedPatient.Progress.ReferralInfo.ProviderReferralType == EProviderReferralType.PatientClaim) {
+          // The claim record is updated from the newly assigned referral info.
+          if (value.ProviderReferralType == EProviderReferralType.PatientClaim) {
             _linkedPatient.UpdateClaimInfoRec(
-              _linkedPatient.Progress.ReferralInfo.ReferralId,
-              _linkedPatient.Progress.ReferralInfo.ReferralIdNumber,
-              _linkedPatient.Progress.ReferralInfo.ReferralNumberType);
+              value.ReferralId,
+              value.ReferralIdNumber,
+              value.ReferralNumberType);
           }
 
           _relatedReffalInfo = value;
