@@ -310,12 +310,18 @@ namespace Rallato.POAssist.Progress {
     }
 
     /// <summary>
-    /// Moves to another progress items object but keeps the handler on the earlier one and adds
-    /// none to the new one.
+    /// Moves to another progress items object, moving the handler from the earlier one to the
+    /// new one.
     /// </summary>
     public void Select(ProgressItems progressItems)
     {
+      if (_linkedProgressItems != null) {
+        _linkedProgressItems.InfoChangedEvent -= new InfoChanged(ProgressItems_InfoChangedEvent);
+      }
       _linkedProgressItems = progressItems;
+      if (_linkedProgressItems != null) {
+        _linkedProgressItems.InfoChangedEvent += new InfoChanged(ProgressItems_InfoChangedEvent);
+      }
       OnFilterModified(new POAEventArgs(EInfoChangedReason.NewObjectSelected));
     }
 
