@@ -375,10 +375,12 @@ namespace Rallato.POAssist.Progress.TxCases
 					    if(_patientSignature != null)
 					    {
 						    _patientSignature.Delete(con);
+						    _signedConsentRecord.PatientSignatureId = 0;
 					    }
 					    if(_practiceSignature != null)
 					    {
 						    _practiceSignature.Delete(con);
+						    _signedConsentRecord.PraticeSignatureId = 0;
 					    }
 					}
 				}
@@ -415,6 +417,7 @@ namespace Rallato.POAssist.Progress.TxCases
 					if(_patientSignature != null)
 					{
 						_patientSignature.Delete(con);
+						_signedConsentRecord.PatientSignatureId = 0;
 					}
 					result.Result = EDBResult.GenericOperationFailure;
 				}
@@ -463,15 +466,18 @@ namespace Rallato.POAssist.Progress.TxCases
 			{
 				// Only the practice signature is removed here. Deletion is refused once the
 				// patient has signed, so no patient signature record is ever orphaned.
-				if(PracticeSigned)
-				{
-					PraticeSignature.Delete(con);
-				}
-				// If the delete returns false, the result keeps whatever validation gave it, which
-				// is Success or SuccessWithInfo.
+				// The practice signature is removed only after the consent record delete succeeds.
 				if(_signedConsentRecord.Delete(con))
 				{
+					if(PracticeSigned)
+					{
+						PraticeSignature.Delete(con);
+					}
 					result.Result = EDBResult.Success;
+				}
+				else
+				{
+					result.Result = EDBResult.GenericOperationFailure;
 				}
 			}
 			return result;
