@@ -357,7 +357,9 @@ namespace Rallato.POAssist.Progress.TxCases
                             {
                                 if (DefaultCase == null)
                                     CreateNewDefaultCase("Case created as a result of newly added procedure", DateTime.Now.AddYears(1), null);
-                                procacc.TxCaseId = this.DefaultCase.CaseId;
+                                TxCase defaultCase = this.DefaultCase;
+                                if (defaultCase != null)
+                                    procacc.TxCaseId = defaultCase.CaseId;
                             }
                         }
                         TxCase refreshCase = FindCaseById(procacc.TxCaseId);
