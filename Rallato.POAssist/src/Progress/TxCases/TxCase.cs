@@ -910,7 +910,7 @@ namespace Rallato.POAssist.Progress.TxCases
                             if (procedure.TxCaseVistNumber > currentVisit)
                             {
                                 nextVisit++;
-                                currentVisit++;
+                                currentVisit = procedure.TxCaseVistNumber;
                             }
                             procedure.TxCaseVistNumber = nextVisit;
                         }
@@ -1380,6 +1380,10 @@ namespace Rallato.POAssist.Progress.TxCases
         public DBOpResult DbDelete(Connection con)
         {
             DBOpResult result = Validate(EValidationOperation.DeleteRecord);
+            if (result.Result == EDBResult.ValidationFailed)
+            {
+                return result;
+            }
             try
             {
                 AlternateCaseSet alternateSet = AlternateCaseSet;
@@ -1388,7 +1392,7 @@ namespace Rallato.POAssist.Progress.TxCases
                     result = alternateSet.UnlinkCase(this);
                 }
                 // When this case is in a set, deletion goes on only if unlinking succeeded.
-                // Validation failures otherwise flow through the same result check.
+                // Validation failures have already returned before this point.
                 if (result.Result == EDBResult.Success || result.Result == EDBResult.SuccessWithInfo)
                 {
                     // A standalone case with AddProcToDefaultCaseOnDelete set hands all its
