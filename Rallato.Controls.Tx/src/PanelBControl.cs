@@ -805,5 +805,33 @@ namespace Rallato.Controls.Tx
         {
             RefreshCaseDetail();
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                TxCaseHelper.PaneBSettingOptions.View_UseDentalPlanMaximums_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseTotals_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseEstimatedTotals_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_DateEntered_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_ProcedureDate_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_ProcedureCode_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_Tooth_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_Surface_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_Description_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_ProcedureNotes_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_ShowAppointmentInfo_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_Fee_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_OtherFee_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_PatientPortion_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_PrimaryDentalInsuranceEstimate_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_SecondaryDentalInsuranceEstimate_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_PreEst_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_UsePatientFriendlyDescriptions_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.FeeScheduleId_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+                TxCaseHelper.PaneBSettingOptions.FeeScheduleName_Element.ValueChanged -= new EventHandler(ElementValue_Changed);
+            }
+            base.Dispose(disposing);
+        }
     }
 }
