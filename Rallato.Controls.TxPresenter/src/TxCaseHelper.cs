@@ -498,8 +498,7 @@ namespace Rallato.Controls.TxPresenter
                 //
                 // Create the new default case.
                 //
-                if (treatmentCases.CreateNewDefaultCase(addNote, defaultCaseFutureDate, DefaultCaseTemplate) != null)
-                    success = true;
+                success = treatmentCases.CreateNewDefaultCase(addNote, defaultCaseFutureDate, DefaultCaseTemplate) != null;
             }
             return success;
         }
