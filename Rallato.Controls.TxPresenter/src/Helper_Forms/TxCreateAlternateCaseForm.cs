@@ -292,6 +292,12 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 				catch(System.Exception x )
 				{
 					System.Console.WriteLine("Error in AddProcsToNewAlternateCase :" + x.Message );
+					MessageBox.Show("Error creating alternate case: " + x.Message, "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					if( null != m_newCase )
+					{
+						this.DialogResult = System.Windows.Forms.DialogResult.OK;
+						Close();
+					}
 				}
 				this.m_treatmentCases.ResumeEvents();	
 			}
