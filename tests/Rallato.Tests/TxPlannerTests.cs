@@ -865,6 +865,37 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void KeepsTheLinkDialogOpenWhenFewerThanTwoCasesAreChecked()
+		{
+			int[] cases = new Patient(3).Progress.TreatmentCases.AllCases.Cast<TxCase>().Select(c => c.CaseId).ToArray();
+			try
+			{
+				WithPlanner(new[] { "/ID3" }, form =>
+				{
+					TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
+					TxCase only = NewCase(setup, 3);
+					bool stayedOpen = false;
+					// OK with the case alone checked: the warning, and the dialog is still there to correct
+					WhenShown<Rallato.Controls.Tx.Helper_Forms.TxLinkedCases>(dialog =>
+					{
+						AnswerMessageBox("OK");
+						Field<UltraButton>(dialog, "okButton").PerformClick();
+						stayedOpen = dialog.DialogResult == DialogResult.None;
+						Field<UltraButton>(dialog, "cancelButton").PerformClick();
+					});
+					ContextMenuClick(setup, Field<Infragistics.Win.UltraWinTree.UltraTree>(setup, "ultraTree1").Nodes
+						.OfType<RallatoCaseNode>().Single(n => n.Case.CaseId == only.CaseId), "Link Alternate Cases…");
+					Assert.True(stayedOpen);
+					Assert.Null(new Patient(3).Progress.TreatmentCases.FindCaseById(only.CaseId).AlternateCaseSet);
+				});
+			}
+			finally
+			{
+				DeleteCasesExcept(3, cases);
+			}
+		}
+
+		[Fact]
 		public void UpdatesThePlannedFeesOfAllPatientsForACodeRange()
 		{
 			// John's planned crown at a fee off the fee schedule, while Maria is open in the planner
