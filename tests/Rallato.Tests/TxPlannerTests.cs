@@ -896,6 +896,23 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void DatesTheFirstOfNextMonthInADayFirstCulture()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+			try
+			{
+				DateTime next;
+				Assert.True(TxCaseHelper.CalcFutureDate.GetFutureDate(new DateTime(2024, 6, 10), out next, EFutureDateRange.BeginningOfNextMonth, 1));
+				Assert.Equal(new DateTime(2024, 7, 1), next);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
 		public void UpdatesThePlannedFeesOfAllPatientsForACodeRange()
 		{
 			// John's planned crown at a fee off the fee schedule, while Maria is open in the planner
