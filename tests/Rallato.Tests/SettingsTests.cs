@@ -79,5 +79,25 @@ namespace Rallato.Tests
 			}
 			System.IO.File.Delete(SettingsEngine.SettingsEngine.GetSettingFileName(name, ESettingFileType.User, ""));
 		}
+
+		/// <summary>
+		/// The error log takes the Console output while it is open and gives it back when disposed.
+		/// </summary>
+		[Fact]
+		public void ConsoleOutputGoesOnAfterTheErrorLogIsClosed()
+		{
+			System.IO.TextWriter before = Console.Out;
+			try
+			{
+				using (new GenericErrorLog("SettingsTests", true))
+					Console.WriteLine("in the log");
+				Console.WriteLine("after the log");
+				Assert.Contains("in the log", System.IO.File.ReadAllText(RegFuncs.GetExportsPath() + "SettingsTests.log"));
+			}
+			finally
+			{
+				Console.SetOut(before);
+			}
+		}
 	}
 }
