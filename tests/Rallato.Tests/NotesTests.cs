@@ -92,6 +92,33 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void PromptSetupKeepsATextDefaultAndTheTypedListEntriesAsTheyAre()
+		{
+			using (Form host = new Form())
+			using (Rallato.Controls.ClinicalNotes.Helper_Forms.EditPromptControls.PromptSetupControl setup = new Rallato.Controls.ClinicalNotes.Helper_Forms.EditPromptControls.PromptSetupControl())
+			{
+				host.Controls.Add(setup);
+				host.Show();
+
+				// A stored text default is shown and read back unchanged, edit after edit.
+				setup.ControlType = EPromptControlTypes.TEXT;
+				setup.Values = new[] { "No findings" };
+				setup.Values = setup.Values;
+				Assert.Equal(new[] { "No findings" }, setup.Values);
+
+				// The responses typed for a list survive a switch to another type and back.
+				ComboBox types = Descendants(setup).OfType<ComboBox>().Single();
+				void Pick(EPromptControlTypes type) => types.SelectedItem = types.Items.Cast<object>()
+					.First(i => (EPromptControlTypes)i.GetType().GetProperty("Type").GetValue(i) == type);
+				Pick(EPromptControlTypes.ONE_FROM_LIST);
+				Descendants(setup).OfType<TextBox>().Single().Text = "Mild\r\nSevere";
+				Pick(EPromptControlTypes.DATE);
+				Pick(EPromptControlTypes.ONE_FROM_LIST);
+				Assert.Equal(new[] { "Mild", "Severe" }, setup.Values);
+			}
+		}
+
+		[Fact]
 		public void ProgressNotesOfAPatientAreFilteredLimitedToADateRangeAndCopiedAsText()
 		{
 			using (new OpenDummySession())
