@@ -180,6 +180,35 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void SignaturePadShowsAStoredImageSignatureAndGivesItBackAsAnImage()
+		{
+			using (Rallato.ESignControl.ESignControl pad = new Rallato.ESignControl.ESignControl())
+			using (System.Drawing.Bitmap stored = new System.Drawing.Bitmap(120, 40))
+			{
+				pad.SignatureData = stored;
+				Assert.True(pad.HasSignature);
+				Assert.Same(stored, pad.SignatureData);
+			}
+		}
+
+		[Fact]
+		public void ToothBoxReadsTheTeethAfterALeadingCommaAndFlagsWhatItCannotRead()
+		{
+			using (Rallato.Controls.ToothSelectTextBox.ToothSelectTextBox box = new Rallato.Controls.ToothSelectTextBox.ToothSelectTextBox { SplitTextBox = false, ToothNationality = "us" })
+			{
+				box.ToothSelectionTextboxText = ",3,5";
+				Assert.Equal(new[] { Rallato.PORep.ERallatoToothNumber.Permanent3, Rallato.PORep.ERallatoToothNumber.Permanent5 }, box.GetTeeth);
+				Assert.True(box.ToothTxbError);
+
+				box.SplitTextBox = true;
+				box.ToothSelectionTextboxSplitLeftText = "x9";
+				box.ToothSelectionTextboxSplitRightText = "";
+				Assert.Empty(box.GetTeeth);
+				Assert.True(box.ToothTxbError);
+			}
+		}
+
+		[Fact]
 		public void SearchableComboBoxFiltersItsItemsAsTextIsTypedAndDropsItsListDown()
 		{
 			using (Form host = new Form())
