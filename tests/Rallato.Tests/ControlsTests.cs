@@ -167,6 +167,24 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void ProcedureCodeListShowsEachCodeOnceAfterAReload()
+		{
+			using (Form host = new Form())
+			using (Rallato.Controls.ProcCodeList.ProcCodeList list = new Rallato.Controls.ProcCodeList.ProcCodeList())
+			{
+				host.Controls.Add(list);
+				host.Show();
+				list.ReLoadProcCodeList();
+				list.ReLoadProcCodeList();
+				var explorerBar = Descendants(list).OfType<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>().Single();
+				var keys = explorerBar.Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>()
+					.SelectMany(g => g.Items.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarItem>().Select(i => g.Key + "/" + i.Key)).ToList();
+				Assert.Contains(keys, k => k.EndsWith("/D2740"));
+				Assert.Equal(keys.Distinct(), keys);
+			}
+		}
+
+		[Fact]
 		public void SurfacePaintSelectionOffersOnlyTheCuspsOfTheSelectedSurfacesWhenPitsAreUnavailable()
 		{
 			using (SurfacePaintSelection selection = new SurfacePaintSelection { PitsSelectionEnabled = false })
