@@ -147,6 +147,33 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
+		/// Blanking a whole tooth leaves mobility blank, not 0; bleeding set through the
+		/// DentalLaterality overload is undone and redone as bleeding, pocket depth untouched.
+		/// </summary>
+		[Fact]
+		public void BlankAToothAndUndoBleedingSetPerDentalSite()
+		{
+			SelectInitialPatientReturn result;
+			Rallato.Perio.Facades.GridData grid = new Rallato.Perio.Facades.GridData();
+			IPatient patient = LoadPatient(new DatabaseFacade(), 1, out result, grid);
+			CursorPosition pd = new CursorPosition(3, ToothSide.Facial, Laterality.Distal, Measure.PocketDepth, false, 0, 0);
+
+			grid.SetMobility(pd, 2);
+			grid.BlankTooth(3, pd);
+			Assert.True(grid.IsValueBlank(Measure.Mobility, 3, Laterality.Distal, ToothSide.Facial, false));
+
+			grid.SetValue(pd, Measure.PocketDepth, 5, Laterality.Distal, ToothSide.Facial, 4);
+			grid.SetBooleanValue(pd, Measure.Bleeding, 5, DentalLaterality.Distal, ToothSide.Facial, true);
+			ISite site = patient.Exams.CurrentExam[5].GetSite(ToothSide.Facial, DentalLaterality.Distal);
+			Assert.True(site.Bleeding);
+			grid.Undo();
+			Assert.False(site.Bleeding);
+			Assert.Equal(4, site.PocketDepth);
+			grid.Redo();
+			Assert.True(site.Bleeding);
+		}
+
+		/// <summary>
 		/// Measurements entered through the data-entry pane of the main window as MainDialog builds it for /id1:
 		/// entering a value box moves the entry cursor to its site once and a typed value is stored
 		/// for that site; a grade chosen in the site's FG box is stored for it.
