@@ -65,6 +65,14 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void SelectPatientByFirstNameFindsThePatientFromThePartTyped()
+		{
+			// Tommy's is the one first name at or after "Tom", so the list after it is all one name
+			using (SelectPatientForm form = Picker())
+				Assert.Equal(3, Pick(form, SelectPatientForm.SearchByEnum.FirstName, "Tom"));
+		}
+
+		[Fact]
 		public void SelectProviderReturnsTheProviderChosenInTheList()
 		{
 			Provider provider = null;
@@ -106,6 +114,22 @@ namespace Rallato.Tests
 			Assert.Equal("Appointments,Provider,Reason", appointmentColumns);
 			Assert.True(familyRows >= 3);
 			Assert.Equal(2, chosen);
+		}
+
+		[Fact]
+		public void MoreInformationLaunchedWithoutSelectAndJournalEntryKeepsThemOffWhenAFamilyMemberIsChosen()
+		{
+			bool select = true, journal = true;
+			WhenShown<MoreInformationForm>(form =>
+			{
+				Descendants(form).OfType<Rallato.Controls.RallatoUltraGrid.RallatoUltraGrid>().First(g => g.Name == "rallatoFamilyGrid1").SelectItem(1);
+				select = Descendants(form).OfType<UltraButton>().First(b => b.Name == "SelectButton1").Enabled;
+				journal = Descendants(form).OfType<UltraButton>().First(b => b.Name == "AddJrnlEntryBtn").Enabled;
+				form.Close();
+			});
+			Assert.Equal(-1, LaunchMoreInformation(false, false));
+			Assert.False(select);
+			Assert.False(journal);
 		}
 
 		/// <summary>More Information on patient 1 as the programs open it; the dialog is behind the right of the logged-on user.</summary>
