@@ -48,6 +48,37 @@ namespace Rallato.Tests
 			Assert.Equal(2, count);
 		}
 
+		/// <summary>
+		/// A claim saved on the caller's transaction is written on it: rolled back, the claim keeps
+		/// its stored status note.
+		/// </summary>
+		[Fact]
+		public void ClaimUpdateRunsOnTheCallersTransaction()
+		{
+			var record = new ClaimRecord { PatientId = 1, InsID = 1, StatusNote = "Sent" };
+			Assert.True(record.Save());
+			var claim = new Claim(record.ClaimId);
+			claim.Note = "Resent";
+			using (Rallato.Persist.Core.Connection con = Rallato.Persist.Core.Manager.GetNewConnection())
+			{
+				con.Open(true);
+				Assert.Equal(EDBResult.Success, claim.DbUpdate(con).Result);
+				con.Rollback();
+			}
+			Assert.Equal("Sent", new ClaimRecord(record.ClaimId, null).StatusNote);
+		}
+
+		/// <summary>
+		/// The patient a claim host hands to the providers keeps a name with accented letters.
+		/// </summary>
+		[Fact]
+		public void PatientDataForTheAttachmentHostKeepsAccentedNames()
+		{
+			var patient = new Patient { FirstName = "Ren\u00e9e", LastName = "Mu\u00f1oz" };
+			var back = XMLisfier.FromXML<PatientDTO>(new PatientDTO(patient).ToXML());
+			Assert.Equal("Ren\u00e9e Mu\u00f1oz", back.FirstName + " " + back.LastName);
+		}
+
 		/// <summary>The claim side of the attachment API, as a host would answer the provider.</summary>
 		private class ClaimBroker : IStandardBroker
 		{
