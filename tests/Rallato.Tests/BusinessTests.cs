@@ -424,6 +424,78 @@ namespace Rallato.Tests
 				signature.Delete(null);
 			}
 		}
+
+		/// <summary>
+		/// A patient without a last name is refused for saving; a single payment of 1,218.00 on
+		/// 1,200.00 at 18% (its month's interest of 18.00 included) is a valid agreement.
+		/// </summary>
+		[Fact]
+		public void ValidationRefusesANamelessPatientAndTakesASinglePaymentWithItsInterest()
+		{
+			var nameless = new Patient { LastName = "", FirstName = "Ann", PrimaryProviderId = "DR1" };
+			Assert.Equal(EDBResult.ValidationFailed, nameless.Validate(EValidationOperation.AddRecord).Result);
+
+			var agreement = new PaymentAgreement(new Patient(4), new Rallato.PORep.Finance.PmtAgreeRecord());
+			agreement.PADate = DateTime.Today;
+			agreement.FirstPmtDate = DateTime.Today.AddMonths(1);
+			agreement.PABalance = 1200m;
+			agreement.FinanceCharge = 0.18m;
+			agreement.PmtCount = 1;
+			agreement.PmtAmount = 1218m;
+			agreement.MinBalanceToCharge = 1m;
+			Assert.Equal(EDBResult.Success, agreement.Validate(EValidationOperation.AddRecord).Result);
+		}
+
+		/// <summary>
+		/// Reading the perio exams of a patient not yet saved gives none; a tooth whose dentition
+		/// is changed today reads back changed as of today.
+		/// </summary>
+		[Fact]
+		public void ProgressOfANewPatientAndADentitionChangedToday()
+		{
+			Assert.Empty(new Patient().Progress.Items.PerioExams);
+
+			var kept = DentitionRecord.LoadAllForPatient(2).Select(r => r.PrimPermKey).ToList();
+			Dentition dentition = new Patient(2).Progress.Dentition;
+			var before = dentition.GetDentitionState((short)20, DateTime.Today);
+			Assert.True(dentition.SetDentition((short)20, EDentitionChangeRequest.Toggle));
+			try
+			{
+				Assert.NotEqual(before, dentition.GetDentitionState((short)20, DateTime.Today));
+			}
+			finally
+			{
+				dentition.SetDentition((short)20, EDentitionChangeRequest.Toggle);
+				foreach (DentitionRecord added in DentitionRecord.LoadAllForPatient(2).Where(r => !kept.Contains(r.PrimPermKey)))
+					added.Delete(null);
+			}
+		}
+
+		/// <summary>
+		/// The recommended case of an alternate set is refused for deletion and stays stored.
+		/// </summary>
+		[Fact]
+		public void TheRecommendedCaseOfAnAlternateSetIsNotDeleted()
+		{
+			var patient = new Patient(4);
+			TxCase crown = patient.Progress.TreatmentCases.CreateNewCase("Crown", DateTime.Today.AddMonths(3), null, null);
+			TxCase bridge = null;
+			try
+			{
+				bridge = crown.CreateNewAlternateCase("Bridge", DateTime.Today.AddMonths(3), null, null);
+				Assert.NotNull(bridge);
+				Assert.Equal(EDBResult.ValidationFailed, crown.DbDelete().Result);
+				Assert.Equal(crown.CaseId, new TxCaseRecord(crown.CaseId).TxCaseId);
+			}
+			finally
+			{
+				if (crown.AlternateCaseSet != null)
+					crown.AlternateCaseSet.DbDelete();
+				new TxCaseRecord(crown.CaseId).Delete(null);
+				if (bridge != null)
+					new TxCaseRecord(bridge.CaseId).Delete(null);
+			}
+		}
 	}
 
 	/// <summary>The Chart's provider combo (beside the Chart's own tests: it needs their chart and tools).</summary>
