@@ -300,19 +300,19 @@ namespace Rallato.POAssist.Progress.TxCases
                     // 7 on 3/15/2024 gives 7/1/2024, and on 9/1/2024 gives 7/1/2025.
                     if (fiscalMonth > curDate.Month)
                     {
-                        futureDate = DateTime.Parse(fiscalMonth + "/1/" + curDate.Year);
+                        futureDate = new DateTime(curDate.Year, fiscalMonth, 1);
                     }
                     else
                     {
                         adjustedYear = curDate.Year + 1;
-                        futureDate = DateTime.Parse(fiscalMonth + "/1/" + adjustedYear);
+                        futureDate = new DateTime(adjustedYear, fiscalMonth, 1);
                     }
                     break;
                 case EFutureDateRange.Next_Month:
                     futureDate = curDate.AddMonths(1);
 
                     // This snaps to the first day of the next month, e.g. 1/31 gives 2/1.
-                    futureDate = DateTime.Parse(futureDate.Month + "/1/" + futureDate.Year);
+                    futureDate = new DateTime(futureDate.Year, futureDate.Month, 1);
                     break;
                 case EFutureDateRange.Renewal:
                     if (patient.PrimaryDentalInsurance != null && patient.PrimaryDentalInsurance.IsValid)
@@ -328,12 +328,12 @@ namespace Rallato.POAssist.Progress.TxCases
                         }
                         else if (renewalMonth > curDate.Month)
                         {
-                            futureDate = DateTime.Parse(renewalMonth + "/1/" + curDate.Year);
+                            futureDate = new DateTime(curDate.Year, renewalMonth, 1);
                         }
                         else
                         {
                             adjustedYear = curDate.Year + 1;
-                            futureDate = DateTime.Parse(renewalMonth + "/1/" + adjustedYear);
+                            futureDate = new DateTime(adjustedYear, renewalMonth, 1);
                         }
                     }
                     else
