@@ -159,6 +159,10 @@ namespace Rallato.Tests
 			template.Prompts = new[] { prompt };
 			template.RegenerateRawText("Findings: " + CNTemplate.GeneratePromptLabel(prompt) + ".");
 			Assert.Equal(EDBResult.Success, template.DbUpdate().Result);
+			// A reload reads the template afresh: its one prompt once, not added again to the one it held.
+			Assert.Equal(EDBResult.Success, template.Reload().Result);
+			Assert.StartsWith("Findings: ", template.DisplayText);
+			Assert.Single(template.Prompts);
 
 			ClinicalNoteContainer note = null;
 			try
