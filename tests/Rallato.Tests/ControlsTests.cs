@@ -167,6 +167,24 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void ProcedureCodeListShowsEachCodeOnceAfterAReload()
+		{
+			using (Form host = new Form())
+			using (Rallato.Controls.ProcCodeList.ProcCodeList list = new Rallato.Controls.ProcCodeList.ProcCodeList())
+			{
+				host.Controls.Add(list);
+				host.Show();
+				list.ReLoadProcCodeList();
+				list.ReLoadProcCodeList();
+				var explorerBar = Descendants(list).OfType<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>().Single();
+				var keys = explorerBar.Groups.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup>()
+					.SelectMany(g => g.Items.Cast<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarItem>().Select(i => g.Key + "/" + i.Key)).ToList();
+				Assert.Contains(keys, k => k.EndsWith("/D2740"));
+				Assert.Equal(keys.Distinct(), keys);
+			}
+		}
+
+		[Fact]
 		public void SurfacePaintSelectionOffersOnlyTheCuspsOfTheSelectedSurfacesWhenPitsAreUnavailable()
 		{
 			using (SurfacePaintSelection selection = new SurfacePaintSelection { PitsSelectionEnabled = false })
@@ -176,6 +194,35 @@ namespace Rallato.Tests
 				Assert.Equal(Rallato.PORep.Progress.SurfaceRestorationFlags.MesiobuccalCusp
 					| Rallato.PORep.Progress.SurfaceRestorationFlags.MesiolingualCusp
 					| Rallato.PORep.Progress.SurfaceRestorationFlags.DistobuccalCusp, selection.SurfacePaintFlags);
+			}
+		}
+
+		[Fact]
+		public void SignaturePadShowsAStoredImageSignatureAndGivesItBackAsAnImage()
+		{
+			using (Rallato.ESignControl.ESignControl pad = new Rallato.ESignControl.ESignControl())
+			using (System.Drawing.Bitmap stored = new System.Drawing.Bitmap(120, 40))
+			{
+				pad.SignatureData = stored;
+				Assert.True(pad.HasSignature);
+				Assert.Same(stored, pad.SignatureData);
+			}
+		}
+
+		[Fact]
+		public void ToothBoxReadsTheTeethAfterALeadingCommaAndFlagsWhatItCannotRead()
+		{
+			using (Rallato.Controls.ToothSelectTextBox.ToothSelectTextBox box = new Rallato.Controls.ToothSelectTextBox.ToothSelectTextBox { SplitTextBox = false, ToothNationality = "us" })
+			{
+				box.ToothSelectionTextboxText = ",3,5";
+				Assert.Equal(new[] { Rallato.PORep.ERallatoToothNumber.Permanent3, Rallato.PORep.ERallatoToothNumber.Permanent5 }, box.GetTeeth);
+				Assert.True(box.ToothTxbError);
+
+				box.SplitTextBox = true;
+				box.ToothSelectionTextboxSplitLeftText = "x9";
+				box.ToothSelectionTextboxSplitRightText = "";
+				Assert.Empty(box.GetTeeth);
+				Assert.True(box.ToothTxbError);
 			}
 		}
 

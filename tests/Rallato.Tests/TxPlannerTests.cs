@@ -865,6 +865,54 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void KeepsTheLinkDialogOpenWhenFewerThanTwoCasesAreChecked()
+		{
+			int[] cases = new Patient(3).Progress.TreatmentCases.AllCases.Cast<TxCase>().Select(c => c.CaseId).ToArray();
+			try
+			{
+				WithPlanner(new[] { "/ID3" }, form =>
+				{
+					TxCaseSetup setup = Field<TxCaseSetup>(Field<TxExplorerBar>(form, "txExplorerBar1"), "txCaseSetup1");
+					TxCase only = NewCase(setup, 3);
+					bool stayedOpen = false;
+					// OK with the case alone checked: the warning, and the dialog is still there to correct
+					WhenShown<Rallato.Controls.Tx.Helper_Forms.TxLinkedCases>(dialog =>
+					{
+						AnswerMessageBox("OK");
+						Field<UltraButton>(dialog, "okButton").PerformClick();
+						stayedOpen = dialog.DialogResult == DialogResult.None;
+						Field<UltraButton>(dialog, "cancelButton").PerformClick();
+					});
+					ContextMenuClick(setup, Field<Infragistics.Win.UltraWinTree.UltraTree>(setup, "ultraTree1").Nodes
+						.OfType<RallatoCaseNode>().Single(n => n.Case.CaseId == only.CaseId), "Link Alternate Cases…");
+					Assert.True(stayedOpen);
+					Assert.Null(new Patient(3).Progress.TreatmentCases.FindCaseById(only.CaseId).AlternateCaseSet);
+				});
+			}
+			finally
+			{
+				DeleteCasesExcept(3, cases);
+			}
+		}
+
+		[Fact]
+		public void DatesTheFirstOfNextMonthInADayFirstCulture()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+			try
+			{
+				DateTime next;
+				Assert.True(TxCaseHelper.CalcFutureDate.GetFutureDate(new DateTime(2024, 6, 10), out next, EFutureDateRange.BeginningOfNextMonth, 1));
+				Assert.Equal(new DateTime(2024, 7, 1), next);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
 		public void UpdatesThePlannedFeesOfAllPatientsForACodeRange()
 		{
 			// John's planned crown at a fee off the fee schedule, while Maria is open in the planner

@@ -300,19 +300,19 @@ namespace Rallato.POAssist.Progress.TxCases
                     // 7 on 3/15/2024 gives 7/1/2024, and on 9/1/2024 gives 7/1/2025.
                     if (fiscalMonth > curDate.Month)
                     {
-                        futureDate = DateTime.Parse(fiscalMonth + "/1/" + curDate.Year);
+                        futureDate = new DateTime(curDate.Year, fiscalMonth, 1);
                     }
                     else
                     {
                         adjustedYear = curDate.Year + 1;
-                        futureDate = DateTime.Parse(fiscalMonth + "/1/" + adjustedYear);
+                        futureDate = new DateTime(adjustedYear, fiscalMonth, 1);
                     }
                     break;
                 case EFutureDateRange.Next_Month:
                     futureDate = curDate.AddMonths(1);
 
                     // This snaps to the first day of the next month, e.g. 1/31 gives 2/1.
-                    futureDate = DateTime.Parse(futureDate.Month + "/1/" + futureDate.Year);
+                    futureDate = new DateTime(futureDate.Year, futureDate.Month, 1);
                     break;
                 case EFutureDateRange.Renewal:
                     if (patient.PrimaryDentalInsurance != null && patient.PrimaryDentalInsurance.IsValid)
@@ -328,12 +328,12 @@ namespace Rallato.POAssist.Progress.TxCases
                         }
                         else if (renewalMonth > curDate.Month)
                         {
-                            futureDate = DateTime.Parse(renewalMonth + "/1/" + curDate.Year);
+                            futureDate = new DateTime(curDate.Year, renewalMonth, 1);
                         }
                         else
                         {
                             adjustedYear = curDate.Year + 1;
-                            futureDate = DateTime.Parse(renewalMonth + "/1/" + adjustedYear);
+                            futureDate = new DateTime(adjustedYear, renewalMonth, 1);
                         }
                     }
                     else
@@ -910,7 +910,7 @@ namespace Rallato.POAssist.Progress.TxCases
                             if (procedure.TxCaseVistNumber > currentVisit)
                             {
                                 nextVisit++;
-                                currentVisit++;
+                                currentVisit = procedure.TxCaseVistNumber;
                             }
                             procedure.TxCaseVistNumber = nextVisit;
                         }
@@ -1380,6 +1380,10 @@ namespace Rallato.POAssist.Progress.TxCases
         public DBOpResult DbDelete(Connection con)
         {
             DBOpResult result = Validate(EValidationOperation.DeleteRecord);
+            if (result.Result == EDBResult.ValidationFailed)
+            {
+                return result;
+            }
             try
             {
                 AlternateCaseSet alternateSet = AlternateCaseSet;
@@ -1388,7 +1392,7 @@ namespace Rallato.POAssist.Progress.TxCases
                     result = alternateSet.UnlinkCase(this);
                 }
                 // When this case is in a set, deletion goes on only if unlinking succeeded.
-                // Validation failures otherwise flow through the same result check.
+                // Validation failures have already returned before this point.
                 if (result.Result == EDBResult.Success || result.Result == EDBResult.SuccessWithInfo)
                 {
                     // A standalone case with AddProcToDefaultCaseOnDelete set hands all its
