@@ -75,23 +75,27 @@ namespace Rallato.POAssist
         /// </summary>
         public static void AysncLoadProcedures(DataLoaded letMeKnow)
         {
-            if( ProcedureLoadState == ELoadState.loaded )
+            lock (_procLoadLock)
             {
-                if(letMeKnow != null) letMeKnow();
-            }
-            else if (ProcedureLoadState == ELoadState.loading)
-            {
-                if(letMeKnow != null) ProcedureDataLoadedEvent += letMeKnow;
-            }
-            else if ( ProcedureLoadState == ELoadState.unloaded )
-            {
-                ProcedureLoadState = ELoadState.loading;
-                _procLoader = new Thread(LoadProcedures);
-                if(letMeKnow != null) ProcedureDataLoadedEvent += letMeKnow;
-                _procLoader.Start();
+                if( ProcedureLoadState == ELoadState.loaded )
+                {
+                    if(letMeKnow != null) letMeKnow();
+                }
+                else if (ProcedureLoadState == ELoadState.loading)
+                {
+                    if(letMeKnow != null) ProcedureDataLoadedEvent += letMeKnow;
+                }
+                else if ( ProcedureLoadState == ELoadState.unloaded )
+                {
+                    ProcedureLoadState = ELoadState.loading;
+                    _procLoader = new Thread(LoadProcedures);
+                    if(letMeKnow != null) ProcedureDataLoadedEvent += letMeKnow;
+                    _procLoader.Start();
+                }
             }
         }
         private static Thread _procLoader;
+        private static readonly object _procLoadLock = new object();
 
         /// <summary>
         /// State becomes loaded before the event fires, so a callback that reads ProcedureCodes
@@ -103,8 +107,13 @@ namespace Rallato.POAssist
             {
                 _procedureCodes = new ProcedureCodes();
             }
-            ProcedureLoadState = ELoadState.loaded;
-            if(ProcedureDataLoadedEvent != null) ProcedureDataLoadedEvent();
+            DataLoaded handlers;
+            lock (_procLoadLock)
+            {
+                ProcedureLoadState = ELoadState.loaded;
+                handlers = ProcedureDataLoadedEvent;
+            }
+            if(handlers != null) handlers();
         }
 
         public static ProcedureCodes ProcedureCodes
