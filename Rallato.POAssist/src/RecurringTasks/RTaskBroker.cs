@@ -107,9 +107,9 @@ namespace Rallato.POAssist.RecurringTasks
 					}
 
 					var template = FindTemplateByGUID(t.TemplateGUID);
-					// FindTemplateByGUID returns null for an unknown GUID. This line then throws,
-					// and the whole load stops.
-					var templateTitle = template.Title;
+					// FindTemplateByGUID returns null for an unknown GUID. The title is then null,
+					// and the load goes on.
+					var templateTitle = template != null ? template.Title : null;
 
 					var newTaskData = new ScheduledTaskData(t, this);
 
