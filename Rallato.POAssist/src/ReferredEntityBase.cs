@@ -53,7 +53,7 @@ namespace Rallato.POAssist
 		#endregion
 
 		#region		PROPERTIES
-		public bool		IsModified { get{ return _referralRecord.Dirty;}}
+		public bool		IsModified { get{ EnsureRecordLoaded(); return _referralRecord.Dirty;}}
 
 		/// <summary>
 		///  Will Load the Referral Record on Demand
@@ -76,7 +76,7 @@ namespace Rallato.POAssist
 		}
 
 
-		public int		ReferralId	{ get {return _referralRecord.ReferralId;}}
+		public int		ReferralId	{ get {EnsureRecordLoaded(); return _referralRecord.ReferralId;}}
 
 		//  Will get the id from the record only if it is available.
 		internal virtual int	AddressId
@@ -240,8 +240,10 @@ namespace Rallato.POAssist
 				if ( e.Cancel == true )
 					return;
 			}
-			// Address and specialty caches are kept; only the record is dropped.
+			// The record and its address and specialty caches are dropped.
 			_referralRecord = null;
+			_address = null;
+			_specialtyRec = null;
 
 			if ( FireClearEvent == true )
 				this.OnInfoChanged( new POAEventArgs( EInfoChangedReason.ObjectCleared));
@@ -641,7 +643,12 @@ namespace Rallato.POAssist
 				// before the insert.
 				if(this._address != null && this._address.IsModified)
 				{
-					_address.DbAdd(con);
+					DBOpResult addrResult = _address.DbAdd(con);
+					if(addrResult.Result == EDBResult.GenericOperationFailure)
+					{
+						retVal.Result = EDBResult.GenericOperationFailure;
+						return retVal;
+					}
 					this._referralRecord.AddressId = _address.AddressId;
 				}
 
