@@ -111,6 +111,10 @@ namespace Rallato.POAssist.Repository
                 {
                     updateQuery = string.Concat(updateQuery, " WHERE ", updateFilter.Filter);
                 }
+                else
+                {
+                    throw new Exception("Cannot retrieve the Filter or the Filter expression is empty.");
+                }
 
                 Connection.ExecuteSQLNonQuery(updateQuery, updateParams);
 
@@ -328,9 +332,11 @@ namespace Rallato.POAssist.Repository
 
         private bool IsTypeGenericCollection(Type joinedEntityType)
         {
-            // True when the generic definition can be assigned from ICollection<>, for example a
-            // property declared as ICollection<T>.
-            return joinedEntityType.IsGenericType && (joinedEntityType.GetGenericTypeDefinition()).IsAssignableFrom(typeof(ICollection<>));
+            // True when the type is ICollection<> or implements it, for example a property
+            // declared as ICollection<T>, IList<T> or List<T>.
+            return joinedEntityType.IsGenericType
+                && (joinedEntityType.GetGenericTypeDefinition() == typeof(ICollection<>)
+                    || joinedEntityType.GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(ICollection<>)));
         }
 
         /// <summary>
@@ -460,8 +466,8 @@ namespace Rallato.POAssist.Repository
                 case bool b:
                     return b ? "1" : "0";
                 case DateTime d:
-                    // The format adds a trailing colon. 5 March 2024 gives 03/05/2024:.
-                    return $"{d:MM'/'dd'/'yyyy}:";
+                    // The date is quoted. 5 March 2024 gives '03/05/2024'.
+                    return $"'{d:MM'/'dd'/'yyyy}'";
                 default:
                     // Null and any type not listed above are rejected.
                     throw new ArgumentOutOfRangeException(nameof(value));
