@@ -200,10 +200,12 @@ namespace Rallato.POAssist.Repository
                                             .Select(Convert)
                                             .Where(p => null != p)
                                             .ToList()
-                                : LoadAdHoc(statement, GetFilterClause(typeof(TPersistent), filterName), filterParams);
+                                : LoadAdHoc(statement, GetFilterClause(typeof(TPersistent), filterName), filterParams)
+                                            .Where(p => null != p)
+                                            .ToList();
 
-            // In the ad hoc branch the result is a lazy query, so this loop runs the SQL, and each
-            // further enumeration by the caller runs it again and yields new entity objects.
+            // Both branches yield a materialized list, so the caller enumerates the same entities
+            // that are cached here.
             result.ForEach(e =>
             {
                 LoadJoinedEntities(e, false);
