@@ -283,16 +283,18 @@ namespace Rallato.POAssist
                 if ( e.Cancel == true )
                     return;
             }
-            // The cached carrier and address objects are cleared in place but kept, so later reads
-            // return those cleared objects.
+            // The cached carrier and address objects are cleared and dropped, so later reads
+            // load them again.
             _patient = null;
             if ( _Insurance != null )
             {
                 _Insurance.Clear( FireClearEvent );
+                _Insurance = null;
             }
             if ( _address != null )
             {
                 _address.Clear( FireClearEvent );
+                _address = null;
             }
             _insured = new InsuredRecord();
             if ( FireClearEvent == true )
