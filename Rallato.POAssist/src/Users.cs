@@ -216,10 +216,10 @@ namespace Rallato.POAssist
 
         public List<Provider> LoadByFilter(EUserFilter eFilterArgs, bool includeOnly10PhoneUsers)
         {
-            // Only the IncludeExternalStaff bit decides the second argument passed on; the bool
-            // parameter is not forwarded.
+            // The phone filter applies when the bool parameter or the mask's IncludeExternalStaff
+            // bit (the same bit as RequirePhone) asks for it.
             bool includeExternalStaff = (eFilterArgs & EUserFilter.IncludeExternalStaff) == EUserFilter.IncludeExternalStaff;
-            return this.LoadByFilter(eFilterArgs, includeExternalStaff, null);
+            return this.LoadByFilter(eFilterArgs, includeOnly10PhoneUsers || includeExternalStaff, null);
         }
 
         public List<Provider> LoadByFilter(EUserFilter eFilterArgs, bool includeOnly10PhoneUsers, List<string> exculdedProviderIds)
@@ -363,7 +363,7 @@ namespace Rallato.POAssist
                         {
                             rangeStringEnd = rangeEnd.Remove(rangeEnd.LastIndexOf('%'));
                         }
-                        else if (rangeEnd.Length > 4)
+                        else if (rangeEnd.Length > 4 && rangeEnd != ALL_PLACE_HOLDER)
                         {
                             rangeStringEnd = rangeEnd.Substring(0, 4);
                         }
