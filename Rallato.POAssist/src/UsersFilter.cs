@@ -91,9 +91,10 @@ namespace Rallato.POAssist
             {
                 if (value != this._exludeProvidersWithoutPhone)
                 {
-                    // Changing this raises the event but leaves _filteredData in place, so
-                    // FilteredData keeps returning the earlier result.
+                    // Changing this drops _filteredData and raises the event, so
+                    // FilteredData rebuilds the result on the next read.
                     this._exludeProvidersWithoutPhone = value;
+                    _filteredData = null;
                     this.OnFilterModified(new POAEventArgs(EInfoChangedReason.ObjectRefreshed));
                 }
             }
@@ -147,8 +148,9 @@ namespace Rallato.POAssist
 
         private void Users_InfoChangedEvent(object changedObject, POAEventArgs e)            
         {
-            // A cache refresh raises the event but keeps _filteredData, so results stay as they
-            // were until the mask changes.
+            // A cache refresh drops _filteredData and raises the event, so results are
+            // rebuilt on the next read.
+            _filteredData = null;
             OnFilterModified(new POAEventArgs(EInfoChangedReason.ObjectRefreshed));
         }
 
