@@ -290,6 +290,7 @@ namespace Rallato.POAssist.eDexEntities
 
         public bool Update()
         {
+            UpdateInternalCategoryObject();
             // An id of zero means the row does not exist yet, so it is inserted instead of
             // updated.
             if (ContactCategoryId == 0)
