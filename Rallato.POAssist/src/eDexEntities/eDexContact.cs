@@ -607,11 +607,9 @@ namespace Rallato.POAssist.eDexEntities
                 MemoryStream memoryStream = new MemoryStream();
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(PhoneNumbers));
                 xmlSerializer.Serialize(memoryStream, Numbers);
-                // GetBuffer returns the whole internal buffer, which can be longer than the bytes
-                // written, and the string is decoded with the system default encoding rather than
-                // UTF-8. On failure the result is an empty string and the error only goes to the
-                // console.
-                result = Convert.ToString(Encoding.Default.GetString(memoryStream.GetBuffer()));
+                // Only the bytes written are decoded, as UTF-8. On failure the result is an empty
+                // string and the error only goes to the console.
+                result = Convert.ToString(Encoding.UTF8.GetString(memoryStream.ToArray()));
             }
             catch (Exception ex)
             {
@@ -632,7 +630,7 @@ namespace Rallato.POAssist.eDexEntities
         }
 
         /// <summary>
-        /// Packs the same way as PackNumbers, so the same buffer and encoding caveats apply.
+        /// Packs the same way as PackNumbers.
         /// </summary>
         public string PackAddresses()
         {
@@ -642,7 +640,7 @@ namespace Rallato.POAssist.eDexEntities
                 MemoryStream memoryStream = new MemoryStream();
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(AddressData));
                 xmlSerializer.Serialize(memoryStream, Address);
-                result = Convert.ToString(Encoding.Default.GetString(memoryStream.GetBuffer()));
+                result = Convert.ToString(Encoding.UTF8.GetString(memoryStream.ToArray()));
             }
             catch (Exception ex)
             {
