@@ -111,8 +111,8 @@ namespace Rallato.Guestimate
 
 			m_familyDeductibleYearArray.Add(tmpYear);
 
-			// A renew month of 0 means there is no renewal. Every procedure date then falls before
-			// MaxValue, so all work uses the index 0 year.
+			// A renew month of 0 means there is no renewal. The renewal date is MaxValue, which
+			// callers read as no renewal, and all work uses the index 1 year.
 			if (m_RenewMonth == 0)
 				m_renewDate = DateTime.MaxValue;
 			else
@@ -161,7 +161,7 @@ namespace Rallato.Guestimate
 			//		(1) The remaining Lifetime deductible
 			//		(2) The remaining Annual deductible (for this person)
 			//		(3) The remaining Annual deductible (for the family)
-			if (procedure.Date < m_renewDate)
+			if (m_RenewMonth != 0 && procedure.Date < m_renewDate)
 				m_currentDedYearIndex = 0;	//Last Year
 			else
 				m_currentDedYearIndex = 1;		//This Year
