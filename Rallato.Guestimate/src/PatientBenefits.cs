@@ -171,6 +171,8 @@ namespace Rallato.Guestimate
 				familyBenefitsRemaining = this.familyBenefitRemaining;
 			else
 				familyBenefitsRemaining = this.familyBenefitRemainingLastYear;
+			if( familyBenefitsRemaining < 0 )
+				familyBenefitsRemaining = 0;
 
 			// Calculate how much benefits remaining and use to calculate an insurance estimate
 			if( CalcIndividualBenefitRemaining(patId, thisYearFlag) > familyBenefitsRemaining )
