@@ -75,7 +75,9 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker
 		
 		public IDbCommand CreateCommand()
 		{
-			return new CTreeCommand();
+			IDbCommand command = new CTreeCommand();
+			command.Connection = this;
+			return command;
 		}
 
 		public void Open()
