@@ -1481,7 +1481,7 @@ namespace Rallato.Persist.Core.Providers.CTreeThunker.CTreeDirect
 		private static Hashtable m_nameToEnumMapping = null;
 		private ERallatoTableNumber m_eTableNumber = ERallatoTableNumber.Unsupported;
 		private	object[] m_keyValues = null;
-		private int m_keyLength = 0;
+		private int m_keyLength = -1;
 		/// <summary>
 		/// -1 is the marker for "not set up" that IndexOffset checks.
 		/// </summary>
