@@ -6,7 +6,7 @@ namespace Rallato.PORep.CNSupport
 
 	#region Clinical Notes Category
 	/// <summary>
-	/// Clinical note categories. On save a record takes the lowest free Id, so any Id set before
+	/// Clinical note categories. On save a new record takes the lowest free Id, so any Id set before
 	/// Save is overwritten.
 	/// </summary>
 	[TableMapping("DefClinicalTempCat_dat")]
@@ -112,12 +112,15 @@ namespace Rallato.PORep.CNSupport
         /// <summary>
         /// Searches ids 1 to 254 for the first one not held by any record in allRecords. For
         /// example, with ids 1, 2 and 4 in use, this record is saved as 3. If all 254 are taken, it
-        /// returns false and nothing is saved. The Id is always reassigned, even on a record that
-        /// was already stored, and two callers working from the same collection can pick the same
-        /// Id.
+        /// returns false and nothing is saved. A record that was already stored keeps its Id, and
+        /// two callers working from the same collection can pick the same Id.
         /// </summary>
         public bool Save( EntityCollection allRecords )
         {
+            if (m_id != 0 && !KeyValueChanged)
+            {
+                return Update();
+            }
             short i = 1;
             for (; i < 255; i++)
             {
