@@ -68,7 +68,7 @@ namespace Rallato.PORep.Consents
 			Core.Manager mgr = new Core.Manager();
 			Core.Connection cnct = mgr.CreateConnection();
 			
-			return cnct.GetEntities(typeof(SigConNoteRecord));
+			return cnct.GetEntities(typeof(ConsentAddInfoNoteRecord));
 		}
 	}
 }
