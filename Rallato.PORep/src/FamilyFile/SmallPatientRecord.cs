@@ -129,9 +129,8 @@ namespace Rallato.PORep.FamilyFile
 			{
 				// A null last or first name becomes empty text in the formatted result.
 				string retval = string.Format("{0}, {1}", LastName, FirstName);
-				// Throws NullReferenceException when the middle name is null, so it must be at
-				// least an empty string.
-				if(MiddleName.Length > 0)
+				// A null or empty middle name is left out of the formatted result.
+				if(!string.IsNullOrEmpty(MiddleName))
 					retval += " " + MiddleName;
 				return retval;
 			}
