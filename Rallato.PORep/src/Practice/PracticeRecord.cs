@@ -42,8 +42,14 @@ namespace Rallato.PORep.Practice
                 m_alreadyLoading = true;
                 // Every new instance loads the single practice row, so new PracticeRecord() is
                 // already populated.
-                Load("-PR-");
-                m_alreadyLoading = false;
+                try
+                {
+                    Load("-PR-");
+                }
+                finally
+                {
+                    m_alreadyLoading = false;
+                }
             }
 		}
 
