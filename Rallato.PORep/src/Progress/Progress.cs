@@ -263,7 +263,10 @@ namespace Rallato.PORep.Progress
 						}
 						else
 						{
-							m_noteRecord.Delete();
+							if(m_noteRecord.Delete())
+							{
+								m_noteRecord.NoteId = 0;
+							}
 						}
 					}
 					else
