@@ -391,8 +391,8 @@ namespace  Rallato.PORep.Questionaire
 			}
 			set 
 			{
-				// Unlike the other option setters, this one never sets Dirty, so changing only
-				// this bit is not enough on its own to mark the record for saving.
+				// Like the other option setters, Dirty is raised only when the bit actually flips.
+				FormFlagsType old = m_formFlags;
 				if (value)
 				{
 					m_formFlags = m_formFlags | FormFlagsType.FORM_UPLOADED;
@@ -401,6 +401,8 @@ namespace  Rallato.PORep.Questionaire
 				{
 					m_formFlags = m_formFlags & ( ~ FormFlagsType.FORM_UPLOADED );
 				}
+				if(m_formFlags != old)
+					Dirty = true;
 					
 			}
 				
@@ -591,7 +593,7 @@ namespace  Rallato.PORep.Questionaire
 				{
 					// FormUniqueID is only known after the insert, so a new form needs a second
 					// write. Example: insert gives FormUniqueID 57, then FormID becomes 57 and is
-					// updated. If the insert fails, the placeholder stays in memory.
+					// updated. If the insert fails, FormID goes back to 0 so a later save is new again.
 					FormID   =  FormUniqueID;
 					return base.Update();
 				}
@@ -599,7 +601,11 @@ namespace  Rallato.PORep.Questionaire
 					return true;
 			}
 			else
+			{
+				if (fNew)
+					FormID = 0;
 				return false;
+			}
 		}
 		/// <summary>
 		/// Only the grid metadata type is supported; any other type returns null. The "A" suffix
