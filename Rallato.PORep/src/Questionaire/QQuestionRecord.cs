@@ -219,10 +219,13 @@ namespace Rallato.PORep.Questionaire
                     ParseQuestionInfo();
                 return m_questionText;
             }
-            // Setting this rebuilds the XML from the current default response text. If that text
-            // was never parsed, it is still "" at this point.
+            // Setting this rebuilds the XML from the current default response text, which is
+            // parsed from the stored XML first if it was not read yet.
             set
             {
+                if (!m_parsedQuestionInfo)
+                    ParseQuestionInfo();
+                Dirty = true;
                 m_questionText = value;
                 GenerateQuestionInfo();
             }
@@ -248,6 +251,8 @@ namespace Rallato.PORep.Questionaire
             }
             set
             {
+                if (!m_parsedQuestionInfo)
+                    ParseQuestionInfo();
                 Dirty = true;
                 m_defaultResponseText = value;
                 GenerateQuestionInfo();
