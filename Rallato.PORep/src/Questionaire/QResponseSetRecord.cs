@@ -15,9 +15,9 @@ namespace Rallato.PORep.Questionaire
         DefineFilter("LoadByFormUID", "FormUniqueID = ?", "@FormUniqueID"),
         DefineFilter("LoadByPatient", "RespondentPatientId = ?", "@RespondentPatientId"),
         DefineFilter("LoadByNewPatGUID", "NewPatientGUID = ?", "@NewPatGUID"),
-        DefineFilter("LoadByProvider", "RespondentProviderId = ? AND RespondentType = 2", "@RespondentProviderId"),
+        DefineFilter("LoadByProvider", "RespondentProviderId = ? AND RespondentType = 1", "@RespondentProviderId"),
         DefineFilter("LoadByProviderAndRecentResponseDate", "RespondentProviderId = ? AND ResponseDate >= ?", new string[] {"@RespondentProviderId","@ResponseDate"}),
-        DefineFilter("LoadMostRecentForPatients", "ResponseDate >= ? AND RespondentType = 1", "@ResponseDate"),
+        DefineFilter("LoadMostRecentForPatients", "ResponseDate >= ? AND RespondentType = 0", "@ResponseDate"),
         DefineFilter("LoadSignedProviderRSRecordsByDate", "ResponseSetProviderID LIKE ? AND ResponseDate >= ?", new string[] {"@ProviderID","@ResponseDate"})
     ]
 	public class QResponseSetRecord : Persistent
@@ -1110,11 +1110,11 @@ namespace Rallato.PORep.Questionaire
 				Manager man = new Manager();
 				con = man.CreateConnection();
 			}
-			string[] pars = new string[2];
-			// A trailing "%" is appended to both values. The date is converted to a string using
-			// the current culture's format before it is passed to the ">=" filter.
-			pars[0] = ProvID + "%";
-			pars[1] = Date + "%";
+			object[] pars = new object[2];
+			// The provider id is matched exactly and the date is passed as a DateTime to the
+			// ">=" filter.
+			pars[0] = ProvID;
+			pars[1] = Date;
 			return con.GetEntities(typeof(QResponseSetRecord), "LoadByProviderAndRecentResponseDate", pars);
 		}
 
