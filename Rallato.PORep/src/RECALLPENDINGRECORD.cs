@@ -179,8 +179,8 @@ namespace Rallato.PORep
 
 		
 		/// <summary>
-		/// Unlike the other columns, this setter does not set Dirty, so a change made only here is
-		/// not flagged for saving.
+		/// Like the other columns, this setter sets Dirty, so a change made only here is
+		/// flagged for saving.
 		/// </summary>
 		[ColumnMapping("ProviderId")]
 		public string ProviderId
@@ -188,6 +188,7 @@ namespace Rallato.PORep
 			get{return m_providerId;}
 			set
 			{
+				this.Dirty = true;
 				m_providerId = value;
 			}
 		}
