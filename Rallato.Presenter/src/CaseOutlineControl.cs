@@ -255,7 +255,8 @@ namespace Rallato.Presenter
 				{
 					// The handler is detached from the old patient before the reference is
 					// dropped, so that patient no longer drives this control.
-					m_selectedPatient.InfoChangedEvent -= new InfoChanged(OnPatientInfoChanged);
+					if (m_selectedPatient != null)
+						m_selectedPatient.InfoChangedEvent -= new InfoChanged(OnPatientInfoChanged);
 					m_selectedPatient = value;
 					ClearPatient();
 				}
@@ -263,8 +264,8 @@ namespace Rallato.Presenter
 				{
 					if (m_selectedPatient == null)
 					{
-						// The handler is attached only when moving from no patient to a patient.
-						// Assigning a different non-null patient keeps the existing subscription.
+						// The handler is attached here when moving from no patient to a patient.
+						// Assigning a different non-null patient moves the subscription to it.
 						value.InfoChangedEvent += new InfoChanged(OnPatientInfoChanged);
 						m_selectedPatient = value;
 						if (m_selectedPatient.PatientId == 0)
@@ -278,6 +279,13 @@ namespace Rallato.Presenter
 					}
 					else
 					{
+						m_selectedPatient.InfoChangedEvent -= new InfoChanged(OnPatientInfoChanged);
+						value.InfoChangedEvent += new InfoChanged(OnPatientInfoChanged);
+						m_PatEdTempFolder = null;
+						m_PatEdTempFolderBin = null;
+						m_PatEdTempPatEdFolder = null;
+						m_PatEdTempCDFolder = null;
+						m_PatEdTempPatEdSnapshotFolder = null;
 						m_selectedPatient = value;
 						if (m_selectedPatient.PatientId == 0)
 						{
@@ -1111,6 +1119,7 @@ namespace Rallato.Presenter
 						pe_args args = new pe_args();						
 						args.URL = ActivePlayerItem.FilePath;
 						args.Name = ActivePlayerItem.Description;
+						PatMovieClickedEvent(this, args);
 					}
 					break;
 				default:
@@ -1755,6 +1764,7 @@ namespace Rallato.Presenter
 						this.Cursor = saveCursor;
 						messageShown = true;
 						LaunchBurnCD(true);
+						messageShown = false;
 					}
 					return;
 				}
@@ -1923,11 +1933,16 @@ namespace Rallato.Presenter
                     // check is repeated after a wait.
                     if (cd.RecorderDrives.Count > 0)
                     {                        
-                        if (!messageShown && MessageBox.Show("When the recording process is complete, the CD will be ejected.  Do you wish to continue?", "Pelnero Dental Systems", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.OK)
+                        if (messageShown || MessageBox.Show("When the recording process is complete, the CD will be ejected.  Do you wish to continue?", "Pelnero Dental Systems", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.OK)
                         {
                             XPBurn.XPBurnCD xpBurn = new XPBurn.XPBurnCD();
 							DirectoryInfo downloadsDirectory = new DirectoryInfo(this.PatientEdTempFolder);
 							DirectoryInfo cdDirectory = new DirectoryInfo(this.PatientEdTempCDFolder);
+							if (cdDirectory.Exists && cdDirectory.FullName != downloadsDirectory.FullName)
+							{
+								cdDirectory.Delete(true);
+								cdDirectory.Refresh();
+							}
 							// The show folder is copied into a separate CD staging folder, and
 							// that staging tree is what gets queued for the disc. Launching a show
 							// from the show folder therefore does not touch the files being
@@ -1954,6 +1969,7 @@ namespace Rallato.Presenter
                             this.Cursor = saveCursor;
                             messageShown = true;
                             LaunchBurnCD(true);
+                            messageShown = false;
                         }
                     }                    
                 }
@@ -2329,6 +2345,7 @@ namespace Rallato.Presenter
 		private void WriteXML()
 		{
 			StreamWriter log = null;
+			TextWriter consoleOut = Console.Out;
 			// When the ShowLog setting is on, all Console output from here on goes to the log
 			// file, which is closed at the end of this method.
 			if (RegFuncs.GetAppSettingsBool("Presenter", "ShowLog", false)) 
@@ -2415,6 +2432,7 @@ namespace Rallato.Presenter
 			}
 			if (log != null) 
 			{
+				Console.SetOut(consoleOut);
 				log.Close();
 			}
 		}
@@ -2748,7 +2766,7 @@ namespace Rallato.Presenter
 							// This must build the same name as PatientEdTempFolder plus "pated\".
 							// show.xml sets datapath to "pated", and the show resolves its media
 							// files against that folder.
-							m_PatEdTempPatEdFolder = WorkingFolder + @"PatShow_" + m_selectedPatient.PatientId + CurrentCase.CaseId + @"\pated\";
+							m_PatEdTempPatEdFolder = WorkingFolder + @"PatShow_" + m_selectedPatient.PatientId + "_" + CurrentCase.CaseId + @"\pated\";
 						}
 						else
 						{
@@ -2893,10 +2911,10 @@ namespace Rallato.Presenter
 					{										
 						if (CurrentCase != null && CurrentCase.CaseId > 0)
 						{
-							// The case id is appended straight after the patient id with no
-							// separator. For example, patient 12 with case 3 gives "PatShow_123\",
-							// and so does patient 1 with case 23.
-							m_PatEdTempFolder = WorkingFolder + @"PatShow_" + m_selectedPatient.PatientId + CurrentCase.CaseId + @"\";
+							// The case id is appended after the patient id with an underscore
+							// separator. For example, patient 12 with case 3 gives "PatShow_12_3\",
+							// and patient 1 with case 23 gives "PatShow_1_23\".
+							m_PatEdTempFolder = WorkingFolder + @"PatShow_" + m_selectedPatient.PatientId + "_" + CurrentCase.CaseId + @"\";
 						}
 						else
 						{
