@@ -46,11 +46,13 @@ namespace Rallato.Presenter
 							System.Windows.Forms.MessageBox.Show(m);
 							// An empty folder makes the file name below resolve against the
 							// process working directory.
+							m_PatEdFolder = null;
 							return "";
 						}
 						catch(System.IO.IOException ioe){
 							System.Console.WriteLine("Error"+ioe.Message); 
 							System.Windows.Forms.MessageBox.Show(ioe.Message);
+							m_PatEdFolder = null;
 							return "";
 						}
 						catch {
