@@ -53,8 +53,7 @@ namespace Rallato.Presenter
 
 		/// <summary>
 		/// The field starts with an empty Patient rather than null, so the first non-null
-		/// assignment to Patient takes the last branch of the setter, not the one that subscribes
-		/// to InfoChangedEvent.
+		/// assignment to Patient takes the last branch of the setter.
 		/// </summary>
 		Patient m_selectedPatient = new Patient();
 
@@ -362,6 +361,7 @@ namespace Rallato.Presenter
 			if (vali != null)
 			{
 				TxCase tx = (TxCase)vali.Tag;
+				m_case = tx;
 				this.CaseOutlineControl.CurrentCase = tx;
 				// An item whose Tag is null clears the outline's case but leaves the parent form's
 				// case and title unchanged.
@@ -440,12 +440,12 @@ namespace Rallato.Presenter
 				// origins or types stay and keep their relative order.
 				if ((item.PlayerItemOrigin == EPlayerItemOrigin.CaseOutline) && (item.PlayerItemType == EPlayerItemType.Topic))
 				{
-					// Each removed item shifts the VisiblePosition of entries down by one, from
-					// list index "origin" to the end. The loop indexes the list by the item's
-					// visible position.
+					// Each removed item shifts the VisiblePosition of entries down by one, for
+					// every entry whose visible position lies after the item's.
 					int origin = item.VisiblePosition;
-					for (int index = origin; index < PlayerItems.Count; index++)
-						((PlayerItem)this.PlayerItems[index]).VisiblePosition = ((PlayerItem)this.PlayerItems[index]).VisiblePosition - 1;
+					for (int index = 0; index < PlayerItems.Count; index++)
+						if (((PlayerItem)this.PlayerItems[index]).VisiblePosition > origin)
+							((PlayerItem)this.PlayerItems[index]).VisiblePosition = ((PlayerItem)this.PlayerItems[index]).VisiblePosition - 1;
 					// Items are collected and removed after the loop, because removing them while
 					// enumerating PlayerItems would invalidate the enumerator.
 					playerItemsTemp.Add(item);
@@ -920,10 +920,11 @@ namespace Rallato.Presenter
 			{
 				// Setting null unsubscribes from the current patient and leaves the field null, so
 				// a following assignment subscribes to the new patient. In the last branch the
-				// subscription stays on whichever Patient it was attached to.
+				// subscription moves from the previous patient to the new one.
 				if (value == null)
 				{
-					m_selectedPatient.InfoChangedEvent -= new InfoChanged(OnPatientInfoChanged);
+					if (m_selectedPatient != null)
+						m_selectedPatient.InfoChangedEvent -= new InfoChanged(OnPatientInfoChanged);
 					m_selectedPatient = value;
 					ClearPatient();
 				}
@@ -944,6 +945,8 @@ namespace Rallato.Presenter
 				}
 				else
 				{
+					m_selectedPatient.InfoChangedEvent -= new InfoChanged(OnPatientInfoChanged);
+					value.InfoChangedEvent += new InfoChanged(OnPatientInfoChanged);
 					m_selectedPatient = value;
 					if (m_selectedPatient.PatientId == 0)
 					{
