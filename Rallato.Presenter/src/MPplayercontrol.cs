@@ -268,9 +268,9 @@ namespace Rallato.Presenter
 		{
 			try
 			{
-				// The rate is set before the scan starts.
+				// The rate is set once playback has started.
+				WMediaPlayer.Ctlcontrols.play();
 				WMediaPlayer.settings.rate		= 0.25;
-				WMediaPlayer.Ctlcontrols.fastForward();
 			}
 			catch(System.Runtime.InteropServices.COMException ex)
 			{
@@ -283,8 +283,8 @@ namespace Rallato.Presenter
 		{
 			try
 			{
-				WMediaPlayer.settings.rate		= 0.25;
-				WMediaPlayer.Ctlcontrols.fastReverse();
+				WMediaPlayer.Ctlcontrols.play();
+				WMediaPlayer.settings.rate		= -0.25;
 			}
 			catch(System.Runtime.InteropServices.COMException ex)
 			{
