@@ -102,7 +102,10 @@ namespace Rallato.Presenter
 					 ProcedureCodeRecord adaCodeRec = POAssist.RallatoSysCache.ProcedureCodes.LookUpById(rec.ProcId);
 					 // Passing false makes codes that are not found be skipped without a message
 					 // while loading.
-					 AddAdaCodeToListAndPrcCodeArray(adaCodeRec.ADACode, false);
+					 if(adaCodeRec != null)
+					 {
+						 AddAdaCodeToListAndPrcCodeArray(adaCodeRec.ADACode, false);
+					 }
 				}
 			}
 			// The first read of PatientEducationFolder creates the folder if it is missing.
