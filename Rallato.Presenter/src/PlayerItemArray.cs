@@ -29,17 +29,21 @@ namespace Rallato.Presenter
 
     public void AddRange(PlayerItem[] newItems)
     {
-      // Events are suspended so the whole batch is announced once, below, with the full input
-      // array as ModifiedObjects.
+      // Events are suspended so the whole batch is announced once, below, with the items that
+      // were actually added as ModifiedObjects.
+      ArrayList added = new ArrayList();
       m_eventFireSuspended = true;
       foreach (PlayerItem item in newItems)
       {
-        this.Add(item);
+        if (this.Add(item) != -1)
+        {
+          added.Add(item);
+        }
       }
       m_eventFireSuspended = false;
 
       POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.NewItemsAdded);
-      args.ModifiedObjects = newItems;
+      args.ModifiedObjects = (PlayerItem[])added.ToArray(typeof(PlayerItem));
       OnInfoChanged (args);
     }
 
@@ -157,16 +161,15 @@ namespace Rallato.Presenter
 					return -1;
 				}
 			}
-			m_arrayList.Add(value);
+			int index = m_arrayList.Add(value);
       (value as PlayerItem).Key = m_nextKey;
       m_nextKey ++;
 
       POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.NewItemsAdded);
       args.ModifiedObjects = new object[] {value};
       OnInfoChanged (args);
-      // Returns the counter after the increment, which is the new Key plus one rather than the
-      // list index. The first item gets Key 0 and the call returns 1.
-      return m_nextKey;
+      // Returns the list index of the new item.
+      return index;
 		}
 
 		public bool IsFixedSize 
