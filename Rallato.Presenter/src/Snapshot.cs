@@ -65,6 +65,7 @@ namespace Rallato.Presenter
           // Scaled to 100 px wide, keeping the aspect ratio with the height truncated. A 640x480
           // file gives 100x75. Built once, then cached.
           thumbnail = new Bitmap(temp, 100, (int)(100.0 * temp.Height / temp.Width));
+          temp.Dispose();
         }
         return thumbnail;
       }
@@ -82,6 +83,7 @@ namespace Rallato.Presenter
           Bitmap temp = new Bitmap (new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fullPath)));  // read as a file: the backslash path is mapped for files only
           // Loaded from the file on first use and cached. Later calls return the same instance.
           picture = new Bitmap (temp);
+          temp.Dispose();
         }
         return picture;
       }
@@ -149,6 +151,7 @@ namespace Rallato.Presenter
       // shown image uses the same 100 px scaling as Thumbnail.
       Bitmap temp = new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(Path)));  // read as a file: the backslash path is mapped for files only
       base.Image = new Bitmap(temp, 100, (int)(100.0 * temp.Height / temp.Width));
+      temp.Dispose();
     }
 
 
@@ -233,6 +236,9 @@ namespace Rallato.Presenter
       Image imag = new Bitmap(temp);
       this.AutoSize = true;
       vs.ShowDialog();
+      vs.Dispose();
+      imag.Dispose();
+      temp.Dispose();
       base.OnDoubleClick (e);
     }
 
