@@ -15,6 +15,7 @@ namespace Rallato.Presenter
 		//--- PRIVATE DATA ---
 
 		private Image m_Picture = null;
+		private Image m_Scaled = null;
 
 		#endregion Private Data
 
@@ -37,7 +38,10 @@ namespace Rallato.Presenter
 		    set 
             {
                 m_Picture = value;
+                Image oldScaled = m_Scaled;
                 Image = ScaleToFit(m_Picture); 
+                m_Scaled = Image != m_Picture ? Image : null;
+                if (oldScaled != null && oldScaled != Image) oldScaled.Dispose();
             }
 		}
 
@@ -47,7 +51,10 @@ namespace Rallato.Presenter
 		/// <param name="e">The basic event args.</param>
 		protected override void OnSizeChanged(EventArgs e)
 		{
+			Image oldScaled = m_Scaled;
 			Image = ScaleToFit(m_Picture);
+			m_Scaled = Image != m_Picture ? Image : null;
+			if (oldScaled != null && oldScaled != Image) oldScaled.Dispose();
 			base.OnSizeChanged(e);
 		}
 
