@@ -52,7 +52,7 @@ namespace Rallato.Presenter
 			InitializeComponent();
 			// This must run before UpdateToolbar and any Capture, because Capture reads the field
 			// directly rather than the property.
-			m_SnapshotsFolder = SnapshotsFolder;
+			string snapshotsFolder = SnapshotsFolder;
 			UpdateToolbar();
 			// The handler is attached after the first UpdateToolbar, so that call sees no
 			// selection and leaves the single-item tools disabled.
