@@ -47,12 +47,12 @@ namespace Rallato.Presenter
                 if (selectedSnapshot != null)
                 {
                     selectedSnapshot.SelectSnapshot();
-                    // Choosing the current snapshot again clears the selection and reports null to
-                    // listeners.
-                    if ( selectedSnapshot == value )
+                    // Choosing the current snapshot again, or null, clears the selection and reports
+                    // null to listeners.
+                    if ( selectedSnapshot == value || value == null )
                     {
                         selectedSnapshot = null;
-                        snapshotSelectedChanged(this,  selectedSnapshot);
+                        snapshotSelectedChanged?.Invoke(this,  selectedSnapshot);
 
                         return;
                     }
@@ -63,7 +63,7 @@ namespace Rallato.Presenter
                 {
                     selectedSnapshot = value;
                     selectedSnapshot.SelectSnapshot();
-                    snapshotSelectedChanged(this, selectedSnapshot);
+                    snapshotSelectedChanged?.Invoke(this, selectedSnapshot);
                 }
             }
         }
