@@ -697,7 +697,7 @@ namespace Rallato.Presenter
 				return;
 			XmlNode welcomeElementNode = welcomeElementList[0];
 			
-			for(int index = 0; index < welcomeElementNode.ChildNodes.Count; index++)
+			for(int index = 0; welcomeElementNode != null && index < welcomeElementNode.ChildNodes.Count; index++)
 			{
 				XmlNode welcomeChildNode = welcomeElementNode.ChildNodes[index];
 				object command = commands[welcomeChildNode.Name];
