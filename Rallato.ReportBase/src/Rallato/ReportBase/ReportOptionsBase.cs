@@ -22,8 +22,7 @@ namespace Rallato.ReportBase
 			m_TitleChanged = false;
 		}
         /// <summary>
-        /// Lets DeepClone carry over the flag, since setting Title on the copy always sets it to
-        /// true.
+        /// Lets DeepClone carry over the flag.
         /// </summary>
         public CurrentOptionsBase(bool titleChanged)
 		{
@@ -44,7 +43,7 @@ namespace Rallato.ReportBase
             // Only the base fields are copied; a subclass must override this to copy its own
             // fields.
             CurrentOptionsBase copy = new CurrentOptionsBase(this.m_TitleChanged);
-            copy.Title = this.m_Title;
+            copy.m_Title = this.m_Title;
             return copy;
         }
 
