@@ -43,6 +43,7 @@ namespace Rallato.RptArchitect.Chart
 			{
 				
 				m_patientChartDlg = new PrintPatientChart();
+				m_notationsInk = null;
 				// Ink is only loaded when strokes were passed, so the report receives null
 				// notations otherwise.
 				if (notationsStrokes != null)
