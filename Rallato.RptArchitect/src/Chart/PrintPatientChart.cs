@@ -1045,6 +1045,8 @@ namespace Rallato.RptArchitect.Chart
 			// The range is checked only when the From editor is enabled, which means Progress
 			// Notes with the date-range option. Equal dates pass, and only From later than To is
 			// rejected.
+			dateTimeFrom_Leave(this, EventArgs.Empty);
+			dateTimeTo_Leave(this, EventArgs.Empty);
 			if( dateTimeFrom.Enabled && (DateTime) dateTimeFrom.Value > (DateTime) dateTimeTo.Value )
 			{
 				
@@ -1136,18 +1138,18 @@ namespace Rallato.RptArchitect.Chart
 			// "Current" may be missing. Then the constructor defaults stay on screen.
 			m_previousSettingsClass = (PatientChartOptions) savedSettingsCol.GetItem("Current");
 
-			// Applying the saved snapshot also rewrites its Title from the combo text, which is
-			// why that text is set just before.
+			// The combo text is set to the saved title just before the snapshot is applied.
 			if(m_previousSettingsClass != null)
 			{
-				// ApplyPrintOptions copies the combo text into m_previousSettingsClass.Title, and
-				// here that is the same object as the argument. Setting the text first keeps the
-				// stored title. Setting it again afterwards removes the "[Modified]" that the
-				// change handlers append while the controls are filled.
+				// ApplyPrintOptions puts back the combo text it found on entry, so setting the
+				// text first keeps the stored title. Setting it again afterwards removes the
+				// "[Modified]" that the change handlers append while the controls are filled.
 				comboSelectOptions.Text = m_previousSettingsClass.Title;
 				ApplyPrintOptions(m_previousSettingsClass);
 				comboSelectOptions.Text = m_previousSettingsClass.Title;
 			}
+			else
+				m_previousSettingsClass = GetPrintOptionsFromForm();
 
 			PopulateListBox(m_printOptionsCollection);
 		}
@@ -1242,7 +1244,7 @@ namespace Rallato.RptArchitect.Chart
 			{
 				// Capture the title before any control changes. Each change below runs
 				// appendModified, and the last line resets the text to this value.
-				this.m_previousSettingsClass.Title = comboSelectOptions.Text;
+				string title = comboSelectOptions.Text;
 				// Clamp to the editor's 0 to 9.99 range. A stored 12.5 becomes 9.99, and -1
 				// becomes 0.
 				if( applyMe.TopMargin > (double) numericTopMargin.MaxValue )
@@ -1306,7 +1308,7 @@ namespace Rallato.RptArchitect.Chart
 				this.m_selectProgNotesDetailsDlg.ClinicalNotes  = applyMe.ProgNotesClinicalNotes;
 				this.m_selectProgNotesDetailsDlg.Update(applyMe.MetaData);
 
-				this.comboSelectOptions.Text = m_previousSettingsClass.Title;
+				this.comboSelectOptions.Text = title;
 
 			}
 			catch ( Exception e )
