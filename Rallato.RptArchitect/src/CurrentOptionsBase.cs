@@ -46,7 +46,7 @@ namespace Rallato.RptArchitect
 		public virtual CurrentOptionsBase DeepClone()
 		{
 			CurrentOptionsBase copyMe = new CurrentOptionsBase(m_TitleChanged);
-			copyMe.Title = m_Title;
+			copyMe.m_Title = m_Title;
 			return copyMe;
 		}
 		#endregion
