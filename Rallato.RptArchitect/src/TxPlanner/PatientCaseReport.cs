@@ -978,7 +978,8 @@ namespace Rallato.RptArchitect.TxPlanner
                 return;
             }
 
-            else if( String.Compare(EditBoxProviderFrom.Text,EditBoxProviderTo.Text, true) > 0)
+            else if( ProviderTo != StringManager.GetString("AllString") &&
+                String.Compare(EditBoxProviderFrom.Text,EditBoxProviderTo.Text, true) > 0)
             {
                 MessageBox.Show(StringManager.GetString("Invalid Range"), 
                     StringManager.GetString("ErrorMessageBoxTitle"), 
