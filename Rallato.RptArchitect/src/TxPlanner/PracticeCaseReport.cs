@@ -1161,7 +1161,8 @@ namespace Rallato.RptArchitect.TxPlanner
 			{
 				// the date ranges are valid
 				// verify provider range is valid
-				if (string.Compare(EditBoxProviderFrom.Text, EditBoxProviderTo.Text, true) > 0)
+				if (string.Compare(ProviderTo, StringManager.GetString("AllString"), true) != 0 &&
+					string.Compare(EditBoxProviderFrom.Text, EditBoxProviderTo.Text, true) > 0)
 				{
 					MessageBox.Show(StringManager.GetString("Invalid Range"), 
 						StringManager.GetString("ErrorMessageBoxTitle"), 
