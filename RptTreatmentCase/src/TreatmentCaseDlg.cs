@@ -1107,7 +1107,7 @@ namespace RptTreatmentCase
 			this.m_visitArray = new System.Collections.ArrayList();
 			// These placeholder tokens are replaced by ParseToothText whenever there is text to
 			// split.
-			string[] tokens = new string[100];
+			string[] tokens = new string[2];
 			tokens[0] = "";
 			tokens[1] = "";
 
