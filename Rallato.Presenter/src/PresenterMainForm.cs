@@ -317,15 +317,14 @@ namespace Rallato.Presenter
 		{
 			get { return m_selectedPatient;  }
 
-			// Setting null requires a patient to be set already, because the InfoChanged handler
-			// is removed from m_selectedPatient before it is cleared. A PatientId of 0 counts as
-			// no patient and calls ClearPatient.
+			// A PatientId of 0 counts as no patient and calls ClearPatient.
 			set
 			{
 				// check for new patient:
 				if (value == null)
 				{
-					m_selectedPatient.InfoChangedEvent -= new POAssist.InfoChanged(OnPatientInfoChanged);
+					if (m_selectedPatient != null)
+						m_selectedPatient.InfoChangedEvent -= new POAssist.InfoChanged(OnPatientInfoChanged);
 					m_selectedPatient = value;
 					ClearPatient();
 				}
@@ -333,9 +332,8 @@ namespace Rallato.Presenter
 				// check for new patient:
 				else if (m_selectedPatient == null)
 				{
-					// Only the first non-null patient assigned while the field is null is
-					// subscribed to InfoChanged. Later replacements go through the last branch and
-					// add no subscription.
+					// The first non-null patient assigned while the field is null is subscribed
+					// to InfoChanged. Later replacements move the subscription in the last branch.
 					value.InfoChangedEvent += new POAssist.InfoChanged(OnPatientInfoChanged);
 					m_selectedPatient = value;
 					if (m_selectedPatient.PatientId == 0)
@@ -345,7 +343,8 @@ namespace Rallato.Presenter
 				}
 				else
 				{
-                    // The object is swapped without touching the InfoChanged subscription.
+                    m_selectedPatient.InfoChangedEvent -= new POAssist.InfoChanged(OnPatientInfoChanged);
+                    value.InfoChangedEvent += new POAssist.InfoChanged(OnPatientInfoChanged);
                     m_selectedPatient = value;
 					if (m_selectedPatient.PatientId == 0)
 						ClearPatient();
@@ -2223,7 +2222,7 @@ namespace Rallato.Presenter
 
 			bool ok = false;
 			// Launch gets m_selectedPatient by ref and may replace it. The setter below then sees
-			// a non-null field and takes its last branch, which does not subscribe to InfoChanged.
+			// a non-null field and takes its last branch, which moves the InfoChanged subscription.
 			SelectPatientForm.Launch(this, ref m_selectedPatient, ref ok, Password.GetLoggedUserId(), EPelneroModule.Presenter);
 			
 			if (ok)
