@@ -42,9 +42,12 @@ namespace Rallato.Presenter
 			if (snapshot!= null)
 			{
 				Bitmap bmp = snapshot.Bitmap;
+				Image old = SnapshotView.Image as Image;
 				// Scales from the snapshot's bitmap each time rather than the shown image, so
 				// repeated resizes never compound scaling loss.
 				SnapshotView.Image = new Bitmap(bmp, ClientSize);
+				bmp.Dispose();
+				if (old != null && old != snapshot.Picture) old.Dispose();
 			}
 
 			base.OnResize (e);
