@@ -900,15 +900,13 @@ namespace Rallato.Presenter {
               {
                 TopicID = currTopic.TopicId;
                 // Content is shown only when a non-blank multimedia file name is stored.
-                // ItemDoubleClickedEvent is raised without a null check, so a handler must be
-                // attached.
                 if (currTopic.MultimediaFileName.Trim().Length > 0)
                 {
                   args.URL = PatientEducationFolder + currTopic.MultimediaFileName;
                   args.Name = patEduExplore.ActiveItem.ToString();
                   args.Group = patEduExplore.ActiveItem.Group.ToString();
                   args.Index = patEduExplore.ActiveItem.Index;
-                  ItemDoubleClickedEvent(this, args);
+                  ItemDoubleClickedEvent?.Invoke(this, args);
                 }
                 else
                 {
