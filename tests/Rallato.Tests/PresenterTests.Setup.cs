@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Rallato.PORep.PatientEd;
+using Rallato.POAssist.Progress.TxCases;
 using Rallato.Presenter;
 using Xunit;
 using static Rallato.Tests.Ui;
@@ -187,6 +188,42 @@ namespace Rallato.Tests
 				Environment.SetEnvironmentVariable("RALLATO_CD_DIR", null);
 				if (Directory.Exists(disc))
 					Directory.Delete(disc, true);
+			}
+		}
+
+		/// <summary>A second disc, burnt for another case of the patient, holds only that case's show.</summary>
+		[Fact]
+		public void BurnsTheShowOfAnotherCaseWithoutTheFirstCasesFiles()
+		{
+			TxCase other = new Rallato.POAssist.Patient(1).Progress.TreatmentCases.CreateNewCase("", DateTime.Today.AddMonths(3), null, null);
+			string first = Path.Combine(Path.GetTempPath(), "presenter-cd-" + DateTime.Now.Ticks), second = first + "-other";
+			try
+			{
+				WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+				{
+					Environment.SetEnvironmentVariable("RALLATO_CD_DIR", first);
+					AnswerMessageBox("OK");
+					Click(Outline(form), "Burn CD");
+					Assert.True(File.Exists(Path.Combine(first, "pated", "Crowns.jpg")));
+
+					ToolStripComboBox combo = Descendants(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripComboBox>())
+						.First(c => c.Tag is Infragistics.Win.UltraWinToolbars.ToolBase tool && tool.Key == "CaseDetailsCombo");
+					combo.SelectedIndex = combo.Items.Cast<Infragistics.Win.ValueListItem>().ToList().FindIndex(i => ((TxCase)i.Tag).CaseId == other.CaseId);
+					Application.DoEvents();
+					Environment.SetEnvironmentVariable("RALLATO_CD_DIR", second);
+					AnswerMessageBox("OK");
+					Click(Outline(form), "Burn CD");
+					Assert.True(File.Exists(Path.Combine(second, "show.exe")));
+					Assert.False(File.Exists(Path.Combine(second, "pated", "Crowns.jpg")));
+				});
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("RALLATO_CD_DIR", null);
+				foreach (string disc in new[] { first, second })
+					if (Directory.Exists(disc))
+						Directory.Delete(disc, true);
+				other.DbDelete();
 			}
 		}
 	}
