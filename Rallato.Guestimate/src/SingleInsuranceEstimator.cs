@@ -489,7 +489,7 @@ namespace Rallato.Guestimate
 					insuranceEstimate = GetProcPreInsuranceEstimate(procRecord, procPreDeductibleAmount, out deductibleApplied);
 					// Dates on or after the renewal date belong to the current benefit year, and
 					// the benefit and year totals depend on this.
-					if (procRecord.Date >= m_deductibleEstimator.renewDate ) {
+					if (procRecord.Date >= m_deductibleEstimator.renewDate || m_deductibleEstimator.renewDate == DateTime.MaxValue) {
 						thisYear = true;
 					}
 	
