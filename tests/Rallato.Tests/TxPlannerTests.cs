@@ -348,6 +348,56 @@ namespace Rallato.Tests
 			});
 		}
 
+		[Fact]
+		public void DisablesTheInsuranceToolsWhenThePatientIsDeselected()
+		{
+			WithPlanner(new[] { "/ID1" }, form =>
+			{
+				UltraToolbarsManager manager = Field<UltraToolbarsManager>(form, "ultraToolbarsManager1");
+				string[] tools = { "View_Primary Dental Insurance Notes", "Needed", "Clear" };
+				Assert.All(tools, key => Assert.True(manager.Tools[key].SharedProps.Enabled));
+
+				Field<Patient>(form, "m_selectedPatient").Clear(true);
+				Application.DoEvents();
+				Assert.All(tools, key => Assert.False(manager.Tools[key].SharedProps.Enabled));
+			});
+		}
+
+		/// <summary>
+		/// A plan that never renews (renew month 0) estimates on this year's totals: Maria's family
+		/// (patient 4) has met its 150.00 standard deductible and used 2800.00 of its 3000.00
+		/// maximum, so her root canal (procedure 7, 980.00 at 50%) takes no deductible and the
+		/// 200.00 left.
+		/// </summary>
+		[Fact]
+		public void EstimatesAPlanThatNeverRenewsOnThisYearsTotals()
+		{
+			var plan = new Rallato.PORep.Misc.Guestimate.InsCarrierRecord { InsId = 901, InsTableId = 901, RenewMonth = 0, MaxCovPerson = 1000, MaxCovFamily = 3000, StdDedPerson = 50, StdDedFamily = 150 };
+			var coverage = new Rallato.PORep.Misc.Guestimate.InsTab2Record { InsTabId = 901, BegProc = "D0000", EndProc = "D9999", PercentPay = 50 };
+			var insured = new Rallato.PORep.Misc.Guestimate.InsuredRecord { InsuredId = 901, InsPlanId = 901, InsPartyId = 4, FamStdDeductMet = 150, FamilyBenefits = 2800 };
+			var patient = new Rallato.PORep.Misc.Guestimate.PatRecord(4);
+			Assert.True(plan.Insert() && coverage.Insert() && insured.Insert());
+			try
+			{
+				patient.PrInsuredId = 901;
+				Assert.True(patient.Update());
+
+				var estimator = new Rallato.Guestimate.InsuranceEstimator(4);
+				Assert.Equal(0.00m, estimator.GetPrimaryDeductible(7));
+				Assert.Equal(200.00m, estimator.GetPrimaryInsEstimate(7));
+				// the benefits window still shows no renewal month (NA for the expiry)
+				Assert.Equal(0, new InsEstimator.EstimateHelper(4, 0, Rallato.Guestimate.GuesEnums.GuestimateOptions.HistoryLess).GetInsuranceBenefits(4, Rallato.Common.Insurance.EInsurancePosition.Primary, false).RenewMonth);
+			}
+			finally
+			{
+				patient.PrInsuredId = 0;
+				patient.Update();
+				insured.Delete();
+				coverage.Delete();
+				plan.Delete();
+			}
+		}
+
 		/// <summary>Answers the next message box shown (Mono's own form) with the button of the text.</summary>
 		private static void AnswerMessageBox(string button)
 		{
