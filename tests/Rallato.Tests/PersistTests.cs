@@ -4,8 +4,11 @@ using Rallato.Persist;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.PORep;
+using Rallato.PORep.CNSupport;
 using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Practice;
+using Rallato.PORep.Progress;
+using Rallato.PORep.Questionaire;
 using DefRecord = Rallato.PORep.Misc.DefRecord.DefRecord;
 using EDefType = Rallato.PORep.Misc.DefRecord.EDefType;
 using Rallato.PORep.Misc.SelectPatient;
@@ -97,6 +100,49 @@ namespace Rallato.Tests
 				// Raw SQL in the c-tree dialect against the admin views.
 				Assert.Equal(3, con.ExecuteSQLScalarQuery("SELECT TOP 1 patid FROM admin.patient WHERE lastname = ? AND guarid = 1 ORDER BY patid DESC", new SPParamTuple("@lastName", "Smith")));
 			}
+		}
+
+		[Fact]
+		public void SavesAStoredCategoryUnderItsOwnId()
+		{
+			var category = new CNCategoryRecord { Description = "Hygiene" };
+			Assert.True(category.Save());
+			short id = category.Id;
+
+			category.Description = "Hygiene recall";
+			Assert.True(category.Save());
+			Assert.Equal(id, category.Id);
+			Assert.Equal("Hygiene recall", new CNCategoryRecord(id).Description);
+			Assert.Single(CNCategoryRecord.LoadAll().Cast<CNCategoryRecord>(), c => c.Description.StartsWith("Hygiene"));
+			Assert.True(category.Delete());
+		}
+
+		[Fact]
+		public void KeepsAPerioNoteTypedAfterTheOldOneWasBlanked()
+		{
+			DateTime date = new DateTime(1980, 1, 1).AddDays(new Random().Next(5000));
+			var exam = new PerioRecord { PatientId = 2, Date = date, ProviderId = "DR1", Notes = new byte[14], ExamData = new byte[0] };
+			exam.MiscNote = "Bleeding on probing";
+			Assert.True(exam.Save());
+
+			exam.MiscNote = "";
+			Assert.True(exam.Update());
+			exam.MiscNote = "Recheck in three months";
+			Assert.True(exam.Update());
+			Assert.Equal("Recheck in three months", new PerioRecord(2, date).MiscNote);
+			Assert.True(exam.Delete());
+		}
+
+		[Fact]
+		public void LoadsAProviderResponseSetByProvider()
+		{
+			var set = new QResponseSetRecord { RespondentType = QResponseSetRecord.PQ_ResondentType.Provider, RespondentProviderId = "HY1", ResponseDate = DateTime.Today };
+			Assert.True(set.Save());
+
+			Assert.Contains(QResponseSetRecord.LoadByProvider(null, "HY1").Cast<QResponseSetRecord>(), r => r.ResponseSetUniqueID == set.ResponseSetUniqueID);
+			Assert.Contains(QResponseSetRecord.LoadByProviderAndRecentResponseDate(null, "HY1", DateTime.Today.AddDays(-1)).Cast<QResponseSetRecord>(), r => r.ResponseSetUniqueID == set.ResponseSetUniqueID);
+			Assert.DoesNotContain(QResponseSetRecord.LoadMostRecentForPatients(null, DateTime.Today.AddDays(-1)).Cast<QResponseSetRecord>(), r => r.ResponseSetUniqueID == set.ResponseSetUniqueID);
+			Assert.True(set.Delete());
 		}
 	}
 }
