@@ -293,7 +293,11 @@ namespace Rallato.PORep.Questionaire
                 return true;
             }
             else
+            {
+                if (isFirst)
+                    QuestionID = 0;
                 return false;
+            }
         }
 
         // Method to query meta data.
