@@ -361,10 +361,11 @@ namespace Rallato.PORep.Questionaire
 				else
 					return false;		
 			}
-			// The flag setters change m_responseSetFlags directly and do not set Dirty. Toggling
-			// only a flag on an otherwise unchanged record does not mark it dirty.
+			// The flag setters change m_responseSetFlags directly and set Dirty, so toggling only a
+			// flag on an otherwise unchanged record marks it for saving.
 			set
 			{
+				Dirty = true;
 				if (value == true)
 					m_responseSetFlags |= PQ_RESPONSE_SET_FLAG_FORM_HAS_PATIENT_INFO;
 				else
@@ -385,6 +386,7 @@ namespace Rallato.PORep.Questionaire
 			}
 			set
 			{
+				Dirty = true;
 				if (value == true)
 					m_responseSetFlags |= PQ_RESPONSE_SET_FLAG_UPDATE_DONE;
 				else
@@ -405,6 +407,7 @@ namespace Rallato.PORep.Questionaire
 			}
 			set
 			{
+				Dirty = true;
 				if (value == true)
 					m_responseSetFlags |= PQ_RESPONSE_SET_FLAG_HAS_RESPONSES;
 				else
@@ -425,6 +428,7 @@ namespace Rallato.PORep.Questionaire
 			}
 			set
 			{
+				Dirty = true;
 				if (value == true)
 					m_responseSetFlags |= PQ_RESPONSE_SET_FLAG_IS_NEW_PATIENT;
 				else
@@ -459,6 +463,7 @@ namespace Rallato.PORep.Questionaire
 			}
 			set
 			{
+				Dirty = true;
 				if (value == true)
 					m_responseSetFlags |= PQ_RESPONSE_SET_FLAG_IS_WEB_RESPONSE;
 				else
