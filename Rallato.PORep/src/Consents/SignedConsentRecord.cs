@@ -345,7 +345,10 @@ namespace Rallato.PORep.Consents
                     }
                     else
                     {
-                        this.AddInfoNoteRec.Delete();
+                        if (this.AddInfoNoteRec.Delete())
+                        {
+                            this.AddInfoNoteRec.NoteId = 0;
+                        }
                     }
                 }
                 else if (this.AddInfoNoteRec.Text != null && this.AddInfoNoteRec.Text.Length != 0)
@@ -372,7 +375,10 @@ namespace Rallato.PORep.Consents
                     }
                     else
                     {
-                        this.ConsentNoteRec.Delete();
+                        if (this.ConsentNoteRec.Delete())
+                        {
+                            this.ConsentNoteRec.NoteId = 0;
+                        }
                     }
                 }
                 else if (this.ConsentNoteRec.Text != null && this.ConsentNoteRec.Text.Length != 0)
