@@ -290,7 +290,10 @@ namespace Rallato.PORep.Documents
                         }
                         else
                         {
-                            m_noteRecord.Delete();
+                            if (m_noteRecord.Delete())
+                            {
+                                m_noteRecord.NoteId = 0;
+                            }
                         }
                     }
                     else
