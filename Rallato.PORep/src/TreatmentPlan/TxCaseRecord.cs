@@ -377,7 +377,10 @@ namespace Rallato.PORep.TreatmentPlan
 						}
 						else
 						{
-							m_noteRecord.Delete();
+							if( m_noteRecord.Delete() )
+							{
+								m_noteRecord.NoteId = 0;
+							}
 						}
 					}
 						// There is no valid note in the table
