@@ -591,7 +591,7 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
                 // sorts after To, ignoring case. For example, From "smith" and To "ADAMS" is
                 // rejected, while From "<all>" always passes if it matches the "All" text in any
                 // case.
-                if ((String.Compare(EditBoxProviderTo.Text,allStr,true) != 0) &&
+                if ((String.Compare(ProviderTo,allStr,true) != 0) &&
                     (String.Compare(EditBoxProviderFrom.Text, allStr, true) != 0) &&
                     (String.Compare(EditBoxProviderFrom.Text, EditBoxProviderTo.Text,true) > 0))
                 {
