@@ -67,7 +67,8 @@ namespace Rallato.RptArchitect.Chart
 
 			// Title comes from CurrentOptionsBase, and ToString returns it, so the copy shows the
 			// same name wherever options are listed.
-			clonee.Title = this.Title;
+			if (this.TitleChanged)
+				clonee.Title = this.Title;
 			clonee.TopMargin = this.TopMargin;
 		    clonee.ProgressNotes = this.ProgressNotes;
 			clonee.AllDisplayedNotes = this.AllDisplayedNotes;
