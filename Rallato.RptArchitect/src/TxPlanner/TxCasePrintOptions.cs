@@ -66,9 +66,9 @@ namespace Rallato.RptArchitect.TxPlanner
 		public override CurrentOptionsBase DeepClone()
 		{
 			TxCasePrintOptions copyMe = new TxCasePrintOptions();
-			// Setting Title on the copy always marks TitleChanged true, even when the source's
-			// flag was false.
-			copyMe.Title = Title;
+			// A title never set stays unset on the copy, so the copy keeps TitleChanged false.
+			if (TitleChanged)
+				copyMe.Title = Title;
 
 			// print settings
 			copyMe.FinanceStatus = FinanceStatus;
