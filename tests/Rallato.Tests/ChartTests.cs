@@ -566,6 +566,36 @@ namespace Rallato.Tests
 			Assert.Equal(new object[] { true, false, true }, new[] { "ShowDescription", "ShowStatusString", "ShowAmount" }.Select(c => shown[c]));
 		}
 
+		/// <summary>
+		/// A date-range print whose From date the user cleared and confirmed with Enter (so the editor
+		/// was never left): the report takes the last good date.
+		/// </summary>
+		[Fact]
+		public void PrintsTheProgressNotesOfADateRangeWhoseFromDateWasCleared()
+		{
+			System.Data.DataRow shown = null;
+			WithChart(1, chart =>
+			{
+				WhenShown<Rallato.RptArchitect.Chart.PrintPatientChart>(dialog =>
+				{
+					Ui.Field<RadioButton>(dialog, "radioProgressNotes").Checked = true;
+					Ui.Field<Infragistics.Win.UltraWinEditors.UltraOptionSet>(dialog, "radioSetProgNotes").CheckedIndex = 0;
+					Ui.Field<Infragistics.Win.UltraWinEditors.UltraOptionSet>(dialog, "radioSetProgNotes").CheckedIndex = 1;    // date range
+					Ui.Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(dialog, "checkBoxPrintPreview").Checked = true;
+					Ui.Field<Infragistics.Win.UltraWinEditors.UltraDateTimeEditor>(dialog, "dateTimeFrom").Value = null;
+					Ui.Field<Infragistics.Win.Misc.UltraButton>(dialog, "buttonOK").PerformClick();
+				});
+				WhenShown<Rallato.crPrint.PrintPreviewDlg>(preview =>
+				{
+					shown = ((System.Data.DataSet)preview.InternalReport.DataSource).Tables["ReportData"].Rows[0];
+					preview.Close();
+				});
+				Click(chart, "PrintProgNotesWithChartMenuItem");
+			});
+			Assert.NotNull(shown);
+			Assert.Equal(Rallato.ReportBase.Utilities.GetDateString(DateTime.Today.AddYears(-1)) + " - " + Rallato.ReportBase.Utilities.GetDateString(DateTime.Today), shown["DateRange"]);
+		}
+
 		[Fact]
 		public void ChoosesTheChartPrinter()
 		{
