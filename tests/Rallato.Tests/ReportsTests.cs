@@ -201,6 +201,50 @@ namespace Rallato.Tests
 			}
 		}
 		/// <summary>
+		/// A From provider with To left at the "All" default or emptied is a range open at the top, as
+		/// the reports read it: OK closes the case report and clinical notes dialogs (an "Invalid
+		/// Range" message, should one show, is closed, and then the dialog too).
+		/// </summary>
+		[Fact]
+		public void ReportDialogsTakeAProviderRangeOpenAtTheTop()
+		{
+			var dialogs = new[]
+			{
+				Tuple.Create((Form)new Rallato.RptArchitect.TxPlanner.PatientCaseReport(), "<ALL>", "ButtonOK"),
+				Tuple.Create((Form)new Rallato.RptArchitect.TxPlanner.PracticeCaseReport(), "", "ButtonOK"),
+				Tuple.Create((Form)new Rallato.RptArchitect.Chart.ClinicalNotes.ClinicalNotesDlg(new Rallato.POAssist.Patient(1)), "", "OkButton"),
+			};
+			foreach (var d in dialogs)
+			{
+				Form dialog = d.Item1;
+				Timer closer = new Timer { Interval = 50 };
+				closer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						if (f.Visible && (f.GetType().Name == "MessageBoxForm" || f is Rallato.Controls.RallatoMessageBox))
+							f.Close();
+				};
+				Timer answer = new Timer { Interval = 50 };
+				answer.Tick += delegate
+				{
+					if (!dialog.Visible)
+						return;
+					answer.Stop();
+					closer.Start();
+					Find(dialog, "EditBoxProviderFrom").Text = "DR1";
+					Find(dialog, "EditBoxProviderTo").Text = d.Item2;
+					((Button)Find(dialog, d.Item3)).PerformClick();
+					if (dialog.DialogResult != DialogResult.OK)
+						dialog.DialogResult = DialogResult.Cancel;
+				};
+				answer.Start();
+				using (dialog)
+					Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+				closer.Stop();
+			}
+		}
+
+		/// <summary>
 		/// The patient treatment-case report, previewed: the patient goes to the report with the
 		/// case tables and the columns chosen in its column dialog (all but Visit), and the report
 		/// says it was previewed.
