@@ -666,9 +666,9 @@ namespace Rallato.Perio.Database
                         {
                             _noteRecord.Update(con);
                         }
-                        else
+                        else if(_noteRecord.Delete(con))
                         {
-                            _noteRecord.Delete(con);
+                            _noteRecord.NoteId = 0;
                         }
                     }
                     else if(_noteRecord.Text != null && _noteRecord.Text.Length > 0)
