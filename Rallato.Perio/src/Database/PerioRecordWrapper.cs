@@ -447,7 +447,7 @@ namespace Rallato.Perio.Database
 				return false;
 			}
 			_record.KeyValueChanged = false;
-			return _record.Update();
+			return _record.Update(null);
 		}
 
 		public void Delete()
