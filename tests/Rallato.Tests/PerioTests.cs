@@ -87,6 +87,32 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
+		/// The notes of a stored exam are blanked and saved, then typed again and saved: the new text is kept.
+		/// </summary>
+		[Fact]
+		public void KeepsTheNotesTypedAfterAStoredExamsNotesWereBlanked()
+		{
+			DateTime date = new DateTime(1980, 1, 1).AddDays(new Random().Next(5000));
+			SelectInitialPatientReturn result;
+			DatabaseFacade db = new DatabaseFacade();
+			IPatient patient = LoadPatient(db, 2, out result);
+			patient.Exams.SelectExam(date, patient.DefaultDentalProviderID);
+			patient.Exams.CurrentExam.MiscellaneousNotes = "Bleeding on probing";
+			Assert.True(db.WriteExamToDatabase(patient.Exams.CurrentExam));
+
+			db = new DatabaseFacade();
+			IPerioExam stored = LoadPatient(db, 2, out result).Exams[date];
+			stored.MiscellaneousNotes = "";
+			Assert.True(db.WriteExamToDatabase(stored));
+			stored.MiscellaneousNotes = "Recheck in three months";
+			Assert.True(db.WriteExamToDatabase(stored));
+
+			patient = LoadPatient(new DatabaseFacade(), 2, out result);
+			Assert.Equal("Recheck in three months", patient.Exams[date].MiscellaneousNotes);
+			patient.Exams.DeleteExam(date);
+		}
+
+		/// <summary>
 		/// The exam summary averages and reports the deepest pocket of a sextant.
 		/// </summary>
 		[Fact]
