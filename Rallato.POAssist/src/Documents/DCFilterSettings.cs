@@ -234,7 +234,7 @@ namespace Rallato.POAssist.Documents
                     {
                         // "z" is added so the end bound takes in every name that starts with it.
                         // Example: end "Sm" becomes "Smz", which includes "Smith".
-                        _EntitiesByRange = manager.LoadByNameRange( BeginNameRange, EndNameRange + (string.IsNullOrEmpty(EndNameRange)? string.Empty : "z"), EntityType );
+                        _EntitiesByRange = manager.LoadByNameRange( BeginNameRange, EndNameRange + (string.IsNullOrEmpty(EndNameRange) || EndNameRange == ALL_PLACE_HOLDER ? string.Empty : "z"), EntityType );
                     }
                     if( _EntitiesByRange.Count != 0 )
                         returnEntities.AddRange( _EntitiesByRange );
