@@ -496,6 +496,43 @@ namespace Rallato.Tests
 					new TxCaseRecord(bridge.CaseId).Delete(null);
 			}
 		}
+
+		/// <summary>
+		/// A provider range from "D" up to the all placeholder has no upper bound: DR1 and HY1, not ADM.
+		/// </summary>
+		[Fact]
+		public void ProviderRangeUpToTheAllPlaceholderIsOpen()
+		{
+			var ids = RallatoSysCache.Users.GetUsersByNameRange("D", Users.ALL_PLACE_HOLDER).Select(p => p.ProviderId.Trim()).ToList();
+			Assert.Contains("DR1", ids);
+			Assert.Contains("HY1", ids);
+			Assert.DoesNotContain("ADM", ids);
+		}
+
+		/// <summary>
+		/// A staff member whose phone is too short is listed until a phone is required, whether the
+		/// users filter asks for it or the mask's RequirePhone bit does.
+		/// </summary>
+		[Fact]
+		public void UsersWithoutAPhoneLeaveTheListWhenAPhoneIsRequired()
+		{
+			var rec = new Rallato.PORep.Practice.ProviderRecord { Type = Rallato.PORep.Practice.EResourceType.Staff, ProviderId = "TMP", Last = "Temp", Phone = "555" };
+			Assert.True(rec.Insert(null));
+			try
+			{
+				RallatoSysCache.Users.Refresh();
+				var filter = new UsersFilter(EUserFilter.AllActv);
+				Assert.Contains(filter.FilteredData, p => p.ProviderId.Trim() == "TMP");
+				filter.ExcludeUsersWithoutPhone = true;
+				Assert.DoesNotContain(filter.FilteredData, p => p.ProviderId.Trim() == "TMP");
+				Assert.DoesNotContain(RallatoSysCache.Users.LoadByFilter(EUserFilter.AllActv | EUserFilter.RequirePhone), p => p.ProviderId.Trim() == "TMP");
+			}
+			finally
+			{
+				rec.Delete(null);
+				RallatoSysCache.Users.Refresh();
+			}
+		}
 	}
 
 	/// <summary>The Chart's provider combo (beside the Chart's own tests: it needs their chart and tools).</summary>
