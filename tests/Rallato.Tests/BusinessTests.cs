@@ -533,6 +533,29 @@ namespace Rallato.Tests
 				RallatoSysCache.Users.Refresh();
 			}
 		}
+
+		/// <summary>
+		/// A stored task whose template is no longer known still loads with the broker, titled as
+		/// missing its template.
+		/// </summary>
+		[Fact]
+		public void TaskWithAnUnknownTemplateLoadsWithTheBroker()
+		{
+			var queue = new Rallato.PORep.RecurringTask.RecurringTaskQueueRecord { Description = "Nightly" };
+			Assert.True(queue.Insert(null));
+			var task = new Rallato.PORep.RecurringTask.RecurringTaskRecord { QueueId = queue.QueueId, Description = "Old task", TemplateGUID = "0B9D4E9A-6E53-4C4B-9F0B-3C1D2E5A7F10" };
+			try
+			{
+				Assert.True(task.Insert(null));
+				var broker = new Rallato.POAssist.RecurringTasks.RTaskBroker();
+				Assert.Equal("Missing Template Information", broker.FindQueueById(queue.QueueId).Tasks.Single().Title);
+			}
+			finally
+			{
+				task.Delete(null);
+				queue.Delete(null);
+			}
+		}
 	}
 
 	/// <summary>The Chart's provider combo (beside the Chart's own tests: it needs their chart and tools).</summary>
