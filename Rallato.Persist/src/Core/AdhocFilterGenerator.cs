@@ -36,7 +36,8 @@ namespace Rallato.Persist.Core
 		{
 			if (!string.IsNullOrEmpty(rangeStart))
 				Add(column + " >= ?", column, rangeStart);
-			if (!string.IsNullOrEmpty(rangeEnd))
+			// "<ALL>", the callers' placeholder for all, leaves the end open as an empty one does
+			if (!string.IsNullOrEmpty(rangeEnd) && rangeEnd != "<ALL>")
 				Add(column + " < ?", column, AdhocFilterGenerator.UpperBound(rangeEnd));
 		}
 
