@@ -498,15 +498,19 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// A provider range from "D" up to the all placeholder has no upper bound: DR1 and HY1, not ADM.
+		/// A provider range from "D" and a patient range from "M" up to the all placeholder have no upper bound.
 		/// </summary>
 		[Fact]
-		public void ProviderRangeUpToTheAllPlaceholderIsOpen()
+		public void NameRangesUpToTheAllPlaceholderAreOpen()
 		{
 			var ids = RallatoSysCache.Users.GetUsersByNameRange("D", Users.ALL_PLACE_HOLDER).Select(p => p.ProviderId.Trim()).ToList();
 			Assert.Contains("DR1", ids);
 			Assert.Contains("HY1", ids);
 			Assert.DoesNotContain("ADM", ids);
+
+			var lastNames = Patient.LoadPatientsByRange("M", Patient.ALL_PLACE_HOLDER).Select(p => p.LastName).ToList();
+			Assert.Contains("Smith", lastNames);
+			Assert.DoesNotContain("Lopez", lastNames);
 		}
 
 		/// <summary>
