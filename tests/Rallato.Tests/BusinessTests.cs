@@ -496,6 +496,70 @@ namespace Rallato.Tests
 					new TxCaseRecord(bridge.CaseId).Delete(null);
 			}
 		}
+
+		/// <summary>
+		/// A provider range from "D" and a patient range from "M" up to the all placeholder have no upper bound.
+		/// </summary>
+		[Fact]
+		public void NameRangesUpToTheAllPlaceholderAreOpen()
+		{
+			var ids = RallatoSysCache.Users.GetUsersByNameRange("D", Users.ALL_PLACE_HOLDER).Select(p => p.ProviderId.Trim()).ToList();
+			Assert.Contains("DR1", ids);
+			Assert.Contains("HY1", ids);
+			Assert.DoesNotContain("ADM", ids);
+
+			var lastNames = Patient.LoadPatientsByRange("M", Patient.ALL_PLACE_HOLDER).Select(p => p.LastName).ToList();
+			Assert.Contains("Smith", lastNames);
+			Assert.DoesNotContain("Lopez", lastNames);
+		}
+
+		/// <summary>
+		/// A staff member whose phone is too short is listed until a phone is required, whether the
+		/// users filter asks for it or the mask's RequirePhone bit does.
+		/// </summary>
+		[Fact]
+		public void UsersWithoutAPhoneLeaveTheListWhenAPhoneIsRequired()
+		{
+			var rec = new Rallato.PORep.Practice.ProviderRecord { Type = Rallato.PORep.Practice.EResourceType.Staff, ProviderId = "TMP", Last = "Temp", Phone = "555" };
+			Assert.True(rec.Insert(null));
+			try
+			{
+				RallatoSysCache.Users.Refresh();
+				var filter = new UsersFilter(EUserFilter.AllActv);
+				Assert.Contains(filter.FilteredData, p => p.ProviderId.Trim() == "TMP");
+				filter.ExcludeUsersWithoutPhone = true;
+				Assert.DoesNotContain(filter.FilteredData, p => p.ProviderId.Trim() == "TMP");
+				Assert.DoesNotContain(RallatoSysCache.Users.LoadByFilter(EUserFilter.AllActv | EUserFilter.RequirePhone), p => p.ProviderId.Trim() == "TMP");
+			}
+			finally
+			{
+				rec.Delete(null);
+				RallatoSysCache.Users.Refresh();
+			}
+		}
+
+		/// <summary>
+		/// A stored task whose template is no longer known still loads with the broker, titled as
+		/// missing its template.
+		/// </summary>
+		[Fact]
+		public void TaskWithAnUnknownTemplateLoadsWithTheBroker()
+		{
+			var queue = new Rallato.PORep.RecurringTask.RecurringTaskQueueRecord { Description = "Nightly" };
+			Assert.True(queue.Insert(null));
+			var task = new Rallato.PORep.RecurringTask.RecurringTaskRecord { QueueId = queue.QueueId, Description = "Old task", TemplateGUID = "0B9D4E9A-6E53-4C4B-9F0B-3C1D2E5A7F10" };
+			try
+			{
+				Assert.True(task.Insert(null));
+				var broker = new Rallato.POAssist.RecurringTasks.RTaskBroker();
+				Assert.Equal("Missing Template Information", broker.FindQueueById(queue.QueueId).Tasks.Single().Title);
+			}
+			finally
+			{
+				task.Delete(null);
+				queue.Delete(null);
+			}
+		}
 	}
 
 	/// <summary>The Chart's provider combo (beside the Chart's own tests: it needs their chart and tools).</summary>
