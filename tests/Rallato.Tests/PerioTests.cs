@@ -87,7 +87,8 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// The notes of a stored exam are blanked and saved, then typed again and saved: the new text is kept.
+		/// The notes of a stored exam are blanked and saved, then typed again and saved: the new text is kept,
+		/// and deleting the exam deletes them.
 		/// </summary>
 		[Fact]
 		public void KeepsTheNotesTypedAfterAStoredExamsNotesWereBlanked()
@@ -110,6 +111,7 @@ namespace Rallato.Tests
 			patient = LoadPatient(new DatabaseFacade(), 2, out result);
 			Assert.Equal("Recheck in three months", patient.Exams[date].MiscellaneousNotes);
 			patient.Exams.DeleteExam(date);
+			Assert.Equal(0, new Rallato.PORep.Progress.PerioRecord.NotesPerioRecord(2, date).NoteId);   // the notes go with the exam
 		}
 
 		/// <summary>

@@ -79,7 +79,7 @@ namespace Rallato.Perio.Database
             PORep.Progress.PerioRecord rec = new PORep.Progress.PerioRecord();
             rec.Date = exam.DateOfExam;
             rec.PatientId = exam.PatientId;
-            return rec.Delete(null);
+            return rec.Delete();
         }
         public void ChangeExamDate(Common.IPerioExam exam, Common.IPerioExam newExam, DateTime newDate, Common.ProviderID dentalProvider)
         {

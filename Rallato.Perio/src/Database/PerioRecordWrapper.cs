@@ -465,7 +465,7 @@ namespace Rallato.Perio.Database
 		/// </summary>
 		public static void DeleteIfExists(int id, DateTime date)
 		{
-			new PerioRecord(id, date).Delete(null);
+			new PerioRecord(id, date).Delete();
 		}
 
 		public static bool ExamForDateExists(int patientID, DateTime examDate)
