@@ -175,6 +175,11 @@ namespace Rallato.Persist.Core.Generators.Base {
             {
                 command = manager.Provider.CreateCommandObject();
                 EntityInfoStruct infoStruct = EntityFactory.GenerateInfoStruct(t);
+                // With no key columns nothing names the one row, and the DELETE would reach every
+                // row (every row of the constant columns), so such types are refused.
+                if (infoStruct.m_primaryKeys.Count == 0) {
+                    throw new NotSupportedException("Deletes on tables without key columns is not supported in the persist framework");
+                }
 				string filter = "";
 				foreach(MemberInfo memberInfo in infoStruct.m_primaryKeys)
 				{
@@ -182,8 +187,6 @@ namespace Rallato.Persist.Core.Generators.Base {
 					{
 						filter += " AND ";
 					}
-					// With no key columns the filter stays empty and the statement becomes a
-					// DELETE with no key condition.
 					filter += EntityFactory.GetColumnName(memberInfo,false) + " = " + GetParameterName(memberInfo) + " ";
 					command.Parameters.Add(this.CreateParameter(command,memberInfo));
 				}
