@@ -134,6 +134,24 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void RefusesToDeleteARecordWithoutKeyColumns()
+		{
+			using (Connection con = Manager.GetNewConnection())
+			{
+				con.Open(true);
+				con.ExecuteSQLNonQuery("INSERT INTO gues_da2_dat (insid, adacode, amount, percent) VALUES (?, ?, ?, ?)",
+					new SPParamTuple("@InsId", 9001), new SPParamTuple("@ADACode", "D1110"), new SPParamTuple("@Amount", 60), new SPParamTuple("@Percent", 80));
+				con.ExecuteSQLNonQuery("INSERT INTO gues_da2_dat (insid, adacode, amount, percent) VALUES (?, ?, ?, ?)",
+					new SPParamTuple("@InsId", 9001), new SPParamTuple("@ADACode", "D2140"), new SPParamTuple("@Amount", 90), new SPParamTuple("@Percent", 80));
+				var estimate = (Rallato.PORep.Misc.Guestimate.Gues_da2Record)Rallato.PORep.Misc.Guestimate.Gues_da2Record.SelectByInsId(con, 9001)[0];
+
+				Assert.False(estimate.Delete(con));
+				Assert.Equal(2, Convert.ToInt32(con.ExecuteSQLScalarQuery("SELECT COUNT(*) FROM gues_da2_dat WHERE insid = ?", new SPParamTuple("@InsId", 9001))));
+				con.Rollback();
+			}
+		}
+
+		[Fact]
 		public void LoadsAProviderResponseSetByProvider()
 		{
 			var set = new QResponseSetRecord { RespondentType = QResponseSetRecord.PQ_ResondentType.Provider, RespondentProviderId = "HY1", ResponseDate = DateTime.Today };
