@@ -418,10 +418,12 @@ namespace Rallato.Chart.Engine3D
                             { 
                                 MeshGroup toothmg = new MeshGroup(device, 6);
                                
-                                // Permanent 3D positions are used as stored. Primary and mixed 3D
-                                // positions get a Z offset below.
-                                curTooth[0].Location = ThreeDPerms[toothIndex];
-                                curTooth[1].Location = ThreeDPerms[toothIndex];
+                                // Permanent 3D positions get the permanent Z offset, as mixed
+                                // positions do below and as SwitchTo3DView places them.
+                                Vector3 pt = ThreeDPerms[toothIndex];
+                                pt.Z = pt.Z - PERM_ARCH_FROM3D_FUDGE;
+                                curTooth[0].Location = pt;
+                                curTooth[1].Location = pt;
                                 curTooth[0].Hide = false;
                                 curTooth[1].Hide = false;
                               
