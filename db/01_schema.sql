@@ -1615,8 +1615,8 @@ CREATE TABLE totals_dat (
   recallsytd integer NOT NULL DEFAULT 0,
   recallscompytd integer NOT NULL DEFAULT 0,
   pastrecallscompytd integer NOT NULL DEFAULT 0,
-  specadjchargesytd integer NOT NULL DEFAULT 0,
-  specadjpmtsytd integer NOT NULL DEFAULT 0,
+  specadjchargesytd numeric(14,4) NOT NULL DEFAULT 0,
+  specadjpmtsytd numeric(14,4) NOT NULL DEFAULT 0,
   PRIMARY KEY (type, month, year, providerid)
 );
 

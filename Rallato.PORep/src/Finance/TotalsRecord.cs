@@ -1155,9 +1155,9 @@ namespace Rallato.PORep.Finance
 			}
 		}
 
-		private int m_specAdjChargesYTD;
+		private decimal m_specAdjChargesYTD;
 		[ColumnMapping("SpecAdjChargesYTD")]
-		public int SpecAdjChargesYTD
+		public decimal SpecAdjChargesYTD
 		{
 			get 
 			{
@@ -1174,9 +1174,9 @@ namespace Rallato.PORep.Finance
 			}
 		}
 
-		private int m_specAdjPmtsYTD;
+		private decimal m_specAdjPmtsYTD;
 		[ColumnMapping("SpecAdjPmtsYTD")]
-		public int SpecAdjPmtsYTD
+		public decimal SpecAdjPmtsYTD
 		{
 			get 
 			{
