@@ -141,8 +141,8 @@ namespace Rallato.POAssist.EOB
             }
             else
             {
-                // A failed refresh is reported only on the console; the caller gets no error and
-                // the old values stay in place.
+                // A failed refresh is reported only on the console and the old values stay in
+                // place; Reload returns the failure to its caller.
                 Console.WriteLine("Error refreshing EOBClaimAdj, orginal data retained.");
             }
         }
@@ -224,9 +224,12 @@ namespace Rallato.POAssist.EOB
 
         public DBOpResult Reload(Connection con)
         {
-            // Reload always reports Success, even when Refresh could not find the row and kept the
-            // old data.
+            // Refresh swaps in a new record only when it finds the row, so the same record after
+            // it means the row was not found and the old data was kept.
+            EOBClaimAdjRecord oldRecord = _EOBClaimAdjRecord;
             this.Refresh(con);
+            if (_EOBClaimAdjRecord == oldRecord)
+                return new DBOpResult(EDBResult.GenericOperationFailure);
             return new DBOpResult(EDBResult.Success);
         }
 
