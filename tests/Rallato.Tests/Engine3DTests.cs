@@ -99,6 +99,12 @@ namespace Rallato.Tests
 				chart.SelectedToothPositions = new short[] { rightClicked };
 				Assert.Equal(new short[] { rightClicked }, chart.SelectedToothPositions);
 
+				// A partial update of the mouth rebuilds the 3D scene: the permanent teeth stay at the
+				// depth the switch gave them.
+				float depth = chart.Teeth[29][0].Location.Z;
+				filter.MouthFilter.OnInfoChanged(new POAEventArgs(EInfoChangedReason.PartialUpdate));
+				Assert.InRange(chart.Teeth[29][0].Location.Z, depth - 0.1f, depth + 0.1f);
+
 				using (Bitmap bitmap = new Bitmap(320, 240))
 					chart.PaintToBitmap(bitmap);
 				chart.Mouth = null;
