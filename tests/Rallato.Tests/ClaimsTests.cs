@@ -69,6 +69,21 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
+		/// An EOB claim adjustment reloads from its row; once the row is gone the reload fails.
+		/// </summary>
+		[Fact]
+		public void EOBClaimAdjustmentReloadFailsWhenItsRowIsGone()
+		{
+			var record = new Rallato.PORep.EOB.EOBClaimAdjRecord { ClaimAdjReason = "CO45", ClaimAdjAmount = 12.5m };
+			var adjustment = new Rallato.POAssist.EOB.EOBClaimAdj(record);
+			Assert.Equal(EDBResult.Success, adjustment.DbAdd().Result);
+			Assert.Equal(EDBResult.Success, adjustment.Reload().Result);
+			Assert.Equal(12.5m, adjustment.ClaimAdjAmount);
+			Assert.True(record.Delete());
+			Assert.Equal(EDBResult.GenericOperationFailure, adjustment.Reload().Result);
+		}
+
+		/// <summary>
 		/// The patient a claim host hands to the providers keeps a name with accented letters.
 		/// </summary>
 		[Fact]
