@@ -304,7 +304,7 @@ namespace Rallato.POAssist.EOB
 			EOBClaimRecord foo = new EOBClaimRecord();
 
 			// Loads into a new record so that a failed load leaves the current data untouched. A
-			// failure is only written to the console and is not reported to the caller.
+			// failure is written to the console; Reload returns it to its caller.
 			if (foo.Load<EOBClaimRecord>(_EOBClaimRecord.EOBClaimID, con))
 				_EOBClaimRecord = foo;
 			else
@@ -425,8 +425,12 @@ namespace Rallato.POAssist.EOB
 
 		public DBOpResult Reload(IConnection con)
 		{
+			// Refresh swaps in a new record only when it finds the row, so the same record after
+			// it means the row was not found and the old data was kept.
+			EOBClaimRecord oldRecord = _EOBClaimRecord;
 			Refresh(con);
-			// Always reports success, even when Refresh kept the old data.
+			if (_EOBClaimRecord == oldRecord)
+				return new DBOpResult(EDBResult.GenericOperationFailure);
 			return new DBOpResult(EDBResult.Success);
 		}
 

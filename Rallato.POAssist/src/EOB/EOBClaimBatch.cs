@@ -361,8 +361,10 @@ namespace Rallato.POAssist.EOB
 
         public DBOpResult Reload(Connection con)
         {
-            // Always reports Success, even when the refreshed record was not found.
             this.Refresh(con);
+            // A row that was not found leaves the new, empty record with no EOBID.
+            if (EOBID == 0)
+                return new DBOpResult(EDBResult.GenericOperationFailure);
             return new DBOpResult(EDBResult.Success);
         }
 

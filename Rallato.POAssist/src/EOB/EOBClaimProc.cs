@@ -226,6 +226,9 @@ namespace Rallato.POAssist.EOB
         {
             // Passes the given con on to Refresh, so the refresh runs on the caller's connection.
             this.Refresh(con);
+            // A row that was not found leaves the new, empty record with no EOBProcID.
+            if (EOBProcID == 0)
+                return new DBOpResult(EDBResult.GenericOperationFailure);
             return new DBOpResult(EDBResult.Success);
         }
 
