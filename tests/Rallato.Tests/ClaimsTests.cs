@@ -69,10 +69,11 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// An EOB claim adjustment reloads from its row; once the row is gone the reload fails.
+		/// An EOB batch, claim, procedure or claim adjustment reloads from its row; once the row is
+		/// gone the reload fails.
 		/// </summary>
 		[Fact]
-		public void EOBClaimAdjustmentReloadFailsWhenItsRowIsGone()
+		public void EOBRecordsReloadFailsWhenTheirRowsAreGone()
 		{
 			var record = new Rallato.PORep.EOB.EOBClaimAdjRecord { ClaimAdjReason = "CO45", ClaimAdjAmount = 12.5m };
 			var adjustment = new Rallato.POAssist.EOB.EOBClaimAdj(record);
@@ -81,6 +82,25 @@ namespace Rallato.Tests
 			Assert.Equal(12.5m, adjustment.ClaimAdjAmount);
 			Assert.True(record.Delete());
 			Assert.Equal(EDBResult.GenericOperationFailure, adjustment.Reload().Result);
+
+			var batchRecord = new Rallato.PORep.EOB.EOBClaimBatchRecord { PayorName = "Delta", ReceiveDate = DateTime.Today };
+			var batch = new Rallato.POAssist.EOB.EOBClaimBatch(batchRecord);
+			Assert.Equal(EDBResult.Success, batch.DbAdd().Result);
+			var claimRecord = new Rallato.PORep.EOB.EOBClaimRecord { EOBID = batch.EOBID, PatLastName = "Smith", ClaimDateOfServ = DateTime.Today };
+			var claim = new Rallato.POAssist.EOB.EOBClaim(claimRecord);
+			Assert.Equal(EDBResult.Success, claim.DbAdd().Result);
+			var procRecord = new Rallato.PORep.EOB.EOBClaimProcRecord { EOBClaimID = claim.EOBClaimID };
+			var proc = new Rallato.POAssist.EOB.EOBClaimProc(procRecord);
+			Assert.Equal(EDBResult.Success, proc.DbAdd().Result);
+			Assert.Equal(EDBResult.Success, batch.Reload().Result);
+			Assert.Equal(EDBResult.Success, claim.Reload().Result);
+			Assert.Equal(EDBResult.Success, proc.Reload().Result);
+			Assert.True(procRecord.Delete());
+			Assert.True(claimRecord.Delete());
+			Assert.True(batchRecord.Delete());
+			Assert.Equal(EDBResult.GenericOperationFailure, batch.Reload().Result);
+			Assert.Equal(EDBResult.GenericOperationFailure, claim.Reload().Result);
+			Assert.Equal(EDBResult.GenericOperationFailure, proc.Reload().Result);
 		}
 
 		/// <summary>
