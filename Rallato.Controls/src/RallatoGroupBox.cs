@@ -278,7 +278,7 @@ namespace Rallato.Controls
         }
         #endregion [ You Can't See Me Because I'm Overriden ]
 
-        private void RallatoGroupBox_DragDrop( object sender, DragEventArgs e )
+        protected override void OnDragDrop( DragEventArgs e )
         {
             base.OnDragDrop( e );
         }
@@ -306,7 +306,6 @@ namespace Rallato.Controls
 		{
 			this.SuspendLayout();
 			this.BackColor = Color.Transparent;
-            this.DragDrop += new DragEventHandler( this.RallatoGroupBox_DragDrop );
 			this.ResumeLayout(false);
 		}
 
