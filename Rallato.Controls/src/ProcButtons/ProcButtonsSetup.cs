@@ -681,7 +681,8 @@ namespace Rallato.Controls.ProcButtons
                         // The button starts as a text button and switches to an image button only
                         // when a mapped image exists.
                         pbi.FaceType = ProcButtonFaceType.TextButtonFaceType;
-                        pbi.FontName = parts[5];
+                        // The font name is the sixth field; a five-field setting names none.
+                        if (parts.Length > 5) pbi.FontName = parts[5];
 
                         // A first field of "2" means the classic button had no image.
                         if (parts[0] != "2")
