@@ -336,10 +336,9 @@ public class SelectProviderListEx : UserControl
 					for (int index = 0; index < this.dataGridProviders.Rows.Count; index++)
 					{
 						Provider current = (Provider)dataGridProviders.Rows[index].DataBoundItem;
-						// A row whose ID is "<ALL>" is selected for every provider passed in, as
-						// well as the provider's own row.
-						if ((String.Compare(provider.ProviderId, current.ProviderId) == 0) ||
-							(String.Compare("<ALL>", current.ProviderId) == 0))
+						// Only the provider's own row is selected; the "<ALL>" row only when it
+						// is the provider passed in.
+						if (String.Compare(provider.ProviderId, current.ProviderId) == 0)
 						{
 							dataGridProviders.Rows[index].Selected = true;
 							dataGridProviders.CurrentCell = dataGridProviders[0, index];
