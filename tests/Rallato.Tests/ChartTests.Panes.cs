@@ -87,6 +87,39 @@ namespace Rallato.Tests
 			});
 		}
 
+		[Fact]
+		public void ImportsTheClassicButtonsWhenASettingNamesNoFont()
+		{
+			// a classic setting of five fields: kind, code, image, (unused), tooltip
+			string before = Rallato.Shared.Nondb.RegFuncs.GetAppSettingsString("Chart", "IconButton1", "");
+			Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("Chart", "IconButton1", "1,D0120,3,0,<PCDesc>");
+			try
+			{
+				WithChart(1, chart =>
+				{
+					Exception thrown = null;
+					WhenShown<Rallato.Controls.ProcButtons.ProcButtonsSetup>(setup =>
+					{
+						try
+						{
+							Ui.Field<Button>(setup, "_use11SettingsBtn").PerformClick();
+						}
+						catch (Exception e)
+						{
+							thrown = e;
+						}
+						setup.Close();
+					});
+					Click(chart, "SetupProcBtnsMenuItem");
+					Assert.Null(thrown);
+				});
+			}
+			finally
+			{
+				Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("Chart", "IconButton1", before);
+			}
+		}
+
 		/// <summary>The codes of the procedure-button pane, in its order, once the procedures have loaded.</summary>
 		private static string[] PaneButtons(ChartForm chart)
 		{

@@ -128,6 +128,32 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void GroupBoxRaisesItsDropOnceWhenSomethingIsDropped()
+		{
+			using (RallatoGroupBox box = new RallatoGroupBox { AllowDrop = true })
+			{
+				int drops = 0;
+				box.DragDrop += (s, e) => drops++;
+				// dropped on a thread of its own with a small stack, so a drop that recurses without end fails the test
+				// instead of stopping the run
+				System.Threading.Thread drop = new System.Threading.Thread(() =>
+				{
+					try
+					{
+						typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+							.Invoke(box, new object[] { new DragEventArgs(new DataObject("text"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+					}
+					catch (Exception)
+					{
+					}
+				}, 256 * 1024);
+				drop.Start();
+				drop.Join(10000);
+				Assert.Equal(1, drops);
+			}
+		}
+
+		[Fact]
 		public void ProcedureButtonPaletteRaisesTheCodeOfTheClickedButton()
 		{
 			using (Form host = new Form())
