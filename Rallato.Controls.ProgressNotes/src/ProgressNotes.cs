@@ -2022,7 +2022,7 @@ namespace Rallato.Controls.ProgressNotes
             array.AddItem("Existing", this.Filter.ViewExistingWork, false);
             array.AddItem("Notes", this.Filter.ViewProgressNotes, false);
             array.AddItem("Tx", this.Filter.ViewTreatementPlan, false);
-            array.AddItem("IC", this.Filter.ViewInvalidCondition, false);
+            array.AddItem("IC", (int)this.Filter.ViewInvalidCondition, false);
             // Referrals are saved as whether a list is currently loaded, not as the button state.
             array.AddItem("Ref", (this._referrals != null), false);
 
@@ -2089,7 +2089,7 @@ namespace Rallato.Controls.ProgressNotes
                 }
 
                 int tempInt = 0;
-                if (settings.TryGetItem("TC", out tempInt))
+                if (settings.TryGetItem("IC", out tempInt))
                 {
                     this.Filter.ViewInvalidCondition = (EViewInvalidCondition)tempInt;
                     performUpdate = true;
