@@ -143,6 +143,13 @@ namespace Rallato.Tests
 				Assert.DoesNotContain("D0120", notes.GetTabDelimitedTextVersion());
 				SetRange(notes, new DateTime(2026, 1, 15), new DateTime(2026, 1, 15));
 				Assert.Contains("D0120", notes.GetTabDelimitedTextVersion());
+
+				// The invalid-condition view kept in the saved settings comes back when they are applied.
+				notes.Filter.ViewInvalidCondition = Rallato.POAssist.Progress.EViewInvalidCondition.ViewWithConditions;
+				Rallato.SettingsEngine.SettingsArray saved = notes.GetSaveSettings();
+				notes.Filter.ViewInvalidCondition = Rallato.POAssist.Progress.EViewInvalidCondition.DoNotView;
+				notes.ApplySavedSettings(null, saved);
+				Assert.Equal(Rallato.POAssist.Progress.EViewInvalidCondition.ViewWithConditions, notes.Filter.ViewInvalidCondition);
 			}
 		}
 
