@@ -286,7 +286,7 @@ namespace Rallato.Shared.Forms
         public const int UpperRange = 100;
         /// <summary>
         /// The list is built around the search position: up to LowerRange rows before it, in
-        /// descending order, then up to UpperRange rows from it onward. The two ref flags say
+        /// ascending order, then up to UpperRange rows from it onward. The two ref flags say
         /// whether the window reaches the start or end of the table. searchStr can be rewritten,
         /// for example by stripping phone formatting or adding a '%' wildcard.
         /// </summary>
@@ -326,7 +326,7 @@ namespace Rallato.Shared.Forms
             string guarantorText = " p.patID = p.guarID AND ";
 
             // The lower-range queries sort descending so that TOP picks the rows nearest the
-            // search value. They are prepended as is, so they come in descending order.
+            // search value. They are turned back to ascending order when they are prepended.
             string baseSQLLast =
                 " p.lastname < ? order by p.lastname desc ";
             string baseSQLFirst =
@@ -595,9 +595,9 @@ namespace Rallato.Shared.Forms
                 }
             }
 
-            // add in a more of the bottom, if needed
+            // add in a more of the bottom, if needed, in ascending order
             if (patientsLower.Count > 0)
-                patientsUpper.InsertRange(0, patientsLower);
+                patientsUpper.InsertRange(0, Enumerable.Reverse(patientsLower));
 
             // convert back to IList
             if (patientsUpper.Count > 0)
