@@ -70,6 +70,17 @@ namespace Rallato.Tests
 			// Tommy's is the one first name at or after "Tom", so the list after it is all one name
 			using (SelectPatientForm form = Picker())
 				Assert.Equal(3, Pick(form, SelectPatientForm.SearchByEnum.FirstName, "Tom"));
+
+			// the first names before it are listed in ascending order too
+			using (SelectPatientForm form = Picker())
+			{
+				form.SearchByOptionSet(SelectPatientForm.SearchByEnum.FirstName);
+				form.SendVoiceKey("Tom");
+				List<string> names = Field<ListView>(form, "_patientList").Items.Cast<ListViewItem>()
+					.Select(i => ((Rallato.PORep.Misc.SelectPatient.SelectPatientRecord)i.Tag).FirstName).ToList();
+				string[] seeded = { "John", "Maria", "Mary" };
+				Assert.Equal(seeded, names.Where(seeded.Contains).Distinct());
+			}
 		}
 
 		[Fact]
