@@ -429,7 +429,9 @@ namespace Rallato.Controls.Tx
 			//Templates combo box
 			this.CaseNoteTemplateComboBox.Items.Add("[NONE]");
 			// "[NONE]" is selected first, so that if no record matches the saved ID, SelectedItem
-			// is set to null and the list shows no selection.
+			// is set to null and the list shows no selection. Selecting it clears the saved ID, so
+			// the ID is taken before.
+			int savedTemplateId = TxCaseHelper.DefaultCaseTemplateRecordID;
 			this.CaseNoteTemplateComboBox.SelectedIndex = 0;
 			m_EC = Rallato.PORep.TreatmentPlan.TxTemplateNameRecord.LoadAll();
 			object selectedTemplate = null;
@@ -438,7 +440,7 @@ namespace Rallato.Controls.Tx
 				int index = this.CaseNoteTemplateComboBox.Items.Add(templateRecord.Description);
 				// Matches on the ID and not on the description, so a renamed template still gets
 				// selected.
-				if(templateRecord.NoteTemplateId == TxCaseHelper.DefaultCaseTemplateRecordID)
+				if(templateRecord.NoteTemplateId == savedTemplateId)
 				{
 					selectedTemplate = this.CaseNoteTemplateComboBox.Items[index];
 				}
@@ -475,9 +477,9 @@ namespace Rallato.Controls.Tx
 			}
 			else
 			{
-				// Only the record is cleared; DefaultCaseTemplateRecordID keeps its previous
-				// value.
+				// The ID is cleared with the record, so a later load does not choose the old one.
 				TxCaseHelper.DefaultCaseTemplate = null;
+				TxCaseHelper.DefaultCaseTemplateRecordID = 0;
 			}
 			return;
 		}
