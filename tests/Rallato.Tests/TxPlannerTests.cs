@@ -629,6 +629,17 @@ namespace Rallato.Tests
 						Application.DoEvents();
 						TxSupportingInfo info = Field<TxSupportingInfo>(bar, "txSupportingInfo1");
 						Assert.True(info.ClientRectangle.Contains(Field<UltraButton>(info, "UpdateBtn").Bounds));
+
+						// [NONE] chosen, the settings loaded again choose no default case note
+						defaultNote.SelectedItem = "[NONE]";
+						using (Form host = new Form())
+						using (TxSettings again = new TxSettings())
+						{
+							host.Controls.Add(again);
+							host.Show();
+							Application.DoEvents();
+							Assert.Null(TxCaseHelper.DefaultCaseTemplate);
+						}
 					}
 					finally
 					{
