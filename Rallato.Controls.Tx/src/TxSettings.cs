@@ -389,7 +389,7 @@ namespace Rallato.Controls.Tx
 			foreach(Rallato.PORep.EFutureDateRange fdr in System.Enum.GetValues(typeof(Rallato.PORep.EFutureDateRange)))
 			{
 				// Enum values with no case below stay null and get no list entry, which shifts
-				// every later index.
+				// every later index. A value the enum also gives under a second name is listed once.
 				string itemString = null;
 
 				switch (fdr)
@@ -419,7 +419,7 @@ namespace Rallato.Controls.Tx
 						itemString = null;
 						break;
 				}
-				if (itemString != null)
+				if (itemString != null && !EstExpireComboBox.Items.Contains(itemString))
 					EstExpireComboBox.Items.Add(itemString);
 			}
 			// set current selection
