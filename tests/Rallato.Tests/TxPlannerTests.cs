@@ -258,6 +258,12 @@ namespace Rallato.Tests
 				Rallato.PORep.TreatmentPlan.TxFinanceDescriptionRecord added = stored();
 				Assert.NotNull(added);
 				added.Delete();
+
+				// the estimate expiry chosen there is the one new cases are given
+				ComboBox expires = Field<ComboBox>(Field<TxSettings>(bar, "txSettings1"), "EstExpireComboBox");
+				expires.SelectedItem = "3 months from current date";
+				Assert.Equal(EFutureDateRange.ThreeMonthsFromCurrentDate, TxCaseHelper.CurrentFDR);
+				expires.SelectedItem = "1 year from current date";
 			});
 		}
 
