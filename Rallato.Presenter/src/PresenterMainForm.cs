@@ -434,19 +434,34 @@ namespace Rallato.Presenter
             // service state it sets up.
             ShowImageItems();
 
+			// Each handler is removed before it is added, so a later call (a select-patient
+			// message) leaves it subscribed once.
+			patientedu3.ItemClickedEvent			 -=new ItemClicked(patientedu1_ItemClickedEvent);
 			patientedu3.ItemClickedEvent			 +=new ItemClicked(patientedu1_ItemClickedEvent); 
+			patientedu3.ItemDoubleClickedEvent       -=new ItemDoubleClicked(patientedu1_ItemDoubleClickedEvent);
 			patientedu3.ItemDoubleClickedEvent       +=new ItemDoubleClicked(patientedu1_ItemDoubleClickedEvent); 
+			patientedu3.removeItemEvent              -=new RemoveItem(patientEducationTopicDeleted);
 			patientedu3.removeItemEvent              +=new RemoveItem(patientEducationTopicDeleted); 
 
+			presentcontrol1.CasePresentationControl.CaseOutlineControl.pictureChartViewClickedEvent -=new PictureChartViewClicked(patientChart_ItemClickedEvent);
 			presentcontrol1.CasePresentationControl.CaseOutlineControl.pictureChartViewClickedEvent +=new PictureChartViewClicked(patientChart_ItemClickedEvent);
+			presentcontrol1.CasePresentationControl.CaseOutlineControl.pictureChartArchViewClickedEvent -=new PictureChartArchViewClicked(patientChartArchView_ItemClickedEvent);
 			presentcontrol1.CasePresentationControl.CaseOutlineControl.pictureChartArchViewClickedEvent +=new PictureChartArchViewClicked(patientChartArchView_ItemClickedEvent);
+			presentcontrol1.CasePresentationControl.CaseOutlineControl.pictureChartMouthViewClickedEvent -=new PictureChartMouthViewClicked(pictureChartMouthViewClickedEvent);
 			presentcontrol1.CasePresentationControl.CaseOutlineControl.pictureChartMouthViewClickedEvent +=new PictureChartMouthViewClicked(pictureChartMouthViewClickedEvent); 
+			presentcontrol1.CasePresentationControl.SelectPatientClickedEvent        -=new SelectPatientClicked(SelectPatientClickedEvent);
 			presentcontrol1.CasePresentationControl.SelectPatientClickedEvent        +=new SelectPatientClicked(SelectPatientClickedEvent);
+			presentcontrol1.CasePresentationControl.CaseOutlineControl.CaseDetailsClickedEvent -=new CaseDetailsClicked(CaseDetailsClickedEvent);
 			presentcontrol1.CasePresentationControl.CaseOutlineControl.CaseDetailsClickedEvent +=new CaseDetailsClicked(CaseDetailsClickedEvent);
+			presentcontrol1.CasePresentationControl.CaseOutlineControl.PatEducationClickedEvent -=new CasePresenterPatEducationClicked(CasePresenterPatEducation_ClickEvent);
 			presentcontrol1.CasePresentationControl.CaseOutlineControl.PatEducationClickedEvent +=new CasePresenterPatEducationClicked(CasePresenterPatEducation_ClickEvent);
+			presentcontrol1.CasePresentationControl.CaseOutlineControl.PatSnapShotClickedEvent  -=new CasePresenterSnapShotClicked(CasePresenterSnapShot_ClickEvent);
 			presentcontrol1.CasePresentationControl.CaseOutlineControl.PatSnapShotClickedEvent  +=new CasePresenterSnapShotClicked(CasePresenterSnapShot_ClickEvent);
+			presentcontrol1.CasePresentationControl.CaseOutlineControl.PatImageClickedEvent     -=new CasePresenterImageClicked(CasePresenterImage_ClickEvent);
 			presentcontrol1.CasePresentationControl.CaseOutlineControl.PatImageClickedEvent     +=new CasePresenterImageClicked(CasePresenterImage_ClickEvent);
+			presentcontrol1.CasePresentationControl.CaseOutlineControl.PatMovieClickedEvent     -=new CasePresenterMovieClicked(CasePresenterMovie_ClickEvent);
 			presentcontrol1.CasePresentationControl.CaseOutlineControl.PatMovieClickedEvent     +=new CasePresenterMovieClicked(CasePresenterMovie_ClickEvent);
+			presentcontrol1.CasePresentationControl.CaseOutlineControl.removeItemEvent -=new RemoveItem(patientEducationTopicDeleted);
 			presentcontrol1.CasePresentationControl.CaseOutlineControl.removeItemEvent +=new RemoveItem(patientEducationTopicDeleted); 	
 
 
@@ -466,6 +481,7 @@ namespace Rallato.Presenter
 			}
 
 
+			MPplayercontrol1.ControlClickedEvent -= new MPControlClicked(MPplayercontrol1_ControlClickedEvent);
 			MPplayercontrol1.ControlClickedEvent += new MPControlClicked(MPplayercontrol1_ControlClickedEvent);
 			// The click handler is attached before the player is made active.
 			SetActivePlayer(MPplayercontrol1);
