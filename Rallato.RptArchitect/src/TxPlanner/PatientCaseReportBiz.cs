@@ -128,12 +128,11 @@ namespace Rallato.RptArchitect.TxPlanner
 
 			try 
 			{                
-				// With no patient, or a patient id of zero, a patient is built from record 1
-				// instead.
+				// With no patient, or a patient id of zero, there is no one to report on: no
+				// dialog is shown and the run ends Cancelled.
 				if (patient==null || patient.PatientId==0)
 				{
-					PatientRecord patientRecord = new PatientRecord(1);
-					m_pat		   = new Patient(patientRecord);
+					return m_printStatus;
 				}
 				else 
 					m_pat = patient;	
