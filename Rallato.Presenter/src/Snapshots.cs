@@ -618,9 +618,10 @@ namespace Rallato.Presenter
 			old2.PlayerItemOrigin = EPlayerItemOrigin.SnapShot;
 			old2.ImageIndex = (int)EPlayerItemImageIndex.SnapShot;
 			// Appends the new item at the end. With 3 items already in the outline, it gets
-			// position 3.
+			// position 3. Without a list from the host there is no outline to add it to.
 			old2.VisiblePosition = PlayerItems != null ? PlayerItems.Count : 0;
-			PlayerItems.Add(old2);
+			if (PlayerItems != null)
+				PlayerItems.Add(old2);
 		}
 		#endregion
 	}
