@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -51,6 +52,35 @@ namespace Rallato.Tests
 				second.DbDelete();
 				first.DbDelete();
 			}
+		}
+
+		/// <summary>
+		/// Another program's select-patient message (LParam the patient, WParam the case) opens
+		/// Maria Lopez; the Select Patient tool then asks once, as before the message.
+		/// </summary>
+		[Fact]
+		public void SelectsThePatientOfTheSelectPatientMessage()
+		{
+			WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+			{
+				Message select = Message.Create(form.Handle, (int)Rallato.Shared.StartupInfo.SelectPatRegisteredMsgId, IntPtr.Zero, (IntPtr)4);
+				Call(form, "WndProc", select);
+				Assert.Equal(4, form.Patient.PatientId);
+
+				HashSet<Form> asked = new HashSet<Form>();
+				Timer cancel = new Timer { Interval = 50 };
+				cancel.Tick += delegate
+				{
+					foreach (Rallato.Shared.Forms.SelectPatientForm dialog in Application.OpenForms.OfType<Rallato.Shared.Forms.SelectPatientForm>().Where(f => f.Visible).ToList())
+						if (asked.Add(dialog))
+							Field<Button>(dialog, "_cancelButton").PerformClick();
+				};
+				cancel.Start();
+				Click(form, "SelectPatient");
+				cancel.Stop();
+				cancel.Dispose();
+				Assert.Single(asked);
+			});
 		}
 
 		[Fact]
