@@ -281,6 +281,18 @@ namespace Rallato.Tests
 			Assert.All(offered, Assert.True);    // every column offered as shown
 			DataRow shown = handed.Tables["DisplayColumnData"].Rows[0];
 			Assert.Equal(new object[] { true, false, true, true }, new[] { "ShowDate", "ShowVisit", "ShowProcCode", "ShowFee" }.Select(c => shown[c]));
+
+			// With no patient selected (the planner's empty patient) there is no one to report on:
+			// no dialog, and the run says Cancelled.
+			bool asked = false;
+			Timer dialog = WhenShown<Rallato.RptArchitect.TxPlanner.PatientCaseReport>(f =>
+			{
+				asked = true;
+				((Button)Find(f, "ButtonCancel")).PerformClick();
+			});
+			Assert.Equal(EPrintStatus.Cancelled, new Rallato.RptArchitect.TxPlanner.PatientCaseReportBiz().RunReport(new Rallato.POAssist.Patient()));
+			dialog.Stop();
+			Assert.False(asked);
 		}
 
 		/// <summary>
