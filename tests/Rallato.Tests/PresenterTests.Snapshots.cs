@@ -51,5 +51,29 @@ namespace Rallato.Tests
 				topic.Delete();
 			}
 		}
+
+		/// <summary>
+		/// Add To Presentation in a Snapshots pane whose host gave it no outline list adds the
+		/// snapshot nowhere, and does not throw.
+		/// </summary>
+		[Fact]
+		public void AddsASnapshotToNoOutlineWhenTheHostGaveNone()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "presenter-snapshot-" + Guid.NewGuid() + ".jpeg");
+			using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(40, 30))
+				picture.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+			try
+			{
+				using (Snapshots snapshots = new Snapshots())
+				{
+					snapshots.AddToCaseOutline(new Snapshot("Snapshot001", file));
+					Assert.Null(snapshots.PlayerItems);
+				}
+			}
+			finally
+			{
+				System.IO.File.Delete(file);
+			}
+		}
 	}
 }
