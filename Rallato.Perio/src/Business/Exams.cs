@@ -178,9 +178,8 @@ namespace Rallato.Perio.Business
         }
 
         /// <summary>
-        /// The setter throws for an exam not in the collection. PreviousExam is recomputed, and the
-        /// change event raised, only when a handler is attached. Without subscribers, the previous
-        /// exam is left stale.
+        /// The setter throws for an exam not in the collection. PreviousExam is recomputed on every
+        /// change; the change event is raised only when a handler is attached.
         /// </summary>
         public IPerioExam CurrentExam
         {
@@ -195,9 +194,9 @@ namespace Rallato.Perio.Business
                     currentExam = value;
                     // Keeps the mouth state's end date in step with the selected exam's date.
                     currentExam.MouthState.ToDate = currentExam.DateOfExam;
+                    PreviousExam = null;
                     if (CurrentExamChanged != null)
                     {
-                        PreviousExam = null;
                         CurrentExamChanged(currentExam);
                         return;
                     }
