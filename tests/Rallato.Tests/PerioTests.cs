@@ -438,6 +438,23 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
+		/// With no view listening to the exam list, each selected exam still has the exam before it
+		/// as its previous one, and a new exam after the two carries the later one's depths forward.
+		/// </summary>
+		[Fact]
+		public void ANewExamCarriesThePreviousExamForward()
+		{
+			WithTwoSavedExams((patient, older, newer) =>
+			{
+				Assert.Equal(older, patient.Exams.PreviousExam.DateOfExam);
+				patient.Exams.SelectExam(newer.AddDays(30), patient.DefaultDentalProviderID);
+				Assert.Equal(newer, patient.Exams.PreviousExam.DateOfExam);
+				Assert.True(patient.Exams.DoesCurrentExamContainDataFromPreviousExam);
+				Assert.Equal(5, patient.Exams.CurrentPlusPreviousExam[3].GetSite(ToothSide.Lingual, Laterality.Center).PocketDepth);
+			});
+		}
+
+		/// <summary>
 		/// The exam comparison in its window, as the main window opens it: under the D C M header of tooth
 		/// 3 each exam's facial depths stand in the third of their site, and the Change row puts
 		/// the arrow of each site's change (deeper distal, same centre, shallower mesial) in that
