@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using Rallato.Perio.Common;
 using Rallato.Perio.Common.Enums;
+using Rallato.Perio.Database;
 using Rallato.Perio.Main;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
@@ -111,6 +112,44 @@ namespace Rallato.Tests
 			finally
 			{
 				WithPerio(3, md => md.Business.Patient.Exams.DeleteExam(DateTime.Today));
+			}
+		}
+
+		/// <summary>
+		/// Save Exam on today's new exam, which carries an earlier exam's depths: the warning asks
+		/// which entries to save, and All Entries saves today's depth with the earlier exam's.
+		/// </summary>
+		[Fact]
+		public void SavesANewExamWithThePreviousExamsEntries()
+		{
+			DateTime earlier = DateTime.Today.AddDays(-30);
+			SelectInitialPatientReturn result;
+			DatabaseFacade db = new DatabaseFacade();
+			IPatient patient = LoadPatient(db, 3, out result);
+			try
+			{
+				patient.Exams.SelectExam(earlier, patient.DefaultDentalProviderID);
+				patient.Exams.CurrentExam[3].GetSite(ToothSide.Lingual, Laterality.Center).PocketDepth = 5;
+				Assert.True(db.WriteExamToDatabase(patient.Exams.CurrentExam));
+				WithPerio(3, md =>
+				{
+					md.Business.Patient.CurrentExam[3].GetSite(ToothSide.Facial, Laterality.Center).PocketDepth = 2;
+					md.Business.Patient.CurrentExam.Dirty = true;
+					// the boxes a failed save shows are closed, so that the test fails instead of waiting
+					WhenShown<Rallato.Controls.RallatoMessageBox>(box => { box.Close(); WhenShown<Rallato.Controls.RallatoMessageBox>(next => next.Close()); });
+					WhenShown<Rallato.Perio.Commands.SaveWithPrevDataWarning>(warning => ((Button)warning.Controls["AllEntriesBtn"]).PerformClick());
+					ClickTool(md.View, "SaveExam");
+				});
+				patient = LoadPatient(new DatabaseFacade(), 3, out result);
+				patient.Exams.SelectExam(DateTime.Today, patient.DefaultDentalProviderID);
+				Assert.True(patient.Exams.CurrentExam.HasExamBeenSaved);
+				Assert.Equal(2, patient.Exams.CurrentExam[3].GetSite(ToothSide.Facial, Laterality.Center).PocketDepth);
+				Assert.Equal(5, patient.Exams.CurrentExam[3].GetSite(ToothSide.Lingual, Laterality.Center).PocketDepth);
+			}
+			finally
+			{
+				patient.Exams.DeleteExam(DateTime.Today);
+				patient.Exams.DeleteExam(earlier);
 			}
 		}
 
