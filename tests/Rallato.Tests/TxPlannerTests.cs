@@ -258,6 +258,12 @@ namespace Rallato.Tests
 				Rallato.PORep.TreatmentPlan.TxFinanceDescriptionRecord added = stored();
 				Assert.NotNull(added);
 				added.Delete();
+
+				// the estimate expiry chosen there is the one new cases are given
+				ComboBox expires = Field<ComboBox>(Field<TxSettings>(bar, "txSettings1"), "EstExpireComboBox");
+				expires.SelectedItem = "3 months from current date";
+				Assert.Equal(EFutureDateRange.ThreeMonthsFromCurrentDate, TxCaseHelper.CurrentFDR);
+				expires.SelectedItem = "1 year from current date";
 			});
 		}
 
@@ -629,6 +635,17 @@ namespace Rallato.Tests
 						Application.DoEvents();
 						TxSupportingInfo info = Field<TxSupportingInfo>(bar, "txSupportingInfo1");
 						Assert.True(info.ClientRectangle.Contains(Field<UltraButton>(info, "UpdateBtn").Bounds));
+
+						// [NONE] chosen, the settings loaded again choose no default case note
+						defaultNote.SelectedItem = "[NONE]";
+						using (Form host = new Form())
+						using (TxSettings again = new TxSettings())
+						{
+							host.Controls.Add(again);
+							host.Show();
+							Application.DoEvents();
+							Assert.Null(TxCaseHelper.DefaultCaseTemplate);
+						}
 					}
 					finally
 					{
