@@ -175,9 +175,11 @@ namespace Rallato.Persist.Core.Generators.Base {
             {
                 command = manager.Provider.CreateCommandObject();
                 EntityInfoStruct infoStruct = EntityFactory.GenerateInfoStruct(t);
-                // With no key columns nothing names the one row, and the DELETE would reach every
-                // row (every row of the constant columns), so such types are refused.
-                if (infoStruct.m_primaryKeys.Count == 0) {
+                // With no key columns no condition names the one row, so the DELETE would remove
+                // every row of the table (or every row sharing its constant columns); such types are
+                // refused.
+                if (infoStruct.m_primaryKeys.Count == 0)
+                {
                     throw new NotSupportedException("Deletes on tables without key columns is not supported in the persist framework");
                 }
 				string filter = "";
