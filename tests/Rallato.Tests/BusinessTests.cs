@@ -514,6 +514,28 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
+		/// All carriers of one type, asked for by the all placeholder or by null bounds, leave out
+		/// the carriers of the other type.
+		/// </summary>
+		[Fact]
+		public void AllCarriersOfOneTypeLeaveOutTheOtherType()
+		{
+			var medical = new Rallato.PORep.InsCarrierRecord { CompanyName = "Medical Mutual", InsuranceFlag = Rallato.Common.Insurance.EInsCarrierFlag.Medical };
+			Assert.True(medical.Insert());
+			try
+			{
+				var dental = Rallato.POAssist.Insurance.InsuranceCarrier.LoadInsuranceCarriersByRange(Rallato.POAssist.Insurance.InsuranceCarrier.ALL_PLACE_HOLDER, Rallato.POAssist.Insurance.InsuranceCarrier.ALL_PLACE_HOLDER, true);
+				Assert.Equal(new[] { "Delta Dental PPO" }, dental.Select(c => c.CompanyName.Trim()));
+				var medicals = Rallato.POAssist.Insurance.InsuranceCarrier.LoadInsuranceCarriersByRange(null, null, false);
+				Assert.Equal(new[] { "Medical Mutual" }, medicals.Select(c => c.CompanyName.Trim()));
+			}
+			finally
+			{
+				medical.Delete();
+			}
+		}
+
+		/// <summary>
 		/// A staff member whose phone is too short is listed until a phone is required, whether the
 		/// users filter asks for it or the mask's RequirePhone bit does.
 		/// </summary>

@@ -18,7 +18,7 @@ namespace Rallato.POAssist.Insurance
     {
         /// <summary>
         /// Sentinel for LoadInsuranceCarriersByRange; when both bounds equal this or both are null,
-        /// every carrier is loaded.
+        /// every carrier of the asked type is loaded.
         /// </summary>
         public const string ALL_PLACE_HOLDER = "<ALL>";
 
@@ -657,9 +657,8 @@ namespace Rallato.POAssist.Insurance
         }
 
         /// <summary>
-        /// Each record is wrapped according to dentalCarrier, even in the load-all branch. That
-        /// branch does not filter by type, so medical records can come back as DentalCarrier and
-        /// the reverse.
+        /// Each record is wrapped according to dentalCarrier. The load-all branch keeps only the
+        /// records of that type, as the name-range query does.
         /// </summary>
         public static List<InsuranceCarrier> LoadInsuranceCarriersByRange(string rangeStart, string rangeEnd, bool dentalCarrier)
         {
@@ -669,7 +668,7 @@ namespace Rallato.POAssist.Insurance
             // sentinel bound with a different other bound goes to the name-range query.
             if ((rangeStart == ALL_PLACE_HOLDER || rangeStart == null) && rangeEnd == rangeStart)
             {
-                records = EntityCollection<InsCarrierRecord>.LoadAll();
+                records = EntityCollection<InsCarrierRecord>.LoadAll().FindAll(rec => (rec.InsuranceFlag == EInsCarrierFlag.Dental) == dentalCarrier);
             }
             else
             {
