@@ -162,5 +162,30 @@ namespace Rallato.Tests
 			Assert.DoesNotContain(QResponseSetRecord.LoadMostRecentForPatients(null, DateTime.Today.AddDays(-1)).Cast<QResponseSetRecord>(), r => r.ResponseSetUniqueID == set.ResponseSetUniqueID);
 			Assert.True(set.Delete());
 		}
+
+		/// <summary>
+		/// The test connection reads a task template from its XML file, setting the columns its
+		/// base record declares.
+		/// </summary>
+		[Fact]
+		public void TestConnectionSetsColumnsDeclaredOnABaseRecord()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N")) + System.IO.Path.DirectorySeparatorChar;
+			System.IO.Directory.CreateDirectory(folder);
+			try
+			{
+				System.IO.File.WriteAllText(folder + typeof(Rallato.PORep.RecurringTask.TaskTemplateRecord) + ".XML",
+					"<Templates><Template><Title>Recall</Title><ComponentType>3</ComponentType></Template></Templates>");
+				TestConnection con = new Manager().CreateTestConnection();
+				con.XMLDirectory = folder;
+				var template = (Rallato.PORep.RecurringTask.TaskTemplateRecord)con.GetEntities(typeof(Rallato.PORep.RecurringTask.TaskTemplateRecord))[0];
+				Assert.Equal("Recall", template.Title);
+				Assert.Equal(3, template.ComponentType);
+			}
+			finally
+			{
+				System.IO.Directory.Delete(folder, true);
+			}
+		}
 	}
 }

@@ -167,7 +167,7 @@ namespace Rallato.Persist.Core
 					{
 						cellValue = (string)cellValue;
 					}
-					t.InvokeMember(columnName, BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.SetProperty, null, o, new object[]{cellValue});
+					t.InvokeMember(columnName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.SetProperty, null, o, new object[]{cellValue});
 				}
 				entityCollection.Add(o);
 			}
