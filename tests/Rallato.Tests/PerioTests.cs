@@ -682,5 +682,35 @@ namespace Rallato.Tests
 				Rallato.Perio.Trails.ScriptManager.GetScriptManager().Purge(new ScriptName("Copy of GM Script"));
 			}
 		}
+
+		/// <summary>
+		/// The perio chart paints a charted surface restoration: patient 1's planned occlusal
+		/// composite on tooth 30 is drawn from the stored 2D paint of its tooth image, paint type
+		/// and surfaces.
+		/// </summary>
+		[Fact]
+		public void PaintsTheSurfacesOfAChartedRestoration()
+		{
+			Rallato.POAssist.Progress.ProgressFilter filter = new Rallato.POAssist.Progress.ProgressFilter(new Rallato.POAssist.Patient(1).Progress.Items);
+			filter.ViewTreatementPlan = true;
+			Rallato.POAssist.Progress.Mouth.PaintInformation composite = filter.MouthFilter.AllTeeth.Single(t => (int)t.ToothPosition == 30).PaintCodes.Single();
+			Assert.True(composite.Occulsal && !composite.Mesial && !composite.Distal);
+			Rallato.PORep.Chart.Paint2dRecord paint = new Rallato.PORep.Chart.Paint2dRecord { ToothImageId = 29, PaintId = (short)composite.PaintType, SurfacesBitMask = 2, Data = new byte[0] };
+			Assert.True(paint.Insert());
+			try
+			{
+				using (Rallato.Perio.Engine2D.Rallato2DPerioTeethControl teeth = new Rallato.Perio.Engine2D.Rallato2DPerioTeethControl(false, null))
+				{
+					teeth.Mouth = filter.MouthFilter;
+					Rallato.Perio.Engine2D.PerioTooth2D tooth30 = Ui.Field<Rallato.Perio.Engine2D.PerioTooth2D[]>(teeth, "m_ToothCollection")[29];
+					IEnumerable treatments = (IEnumerable)typeof(Rallato.Perio.Engine2D.PerioTooth2D).GetProperty("Treatments", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(tooth30);
+					Assert.Equal(2, treatments.OfType<Rallato.Perio.Engine2D.ToothTreatment>().Single().PaintRecord.SurfacesBitMask);
+				}
+			}
+			finally
+			{
+				paint.Delete(null);
+			}
+		}
 	}
 }

@@ -1476,6 +1476,12 @@ namespace Rallato.Perio.Engine2D
         foreach (PaintInformation paintCode in displayTooth.PaintCodes)
         {
           EPaint2DSurfMaskFlags paintSurfaceMaskFlags = 0;
+          if (paintCode.Mesial) paintSurfaceMaskFlags |= EPaint2DSurfMaskFlags.Mesial;
+          if (paintCode.Occulsal) paintSurfaceMaskFlags |= EPaint2DSurfMaskFlags.Occlusal;
+          if (paintCode.Distal) paintSurfaceMaskFlags |= EPaint2DSurfMaskFlags.Distal;
+          if (paintCode.Lingual) paintSurfaceMaskFlags |= EPaint2DSurfMaskFlags.Lingual;
+          if (paintCode.Facial) paintSurfaceMaskFlags |= EPaint2DSurfMaskFlags.Facial;
+          if (paintCode.Classfive) paintSurfaceMaskFlags |= EPaint2DSurfMaskFlags.Class5;
           ToothTreatmentType treatmentType;
           switch (paintCode.ChartStatus)
           {
