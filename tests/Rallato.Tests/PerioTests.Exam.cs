@@ -332,6 +332,34 @@ namespace Rallato.Tests
 			}
 		}
 
+		private class ModalDialog : Form { }
+
+		/// <summary>
+		/// The close-modules message the other programs send: Perio stays open while a dialog of it
+		/// is up, and closes when none is.
+		/// </summary>
+		[Fact]
+		public void ClosesOnTheCloseModulesMessageWhenNoDialogIsUp()
+		{
+			WithPerio(3, md =>
+			{
+				Action closeModules = () =>
+				{
+					Message msg = Message.Create(md.View.Handle, (int)Rallato.Shared.StartupInfo.RallatoCloseModulesRegisteredMsgId, IntPtr.Zero, IntPtr.Zero);
+					typeof(MainView).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(md.View, new object[] { msg });
+				};
+				bool openUnderDialog = false;
+				using (ModalDialog dialog = new ModalDialog())
+				{
+					WhenShown<ModalDialog>(d => { closeModules(); openUnderDialog = md.View.Visible && !md.View.IsDisposed; d.Close(); });
+					dialog.ShowDialog(md.View);
+				}
+				Assert.True(openUnderDialog);
+				closeModules();
+				Assert.True(md.View.IsDisposed || !md.View.Visible);
+			});
+		}
+
 		/// <summary>Raises the click of the tool of the key from Perio's toolbars manager.</summary>
 		private static void ClickTool(Control owner, string key)
 		{

@@ -1656,14 +1656,14 @@ namespace Rallato.Perio.Main
         static extern IntPtr GetLastActivePopup(IntPtr hWnd);
 
         /// <summary>
-        /// The close-modules message depends on the result of DoesFormHaveModalFormUp. Every
+        /// The close-modules message closes the form unless a modal dialog is up. Every
         /// message still reaches base.WndProc.
         /// </summary>
         protected override void WndProc(ref Message msg)
         {
             if (msg.Msg == StartupInfo.RallatoCloseModulesRegisteredMsgId)
             {
-                if (StartupInfo.DoesFormHaveModalFormUp(this))
+                if (!StartupInfo.DoesFormHaveModalFormUp(this))
                 {
                     Close();
                 }
