@@ -296,6 +296,44 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
+		/// The patient treatment-case report sent straight to the printer of the chart's settings,
+		/// which is no longer installed: the failure is shown in a message and the run says Error.
+		/// </summary>
+		[Fact]
+		public void PatientCaseReportShowsAFailedPrintAndSaysError()
+		{
+			string printer = Rallato.Shared.Nondb.RegFuncs.GetAppSettingsString("CHART", "Printer", "");
+			Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("CHART", "Printer", "Removed Printer");
+			bool told = false;
+			Timer box = new Timer { Interval = 50 };
+			box.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+					if (f.Visible && f.GetType().Name == "MessageBoxForm")
+					{
+						told = true;
+						f.Close();
+					}
+			};
+			try
+			{
+				WhenShown<Rallato.RptArchitect.TxPlanner.PatientCaseReport>(f =>
+				{
+					((CheckBox)Find(f, "CheckBoxPrintPreview")).Checked = false;
+					box.Start();
+					((Button)Find(f, "ButtonOK")).PerformClick();
+				});
+				Assert.Equal(EPrintStatus.Error, new Rallato.RptArchitect.TxPlanner.PatientCaseReportBiz().RunReport(new Rallato.POAssist.Patient(1)));
+				Assert.True(told);
+			}
+			finally
+			{
+				box.Dispose();
+				Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("CHART", "Printer", printer);
+			}
+		}
+
+		/// <summary>
 		/// The practice treatment-case report over all patients, previewed: the seeded case 1 of
 		/// patient 1 goes to the report. The data is filled while a progress dialog runs its own
 		/// message loop on a second thread, so the run has a time limit and a hang fails the test.

@@ -201,7 +201,8 @@ namespace Rallato.RptArchitect.TxPlanner
 			}
 			catch (Exception exp)
 			{
-				exp.Message.ToString() ;
+				m_printStatus = EPrintStatus.Error;
+				MessageBox.Show(exp.ToString(), "error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}			
 			finally 
 			{
