@@ -682,8 +682,9 @@ namespace Rallato.Presenter
 		{
 			if (ImageIsInstalled)
 			{
-				// Initializes only from the uninitialized state. Later calls just report whether
-				// the service is ready.
+				// Initializes only from the uninitialized state. Later calls reconnect when the
+				// form holds another patient (a select-patient message makes a new one), so the
+				// service shows that patient's images.
 				if (Img.Image.RallatoImage.Service.ImageIsUninitialized)
 				{
 					ImagePane.Init();
@@ -692,6 +693,8 @@ namespace Rallato.Presenter
 					{
 					}
 				}
+				else if (Img.Image.RallatoImage.Service.Patient != this.Patient)
+					ConnectImage();
 				return ImageIsInitialized;
 			}
 			
@@ -708,7 +711,11 @@ namespace Rallato.Presenter
 				m_ImgRefreshMsg = Img.Image.RallatoImage.Service.ImgRefreshMsg;
 				Img.Image.RallatoImage.Service.Patient = this.Patient;
 				Img.Image.RallatoImage.Service.Chart = m_chartingControl;
+				// Each handler is removed before it is added, so connecting again without a
+				// disconnect in between leaves it subscribed once.
+				Img.Image.RallatoImage.Service.ImagesSelectedChanged -= new Img.Image.RallatoImage.ImagesSelectedChangedHandler(ImagesSelectedChanged);
 				Img.Image.RallatoImage.Service.ImagesSelectedChanged += new Img.Image.RallatoImage.ImagesSelectedChangedHandler(ImagesSelectedChanged);
+				ImagePane.AddToCasePresentationOutline -= new Img.Control.ImagePane.AddToCasePresentationOutlineHandler(AddToCasePresentationOutline);
 				ImagePane.AddToCasePresentationOutline += new Img.Control.ImagePane.AddToCasePresentationOutlineHandler(AddToCasePresentationOutline);
 			}
 		}
@@ -3225,11 +3232,15 @@ namespace Rallato.Presenter
 					m_chartingEngineMode = eengine;
 					m_chartingControl.EngineMode = m_chartingEngineMode;
 
-					// Needs m_selectedPatient and its Progress. Any exception in this block is
-					// caught and makes the method return false.
-					PresenterProgressFilter filter = new PresenterProgressFilter(m_selectedPatient.Progress.Items);
+					// Without a valid patient the chart is shown without the patient's Mouth, as its
+					// selection is disabled above. Any exception in this block is caught and makes
+					// the method return false.
+					if (m_selectedPatient != null && m_selectedPatient.IsValidPatient)
+					{
+						PresenterProgressFilter filter = new PresenterProgressFilter(m_selectedPatient.Progress.Items);
 
-					m_chartingControl.Mouth = filter.MouthFilter;					
+						m_chartingControl.Mouth = filter.MouthFilter;
+					}
 					m_chartingControl.SelectedToothPositions = selectedPositions;
 
 					// The new control is docked and shown before the old one is hidden, so the

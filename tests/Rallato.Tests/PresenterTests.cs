@@ -50,11 +50,13 @@ namespace Rallato.Tests
 							Call(form, "SetPatientIdAndCaseIdInAllPanels", patientId, caseId);
 						form.InitializeOtherControls();
 						if (patientId != 0)
+						{
 							form.Patient.Select(patientId);
-						if (caseId > 0 && (form.CurrentCase = form.Patient.Progress.TreatmentCases.FindCaseById(caseId)) != null)
-							presentation.CurrentCase = form.CurrentCase;
-						presentation.AddItemsToCaseDetailSelectionBox();
-						form.Text = form.GetTitleString();
+							if (caseId > 0 && (form.CurrentCase = form.Patient.Progress.TreatmentCases.FindCaseById(caseId)) != null)
+								presentation.CurrentCase = form.CurrentCase;
+							presentation.AddItemsToCaseDetailSelectionBox();
+							form.Text = form.GetTitleString();
+						}
 						form.Show();
 						Application.DoEvents();
 						body(form);
@@ -244,6 +246,42 @@ namespace Rallato.Tests
 					foreach (int pid in shows)
 						System.Diagnostics.Process.GetProcessById(pid).Kill();
 				}
+			});
+		}
+
+		[Fact]
+		public void ShowsTheImagesOfAPatientSelectedByMessage()
+		{
+			// a picture in the image folder of patient 2, whom another program's message selects
+			string file = Path.Combine(RegFuncs.GetPelneroExePath(), "Images", "2", "T3_presenter.png");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			using (Bitmap picture = new Bitmap(40, 30))
+				picture.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			try
+			{
+				WithPresenter(new[] { "/ID1", "/CASEID1" }, form =>
+				{
+					Call(form, "WndProc", Message.Create(form.Handle, (int)Rallato.Shared.StartupInfo.SelectPatRegisteredMsgId, IntPtr.Zero, (IntPtr)2));
+					Assert.Equal(2, form.Patient.PatientId);
+					Assert.Equal(2, Img.Image.RallatoImage.Service.Patient.PatientId);
+					Assert.Contains(Img.Image.RallatoImage.Service.MostRecentImagesInfoList.Cast<Img.Image.RallatoImage.ImageInfo>(), i => i.Filepath == file);
+				});
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
+		[Fact]
+		public void ShowsTheChartViewWithoutAPatient()
+		{
+			WithPresenter(new string[0], form =>
+			{
+				Call(form, "patientChart_ItemClickedEvent", Outline(form), null);
+				Control chart = (Control)Field<Rallato.Shared.IChartEngine>(form, "m_chartingControl");
+				Assert.Same(form, chart.Parent);
+				Assert.Same(chart, Img.Image.RallatoImage.Service.Chart);
 			});
 		}
 	}
