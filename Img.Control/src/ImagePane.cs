@@ -530,7 +530,6 @@ namespace Img.Control
 					RallatoImage.Service.ImagePatientChanged += new RallatoImage.ImagePatientChangedHandler(this.ImagePatientChanged);
 					RallatoImage.Service.ImagesSelectedChanged += new RallatoImage.ImagesSelectedChangedHandler(this.ImagesSelectedChanged);
 					RallatoImage.Service.TeethSelectedChanged += new RallatoImage.TeethSelectedChangedHandler(this.TeethSelectedChanged);
-					RallatoImage.Service.ViewBySelectedTeethChanged += new RallatoImage.ViewBySelectedTeethChangedHandler(this.ViewBySelectedTeethChanged);
 					// Places the list window once at the start, before any layout pass calls
 					// MoveImageList.
 					RallatoImage.Service.MoveImageList(ImagePanePanel.Handle, ImagePanePanel.ClientRectangle.X, ImagePanePanel.ClientRectangle.Y,  ImagePanePanel.ClientRectangle.Width,  ImagePanePanel.ClientRectangle.Height, ImagePanePanel.Visible);

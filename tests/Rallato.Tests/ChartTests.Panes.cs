@@ -208,6 +208,24 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void ClosingTheChartLeavesNoImagePaneOnTheImageService()
+		{
+			bool installed = Rallato.Shared.Nondb.RegFuncs.GetAppSettingsBool("Image", "Installed", false);
+			Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("Image", "Installed", 1);
+			try
+			{
+				WithChart(1, chart => Click(chart, "ViewImageWindowMenuItem"));
+				Delegate handlers = (Delegate)typeof(Img.Image.RallatoImage).GetField("ViewBySelectedTeethChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.GetValue(Img.Image.RallatoImage.Service);
+				Assert.DoesNotContain(handlers == null ? new Delegate[0] : handlers.GetInvocationList(), h => h.Target is Img.Control.ImagePane && ((Control)h.Target).IsDisposed);
+			}
+			finally
+			{
+				Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("Image", "Installed", installed ? 1 : 0);
+			}
+		}
+
+		[Fact]
 		public void TypesAClinicalNoteInTheEditorOfTheDefaultLayout()
 		{
 			WithChart(1, chart =>
