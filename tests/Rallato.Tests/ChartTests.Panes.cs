@@ -87,6 +87,25 @@ namespace Rallato.Tests
 			});
 		}
 
+		/// <summary>Runs the body and then puts back the saved procedure-button set it may change.</summary>
+		private static void KeepingTheProcedureButtons(Action body)
+		{
+			string file = Rallato.SettingsEngine.SettingsEngine.GetSettingFileName("ProcButtons", Rallato.SettingsEngine.ESettingFileType.User, "");
+			byte[] before = System.IO.File.Exists(file) ? System.IO.File.ReadAllBytes(file) : null;
+			try
+			{
+				body();
+			}
+			finally
+			{
+				if (before != null)
+					System.IO.File.WriteAllBytes(file, before);
+				else
+					System.IO.File.Delete(file);
+				Rallato.Controls.ButtonSetManager.TheInstance.CurrentTheme = null;
+			}
+		}
+
 		[Fact]
 		public void ImportsTheClassicButtonsWhenASettingNamesNoFont()
 		{
@@ -95,14 +114,16 @@ namespace Rallato.Tests
 			Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("Chart", "IconButton1", "1,D0120,3,0,<PCDesc>");
 			try
 			{
-				WithChart(1, chart =>
+				KeepingTheProcedureButtons(() => WithChart(1, chart =>
 				{
 					Exception thrown = null;
+					string[] listed = null;
 					WhenShown<Rallato.Controls.ProcButtons.ProcButtonsSetup>(setup =>
 					{
 						try
 						{
 							Ui.Field<Button>(setup, "_use11SettingsBtn").PerformClick();
+							listed = Ui.Field<ListBox>(setup, "_buttonList").Items.Cast<Rallato.Controls.ProcButtons.NewProcButtonInfo>().Select(b => b.Code).ToArray();
 						}
 						catch (Exception e)
 						{
@@ -112,12 +133,44 @@ namespace Rallato.Tests
 					});
 					Click(chart, "SetupProcBtnsMenuItem");
 					Assert.Null(thrown);
-				});
+					// the classic button is the set now, in the dialog and on the pane
+					Assert.Equal(new[] { "D0120" }, listed);
+					Assert.Equal(new[] { "D0120" }, PaneButtons(chart));
+				}));
 			}
 			finally
 			{
 				Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("Chart", "IconButton1", before);
 			}
+		}
+
+		[Fact]
+		public void OffersNoDeleteMoveOrEditWhenTheProcedureButtonsAreEmpty()
+		{
+			KeepingTheProcedureButtons(() => WithChart(1, chart =>
+			{
+				PaneButtons(chart);
+				Field<Rallato.Controls.ProcButtons.ProcButtons>(chart, "ProcButtons").ToolbarManager.Toolbars[0].Tools.Clear();
+				bool[] enabled = null;
+				Exception thrown = null;
+				WhenShown<Rallato.Controls.ProcButtons.ProcButtonsSetup>(setup =>
+				{
+					enabled = new[] { "DeleteButton", "MoveUpButton", "MoveDownButton" }.Select(b => Ui.Field<Control>(setup, b).Enabled).ToArray();
+					try
+					{
+						// editing (as a double-click on the list does) has no button to edit
+						Ui.Field<Button>(setup, "ModifySelectionButton").PerformClick();
+					}
+					catch (Exception e)
+					{
+						thrown = e;
+					}
+					setup.Close();
+				});
+				Click(chart, "SetupProcBtnsMenuItem");
+				Assert.Equal(new[] { false, false, false }, enabled);
+				Assert.Null(thrown);
+			}));
 		}
 
 		/// <summary>The codes of the procedure-button pane, in its order, once the procedures have loaded.</summary>

@@ -283,9 +283,13 @@ namespace Rallato.Controls.ProcButtons
 
         private void LoadButtonList()
         {
-            // With an empty toolbar the list keeps its items and nothing is selected, so the move
-            // and delete buttons keep their earlier state.
-            if (_toolBar.Tools.Count == 0) return;
+            // With an empty toolbar the list keeps its items and nothing is selected; the move
+            // and delete buttons follow that empty selection.
+            if (_toolBar.Tools.Count == 0)
+            {
+                ButtonList_SelectedIndexChanged(_buttonList, EventArgs.Empty);
+                return;
+            }
 
             _buttonList.Items.Clear();
 
@@ -568,6 +572,8 @@ namespace Rallato.Controls.ProcButtons
         private void ModifySelection()
         {
             int currentIndex = _buttonList.SelectedIndex;
+            // With nothing selected there is no button to edit.
+            if (currentIndex < 0) return;
             NewProcButtonInfo pbi = _buttonList.SelectedItem as NewProcButtonInfo;
             //Hold onto the original Code value...
             string origCode = pbi.Code;
@@ -703,8 +709,6 @@ namespace Rallato.Controls.ProcButtons
                             }
                         }
 
-                        // The collected butInfoColl list is never applied; the list is rebuilt
-                        // from whatever the parent control repopulates.
                         butInfoColl.Add(pbi);
                     }
                 }
@@ -712,6 +716,13 @@ namespace Rallato.Controls.ProcButtons
 
             // We got info for 24 possible buttons. 
             _buttonList.Items.Clear();
+
+            // The collected buttons become the current set, which the parent control is rebuilt
+            // from and the list then mirrors.
+            ButtonSetTheme classic = new ButtonSetTheme(themeComboBox.Text, Rallato.Common.Interfaces.Settings.EThemeType.Personal);
+            foreach (NewProcButtonInfo pbi in butInfoColl) classic.PBList.Add(pbi);
+            ApplyThemeToSettingManager(classic);
+            SetThemeModifiedBit();
 
             // Update the parentControl.
             _parentControl.PopulateControl();
