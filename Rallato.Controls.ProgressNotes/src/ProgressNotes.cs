@@ -268,8 +268,10 @@ namespace Rallato.Controls.ProgressNotes
                 if (this._selectedPatient != value)
                 {
                     // Clearing the patient drops the filter. Every other change builds a new
-                    // filter over the new patient's items and subscribes to it.
-                    if (value == null && this._selectedPatient != null)
+                    // filter over the new patient's items and subscribes to it; the patient is
+                    // set first, since the filter's events build the rows for it.
+                    this._selectedPatient = value;
+                    if (value == null)
                     {
                         this.Filter = null;
                     }
@@ -279,7 +281,6 @@ namespace Rallato.Controls.ProgressNotes
                         this.Filter.FilterModifiedEvent += this.FilterModifiedEvent;
                         this.SetFilterStateByFlavor();
                     }
-                    this._selectedPatient = value;
                 }
             }
         }

@@ -154,6 +154,25 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
+		public void ProgressNotesShowingReferralsListTheNextPatientsItems()
+		{
+			using (new OpenDummySession())
+			using (Form host = new Form())
+			using (ProgressNotes notes = new ProgressNotes())
+			{
+				host.Controls.Add(notes);
+				host.Show();
+				notes.Flavor = ProgressNotes.EProgressFlavor.Chart;
+				notes.SelectedPatient = new Patient(2);
+				notes.ShowReferrals = true;
+				Assert.DoesNotContain("D2391", notes.GetTabDelimitedTextVersion());
+				notes.SelectedPatient = null;
+				notes.SelectedPatient = new Patient(1);
+				Assert.Contains("D2391", notes.GetTabDelimitedTextVersion());
+			}
+		}
+
+		[Fact]
 		public void ClinicalNoteIsCreatedFromATemplateWithItsPromptSavedAndSigned()
 		{
 			string stamp = DateTime.Now.Ticks.ToString();
@@ -180,6 +199,8 @@ namespace Rallato.Tests
 				{
 					host.Controls.Add(control);
 					host.Show();
+					// before a patient is loaded a template has nowhere to go
+					control.AppendendTemplateByDiscription("Exam " + stamp, CalledContext.DoubleClick);
 					Patient patient = new Patient(1);
 					control.UseProvider = new Provider("DR1");
 					control.PatientProgressItems = patient.Progress.Items;
