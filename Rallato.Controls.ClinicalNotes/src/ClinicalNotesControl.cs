@@ -1341,7 +1341,7 @@ namespace Rallato.Controls.ClinicalNotes
 		/// </summary>
 		private void AppendTemplate(CNTemplate clinicalTemp, CalledContext howCalled)
 		{
-			if (_patientProgress.PatientProgress.Patient.IsValid)
+			if (_patientProgress?.PatientProgress.Patient.IsValid ?? false)
 			{
 				// In single view there is no tree to pick another note from, so nothing is
 				// appended without an editable selected note.
